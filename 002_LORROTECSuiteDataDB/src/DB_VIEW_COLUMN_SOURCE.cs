@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace LORROTEC.Suite.Data.DB
+{
+    /// <summary>
+    /// Lookup row naming a view column source; DB_VIEW_COLUMN.ID_VIEW_COLUMN_SOURCE holds this id.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class DB_VIEW_COLUMN_SOURCE
+    {
+        [DataMember()]
+        public int ID_VIEW_COLUMN_SOURCE;
+        [DataMember()]
+        public String NAME;
+        [DataMember()]
+        public long? ID_DESCR;
+
+        /// <summary>
+        /// Field copy of three values; throws when clone is null.
+        /// </summary>
+        public DB_VIEW_COLUMN_SOURCE(DB_VIEW_COLUMN_SOURCE clone)
+        {
+          this.ID_VIEW_COLUMN_SOURCE = clone.ID_VIEW_COLUMN_SOURCE;
+          this.NAME = clone.NAME;
+          this.ID_DESCR = clone.ID_DESCR;
+        }
+
+        public DB_VIEW_COLUMN_SOURCE()
+        {
+        }
+    }
+}

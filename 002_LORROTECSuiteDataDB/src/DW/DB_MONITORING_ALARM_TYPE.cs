@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.Serialization;
+namespace LORROTEC.Suite.Data.DB.DW 
+{
+	/// <summary>
+	/// An alarm type row with a name and a plugin string. The copy constructor shares the string
+	/// references, which is harmless because strings are immutable.
+	/// </summary>
+	[Serializable()]
+	[DataContract()]
+	public class DB_MONITORING_ALARM_TYPE
+	{
+		//
+		// Members
+		//
+		/// <summary>
+		/// Members
+		/// </summary>
+		[DataMember()]
+		public int ID_MONITORING_ALARM_TYPE;
+
+		[DataMember()]
+		public string NAME;
+
+		[DataMember()]
+		public string PLUGIN;
+
+		//
+		// Constructor(s)
+		//
+		/// <summary>
+		/// Constructor(s)
+		/// </summary>
+		public DB_MONITORING_ALARM_TYPE(DB_MONITORING_ALARM_TYPE clone)
+		{
+			// Copy all members
+			this.ID_MONITORING_ALARM_TYPE = clone.ID_MONITORING_ALARM_TYPE;
+			this.NAME = clone.NAME;
+			this.PLUGIN = clone.PLUGIN;
+		
+		}
+
+		/// <summary>
+		/// Serializers need this parameterless constructor.
+		/// </summary>
+		public DB_MONITORING_ALARM_TYPE()
+		{
+			// This constructor is left blank intentionally.
+		} 
+		
+	} // class 
+} // namespace

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map
+{
+    /// <summary>
+    /// Concatenates the script of each non-null marker in list order. Null entries are skipped, and
+    /// an empty list yields an empty string.
+    /// </summary>
+    public class OpenStreetMapsMarkersList<T> : List<T>
+        where T : Marker
+    {
+        public override string ToString()
+        {
+            string tmp = string.Empty;
+            
+            if (this.Count == 0)
+            {
+                return tmp;
+            }
+         
+            lock (this)
+            {
+                for (int i = 0; i < this.Count; i++)
+                {
+                    if (this[i] != null)
+                    {
+                        tmp += string.Format("{0}", this[i].ToString());
+                    }
+                }
+            }
+            return tmp;
+        }        
+    }
+}

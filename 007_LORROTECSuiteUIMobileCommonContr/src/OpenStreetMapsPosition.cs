@@ -1,0 +1,2 @@
+using System;
+namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map{public class OpenStreetMapsPosition:Position{public OpenStreetMapsPosition(double latitude,double longitude):base(latitude,longitude){}public override string ToString(){string latitudeText=Latitude.ToString().Replace(',','.');string longitudeText=Longitude.ToString().Replace(',','.');return string.Format("L.latLng({0}, {1})",latitudeText,longitudeText);}}}

@@ -1,0 +1,559 @@
+namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
+{
+	using LORROTEC.Suite.Common.Enums;
+	using LORROTEC.Suite.Data.DB;
+	using LORROTEC.Suite.UI.Business.Components.CORE;
+	using LORROTEC.Suite.UI.Business.Components.Custom;
+	using LORROTEC.Suite.UI.Business.Objects;
+	using LORROTEC.Suite.UI.Business.Objects.CORE;
+	using LORROTEC.Suite.UI.Business.Objects.Custom;
+	using LORROTEC.Suite.UI.Mobile.Common.Core;
+	using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
+	using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
+	using LORROTEC.Suite.UI.Mobile.Common.Core.Resources;
+	using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
+	using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
+	using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
+	using LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Resources;
+	using LORROTEC.Suite.UI.Mobile.Common.Logger;
+	using System;
+	using System.Collections.Generic;
+	using System.Linq;
+	using Xamarin.Forms;
+	using Xamarin.Forms.Xaml;
+	using FormsControls = LORROTEC.Suite.UI.Mobile.Common.Controls.FormsControls;
+
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class TaskAbortPage : BasePage, IBasePage
+	{
+		private Editor otherEditor;
+
+		private Dictionary<long, FormsControls.CheckBox> listElementToDisplay;
+
+		private List<OpDescr> opDescrs;
+
+		private OpTask opTask;
+
+		/// <summary>
+		/// Elements are sent in enqueue order. This field is created once per page, so pressing
+		/// Continue again appends to the same queue.
+		/// </summary>
+		private Queue<QueueElement> objectToSend = new Queue<QueueElement>();
+
+		public TaskAbortPage() : this(null)
+		{
+		}
+
+		public TaskAbortPage(Intent intent) : base(intent)
+		{
+			this.InitializeComponent();
+			MobileLogger.Log(EventID.Forms.Task.IntentContent, MobileLogger.Params(base.Intent));
+			TranslateExtension.LocalResourceManager = LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Resources.Resources.ResourceManager;
+			base.NavigationBarOptions.Title = TranslateExtension.LocalResourceManager.GetString("AbortInstallation");
+			this.listElementToDisplay = new Dictionary<long, FormsControls.CheckBox>();
+			this.bCancel.Clicked += new EventHandler(this.BCancel_Clicked);
+			this.bContinue.Clicked += new EventHandler(this.BContinue_Clicked);
+			// The task is null when the intent carries none. SaveTask and the latch code check for
+			// this only in places.
+			this.opTask = (OpTask)base.Intent.TryGetValue(FieldName.Task);
+		}
+
+		public BottomButton[] GetBottomButtonList()
+		{
+			// This page defines no bottom buttons.
+			return null;
+		}
+
+		public void LoadPageResources()
+		{
+			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+			this.PageBackGroud.Source = (ImageSource)base.Intent.TryGetValue(FieldName.PageBackGroundImagePath);
+			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			this.PrepareData();
+		}
+
+		/// <summary>
+		/// Messages addressed to this page are ignored.
+		/// </summary>
+		public Action<IMessagingCenter, object[]> OnMessageReceived()
+		{
+			return delegate(IMessagingCenter q, object[] w)
+			{
+			};
+		}
+
+		/// <summary>
+		/// Returning true consumes the hardware back press. It sends the same message as the Back
+		/// button.
+		/// </summary>
+		protected override bool OnBackButtonPressed()
+		{
+			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+			Intent intent = new Intent();
+			intent.AddValue(FieldName.IsBackbuttonViewShown, true);
+			intent.AddValue(FieldName.ShowWebFrom, true);
+			base.SendMessage(MessageSource.MenuView, intent, "MainApp");
+			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			return true;
+		}
+
+		private void ShowBusyIndicator()
+		{
+			base.DisplayActivityIndicator();
+		}
+
+		private void HideBusyIndicator()
+		{
+			base.HideActivityIndicator();
+		}
+
+		private ValueTuple<FormsControls.CheckBox, Label> GetElement(OpDescr descr)
+		{
+			MobileLogger.Log(EventID.Forms.Task.InputParameters, new object[] { descr?.ToString() ?? "<null>" });
+			// A null description returns a pair of nulls.
+			if (descr == null)
+			{
+				ValueTuple<FormsControls.CheckBox, Label> result = default(ValueTuple<FormsControls.CheckBox, Label>);
+				result.Item1 = null;
+				result.Item2 = null;
+				return result;
+			}
+			// Duplicate description ids return a pair of nulls instead of a second checkbox.
+			// Callers must skip null items.
+			if (this.listElementToDisplay.ContainsKey(descr.IdDescr))
+			{
+				MobileLogger.Log(EventID.Forms.Task.ItemAlreadyBeenAdded, new object[] { descr?.ToString() ?? "<null>" });
+				ValueTuple<FormsControls.CheckBox, Label> result2 = default(ValueTuple<FormsControls.CheckBox, Label>);
+				result2.Item1 = null;
+				result2.Item2 = null;
+				return result2;
+			}
+			FormsControls.CheckBox checkBox = new FormsControls.CheckBox();
+			checkBox.IsChecked = false;
+			switch (Device.RuntimePlatform)
+			{
+				case "Android":
+					checkBox.HorizontalOptions = LayoutOptions.Center;
+					checkBox.VerticalOptions = LayoutOptions.Center;
+					checkBox.Margin = new Thickness(0, 0, 0, 0);
+					break;
+				case "iOS":
+					checkBox.HeightRequest = 20;
+					checkBox.HorizontalOptions = LayoutOptions.Center;
+					checkBox.VerticalOptions = LayoutOptions.Center;
+					checkBox.Margin = new Thickness(0, 0, 0, 0);
+					break;
+			}
+			Label label = new Label();
+			label.Text = descr.Description;
+			label.Margin = new Thickness(0, 0, 0, 0);
+			label.HorizontalOptions = LayoutOptions.StartAndExpand;
+			label.VerticalOptions = LayoutOptions.CenterAndExpand;
+			this.listElementToDisplay.Add(descr.IdDescr, checkBox);
+			ValueTuple<FormsControls.CheckBox, Label> result3 = new ValueTuple<FormsControls.CheckBox, Label>(checkBox, label);
+			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			return result3;
+		}
+
+		private ValueTuple<FormsControls.CheckBox, Label, StackLayout> GetOtherEditor()
+		{
+			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+			FormsControls.CheckBox checkBox = new FormsControls.CheckBox();
+			checkBox.IsChecked = false;
+			// The editor is usable only while "other" is ticked. It starts disabled at creation.
+			checkBox.CheckedChanged += new FormsControls.CheckBox.OnCheckChanged(delegate(FormsControls.CheckBox.CheckChangedArgs q)
+			{
+				if (this.otherEditor != null)
+				{
+					this.otherEditor.IsEnabled = q.IsChecked;
+				}
+			});
+			switch (Device.RuntimePlatform)
+			{
+				case "Android":
+					checkBox.HorizontalOptions = LayoutOptions.Center;
+					checkBox.VerticalOptions = LayoutOptions.Center;
+					checkBox.Margin = new Thickness(0, 0, 0, 0);
+					break;
+				case "iOS":
+					checkBox.HeightRequest = 20;
+					checkBox.HorizontalOptions = LayoutOptions.Center;
+					checkBox.VerticalOptions = LayoutOptions.Center;
+					checkBox.Margin = new Thickness(0, 0, 0, 0);
+					break;
+			}
+			Label label = new Label();
+			label.Text = TranslateExtension.LocalResourceManager.GetString("OtherOption");
+			label.Margin = new Thickness(0, 0, 0, 0);
+			label.HorizontalOptions = LayoutOptions.StartAndExpand;
+			label.VerticalOptions = LayoutOptions.CenterAndExpand;
+			// Key 0 is reserved for the "other" option. Validate and BContinue_Clicked both treat
+			// key 0 as the free-text reason. GetElement skips ids already present, so a
+			// description with id 0 added after this point never gets its own checkbox.
+			this.listElementToDisplay.Add(0L, checkBox);
+			StackLayout stackLayout = new StackLayout();
+			stackLayout.BackgroundColor = Color.White;
+			StackLayout stackLayout2 = new StackLayout();
+			stackLayout2.BackgroundColor = Color.Gray;
+			stackLayout2.Padding = new Thickness(1.0);
+			this.otherEditor = new Editor();
+			this.otherEditor.BackgroundColor = Color.White;
+			this.otherEditor.Keyboard = Keyboard.Chat;
+			this.otherEditor.VerticalOptions = LayoutOptions.FillAndExpand;
+			this.otherEditor.HorizontalOptions = LayoutOptions.FillAndExpand;
+			this.otherEditor.HeightRequest = 100;
+			this.otherEditor.IsEnabled = false;
+			stackLayout2.Children.Add(this.otherEditor);
+			stackLayout.Children.Add(stackLayout2);
+			ValueTuple<FormsControls.CheckBox, Label, StackLayout> result = new ValueTuple<FormsControls.CheckBox, Label, StackLayout>(checkBox, label, stackLayout);
+			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			return result;
+		}
+
+		private bool Validate()
+		{
+			bool result;
+			try
+			{
+				MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+				if (!Enumerable.Any<FormsControls.CheckBox>(this.listElementToDisplay.Values, (FormsControls.CheckBox q) => q.IsChecked))
+				{
+					MobileLogger.Log(EventID.Forms.Task.AtLeastOneOptionMustBeSelected, null);
+					Page owner = this;
+					string @string = TranslateExtension.ResourceManager.GetString("Alert");
+					string string2 = TranslateExtension.LocalResourceManager.GetString("AtLeastOneOptionMustBeSelected");
+					owner.DisplayAlert(@string, string2, TranslateExtension.ResourceManager.GetString("OK"));
+					result = false;
+				}
+				else
+				{
+					// If the "other" checkbox was never built, the indexer throws
+					// KeyNotFoundException. The catch below then turns that into a failed
+					// validation.
+					if (this.listElementToDisplay[0L].IsChecked)
+					{
+						string text = this.otherEditor.Text;
+						// Text made only of whitespace counts as empty.
+						string text2 = ((text != null) ? text.Trim() : null);
+						if (string.IsNullOrEmpty(text2))
+						{
+							MobileLogger.Log(EventID.Forms.Task.OtherTextMustBeFilled, null);
+							Page owner2 = this;
+							string string3 = TranslateExtension.ResourceManager.GetString("Alert");
+							string string4 = TranslateExtension.LocalResourceManager.GetString("OtherTextMustBeFilled");
+							owner2.DisplayAlert(string3, string4, TranslateExtension.ResourceManager.GetString("OK"));
+							return false;
+						}
+					}
+					result = true;
+				}
+			}
+			catch (Exception ex)
+			{
+				MobileLogger.Log(EventID.Forms.Task.Exception, ex);
+				ServiceQueue.Add(ex);
+				result = false;
+			}
+			finally
+			{
+				MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			}
+			return result;
+		}
+
+		private void SaveTask()
+		{
+			try
+			{
+				MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+				MobileLogger.Log(EventID.Forms.Installation.CheckTaskHaveMaping, null);
+				bool flag = false;
+				// A negative IdTask marks a task created on the device. If a mapping exists, the
+				// task takes the mapped server id. Convert.ToInt32 throws OverflowException if
+				// that id exceeds int range; the catch below logs it, and the status change is
+				// then skipped.
+				if (this.opTask != null && this.opTask.IdTask < 0)
+				{
+					long num;
+					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, (long)this.opTask.IdTask, ReferenceType.Task, out num))
+					{
+						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, num));
+						this.opTask.IdTask = Convert.ToInt32(num);
+						flag = true;
+					}
+					else if (((IDataProvider)base.UserSession.MobileDataProvider).GetTask(this.opTask.IdTask) != null)
+					{
+						MobileLogger.Log(EventID.Forms.Installation.TaskExistLocal, null);
+						flag = true;
+					}
+				}
+				MobileLogger.Log(EventID.Forms.Installation.CheckTaskExist, null);
+				// Only a local-only task not yet stored or mapped gets a mapping with
+				// IdDestination 0, plus a creation element. The creation element is enqueued
+				// before the status change, so the FIFO queue sends the creation first.
+				if (this.opTask != null && this.opTask.IdTask < 0 && !flag)
+				{
+					MobileLogger.Log(EventID.Forms.Installation.CreateNewTask, null);
+					OpMapping mapping = new OpMapping
+					{
+						IdSource = (long)this.opTask.IdTask,
+						IdDestination = 0L,
+						IdLorrotecServer = 0,
+						IdMapping = 0L,
+						IdReferenceType = (int)ReferenceType.Task,
+						Timestamp = DateTime.Now
+					};
+					MobileLogger.Log(EventID.Forms.Installation.SaveNewTaskLocal, null);
+					((IDataProvider)base.UserSession.MobileDataProvider).SaveMapping(mapping);
+					((IDataProvider)base.UserSession.MobileDataProvider).SaveTask(this.opTask);
+					MobileLogger.Log(EventID.Forms.Installation.AddNewTaskToQueue, null);
+					this.objectToSend.Enqueue(new QueueElement(this.opTask, LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderCreation));
+					MobileLogger.Log(EventID.Forms.Installation.SaveNewTaskSucces, null);
+				}
+				// If opTask is null, this line throws. The exception is caught and logged, and
+				// nothing about status is queued or saved.
+				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatus, MobileLogger.Params(this.opTask.IdTask, "Finished_with_error"));
+				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusAddToQueue, null);
+				// The status change uses IdTask after any remapping above. The in-memory status is
+				// set only after the element is queued.
+				this.objectToSend.Enqueue(new QueueElement(new TaskStatusChange(this.opTask.IdTask, 12), LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderStatusChange));
+				this.opTask.IdTaskStatus = 12;
+				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusSaveLocal, null);
+				((IDataProvider)base.UserSession.MobileDataProvider).SaveTask(this.opTask);
+				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusEnd, null);
+			}
+			catch (Exception ex)
+			{
+				MobileLogger.Log(EventID.Core.Exception, ex);
+				ServiceQueue.Add(ex);
+			}
+			finally
+			{
+				MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			}
+		}
+
+		private void SaveInstallationTaskLatch()
+		{
+			try
+			{
+				MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+				if (this.opTask != null)
+				{
+					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchStart, null);
+					List<OpTaskDataLatch> list = base.UserSession.MobileDataProvider.GetTaskDataLatchesAll(this.opTask.IdTask);
+					int num = 0;
+					List<OpTaskDataLatch> list2 = new List<OpTaskDataLatch>();
+					foreach (OpTaskDataLatch opTaskDataLatch in list)
+					{
+						if (opTaskDataLatch != null && opTaskDataLatch.DataList != null && opTaskDataLatch.DataList.Count > 0)
+						{
+							// Only task data with a negative ID_TASK_DATA is kept, which the code
+							// treats as not yet on the server. Each kept entry is deleted from
+							// local storage as it is collected.
+							list2.Add(new OpTaskDataLatch(opTaskDataLatch.IdTask, opTaskDataLatch.IndexNbr, opTaskDataLatch.DataList, new DateTime?(opTaskDataLatch.Timestamp)));
+							list2[num].DataList.Clear();
+							foreach (OpTaskData opTaskData in opTaskDataLatch.DataList)
+							{
+								if (opTaskData.ID_TASK_DATA < 0L)
+								{
+									list2[num].DataList.Add(opTaskData);
+									((IDataProvider)base.UserSession.MobileDataProvider).DeleteTaskData(opTaskData);
+								}
+							}
+							// num always points at the slot of the latch just added. An entry left
+							// with no data is removed, so the next latch reuses the same index.
+							if (list2[num].DataList == null || list2[num].DataList.Count < 1)
+							{
+								list2.RemoveAt(num);
+							}
+							else
+							{
+								num++;
+							}
+						}
+					}
+					list = list2;
+					foreach (OpTaskDataLatch opTaskDataLatch2 in list)
+					{
+						foreach (OpTaskData opTaskData2 in opTaskDataLatch2.DataList)
+						{
+							MobileLogger.Log(EventID.Forms.Installation.OpTaskDataToSave, MobileLogger.Params(new object[]
+							{
+								opTaskData2.ID_DATA_TYPE,
+								opTaskData2.ID_TASK,
+								opTaskData2.INDEX_NBR,
+								opTaskData2.VALUE
+							}));
+							// Values of this data type are rewritten in the same millisecond text
+							// format that SaveTaskLatch writes for this id. For example, a parsed
+							// value becomes "2024-01-31 14:05:09.123". Convert.ToDateTime throws
+							// on text it cannot parse, and that aborts the rest of this method
+							// through the catch.
+							if (opTaskData2 != null && opTaskData2.VALUE != null && opTaskData2.IdDataType == 22559L)
+							{
+								opTaskData2.VALUE = Convert.ToDateTime(opTaskData2.VALUE).ToString("yyyy-MM-dd HH:mm:ss.fff");
+							}
+						}
+					}
+					if (list != null && list.Count > 0)
+					{
+						MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchAddToQueue, null);
+						// All remaining latches travel as one queue element with an empty
+						// description.
+						this.objectToSend.Enqueue(new QueueElement(list, string.Empty));
+					}
+					((IDataProvider)base.UserSession.MobileDataProvider).ClearTaskDataCache();
+					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchEnd, null);
+				}
+				List<TaskAttachment> list3 = new List<TaskAttachment>();
+				List<Tuple<string, string, byte[]>> list4;
+				list4 = base.Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(FieldName.ListOfAttachments, false);
+				if (list4 != null && list4.Count > 0)
+				{
+					MobileLogger.Log(EventID.Forms.Installation.AddTaskAttachmentToQueue, null);
+					list4.ForEach(delegate(Tuple<string, string, byte[]> q)
+					{
+						// Every attachment is sent as png whatever its content. Item1, Item3 and
+						// Item2 fill the name, bytes and description positions of the constructor
+						// in that order.
+						list3.Add(new TaskAttachment(this.opTask.IdTask, q.Item1, q.Item3, FileExtension.png, q.Item2));
+					});
+					if (list3 != null && list3.Count > 0)
+					{
+						foreach (TaskAttachment taskAttachment in list3)
+						{
+							taskAttachment.IdTask = this.opTask.IdTask;
+							this.objectToSend.Enqueue(new QueueElement(taskAttachment, taskAttachment.Description));
+						}
+					}
+					MobileLogger.Log(EventID.Forms.Installation.AddTaskAttachmentToQueue, null);
+				}
+			}
+			catch (Exception ex)
+			{
+				MobileLogger.Log(EventID.Core.Exception, ex);
+				ServiceQueue.Add(ex);
+			}
+			finally
+			{
+				MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			}
+		}
+
+		private void SaveTaskLatch(OpDescr descr)
+		{
+			try
+			{
+				MobileLogger.Log(EventID.Forms.Task.InputParameters, new object[] { descr?.ToString() ?? "<null>" });
+				if (descr != null)
+				{
+					MobileLogger.Log(EventID.Forms.Task.SaveTaskDataLatch, null);
+					// The timestamp is formatted to milliseconds and then parsed back. This makes
+					// the latch Timestamp equal the stored text, with sub-millisecond ticks
+					// dropped. If parsing failed, TryParse would leave now as DateTime.MinValue.
+					string text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
+					DateTime now = DateTime.Now;
+					DateTime.TryParse(text, out now);
+					List<OpTaskData> list = new List<OpTaskData>();
+					OpTaskData opTaskData = TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22559L, text, null, null);
+					list.Add(opTaskData);
+					// The reason id and text take the index of the timestamp entry, so the three
+					// entries form one latch. The reason id is cast to int, which truncates values
+					// above int range.
+					list.Add(TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
+					list.Add(TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
+					OpTaskDataLatch taskDataLatch = new OpTaskDataLatch
+					{
+						DataList = list,
+						IdTask = this.opTask.IdTask,
+						IndexNbr = opTaskData.Index,
+						Timestamp = now
+					};
+					MobileLogger.Log(EventID.Forms.Task.AddTaskDataLatchToQueue, null);
+					// Every entry is forced to id 0, the current task id and the shared index
+					// before queuing. This applies whatever TaskDataLatch assigned.
+					taskDataLatch.DataList.ForEach(delegate(OpTaskData q)
+					{
+						q.ID_TASK_DATA = 0L;
+					});
+					taskDataLatch.DataList.ForEach(delegate(OpTaskData q)
+					{
+						q.ID_TASK = this.opTask.IdTask;
+					});
+					taskDataLatch.DataList.ForEach(delegate(OpTaskData q)
+					{
+						q.INDEX_NBR = opTaskData.Index;
+					});
+					// One queue element is created per selected reason, including the free-text
+					// one.
+					this.objectToSend.Enqueue(new QueueElement(taskDataLatch, string.Format("{0} - {1}", LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderParameters, LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Resources.Resources.AbortInstallation)));
+				}
+			}
+			catch (Exception ex)
+			{
+				MobileLogger.Log(EventID.Core.Exception, ex);
+				ServiceQueue.Add(ex);
+			}
+			finally
+			{
+				MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			}
+		}
+
+		private void BCancel_Clicked(object sender, EventArgs e)
+		{
+			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+			Intent intent = new Intent();
+			intent.AddValue(FieldName.IsBackbuttonViewShown, true);
+			intent.AddValue(FieldName.ShowWebFrom, true);
+			base.SendMessage(MessageSource.MenuView, intent, "MainApp");
+			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+		}
+
+		private void BContinue_Clicked(object sender, EventArgs e)
+		{
+			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+			if (!this.Validate())
+			{
+				return;
+			}
+			// The order matters. SaveTask may rewrite IdTask, and the data latches, attachments
+			// and reasons that follow all read it. The queue therefore holds, in order: creation,
+			// status, captured data, attachments, then one element per ticked reason.
+			this.SaveTask();
+			this.SaveInstallationTaskLatch();
+			foreach (long key in this.listElementToDisplay.Keys)
+			{
+				if (this.listElementToDisplay[key].IsChecked)
+				{
+					// For key 0 the lookup result is discarded and replaced by the editor text.
+					// Validate has already ensured that text is non-empty.
+					OpDescr opDescr = Enumerable.FirstOrDefault<OpDescr>(this.opDescrs, (OpDescr q) => q.ID_DESCR == key);
+					if (key == 0L)
+					{
+						OpDescr opDescr2 = new OpDescr();
+						opDescr2.ID_DESCR = 0L;
+						opDescr2.DESCRIPTION = this.otherEditor.Text.Trim();
+						opDescr = opDescr2;
+					}
+					// A ticked id missing from opDescrs yields null and is skipped without being
+					// queued.
+					if (opDescr != null)
+					{
+						this.SaveTaskLatch(opDescr);
+					}
+				}
+			}
+			Intent intent = new Intent();
+			intent.AddValue(FieldName.IsBackbuttonViewShown, true);
+			intent.AddValue(FieldName.AdditionalStep, Constants.JalsarelAdditionalStep.NoComment);
+			// The whole accumulated queue is handed over through the intent. Nothing in this page
+			// sends it.
+			intent.AddValue(FieldName.ObjectToSend, this.objectToSend);
+			intent.AddValue(FieldName.ComesFromFacifyNotification, false);
+			base.SendMessage(MessageSource.MenuView, intent, "MainApp");
+			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+		}
+	}
+}
