@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LORROTEC.Suite.Data.DB.DW;
+using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Common;
 using System.Runtime.Serialization;
 namespace LORROTEC.Suite.UI.Business.Objects.DW
