@@ -41,6 +41,8 @@ namespace LORROTEC.Suite.Data.DB.DW
 		public int? ID_TRANSMISSION_TYPE;
 		[DataMember]
 		public int? ID_ALARM_GROUP;
+		[DataMember]
+		public string TRANSMISSION_TYPE;
 
 		/// <summary>
 		/// Member-wise copy: object-typed columns end up shared by reference with the source.
@@ -61,6 +63,7 @@ namespace LORROTEC.Suite.Data.DB.DW
 			ID_ALARM_STATUS = clone.ID_ALARM_STATUS;
 			ID_TRANSMISSION_TYPE = clone.ID_TRANSMISSION_TYPE;
 			ID_ALARM_GROUP = clone.ID_ALARM_GROUP;
+			TRANSMISSION_TYPE = clone.TRANSMISSION_TYPE;
 		}
 		public DB_ALARM() {}
 	}//DB_ALARM
