@@ -6,8 +6,7 @@ namespace LORROTEC.Suite.Data.DB.DW
 
 	/// <summary>
 	/// Current value row as the data warehouse keeps it. Same columns as DB_DATA of Data.DB, but
-	/// STATUS
-	/// is wider than an int, so copies into an int column need an explicit cast.
+	/// STATUS is wider than an int, so copies into an int column need an explicit cast.
 	/// </summary>
 	[DataContract]
 	[Serializable()]
