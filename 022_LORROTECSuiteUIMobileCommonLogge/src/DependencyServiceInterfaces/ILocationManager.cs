@@ -1,0 +1,7 @@
+namespace LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces
+{
+    public interface ILocationManager
+    {
+        bool IsMockSettigsEnabled { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces
+{
+    public interface IPathToGeneralFolder
+    {
+        string GetPath();
+    }
+}

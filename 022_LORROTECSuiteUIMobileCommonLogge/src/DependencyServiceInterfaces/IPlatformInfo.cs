@@ -1,0 +1,8 @@
+namespace LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces
+{
+    public interface IPlatformInfo
+    {
+        string GetApplicationVersion();
+        bool CheckIfLocationPermissionsGranted();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Globalization;
+
+namespace LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces
+{
+    public interface IRegionInfo
+    {
+        string GetCultureName();
+        void SetCultureInfo(CultureInfo cultureInfo);
+        string GetLocalTimeZoneID();
+    }
+}

@@ -1,0 +1,7 @@
+namespace LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces
+{
+    public interface ISaveFile
+    {
+        void SaveBytaArrayToFile(byte[] fileByte, string fileName, string pathToSave);
+    }
+}

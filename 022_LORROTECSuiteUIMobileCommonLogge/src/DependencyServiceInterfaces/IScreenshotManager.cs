@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces
+{
+    public interface IScreenshotManager
+    {
+        Task<byte[]> CaptureAsync();
+    }
+}
