@@ -424,6 +424,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
                 public static readonly LogData InputParameters = new LogData(20021, LogLevel.Trace, "Input parameters: {0}");
             }
             /// <summary>
+            /// Two arguments: the stored procedure (or table) that failed and the exception.
+            /// </summary>
+            public static readonly LogData StoredProcedure = new LogData(20030, LogLevel.Error, "Exception in stored procedure {0}: {1}");
+            /// <summary>
             /// LOGID: 20501-20510
             /// </summary>
             public class SQLite
@@ -549,6 +553,57 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
 
         public class Forms
         {
+            /// <summary>
+            /// LOGID: 1150-1169. Entries of the business components (views, location equipment,
+            /// task equipment).
+            /// </summary>
+            public static readonly LogData Exception = new LogData(1150, LogLevel.Error, "Exception: {0}");
+            /// <summary>
+            /// The argument is the comma-separated names of the ACTIVE_*_VIEW data types.
+            /// </summary>
+            public static readonly LogData ActiveViewToGet = new LogData(1151, LogLevel.Trace, "Active views to get: {0}");
+            public static readonly LogData LocationEquipmentEnterFunction = new LogData(1152, LogLevel.Trace, "Enter location equipment method. {0}");
+            public static readonly LogData LocationEquipmentExitFunction = new LogData(1153, LogLevel.Trace, "Exit location equipment method. {0}");
+            /// <summary>
+            /// Four counts: new devices, devices to remove, meters to add, meters to remove.
+            /// </summary>
+            public static readonly LogData LocationEquipmentChanges = new LogData(1154, LogLevel.Trace, "Location equipment changes. New devices: {0}, devices to remove: {1}, meters to add: {2}, meters to remove: {3}");
+            public static readonly LogData LocationEquipmentToProceed = new LogData(1155, LogLevel.Trace, "Location equipment changes to proceed: {0}");
+            /// <summary>
+            /// Seven arguments: IdLocationEquipment, SerialNbr, IdMeter, IdLocation, StartTime,
+            /// EndTime and the place in the code that logs it.
+            /// </summary>
+            public static readonly LogData LocationEquipmentToAdd = new LogData(1156, LogLevel.Trace, "Location equipment to add: ID_LOCATION_EQUIPMENT={0}; SERIAL_NBR={1}; ID_METER={2}; ID_LOCATION={3}; START_TIME={4}; END_TIME={5} [{6}]");
+            /// <summary>
+            /// Same arguments as LocationEquipmentToAdd.
+            /// </summary>
+            public static readonly LogData LocationEquipmentToClose = new LogData(1157, LogLevel.Trace, "Location equipment to close: ID_LOCATION_EQUIPMENT={0}; SERIAL_NBR={1}; ID_METER={2}; ID_LOCATION={3}; START_TIME={4}; END_TIME={5} [{6}]");
+            /// <summary>
+            /// Two arguments: the depository (location) name and its id.
+            /// </summary>
+            public static readonly LogData DepositoryToRelocateDevice = new LogData(1158, LogLevel.Trace, "Depository to relocate device: {0}; ID_LOCATION={1}");
+            /// <summary>
+            /// The first argument tells whether, or with which serial number, the device is under a
+            /// meter; the optional second whether that meter is still at the location.
+            /// </summary>
+            public static readonly LogData DeviceAssociatedWithMeter = new LogData(1159, LogLevel.Trace, "Device associated with meter: {0} {1}");
+            /// <summary>
+            /// Two arguments: the name of the value and the value.
+            /// </summary>
+            public static readonly LogData ParameterValues = new LogData(1160, LogLevel.Trace, "{0}: {1}");
+            public static readonly LogData SkipAddDeviceWithoutMeter = new LogData(1161, LogLevel.Trace, "Skip adding a device without meter: {0}");
+            public static readonly LogData AddMeterWithNewDevice = new LogData(1162, LogLevel.Trace, "Add meter with a new device");
+            public static readonly LogData AddMeterWithOldDeviceOrWithoutDevice = new LogData(1163, LogLevel.Trace, "Add meter with an old device or without device");
+            /// <summary>
+            /// Six arguments: ID_LOCATION_EQUIPMENT, ID_LOCATION, ID_METER, SERIAL_NBR, START_TIME,
+            /// END_TIME.
+            /// </summary>
+            public static readonly LogData LocationEquipment = new LogData(1164, LogLevel.Trace, "Location equipment: ID_LOCATION_EQUIPMENT={0}; ID_LOCATION={1}; ID_METER={2}; SERIAL_NBR={3}; START_TIME={4}; END_TIME={5}");
+            /// <summary>
+            /// The fields of a depository element, in the order the task component writes them.
+            /// </summary>
+            public static readonly LogData DepositoryElement = new LogData(1165, LogLevel.Trace, "Depository element: ID_DEPOSITORY_ELEMENT={0}; ID_LOCATION={1}; ID_TASK={2}; ID_PACKAGE={3}; ID_ARTICLE={4}; ID_DEVICE_TYPE_CLASS={5}; ID_DEVICE_STATE_TYPE={6}; SERIAL_NBR={7}; START_DATE={8}; END_DATE={9}; REMOVED={10}; ORDERED={11}; ACCEPTED={12}; {13}; EXTERNAL_SN={14}; ID_REFERENCE={15}");
+
             public class Login
             {
                 public static readonly LogData EnterFunction = new LogData(1100, LogLevel.Trace, "Enter method.");

@@ -19,6 +19,15 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
             this.LogLevel = LogLevel;
             this.Message = Message;
         }
+
+        /// <summary>
+        /// Writes this entry to the log with args as its format arguments.
+        /// </summary>
+        public void Log(object[] args = null, [System.Runtime.CompilerServices.CallerFilePath]string file = null,
+            [System.Runtime.CompilerServices.CallerMemberName]string method = null)
+        {
+            MobileLogger.Log(this, args, file, method);
+        }
     }
 
     public sealed class MobileLogger
@@ -227,6 +236,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
         Warn,
         Error,
         Fatal,
-        Off
+        Off,
+        /// <summary>
+        /// Another name of Warn.
+        /// </summary>
+        Warning = Warn
     }
 }

@@ -1,0 +1,10 @@
+namespace LORROTEC.Suite.Common.Enums
+{
+    /// <summary>
+    /// Kind of group (GROUP_KIND reference). The numeric value is the id of the matching row in the database; the code states none, so the members keep their declared order.
+    /// </summary>
+    public enum GroupKind
+    {
+        PANEL
+    }
+}
