@@ -37,7 +37,7 @@ namespace LORROTEC.Suite.Data.DB.DW
 		[DataMember]
 		public Int64? ID_ALARM_EVENT;
 		[DataMember]
-		public int STATUS;
+		public Int64 STATUS;
 
 		/// <summary>
 		/// Member-wise copy: object-typed columns end up shared by reference with the source.
