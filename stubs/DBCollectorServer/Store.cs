@@ -261,6 +261,9 @@ namespace DBCollectorServer
             };
 
             Directory.CreateDirectory(filesDir);
+            // The operator's earlier file is replaced by this one.
+            foreach (var old in Directory.GetFiles(filesDir, $"op{idOperator}_*.zip"))
+                File.Delete(old);
             var name = $"op{idOperator}_{Guid.NewGuid():N}";
             var dbPath = Path.GetFullPath(Path.Combine(filesDir, name + ".db3"));
             using (var dst = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, storeDateTimeAsTicks: false))
