@@ -65,7 +65,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Common
                 // their last values.
                 if (value != null)
                 {
-                    var _ = value.Padding;
+                    _ = value.Padding;
                     mainViewModel.MainGridPadding = value.Padding;
                     _ = value.Margin;
                     mainViewModel.MainGridMargin = value.Margin;
