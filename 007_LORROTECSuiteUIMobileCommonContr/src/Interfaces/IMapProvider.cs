@@ -12,6 +12,6 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Interfaces
         string[] StylesheetLinks { get; set; }
 
         void Initialize();
-        string GenerateMap(string[] onMapEvents);
+        string GenerateMap(params string[] onMapEvents);
     }
 }
