@@ -96,8 +96,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
         /// <param name="file">Source code file that called the method</param>
         /// <param name="method">Invoking method name/function name</param>
         /// <param name="line">Source code line number</param>
-        public static void Log(LogData logData, Exception exceptionToSave, [System.Runtime.CompilerServices.CallerFilePath]string file = null,
-                   [System.Runtime.CompilerServices.CallerMemberName]string method = null, [System.Runtime.CompilerServices.CallerLineNumber]int line = 0)
+        public static void Log<TException>(LogData logData, TException exceptionToSave, [System.Runtime.CompilerServices.CallerFilePath]string file = null,
+                   [System.Runtime.CompilerServices.CallerMemberName]string method = null, [System.Runtime.CompilerServices.CallerLineNumber]int line = 0) where TException : Exception
         {
             // No overload takes a string in the Exception position, so this call binds to
             // AddToLog(LogData, params object[]). The exception text, file, method and line become
@@ -118,6 +118,16 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
         {
             // This overload has no CallerLineNumber, so line stays at 0.
             Instance.AddToLog(logData, null, args, file, method);
+        }
+
+        /// <summary>
+        /// Add entry in the log file with the given values as its format arguments, e.g.
+        /// Log(entry, "SaveTask") or Log(entry, count, name). The caller's file is not captured, so
+        /// the logger's own path is logged as the source.
+        /// </summary>
+        public static void Log(LogData logData, object arg0, params object[] args)
+        {
+            Instance.AddToLog(logData, new object[] { arg0 }.Concat(args ?? new object[] { null }).ToArray());
         }
 
         public static void AddToLog(LogData logData, Exception exceptionToSave, [System.Runtime.CompilerServices.CallerFilePath]string file = null,

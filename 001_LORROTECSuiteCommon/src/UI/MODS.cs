@@ -1,7 +1,7 @@
-namespace LORROTEC.Suite.Common.Enums
+namespace LORROTEC.Suite.UI
 {
     /// <summary>
-    /// Modules and their parts. The values are the ids of the permissions (activities) that guard
+    /// Modules and their parts (written LORROTEC.Suite.UI.MODS where it is qualified). The values are the ids of the permissions (activities) that guard
     /// them; the code states none, so the members keep their declared order.
     /// </summary>
     public static class MODS
