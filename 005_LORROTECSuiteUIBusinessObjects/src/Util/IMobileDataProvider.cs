@@ -53,7 +53,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Util
         //Save session properties
         void SaveSession(OpOperator loggedOperator, string dbCollectorUrl);
 
-        (string, string, string) RestoreSession();
+        (string login, string password, string dbCollectorUrl) RestoreSession();
 
         /// <summary>
         /// Parameter names keep their leading capitals; callers using named arguments must match
@@ -174,6 +174,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.Util
         /// <summary>
         /// The data type is passed next to the record it describes.
         /// </summary>
-        long SaveDataArchDW(DB_DATA_ARCH ToBeSaved, DB_DATA_TYPE ToBeSavedType);
+        long SaveDataArchDW(LORROTEC.Suite.Data.DB.DAQ.DB_DATA_ARCH ToBeSaved, DB_DATA_TYPE ToBeSavedType);
     }
 }
