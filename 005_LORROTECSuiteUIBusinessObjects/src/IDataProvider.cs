@@ -321,9 +321,9 @@ namespace LORROTEC.Suite.UI.Business.Objects
         List<OpAlarmType> GetAlarmType(int[] Ids);
         OpArticle GetArticle(long Id);
         List<OpArticle> GetArticle(long[] Ids);
-        List<OpCalibrationModule> GetCalibrationModules(int[] Ids);
-        List<OpCalibrationSession> GetCalibrationSessions(int[] Ids);
-        List<OpCalibrationTest> GetCalibrationTests(long[] Ids);
+        List<DW.OpCalibrationModule> GetCalibrationModules(int[] Ids);
+        List<DW.OpCalibrationSession> GetCalibrationSessions(int[] Ids);
+        List<DW.OpCalibrationTest> GetCalibrationTests(long[] Ids);
         OpCodeType GetCodeType(int Id);
         List<OpCodeType> GetCodeType(int[] Ids);
         List<OpComponent> GetComponent(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
@@ -333,15 +333,15 @@ namespace LORROTEC.Suite.UI.Business.Objects
         List<OpConsumerTransactionType> GetConsumerTransactionType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpContract> GetContract(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpContractData> GetContractData(long[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
-        List<OpDataArchTrashStatus> GetDataArchTrashStatus(int[] Ids);
-        List<OpDataSource> GetDataSource(long[] Ids);
-        List<OpDataSource> GetDataSource(long[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
-        List<OpDataSourceType> GetDataSourceType(int[] Ids);
-        List<OpDataSourceType> GetDataSourceType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
+        List<DAQ.OpDataArchTrashStatus> GetDataArchTrashStatus(int[] Ids);
+        List<DW.OpDataSource> GetDataSource(long[] Ids);
+        List<DW.OpDataSource> GetDataSource(long[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
+        List<DW.OpDataSourceType> GetDataSourceType(int[] Ids);
+        List<DW.OpDataSourceType> GetDataSourceType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         OpDelivery GetDelivery(int Id);
         List<OpDeliveryAdvice> GetDeliveryAdvice(int[] Ids);
         List<OpDeliveryBatch> GetDeliveryBatch(int[] Ids);
-        List<OpDeliveryOrder> GetDeliveryOrder(int[] Ids);
+        List<DW.OpDeliveryOrder> GetDeliveryOrder(int[] Ids);
         List<OpDeviceTypeProfileStep> GetDeviceTypeProfileStep(int[] Ids);
         List<OpDiagnosticAction> GetDiagnosticAction(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpDiagnosticActionData> GetDiagnosticActionData(long[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
@@ -368,7 +368,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
         OpPackage GetPackage(int Id);
         List<OpPackage> GetPackage(int[] Ids);
         List<OpPackageStatus> GetPackageStatus(int[] Ids);
-        List<OpPacket> GetPacket(long[] Ids);
+        List<DAQ.OpPacket> GetPacket(long[] Ids);
         List<OpPaymentModule> GetPaymentModule(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpPaymentModuleType> GetPaymentModuleType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpPriority> GetPriority(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
@@ -395,10 +395,10 @@ namespace LORROTEC.Suite.UI.Business.Objects
         OpSupplier GetSupplier(int Id);
         OpTariff GetTariff(int Id);
         List<OpTariff> GetTariff(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0, bool loadNavigationProperties = true, bool loadCustomData = true);
-        List<DAQ.OpTransmissionDriver> GetTransmissionDriver(int[] Ids);
+        List<DW.OpTransmissionDriver> GetTransmissionDriver(int[] Ids);
         List<DW.OpTransmissionDriver> GetTransmissionDriverDW(int[] Ids);
         List<DW.OpTransmissionDriver> GetTransmissionDriverDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
-        List<OpTransmissionDriverType> GetTransmissionDriverType(int[] Ids);
+        List<DAQ.OpTransmissionDriverType> GetTransmissionDriverType(int[] Ids);
         List<OpTransmissionStatus> GetTransmissionStatus(int[] Ids);
         List<OpTransmissionType> GetTransmissionType(int[] Ids);
         List<OpViewColumn> GetViewColumn(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
@@ -434,7 +434,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
         List<OpMeterTypeData> GetMeterTypeDataFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdMeterTypeData = null, int[] IdMeterType = null, long[] IdDataType = null, int[] IndexNbr = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<DW.OpMonitoringWatcherAlarmHistoryData> GetMonitoringWatcherAlarmHistoryDataFilterDW(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdMonitoringWatcherAlarmHistoryData = null, int[] IdMonitoringWatcherAlarmHistory = null, long[] IdDataType = null, int[] Index = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpPackageData> GetPackageDataFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdPackageData = null, int[] IdPackage = null, long[] IdDataType = null, int[] IndexNbr = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
-        List<OpPacketHistory> GetPacketHistoryFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdPacketHistory = null, long[] IdPacket = null, TypeDateTimeCode Time = null, int[] IdPacketStatus = null, int[] IdServer = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0, bool useDBCollector = false);
+        List<DAQ.OpPacketHistory> GetPacketHistoryFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdPacketHistory = null, long[] IdPacket = null, TypeDateTimeCode Time = null, int[] IdPacketStatus = null, int[] IdServer = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0, bool useDBCollector = false);
         List<OpPerfHierarchyItemData> GetPerfHierarchyItemDataFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdPerfHierarchyItemData = null, int[] IdPerfHierarchyItem = null, long[] IdDataType = null, int[] IndexNbr = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpRefuelData> GetRefuelDataFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdRefuelData = null, long[] IdRefuel = null, long[] IdDataType = null, int[] IndexNbr = null, TypeDateTimeCode StartTime = null, TypeDateTimeCode EndTime = null, int[] Status = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
         List<OpServiceData> GetServiceDataFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdServiceData = null, int[] IdService = null, long[] IdDataType = null, int[] IndexNbr = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
@@ -457,6 +457,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
         List<OpProfile> GetProfile(int[] Ids, bool queryDatabase);
         OpProtocol GetProtocol(int Id);
         List<OpProtocol> GetProtocol(int[] Ids);
+        long SaveMeter(OpMeter toBeSaved);
         #endregion
     }
 }
