@@ -5,7 +5,7 @@ using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result.Fragmentation;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Responses;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.WebServiceWrapper;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 

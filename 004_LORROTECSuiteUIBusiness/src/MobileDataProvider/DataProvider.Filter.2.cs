@@ -16,7 +16,7 @@ using Xamarin.Forms;
 using LORROTEC.Suite.Services.Common.Models.VendingMachineER25.Request;
 using LORROTEC.Suite.Services.Common.Models.VendingMachineER25.Response;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 using GARTATIA;
 

@@ -1,4 +1,3 @@
-using Logger;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
@@ -12,7 +11,7 @@ using LORROTEC.Suite.Services.Common.SOAP;
 using LORROTEC.Suite.Services.Common.UDPListener;
 using LORROTEC.Suite.Services.Common.Utils;
 using LORROTEC.Suite.Services.Common.Utils.Converters.Providers;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.Services.Common.Utils.Unifo;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;

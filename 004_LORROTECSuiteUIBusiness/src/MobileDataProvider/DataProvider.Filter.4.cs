@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using LORROTEC.Suite.Data.DB;
-using Logger;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using System.Linq;
 using LORROTEC.Suite.Common;

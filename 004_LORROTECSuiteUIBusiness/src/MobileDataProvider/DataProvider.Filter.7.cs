@@ -10,7 +10,7 @@ using Core = LORROTEC.Suite.UI.Business.Objects;
 using CORE = LORROTEC.Suite.UI.Business.Objects.CORE;
 using Utils = LORROTEC.Suite.UI.Business.Objects.Util;
 using SQLite;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using ModuleEnum = LORROTEC.Suite.UI.Business.Objects.CORE.OpEnums.Module;
 using System.Data;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.Services.Common.Extensions;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;

@@ -2,7 +2,7 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Base;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;

@@ -10,7 +10,7 @@ using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

@@ -26,9 +26,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// This is the per-id store GetConsumer reads and fills. It is separate from the Consumer
         /// list, which GetConsumer never reads.
         /// </summary>
-        public System.Collections.Generic.Dictionary<int, OpConsumer> ConsumerDict;
 
-        public virtual List<OpData> Data { get; set; }
 
         #endregion
 

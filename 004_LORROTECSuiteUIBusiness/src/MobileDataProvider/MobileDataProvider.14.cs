@@ -12,7 +12,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 		/// None of the lists in this class has an initializer, so each one is null until something
 		/// assigns it. Readers must handle null as well as empty.
 		/// </summary>
-		public virtual List<OpData> Data { get; set; }
 
         /// <summary>
         /// Each cached list has two flags. IsFullCache is virtual, so a subclass can override it.

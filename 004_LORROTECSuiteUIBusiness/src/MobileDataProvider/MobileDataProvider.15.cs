@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.Services.Common.Wrappers;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using System.Linq;

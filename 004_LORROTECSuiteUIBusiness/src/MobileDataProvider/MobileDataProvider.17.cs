@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.Common;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

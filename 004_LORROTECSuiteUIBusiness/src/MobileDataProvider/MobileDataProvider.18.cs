@@ -5,7 +5,7 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Analytics;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.Services.Common.Configurations;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;

@@ -9,7 +9,7 @@ using LORROTEC.Suite.Services.Common.Components;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces.Interfaces;
 using Xamarin.Forms;
 

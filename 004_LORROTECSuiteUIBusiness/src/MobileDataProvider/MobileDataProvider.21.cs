@@ -2,7 +2,7 @@ using System.Linq.Expressions;
 using Xamarin.Forms;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Data.DB.DW;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;

@@ -39,7 +39,7 @@ using LORROTEC.Suite.UI.Business.Components.Exceptions;
 using LORROTEC.Suite.Services.Common.Services.COMMON.Services;
 using LORROTEC.Suite.Services.Common.Utils;
 using LORROTEC.Suite.Services.Common.Utils.Sorting;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.BusinessObject;
 using Attribute = LORROTEC.Suite.UI.Business.Objects.CORE.Attribute;
 using LORROTEC.Suite.UI.Business.Components;

@@ -2,7 +2,7 @@ using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using Logger;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using System;
 using System.Collections.Generic;
 

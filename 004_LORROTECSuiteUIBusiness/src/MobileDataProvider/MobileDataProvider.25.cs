@@ -14,7 +14,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Settable and virtual like the other cached lists, so the list can be replaced as a whole
         /// as well as edited.
         /// </summary>
-        public virtual List<OpData> Data { get; set; }
         #endregion
 
         #region OpOpLocationKpi

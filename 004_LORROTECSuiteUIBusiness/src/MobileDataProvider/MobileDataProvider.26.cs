@@ -10,7 +10,7 @@ using LORROTEC.Suite.UI.Business.Objects.Logging;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Mobile.Common;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
-using Logger;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 #endregion
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

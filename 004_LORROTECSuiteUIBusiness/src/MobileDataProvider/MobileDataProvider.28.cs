@@ -1,4 +1,4 @@
-using tr = Logger.Logger;
+using tr = LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger;
 using System;
 using System.Collections.Generic;
 

@@ -9,7 +9,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using LORROTEC.Suite.Data.DB;
 using System.Data;
 using LORROTEC.Suite.Services.Common.Utils;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

@@ -11,7 +11,7 @@ using LORROTEC.Suite.UI.Business.Objects.CORE;
 using Xamarin.Forms;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
-using Logger;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using LORROTEC.Suite.UI.Business.Objects;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

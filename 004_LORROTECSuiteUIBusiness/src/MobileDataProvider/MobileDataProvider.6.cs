@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;

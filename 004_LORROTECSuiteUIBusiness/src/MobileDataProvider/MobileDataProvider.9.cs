@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using SQLite;
 using LORROTEC.Suite.Common.Logging;
 using LORROTEC.Suite.UI.Business.Objects;

@@ -4,7 +4,7 @@ using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Business.Util;
 using LORROTEC.Suite.Common.Requests.CORE;
 using LORROTEC.Suite.Common;
-using Logger;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using LORROTEC.Suite.Data.DB;
 using SQLite.Net;
 using SQLite.Net.Async;

@@ -6,7 +6,7 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using Logger;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE
 {  

@@ -7,6 +7,7 @@ using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common;
 using System.Data;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using Logger;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE
 {

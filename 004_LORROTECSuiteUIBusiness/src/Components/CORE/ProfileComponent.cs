@@ -7,7 +7,7 @@ using LORROTEC.Suite.UI.Business.Objects.CORE;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE
 {
-    public class ProfileComponent
+    public partial class ProfileComponent
     {
         /// <summary>
         /// Adds each parameter whose value all profiles in this source agree on to the item's list,

@@ -8,6 +8,7 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE
 {
