@@ -14,13 +14,7 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Components.Custom;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.CORE.Base;
-using LORROTEC.Suite.UI.Business.Objects.Exceptions;
-using LORROTEC.Suite.UI.Business.Objects.EBillObject;
-using LORROTEC.Suite.UI.Business.Translator;
-using LORROTEC.Suite.UI.Business.Utility;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using ActionStatus = LORROTEC.Suite.Common.Enums.ActionStatus;
 using Module = LORROTEC.Suite.Common.Enums.Module;
 
 

@@ -1,10 +1,6 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result.Fragmentation;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Responses;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.WebServiceWrapper;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 using LORROTEC.Suite.UI.Business.Objects.CORE;

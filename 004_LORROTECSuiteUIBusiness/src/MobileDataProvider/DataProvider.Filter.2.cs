@@ -6,19 +6,11 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.UI.Business.Objects.Resources;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.OPTIONS;
-using LORROTEC.Suite.UI.Business.Objects.RESOURCES;
-using LORROTEC.Suite.UI.Business.Objects.SERVICE;
-using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces.ResourceService;
 using Xamarin.Forms;
-using LORROTEC.Suite.Services.Common.Models.VendingMachineER25.Request;
-using LORROTEC.Suite.Services.Common.Models.VendingMachineER25.Response;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
-using GARTATIA;
 
 #pragma warning disable 1591
 

@@ -12,7 +12,7 @@ using System.Linq;
 					using LORROTEC.Suite.UI.Business.Objects.Util;
 					using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
-					using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+					using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 #pragma warning restore CS0109 // Remove unnecessary warning
 

@@ -11,7 +11,6 @@ using CORE = LORROTEC.Suite.UI.Business.Objects.CORE;
 using Utils = LORROTEC.Suite.UI.Business.Objects.Util;
 using SQLite;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using ModuleEnum = LORROTEC.Suite.UI.Business.Objects.CORE.OpEnums.Module;
 using System.Data;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

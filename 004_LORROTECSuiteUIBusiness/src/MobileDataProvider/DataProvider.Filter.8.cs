@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Extensions;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;

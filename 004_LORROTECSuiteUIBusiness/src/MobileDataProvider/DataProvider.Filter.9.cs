@@ -7,7 +7,6 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Business.Objects.DistributionDTP;
 
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

@@ -3,7 +3,6 @@ using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.UI.Business.Base;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;

@@ -14,8 +14,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using static LORROTEC.Suite.Services.Common.Utils.DBHelper;
-using DAOSessionMngt = LORROTEC.Suite.UI.Business.Facade.DAL.DBCollector.DAO.SessionMngt;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

@@ -7,14 +7,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 	using System.Runtime.CompilerServices;
 
 	using LORROTEC.Suite.Common;
-	using LORROTEC.Suite.Common.Code;
 	using LORROTEC.Suite.Common.Enums;
-	using LORROTEC.Suite.Common.Enums.Web;
 	using LORROTEC.Suite.Data.DB;
-	using LORROTEC.Suite.Data.TableInfo;
 	using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-	using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-	using LORROTEC.Suite.Services.Common.Models;
+	using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 #if Server || DAQServer
 	using CORE = LORROTEC.Suite.UI.Business.Objects.CORE.SOT;
 #else

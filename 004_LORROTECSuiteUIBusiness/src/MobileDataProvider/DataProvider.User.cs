@@ -6,17 +6,11 @@ using System.Linq;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.WebServiceWrapper;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result.Fragmentation;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Responses;
 using SQLite;
 
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.Log;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.Common.Logger.Events;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

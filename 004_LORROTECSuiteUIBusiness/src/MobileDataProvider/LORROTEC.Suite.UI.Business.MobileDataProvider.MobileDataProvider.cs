@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using Xamarin.Forms;
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Util.Common;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
@@ -12,9 +11,7 @@ using LORROTEC.Suite.UI.Mobile.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.Common.Code;
 using System.Data;
-using LORROTEC.Suite.Common.Util.Code;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

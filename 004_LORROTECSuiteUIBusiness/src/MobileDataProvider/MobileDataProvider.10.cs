@@ -6,11 +6,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 	using LORROTEC.Suite.UI.Business.Objects.Util;
 	using System.Linq;
 	using LORROTEC.Suite.UI.Business.Objects.CORE;
-	using LORROTEC.Suite.UI.Business.Objects.Configuration;
-	using LORROTEC.Suite.UI.Business.Objects.GIS;
-	using LORROTEC.Suite.UI.Business.Objects.Report;
-	using LORROTEC.Suite.UI.Business.Objects.WorkOrder;
-	using LORROTEC.Suite.UI.Business.Objects.Application.Monitoring;
 	using System.Data;
 	using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 	using LORROTEC.Suite.Common;

@@ -9,9 +9,6 @@ using System.Data;
 using SQLite;
 
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.SP;
-using LORROTEC.Suite.UI.Business.Objects.DynamicReporting;
-using LORROTEC.Suite.Common.SPResult;
 
 using LORROTEC.Suite.Data.DB;
 

@@ -5,23 +5,15 @@ using System.Linq;
 
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common;
-using LORROTEC.Suite.Services.Common.Processed;
 using LORROTEC.Suite.UI.Mobile.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Business.Objects;
-using LORROTEC.Suite.UI.Business.Objects.CLIENT;
-using LORROTEC.Suite.UI.Business.Objects.CLIENT.Widgets;
-using LORROTEC.Suite.UI.Business.Objects.COMM;
-using LORROTEC.Suite.UI.Business.Objects.CONFIG;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.LOGIC;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 
-using LORROTEC.Suite.UI.Business.Translators;
-using LORROTEC.Suite.UI.Mobile.Common.AssemblyLoader;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

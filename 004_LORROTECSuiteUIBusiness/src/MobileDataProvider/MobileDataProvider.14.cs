@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LORROTEC.Suite.Data.DB.DataAccess;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;

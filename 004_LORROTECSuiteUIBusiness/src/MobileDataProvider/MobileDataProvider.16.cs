@@ -4,7 +4,6 @@ using System.Linq;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using SQLite.Net;
 using Xamarin.Forms;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.Services.Common;

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.Services.Common.Analytics;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Configurations;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.Common.Mobile.MobileConfiguration;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 

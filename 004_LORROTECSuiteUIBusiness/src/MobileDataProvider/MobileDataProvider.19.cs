@@ -10,7 +10,6 @@ using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces.Interfaces;
 using Xamarin.Forms;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

@@ -1,29 +1,17 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Constants;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Common.vo;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.VO;
 using LORROTEC.Suite.UI.Business.Components.Custom;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.CUSTOM;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.UI.Business.Services.Common.vo;
-using LORROTEC.Suite.UI.DependencyServiceInterfaces.Services;
 using LORROTEC.Suite.UI.Mobile.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.Common.ResourcesInterfaceProviders;
-using SQLite.Net;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using LORROTEC.Suite.UI.Business.Objects;
-using LORROTEC.Suite.UI.Business.Objects.Util.Interfaces;
-using LORROTEC.Suite.Data.Interfaces;
-using LORROTEC.Suite.UI.Business.Services.Services.COMMON.Services;
-using LORROTEC.Suite.Services.Common.VO.CollectorVO;
 using System.IO;
 #if __IOS__
 using Binding.Droid.DroidSQLite;
@@ -32,16 +20,8 @@ using Binding.Droid.DroidSQLite;
 using Binding.Droid.DroidSQLite;
 #endif
 using Xamarin.Forms;
-using LORROTEC.Suite.Services.Common.Module.Constants;
-using LORROTEC.Suite.Services.Common.VO.MobileDeviceVO;
-using EngineAccess.Types;
-using LORROTEC.Suite.UI.Business.Components.Exceptions;
-using LORROTEC.Suite.Services.Common.Services.COMMON.Services;
 using LORROTEC.Suite.Services.Common.Utils;
-using LORROTEC.Suite.Services.Common.Utils.Sorting;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.UI.Business.BusinessObject;
-using Attribute = LORROTEC.Suite.UI.Business.Objects.CORE.Attribute;
 using LORROTEC.Suite.UI.Business.Components;
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.GMD;
-using LORROTEC.Suite.UI.Business.MobileDataProvider.GMD;
-using LORROTEC.Suite.UI.Mobile.Common.TargetService;
 
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
@@ -108,7 +105,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// <summary> .
         /// Gets or sets an instance of the OpTransmissionDriver objects collection
         /// </summary>
-        public virtual List<Objects.DAQ.OpTransmissionDriver> TransmissionDriver { get; set; }
+        public virtual List<Objects.DW.OpTransmissionDriver> TransmissionDriver { get; set; }
         #endregion //OpTransmissionDriver
         #region OpTransmissionDriverData
         /// <summary>

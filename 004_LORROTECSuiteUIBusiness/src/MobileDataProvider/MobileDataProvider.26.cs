@@ -5,8 +5,6 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
-using LORROTEC.Suite.UI.Business.Objects.Localization;
-using LORROTEC.Suite.UI.Business.Objects.Logging;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Mobile.Common;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;

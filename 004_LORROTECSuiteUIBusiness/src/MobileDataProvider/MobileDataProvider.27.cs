@@ -8,7 +8,6 @@ using UtilObjects = LORROTEC.Suite.UI.Business.Objects.Util;
 using CustomObjects = LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.Data.DB.CORE;
 using LORROTEC.Suite.Data.DB.DW;
-using LORROTEC.Suite.Data.DB.Util;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
@@ -16,9 +15,7 @@ using LORROTEC.Suite.UI.Business.Components.Custom;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.UI.Mobile.Common.RestComponents;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using SQLiteNetStandard;
 using Xamarin.Forms;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

@@ -11,9 +11,7 @@ using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 
 using SQLite;
-using LORROTEC.Suite.Data.DB.Adapters;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.Common.Util.SQLite;
 
 using System.Threading;
 
@@ -415,7 +413,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Objects.DAQ.OpTransmissionDriver is distinct from the DW type held in
         /// TransmissionDriverDictDW.
         /// </summary>
-        public Dictionary<int, Objects.DAQ.OpTransmissionDriver> TransmissionDriverDict = new Dictionary<int, Objects.DAQ.OpTransmissionDriver>();
+        public Dictionary<int, Objects.DW.OpTransmissionDriver> TransmissionDriverDict = new Dictionary<int, Objects.DW.OpTransmissionDriver>();
         public Dictionary<long, OpTransmissionDriverData> TransmissionDriverDataDict = new Dictionary<long, OpTransmissionDriverData>();
         public Dictionary<int, OpTransmissionDriverType> TransmissionDriverTypeDict = new Dictionary<int, OpTransmissionDriverType>();
         public Dictionary<int, OpTransmissionProtocol> TransmissionProtocolDict = new Dictionary<int, OpTransmissionProtocol>();

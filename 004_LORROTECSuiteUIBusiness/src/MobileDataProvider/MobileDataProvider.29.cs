@@ -1,5 +1,4 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.DataManager;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using System;
@@ -13,7 +12,6 @@ using static LORROTEC.Suite.UI.Business.Objects.Custom.OpDashboard;
 using LORROTEC.Suite.Services.Common.Components;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.Services.Common.Utils;
-using Date = LORROTEC.Suite.Data.DB.Date;
 using LORROTEC.Suite.UI.Mobile.Common;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using Xamarin.Forms;

@@ -7,7 +7,6 @@ using System.Data;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using System.Linq.Expressions;
-using LORROTEC.Suite.Common.Exceptions;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

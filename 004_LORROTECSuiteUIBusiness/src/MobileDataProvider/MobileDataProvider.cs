@@ -8,10 +8,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
     using System.Data.Common;
     using Objects.CORE;
     using Objects.Util;
-    using Logger;
     using LORROTEC.Suite.Common;
     using LORROTEC.Suite.Data.DB.CORE;
-    using LORROTEC.Suite.Data.DB.CORE.SQLite;
 
     /// <summary>
     /// Mobile data provider.

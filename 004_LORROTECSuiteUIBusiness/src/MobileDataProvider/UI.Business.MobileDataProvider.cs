@@ -1,17 +1,9 @@
 using System.Collections.Generic;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.UI.Business.Util;
-using LORROTEC.Suite.Common.Requests.CORE;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using LORROTEC.Suite.Data.DB;
-using SQLite.Net;
-using SQLite.Net.Async;
-using LORROTEC.Suite.UI.Business.Exceptions;
-using LORROTEC.Suite.UI.Business.Utils;
-using LORROTEC.Suite.Common.Responses.CORE;
-using TypeMapper.Mapper;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

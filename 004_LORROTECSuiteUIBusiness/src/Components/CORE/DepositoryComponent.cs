@@ -1,6 +1,4 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Services.Common.CommunicationObjects;
-using LORROTEC.Suite.Services.Common.CommunicationObjects.Enums;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using System;

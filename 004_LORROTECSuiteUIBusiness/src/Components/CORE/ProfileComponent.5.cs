@@ -1,6 +1,5 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Data.DB.Constants;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Custom;

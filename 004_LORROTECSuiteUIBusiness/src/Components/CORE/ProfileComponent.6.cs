@@ -5,9 +5,7 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.UI.Business.Modules.CORE;
 using System.Reflection;
-using LORROTEC.Suite.UI.Business.Utility.Managers.ProfileFactories;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE {
     public partial class ProfileComponent {

@@ -4,10 +4,8 @@ using System.Linq;
 using Xamarin.Forms;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
-using LORROTEC.Suite.UI.Business.Utilities;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.UI.Business.Objects.Custom.Menu;
 using System.Data;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE
