@@ -370,8 +370,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Watcher alarm history data is neither held in the local database nor cached on the
         /// device, so, like GetProtocol, this returns an empty list.
         /// </summary>
-        public virtual List<DW.OpMonitoringWatcherAlarmHistoryData> GetMonitoringWatcherAlarmHistoryDataFilterDW(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdMonitoringWatcherAlarmHistoryData = null, int[] IdMonitoringWatcherAlarmHistory = null, long[] IdDataType = null, int[] Index = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0)
-            => new List<DW.OpMonitoringWatcherAlarmHistoryData>();
+        public virtual List<OpMonitoringWatcherAlarmHistoryData> GetMonitoringWatcherAlarmHistoryDataFilterDW(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdMonitoringWatcherAlarmHistoryData = null, int[] IdMonitoringWatcherAlarmHistory = null, long[] IdDataType = null, int[] Index = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0)
+            => new List<OpMonitoringWatcherAlarmHistoryData>();
 
         /// <summary>
         /// Packet history from PacketHistoryDict. useDBCollector is not used: the DB collector

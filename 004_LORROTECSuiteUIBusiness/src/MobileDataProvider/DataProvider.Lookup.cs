@@ -377,61 +377,61 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// MONITORING_ALARM is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<CORE.OpMonitoringAlarm> GetMonitoringAlarm(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<CORE.OpMonitoringAlarm>();
+        public virtual List<OpMonitoringAlarm> GetMonitoringAlarm(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringAlarm>();
 
         /// <summary>
         /// MONITORING_ALARM is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<DW.OpMonitoringAlarm> GetMonitoringAlarmDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<DW.OpMonitoringAlarm>();
+        public virtual List<OpMonitoringAlarm> GetMonitoringAlarmDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringAlarm>();
 
         /// <summary>
         /// MONITORING_ALARM_TYPE is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<CORE.OpMonitoringAlarmType> GetMonitoringAlarmType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<CORE.OpMonitoringAlarmType>();
+        public virtual List<OpMonitoringAlarmType> GetMonitoringAlarmType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringAlarmType>();
 
         /// <summary>
         /// MONITORING_ALARM_TYPE is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<DW.OpMonitoringAlarmType> GetMonitoringAlarmTypeDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<DW.OpMonitoringAlarmType>();
+        public virtual List<OpMonitoringAlarmType> GetMonitoringAlarmTypeDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringAlarmType>();
 
         /// <summary>
         /// MONITORING_WATCHER is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<CORE.OpMonitoringWatcher> GetMonitoringWatcher(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<CORE.OpMonitoringWatcher>();
+        public virtual List<OpMonitoringWatcher> GetMonitoringWatcher(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringWatcher>();
 
         /// <summary>
         /// MONITORING_WATCHER_ALARM is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<CORE.OpMonitoringWatcherAlarm> GetMonitoringWatcherAlarm(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<CORE.OpMonitoringWatcherAlarm>();
+        public virtual List<OpMonitoringWatcherAlarm> GetMonitoringWatcherAlarm(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringWatcherAlarm>();
 
         /// <summary>
         /// MONITORING_WATCHER_ALARM is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<DW.OpMonitoringWatcherAlarm> GetMonitoringWatcherAlarmDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<DW.OpMonitoringWatcherAlarm>();
+        public virtual List<OpMonitoringWatcherAlarm> GetMonitoringWatcherAlarmDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringWatcherAlarm>();
 
         /// <summary>
         /// MONITORING_WATCHER_ALARM_HISTORY is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<CORE.OpMonitoringWatcherAlarmHistory> GetMonitoringWatcherAlarmHistory(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<CORE.OpMonitoringWatcherAlarmHistory>();
+        public virtual List<OpMonitoringWatcherAlarmHistory> GetMonitoringWatcherAlarmHistory(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringWatcherAlarmHistory>();
 
         /// <summary>
         /// MONITORING_WATCHER_ALARM_HISTORY is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<DW.OpMonitoringWatcherAlarmHistory> GetMonitoringWatcherAlarmHistoryDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<DW.OpMonitoringWatcherAlarmHistory>();
+        public virtual List<OpMonitoringWatcherAlarmHistory> GetMonitoringWatcherAlarmHistoryDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringWatcherAlarmHistory>();
 
         /// <summary>
         /// MONITORING_WATCHER is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<DW.OpMonitoringWatcher> GetMonitoringWatcherDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<DW.OpMonitoringWatcher>();
+        public virtual List<OpMonitoringWatcher> GetMonitoringWatcherDW(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => new List<OpMonitoringWatcher>();
 
         /// <summary>
         /// MONITORING_WATCHER_TYPE is neither held in the local database nor cached on the device, so, like

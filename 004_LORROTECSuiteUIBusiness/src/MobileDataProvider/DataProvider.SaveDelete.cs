@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using LORROTEC.Suite.Data.DB;
+using LORROTEC.Suite.UI.Business.Objects;
+using LORROTEC.Suite.UI.Business.Objects.CORE;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
+using SQLiteDB = LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+
+namespace LORROTEC.Suite.UI.Business.MobileDataProvider
+{
+    /// <summary>
+    /// Saving and deleting used through IDataProvider. Rows of tables kept in the local database
+    /// are written there; the other objects are kept in the per-id dictionaries of this class.
+    /// New objects (id 0) get negative ids, as in SaveTaskData, so that they never collide with
+    /// ids given out by the server.
+    /// </summary>
+    public partial class MobileDataProvider : IDataProvider
+    {
+        #region Id helpers
+        /// <summary>
+        /// The next local id below every id of the column: -1 when the table holds no negative id.
+        /// </summary>
+        private long NextLocalId(string table, string column)
+        {
+            long min = SQLiteClient.Database.ExecuteScalar<long>("SELECT IFNULL(MIN(" + column + "), 0) FROM " + table);
+            return min >= 0 ? -1 : min - 1;
+        }
+
+        /// <summary>
+        /// The next local id below every key of a cache dictionary: -1 when it holds no negative key.
+        /// </summary>
+        private static long NextLocalId(IEnumerable<long> keys)
+        {
+            long min = keys.DefaultIfEmpty(0).Min();
+            return min >= 0 ? -1 : min - 1;
+        }
+
+        private static string ToSQLiteValue(object value) => value == null ? null : value.ToString();
+        #endregion
+
+        #region Local database
+        /// <summary>
+        /// Deletes the location row from the local database and drops it from LocationDict.
+        /// </summary>
+        public virtual void DeleteLocation(OpLocation toBeDeleted)
+        {
+            SQLiteClient.Database.Delete<SQLiteDB.LOCATION>(toBeDeleted.ID_LOCATION);
+            LocationDict.Remove(toBeDeleted.ID_LOCATION);
+        }
+
+        public virtual void DeleteDataFormatGroupDetails(OpDataFormatGroupDetails toBeDeleted)
+        {
+            SQLiteClient.Database.Execute("DELETE FROM DATA_FORMAT_GROUP_DETAILS WHERE ID_DATA_FORMAT_GROUP = ? AND ID_DATA_TYPE = ?", toBeDeleted.ID_DATA_FORMAT_GROUP, toBeDeleted.ID_DATA_TYPE);
+        }
+
+        /// <summary>
+        /// Deletes the group row; the data types assigned to it are removed with DeleteDataTypeInGroup.
+        /// </summary>
+        public virtual void DeleteDataTypeGroup(OpDataTypeGroup toBeDeleted)
+        {
+            SQLiteClient.Database.Execute("DELETE FROM DATA_TYPE_GROUP WHERE ID_DATA_TYPE_GROUP = ?", toBeDeleted.ID_DATA_TYPE_GROUP);
+        }
+
+        public virtual void DeleteDataTypeInGroup(OpDataTypeInGroup toBeDeleted)
+        {
+            SQLiteClient.Database.Execute("DELETE FROM DATA_TYPE_IN_GROUP WHERE ID_DATA_TYPE_GROUP = ? AND ID_DATA_TYPE = ?", toBeDeleted.ID_DATA_TYPE_GROUP, toBeDeleted.ID_DATA_TYPE);
+        }
+
+        /// <summary>
+        /// Writes the description in its language, replacing the stored text of the same id and
+        /// language. A new description (id 0) gets a local id. Returns the id.
+        /// </summary>
+        public virtual long SaveDescr(OpDescr toBeSaved)
+        {
+            if (toBeSaved.ID_DESCR == 0)
+                toBeSaved.ID_DESCR = NextLocalId("DESCR", "ID_DESCR");
+            SQLiteClient.Database.Execute("DELETE FROM DESCR WHERE ID_DESCR = ? AND ID_LANGUAGE = ?", toBeSaved.ID_DESCR, toBeSaved.ID_LANGUAGE);
+            SQLiteClient.Database.Insert(new SQLiteDB.DESCR
+            {
+                ID_DESCR = toBeSaved.ID_DESCR,
+                ID_LANGUAGE = toBeSaved.ID_LANGUAGE,
+                DESCRIPTION = toBeSaved.DESCRIPTION,
+                EXTENDED_DESCRIPTION = toBeSaved.EXTENDED_DESCRIPTION,
+                ID_SERVER = toBeSaved.ID_SERVER
+            });
+            return toBeSaved.ID_DESCR;
+        }
+
+        public virtual void DeleteDescr(OpDescr toBeDeleted)
+        {
+            SQLiteClient.Database.Execute("DELETE FROM DESCR WHERE ID_DESCR = ? AND ID_LANGUAGE = ?", toBeDeleted.ID_DESCR, toBeDeleted.ID_LANGUAGE);
+        }
+
+        /// <summary>
+        /// Inserts or replaces the distributor data row. Returns its id.
+        /// </summary>
+        public virtual long SaveDistributorData(OpDistributorData toBeSaved)
+        {
+            if (toBeSaved.ID_DISTRIBUTOR_DATA == 0)
+                toBeSaved.ID_DISTRIBUTOR_DATA = NextLocalId("DISTRIBUTOR_DATA", "ID_DISTRIBUTOR_DATA");
+            SQLiteClient.Database.InsertOrReplace(new SQLiteDB.DISTRIBUTOR_DATA
+            {
+                ID_DISTRIBUTOR_DATA = toBeSaved.ID_DISTRIBUTOR_DATA,
+                ID_DISTRIBUTOR = toBeSaved.ID_DISTRIBUTOR,
+                ID_DATA_TYPE = toBeSaved.ID_DATA_TYPE,
+                INDEX_NBR = toBeSaved.INDEX_NBR,
+                VALUE = ToSQLiteValue(toBeSaved.VALUE)
+            });
+            return toBeSaved.ID_DISTRIBUTOR_DATA;
+        }
+
+        public virtual void DeleteDistributorData(OpDistributorData toBeDeleted)
+        {
+            SQLiteClient.Database.Delete<SQLiteDB.DISTRIBUTOR_DATA>(toBeDeleted.ID_DISTRIBUTOR_DATA);
+        }
+
+        /// <summary>
+        /// Inserts or replaces the module data row. Returns its id.
+        /// </summary>
+        public virtual long SaveModuleData(OpModuleData toBeSaved)
+        {
+            if (toBeSaved.ID_MODULE_DATA == 0)
+                toBeSaved.ID_MODULE_DATA = NextLocalId("MODULE_DATA", "ID_MODULE_DATA");
+            SQLiteClient.Database.InsertOrReplace(new SQLiteDB.MODULE_DATA
+            {
+                ID_MODULE_DATA = toBeSaved.ID_MODULE_DATA,
+                ID_MODULE = toBeSaved.ID_MODULE,
+                ID_DATA_TYPE = toBeSaved.ID_DATA_TYPE,
+                INDEX_NBR = toBeSaved.INDEX_NBR,
+                VALUE = ToSQLiteValue(toBeSaved.VALUE)
+            });
+            return toBeSaved.ID_MODULE_DATA;
+        }
+
+        /// <summary>
+        /// Inserts or replaces the profile data row. Returns its id.
+        /// </summary>
+        public virtual long SaveProfileData(OpProfileData toBeSaved)
+        {
+            if (toBeSaved.ID_PROFILE_DATA == 0)
+                toBeSaved.ID_PROFILE_DATA = NextLocalId("PROFILE_DATA", "ID_PROFILE_DATA");
+            SQLiteClient.Database.InsertOrReplace(new SQLiteDB.PROFILE_DATA
+            {
+                ID_PROFILE_DATA = toBeSaved.ID_PROFILE_DATA,
+                ID_PROFILE = toBeSaved.ID_PROFILE,
+                ID_DATA_TYPE = toBeSaved.ID_DATA_TYPE,
+                INDEX_NBR = toBeSaved.INDEX_NBR,
+                VALUE = ToSQLiteValue(toBeSaved.VALUE),
+                ID_SERVER = toBeSaved.ID_SERVER
+            });
+            return toBeSaved.ID_PROFILE_DATA;
+        }
+
+        /// <summary>
+        /// Writes the operator setting to the local database and, with useDBCollector, also sends
+        /// it to the server as an operator setting. Returns its id.
+        /// </summary>
+        public virtual long SaveOperatorData(OpOperatorData toBeSaved, bool useDBCollector = false)
+        {
+            if (useDBCollector)
+                DBCollectorClient.OpxSaveOperatorSettings(toBeSaved.ID_OPERATOR, new List<OpOperatorData> { toBeSaved });
+            if (toBeSaved.ID_OPERATOR_DATA == 0)
+                toBeSaved.ID_OPERATOR_DATA = NextLocalId("OPERATOR_DATA", "ID_OPERATOR_DATA");
+            SQLiteClient.Database.Execute("DELETE FROM OPERATOR_DATA WHERE ID_OPERATOR_DATA = ?", toBeSaved.ID_OPERATOR_DATA);
+            SQLiteClient.Database.Insert(new SQLiteDB.OPERATOR_DATA(toBeSaved));
+            return toBeSaved.ID_OPERATOR_DATA;
+        }
+
+        /// <summary>
+        /// Deletes the operator setting from the local database. The server has no call to delete a
+        /// single setting, so useDBCollector is not used.
+        /// </summary>
+        public virtual void DeleteOperatorData(OpOperatorData toBeDeleted, bool useDBCollector = false)
+        {
+            SQLiteClient.Database.Execute("DELETE FROM OPERATOR_DATA WHERE ID_OPERATOR_DATA = ?", toBeDeleted.ID_OPERATOR_DATA);
+        }
+        #endregion
+
+        #region Per-id dictionaries
+        public virtual void DeleteDataFormatGroup(OpDataFormatGroup toBeDeleted) => DataFormatGroupDict.Remove(toBeDeleted.ID_DATA_FORMAT_GROUP);
+
+        public virtual long SaveConsumerData(OpConsumerData toBeSaved)
+        {
+            if (toBeSaved.ID_CONSUMER_DATA == 0)
+                toBeSaved.ID_CONSUMER_DATA = NextLocalId(ConsumerDataDict.Keys);
+            ConsumerDataDict[toBeSaved.ID_CONSUMER_DATA] = toBeSaved;
+            return toBeSaved.ID_CONSUMER_DATA;
+        }
+
+        public virtual void DeleteConsumerData(OpConsumerData toBeDeleted) => ConsumerDataDict.Remove(toBeDeleted.ID_CONSUMER_DATA);
+
+        public virtual long SaveConsumerTypeData(OpConsumerTypeData toBeSaved)
+        {
+            if (toBeSaved.ID_CONSUMER_TYPE_DATA == 0)
+                toBeSaved.ID_CONSUMER_TYPE_DATA = NextLocalId(ConsumerTypeDataDict.Keys);
+            ConsumerTypeDataDict[toBeSaved.ID_CONSUMER_TYPE_DATA] = toBeSaved;
+            return toBeSaved.ID_CONSUMER_TYPE_DATA;
+        }
+
+        public virtual long SaveIssueData(OpIssueData toBeSaved)
+        {
+            if (toBeSaved.ID_ISSUE_DATA == 0)
+                toBeSaved.ID_ISSUE_DATA = NextLocalId(IssueDataDict.Keys);
+            IssueDataDict[toBeSaved.ID_ISSUE_DATA] = toBeSaved;
+            return toBeSaved.ID_ISSUE_DATA;
+        }
+
+        public virtual void DeleteIssueData(OpIssueData toBeDeleted) => IssueDataDict.Remove(toBeDeleted.ID_ISSUE_DATA);
+
+        public virtual long SavePackageData(OpPackageData toBeSaved)
+        {
+            if (toBeSaved.ID_PACKAGE_DATA == 0)
+                toBeSaved.ID_PACKAGE_DATA = NextLocalId(PackageDataDict.Keys);
+            PackageDataDict[toBeSaved.ID_PACKAGE_DATA] = toBeSaved;
+            return toBeSaved.ID_PACKAGE_DATA;
+        }
+
+        public virtual void DeletePackageData(OpPackageData toBeDeleted) => PackageDataDict.Remove(toBeDeleted.ID_PACKAGE_DATA);
+
+        /// <summary>
+        /// Report data is kept on the device only; the server has no call for it, so
+        /// useDBCollector is not used.
+        /// </summary>
+        public virtual long SaveReportData(OpReportData toBeSaved, bool useDBCollector = false)
+        {
+            if (toBeSaved.ID_REPORT_DATA == 0)
+                toBeSaved.ID_REPORT_DATA = NextLocalId(ReportDataDict.Keys);
+            ReportDataDict[toBeSaved.ID_REPORT_DATA] = toBeSaved;
+            return toBeSaved.ID_REPORT_DATA;
+        }
+
+        public virtual void DeleteReportData(OpReportData toBeDeleted, bool useDBCollector = false) => ReportDataDict.Remove(toBeDeleted.ID_REPORT_DATA);
+
+        public virtual long SaveRouteData(OpRouteData toBeSaved)
+        {
+            if (toBeSaved.ID_ROUTE_DATA == 0)
+                toBeSaved.ID_ROUTE_DATA = NextLocalId(RouteDataDict.Keys);
+            RouteDataDict[toBeSaved.ID_ROUTE_DATA] = toBeSaved;
+            return toBeSaved.ID_ROUTE_DATA;
+        }
+
+        public virtual void DeleteRouteData(OpRouteData toBeDeleted) => RouteDataDict.Remove(toBeDeleted.ID_ROUTE_DATA);
+
+        public virtual long SaveRoutePointData(OpRoutePointData toBeSaved)
+        {
+            if (toBeSaved.ID_ROUTE_POINT_DATA == 0)
+                toBeSaved.ID_ROUTE_POINT_DATA = NextLocalId(RoutePointDataDict.Keys);
+            RoutePointDataDict[toBeSaved.ID_ROUTE_POINT_DATA] = toBeSaved;
+            return toBeSaved.ID_ROUTE_POINT_DATA;
+        }
+
+        public virtual long SaveSessionData(OpSessionData toBeSaved)
+        {
+            if (toBeSaved.ID_SESSION_DATA == 0)
+                toBeSaved.ID_SESSION_DATA = NextLocalId(SessionDataDict.Keys);
+            SessionDataDict[toBeSaved.ID_SESSION_DATA] = toBeSaved;
+            return toBeSaved.ID_SESSION_DATA;
+        }
+
+        public virtual void DeleteSessionData(OpSessionData toBeDeleted) => SessionDataDict.Remove(toBeDeleted.ID_SESSION_DATA);
+
+        public virtual long SaveSystemData(OpSystemData toBeSaved)
+        {
+            if (toBeSaved.ID_SYSTEM_DATA == 0)
+                toBeSaved.ID_SYSTEM_DATA = NextLocalId(SystemDataDict.Keys);
+            SystemDataDict[toBeSaved.ID_SYSTEM_DATA] = toBeSaved;
+            return toBeSaved.ID_SYSTEM_DATA;
+        }
+
+        public virtual long SaveTariffData(OpTariffData toBeSaved)
+        {
+            if (toBeSaved.ID_TARIFF_DATA == 0)
+                toBeSaved.ID_TARIFF_DATA = NextLocalId(TariffDataDict.Keys);
+            TariffDataDict[toBeSaved.ID_TARIFF_DATA] = toBeSaved;
+            return toBeSaved.ID_TARIFF_DATA;
+        }
+        #endregion
+    }
+}
