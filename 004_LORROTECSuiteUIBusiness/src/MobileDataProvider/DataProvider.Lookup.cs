@@ -132,25 +132,25 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 return null;
             switch (referenceType)
             {
-                case ReferenceType.Location:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Location:
                     return GetLocation(Convert.ToInt64(referenceValue), queryDatabase);
-                case ReferenceType.Device:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Device:
                     return GetDevice(Convert.ToInt64(referenceValue), queryDatabase);
-                case ReferenceType.Meter:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Meter:
                     return GetMeter(Convert.ToInt64(referenceValue), queryDatabase);
-                case ReferenceType.Distributor:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Distributor:
                     return GetDistributor(Convert.ToInt32(referenceValue), queryDatabase);
-                case ReferenceType.Operator:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Operator:
                     return GetOperator(Convert.ToInt32(referenceValue), queryDatabase);
-                case ReferenceType.Actor:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Actor:
                     return GetActor(Convert.ToInt32(referenceValue), queryDatabase);
-                case ReferenceType.Task:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Task:
                     return GetTask(Convert.ToInt32(referenceValue), queryDatabase);
-                case ReferenceType.Issue:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Issue:
                     return GetIssue(Convert.ToInt32(referenceValue), queryDatabase);
-                case ReferenceType.DataType:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.DataType:
                     return GetDataType(Convert.ToInt64(referenceValue));
-                case ReferenceType.Unit:
+                case LORROTEC.Suite.Common.Enums.ReferenceType.Unit:
                     return GetUnit(Convert.ToInt32(referenceValue), queryDatabase);
                 default:
                     return referenceValue;
