@@ -197,19 +197,19 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// CALIBRATION_MODULES is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<OpCalibrationModule> GetCalibrationModules(int[] Ids) => new List<OpCalibrationModule>();
+        public virtual List<DW.OpCalibrationModule> GetCalibrationModules(int[] Ids) => new List<DW.OpCalibrationModule>();
 
         /// <summary>
         /// CALIBRATION_SESSIONS is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<OpCalibrationSession> GetCalibrationSessions(int[] Ids) => new List<OpCalibrationSession>();
+        public virtual List<DW.OpCalibrationSession> GetCalibrationSessions(int[] Ids) => new List<DW.OpCalibrationSession>();
 
         /// <summary>
         /// CALIBRATION_TESTS is neither held in the local database nor cached on the device, so, like
         /// GetProtocol, this returns an empty list; the arguments are not read.
         /// </summary>
-        public virtual List<OpCalibrationTest> GetCalibrationTests(long[] Ids) => new List<OpCalibrationTest>();
+        public virtual List<DW.OpCalibrationTest> GetCalibrationTests(long[] Ids) => new List<DW.OpCalibrationTest>();
 
         /// <summary>
         /// CODE_TYPE is not held in the local database. The entries come from CodeTypeDict, in the
@@ -269,31 +269,31 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// DATA_ARCH_TRASH_STATUS is not held in the local database. The entries come from DataArchTrashStatusDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpDataArchTrashStatus> GetDataArchTrashStatus(int[] Ids) => GetCachedItems(DataArchTrashStatusDict, Ids);
+        public virtual List<DAQ.OpDataArchTrashStatus> GetDataArchTrashStatus(int[] Ids) => GetCachedItems(DataArchTrashStatusDict, Ids);
 
         /// <summary>
         /// DATA_SOURCE is not held in the local database. The entries come from DataSourceDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpDataSource> GetDataSource(long[] Ids) => GetCachedItems(DataSourceDict, Ids);
+        public virtual List<DW.OpDataSource> GetDataSource(long[] Ids) => GetCachedItems(DataSourceDict, Ids);
 
         /// <summary>
         /// DATA_SOURCE is not held in the local database. The entries come from DataSourceDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpDataSource> GetDataSource(long[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => GetCachedItems(DataSourceDict, Ids);
+        public virtual List<DW.OpDataSource> GetDataSource(long[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => GetCachedItems(DataSourceDict, Ids);
 
         /// <summary>
         /// DATA_SOURCE_TYPE is not held in the local database. The entries come from DataSourceTypeDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpDataSourceType> GetDataSourceType(int[] Ids) => GetCachedItems(DataSourceTypeDict, Ids);
+        public virtual List<DW.OpDataSourceType> GetDataSourceType(int[] Ids) => GetCachedItems(DataSourceTypeDict, Ids);
 
         /// <summary>
         /// DATA_SOURCE_TYPE is not held in the local database. The entries come from DataSourceTypeDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpDataSourceType> GetDataSourceType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => GetCachedItems(DataSourceTypeDict, Ids);
+        public virtual List<DW.OpDataSourceType> GetDataSourceType(int[] Ids, bool queryDatabase, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0) => GetCachedItems(DataSourceTypeDict, Ids);
 
         /// <summary>
         /// DELIVERY is not held in the local database. The entries come from DeliveryDict, in the
@@ -317,7 +317,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// DELIVERY_ORDER is not held in the local database. The entries come from DeliveryOrderDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpDeliveryOrder> GetDeliveryOrder(int[] Ids) => GetCachedItems(DeliveryOrderDict, Ids);
+        public virtual List<DW.OpDeliveryOrder> GetDeliveryOrder(int[] Ids) => GetCachedItems(DeliveryOrderDict, Ids);
 
         /// <summary>
         /// DEVICE_TYPE_PROFILE_STEP is not held in the local database. The entries come from DeviceTypeProfileStepDict, in the
@@ -479,7 +479,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// PACKET is not held in the local database. The entries come from PacketDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpPacket> GetPacket(long[] Ids) => GetCachedItems(PacketDict, Ids);
+        public virtual List<DAQ.OpPacket> GetPacket(long[] Ids) => GetCachedItems(PacketDict, Ids);
 
         /// <summary>
         /// PAYMENT_MODULE is not held in the local database. The entries come from PaymentModuleDict, in the
@@ -641,7 +641,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// TRANSMISSION_DRIVER is not held in the local database. The entries come from TransmissionDriverDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<DAQ.OpTransmissionDriver> GetTransmissionDriver(int[] Ids) => GetCachedItems(TransmissionDriverDict, Ids);
+        public virtual List<DW.OpTransmissionDriver> GetTransmissionDriver(int[] Ids) => GetCachedItems(TransmissionDriverDict, Ids);
 
         /// <summary>
         /// TRANSMISSION_DRIVER is not held in the local database. The entries come from TransmissionDriverDictDW, in the
@@ -659,7 +659,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// TRANSMISSION_DRIVER_TYPE is not held in the local database. The entries come from TransmissionDriverTypeDict, in the
         /// order of the requested ids; an id that is not cached is left out.
         /// </summary>
-        public virtual List<OpTransmissionDriverType> GetTransmissionDriverType(int[] Ids) => GetCachedItems(TransmissionDriverTypeDict, Ids);
+        public virtual List<DAQ.OpTransmissionDriverType> GetTransmissionDriverType(int[] Ids) => GetCachedItems(TransmissionDriverTypeDict, Ids);
 
         /// <summary>
         /// TRANSMISSION_STATUS is not held in the local database. The entries come from TransmissionStatusDict, in the

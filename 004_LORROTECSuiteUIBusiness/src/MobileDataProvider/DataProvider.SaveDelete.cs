@@ -220,35 +220,47 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         public virtual void DeletePackageData(OpPackageData toBeDeleted) => PackageDataDict.Remove(toBeDeleted.ID_PACKAGE_DATA);
 
         /// <summary>
-        /// Report data is kept on the device only; the server has no call for it, so
-        /// useDBCollector is not used.
+        /// Report data carries no id of its own, so it is kept by reference in the ReportData list.
+        /// The server has no call for it, so useDBCollector is not used. Returns the position of
+        /// the item in the list.
         /// </summary>
         public virtual long SaveReportData(OpReportData toBeSaved, bool useDBCollector = false)
         {
-            if (toBeSaved.ID_REPORT_DATA == 0)
-                toBeSaved.ID_REPORT_DATA = NextLocalId(ReportDataDict.Keys);
-            ReportDataDict[toBeSaved.ID_REPORT_DATA] = toBeSaved;
-            return toBeSaved.ID_REPORT_DATA;
+            if (ReportData == null)
+                ReportData = new List<OpReportData>();
+            if (!ReportData.Contains(toBeSaved))
+                ReportData.Add(toBeSaved);
+            return ReportData.IndexOf(toBeSaved);
         }
 
-        public virtual void DeleteReportData(OpReportData toBeDeleted, bool useDBCollector = false) => ReportDataDict.Remove(toBeDeleted.ID_REPORT_DATA);
+        public virtual void DeleteReportData(OpReportData toBeDeleted, bool useDBCollector = false) => ReportData?.Remove(toBeDeleted);
 
+        /// <summary>
+        /// Route data carries no id of its own, so it is kept by reference in the RouteData list.
+        /// Returns the position of the item in the list.
+        /// </summary>
         public virtual long SaveRouteData(OpRouteData toBeSaved)
         {
-            if (toBeSaved.ID_ROUTE_DATA == 0)
-                toBeSaved.ID_ROUTE_DATA = NextLocalId(RouteDataDict.Keys);
-            RouteDataDict[toBeSaved.ID_ROUTE_DATA] = toBeSaved;
-            return toBeSaved.ID_ROUTE_DATA;
+            if (RouteData == null)
+                RouteData = new List<OpRouteData>();
+            if (!RouteData.Contains(toBeSaved))
+                RouteData.Add(toBeSaved);
+            return RouteData.IndexOf(toBeSaved);
         }
 
-        public virtual void DeleteRouteData(OpRouteData toBeDeleted) => RouteDataDict.Remove(toBeDeleted.ID_ROUTE_DATA);
+        public virtual void DeleteRouteData(OpRouteData toBeDeleted) => RouteData?.Remove(toBeDeleted);
 
+        /// <summary>
+        /// Route point data carries no id of its own, so it is kept by reference in the
+        /// RoutePointData list. Returns the position of the item in the list.
+        /// </summary>
         public virtual long SaveRoutePointData(OpRoutePointData toBeSaved)
         {
-            if (toBeSaved.ID_ROUTE_POINT_DATA == 0)
-                toBeSaved.ID_ROUTE_POINT_DATA = NextLocalId(RoutePointDataDict.Keys);
-            RoutePointDataDict[toBeSaved.ID_ROUTE_POINT_DATA] = toBeSaved;
-            return toBeSaved.ID_ROUTE_POINT_DATA;
+            if (RoutePointData == null)
+                RoutePointData = new List<OpRoutePointData>();
+            if (!RoutePointData.Contains(toBeSaved))
+                RoutePointData.Add(toBeSaved);
+            return RoutePointData.IndexOf(toBeSaved);
         }
 
         public virtual long SaveSessionData(OpSessionData toBeSaved)

@@ -14,7 +14,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 #if Server || DAQServer
 	using CORE = LORROTEC.Suite.UI.Business.Objects.CORE.SOT;
 #else
-	using CORE = LORROTEC.Suite.UI.Business.Objects.CORE.ASC;
 #endif
 	using LORROTEC.Suite.UI.Business.Objects;
 	using LORROTEC.Suite.UI.Business.Objects.CORE;

@@ -121,7 +121,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// <summary> .
         /// Gets or sets an instance of the OpTransmissionDriverData objects collection
         /// </summary>
-        public virtual List<Objects.DAQ.OpTransmissionDriverData> TransmissionDriverData { get; set; }
+        public virtual List<Objects.DW.OpTransmissionDriverData> TransmissionDriverData { get; set; }
         #endregion //OpTransmissionDriverData
         #region OpTransmissionDriverType
         /// <summary>

@@ -4,6 +4,7 @@ using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Business.Objects.Util;
+using OpMapping = LORROTEC.Suite.UI.Business.Objects.DW.OpMapping;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

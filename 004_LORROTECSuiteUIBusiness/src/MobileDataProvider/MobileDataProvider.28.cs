@@ -19,6 +19,7 @@ using Objects = LORROTEC.Suite.UI.Business.Objects;
 
 using global::System.Linq;
 using LORROTEC.Suite.UI.Business.Objects.DAQ;
+using OpData = LORROTEC.Suite.UI.Business.Objects.CORE.OpData;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {

@@ -4,6 +4,7 @@ using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
+using OpData = LORROTEC.Suite.UI.Business.Objects.CORE.OpData;
 
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE

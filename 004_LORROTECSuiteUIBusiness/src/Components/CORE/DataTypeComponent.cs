@@ -1,5 +1,6 @@
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
+using Module = LORROTEC.Suite.Common.Enums.Module;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

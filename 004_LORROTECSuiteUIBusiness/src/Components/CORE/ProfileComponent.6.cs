@@ -6,6 +6,7 @@ using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.Common.Enums;
 using System.Reflection;
+using Module = LORROTEC.Suite.Common.Enums.Module;
 
 namespace LORROTEC.Suite.UI.Business.Components.CORE {
     public partial class ProfileComponent {
