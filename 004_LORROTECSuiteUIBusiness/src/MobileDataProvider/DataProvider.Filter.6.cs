@@ -8,6 +8,7 @@ using LORROTEC.Suite.Data;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components;
 using LORROTEC.Suite.Services.Common.Utils;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;

@@ -584,7 +584,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                                                     bool autoTransaction, IsolationLevel transactionLevel, int commandTimeout)
             => DBCollectorClient.GetActionTypeFilter(IdActionType, IdActionTypeClass, Name, PluginName,IdDescr, IsActionDataFixed, topCount, customWhereClause,
                                                      autoTransaction, transactionLevel, commandTimeout);
-        public long SaveDataArchDW(LORROTEC.Suite.Data.DB.DAQ.DB_DATA_ARCH ToBeSaved, DB_DATA_TYPE ToBeSavedType)
+        public long SaveDataArchDW(LORROTEC.Suite.Data.DB.DW.DB_DATA_ARCH ToBeSaved, DB_DATA_TYPE ToBeSavedType)
         {
             return DBCollectorClient.SaveDataArchDW(ToBeSaved, ToBeSavedType);
         }

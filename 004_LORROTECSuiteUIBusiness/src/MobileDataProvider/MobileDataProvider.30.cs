@@ -56,12 +56,12 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 
 		public static string ServerDW { get; set; }
 
-		public static void Log(LogData logData, object[] paramsObj)
+		public static void Log(LogData logData, params object[] paramsObj)
 		{
 			BaseComponent.Log(logData, BaseComponent.DataBase.DW, true, paramsObj);
 		}
 
-		public static void Log(LogData logData, bool useDefaultLogLevel, object[] paramsObj)
+		public static void Log(LogData logData, bool useDefaultLogLevel, params object[] paramsObj)
 		{
 			BaseComponent.Log(logData, BaseComponent.DataBase.DW, useDefaultLogLevel, paramsObj);
 		}
@@ -69,7 +69,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 		/// <summary>
 		/// The dataBase argument is not used here; paramsObj goes to the log as given.
 		/// </summary>
-		public static void Log(LogData logData, BaseComponent.DataBase dataBase, bool useDefaultLogLevel, object[] paramsObj)
+		public static void Log(LogData logData, BaseComponent.DataBase dataBase, bool useDefaultLogLevel, params object[] paramsObj)
 		{
 			LORROTECLog.AddToLog(BaseComponent.Module, useDefaultLogLevel, logData, paramsObj);
 		}

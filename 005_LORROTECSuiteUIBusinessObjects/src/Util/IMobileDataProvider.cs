@@ -174,6 +174,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.Util
         /// <summary>
         /// The data type is passed next to the record it describes.
         /// </summary>
-        long SaveDataArchDW(LORROTEC.Suite.Data.DB.DAQ.DB_DATA_ARCH ToBeSaved, DB_DATA_TYPE ToBeSavedType);
+        long SaveDataArchDW(DB_DATA_ARCH ToBeSaved, DB_DATA_TYPE ToBeSavedType);
     }
 }

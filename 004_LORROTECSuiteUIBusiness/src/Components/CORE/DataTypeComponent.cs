@@ -1,6 +1,7 @@
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using Module = LORROTEC.Suite.Common.Enums.Module;
+using LORROTEC.Suite.Common;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LORROTEC.Suite.Common;
 using System.Data;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
