@@ -71,7 +71,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             List<CORE.OpProfile> resList;
             DB_PROFILE[] myResult = (from q in queryResult select q).ToArray();
             // Navigation properties are never loaded here, whatever loadNavigationProperties says.
-            resList = CORE.OpProfile.ConvertList(myResult, provider: this, loadNavigationProperties: false);
+            resList = CORE.OpProfile.ConvertList(myResult, dataProvider: this, loadNavigationProperties: false);
 
 
             // Only IdProfile is applied; Name, IdDescr, IdModule, topCount and customWhereClause

@@ -75,7 +75,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             // The transaction arguments go only to ConvertList, which may load navigation
             // properties and custom data for each operator. The SQLite query above does not use
             // them.
-            return OpOperator.ConvertList(coll: toBeConverted,
+            return OpOperator.ConvertList(db_objects: toBeConverted,
                 dataProvider: this,
                 autoTransaction: autoTransaction,
                 transactionLevel: transactionLevel,

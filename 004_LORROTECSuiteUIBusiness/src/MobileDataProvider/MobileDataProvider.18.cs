@@ -96,7 +96,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
             // mergeIntoCache is accepted but not passed on; the remaining load and transaction
             // options go to ConvertList unchanged.
-            return OpDistributor.ConvertList(resultIDL: resultIDL, dataProviderIDL: this, loadNavigationProperties: loadNavigationProperties, loadCustomData: loadCustomData, customDataTypes: customDataTypes, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
+            return OpDistributor.ConvertList(list: resultIDL, dataProvider: this, loadNavigationProperties: loadNavigationProperties, loadCustomData: loadCustomData, customDataTypes: customDataTypes, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
         }
 
 
@@ -178,7 +178,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             var result = query.Select(q => q).ToArray();
             // Custom data is always requested here, whatever the caller wants;
             // loadNavigationProperties is passed through unchanged.
-            return OpLocationHierarchy.ConvertList(result, this, loadNavigationProperties, customData: true, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
+            return OpLocationHierarchy.ConvertList(result, this, loadNavigationProperties, loadCustomData: true, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
         }
 
         #endregion Filter
