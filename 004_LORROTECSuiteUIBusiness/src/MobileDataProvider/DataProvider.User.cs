@@ -233,8 +233,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                                 transactionLevel: transactionLevel,
                                 commandTimeout: commandTimeout,
                                 loadNavigationProperties: true,
-                                Ids: IdsNotFound.ToArray(),
-                                IdsLanguage: new int[] { (int)this.UserLanguage },
+                                IdDescr: IdsNotFound.ToArray(),
+                                IdLanguage: new int[] { (int)this.UserLanguage },
                                 useDBCollector: false);
                         foreach (OpDescr q in _tempData)
                         {
@@ -270,8 +270,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                             transactionLevel: transactionLevel,
                             commandTimeout: commandTimeout,
                             loadNavigationProperties: true,
-                            Ids: Ids,
-                            IdsLanguage: new int[] { (int)this.UserLanguage },
+                            IdDescr: Ids,
+                            IdLanguage: new int[] { (int)this.UserLanguage },
                             useDBCollector: false);
                 }
                 catch (Exception _exc)

@@ -40,7 +40,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             
             try
             {
-                var connectionResult = DBCollectorClient.CreateConnection(dbCollectorURL, login, password, null, ref errorMsg, IdModule, CultureName,
+                var connectionResult = DBCollectorClient.CreateConnection(dbCollectorURL, login, password, null, out errorMsg, IdModule, CultureName,
                 new object[] {
                             (int)Misc.SELECT_OPTION.GROUP_BY_DATATYPE, new object[] { (int)IdModule },
                              (int)Misc.SELECT_OPTION.TIMEZONE, new object[] { Xamarin.Forms.DependencyService.Get<IRegionInfo>().GetLocalTimeZoneID(), LORROTEC.Suite.Common.Enums.TimeZoneIdType.N0_Ana },

@@ -96,6 +96,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
             public void AddWhere(Func<T, bool> condition) => conditions.Add(condition);
 
+            /// <summary>
+            /// The same condition written for the row type named explicitly.
+            /// </summary>
+            public void AddWhere<TRow>(Func<TRow, bool> condition) where TRow : T => conditions.Add(row => row is TRow typed && condition(typed));
+
             public void AddCustomWhere(string whereClause)
             {
                 if (!string.IsNullOrEmpty(whereClause))

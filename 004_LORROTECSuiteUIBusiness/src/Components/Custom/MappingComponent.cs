@@ -35,7 +35,7 @@ namespace LORROTEC.Suite.UI.Business.Components.Custom
             }
             // The filter is on reference type only, so each type keeps its own sequence of local
             // numbers.
-            List<OpMapping> listMapping = dataProvider.GetMappingFilter(readDbtIsolation: System.Data.IsolationLevel.ReadUncommitted, reference_type: new int[] { (int)idReference });
+            List<OpMapping> listMapping = dataProvider.GetMappingFilter(transactionLevel: System.Data.IsolationLevel.ReadUncommitted, IdReferenceType: new int[] { (int)idReference });
 
             // With no rows for this type the sequence starts at -1.
             int minId = -1;
@@ -86,7 +86,7 @@ namespace LORROTEC.Suite.UI.Business.Components.Custom
                 return false;
             }
 
-            List<OpMapping> listMapping = dataProvider.GetMappingFilter(readDbtIsolation: System.Data.IsolationLevel.ReadUncommitted, reference_type: new int[] { (int)idReference }, id_source: new long[] { idSource });
+            List<OpMapping> listMapping = dataProvider.GetMappingFilter(transactionLevel: System.Data.IsolationLevel.ReadUncommitted, IdReferenceType: new int[] { (int)idReference }, IdSource: new long[] { idSource });
 
             if (listMapping == null || listMapping.Count == 0)
                 return false;
@@ -117,7 +117,7 @@ namespace LORROTEC.Suite.UI.Business.Components.Custom
                 return false;
             }
 
-            List<OpMapping> listMapping = dataProvider.GetMappingFilter(readDbtIsolation: System.Data.IsolationLevel.ReadUncommitted, reference_type: new int[] { (int)idReference }, id_source: new long[] { idSource });
+            List<OpMapping> listMapping = dataProvider.GetMappingFilter(transactionLevel: System.Data.IsolationLevel.ReadUncommitted, IdReferenceType: new int[] { (int)idReference }, IdSource: new long[] { idSource });
 
             // No row is created here; a source id that was never reserved returns false.
             if (listMapping == null || listMapping.Count == 0)
