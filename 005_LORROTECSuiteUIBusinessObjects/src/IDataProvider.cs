@@ -458,6 +458,12 @@ namespace LORROTEC.Suite.UI.Business.Objects
         OpProtocol GetProtocol(int Id);
         List<OpProtocol> GetProtocol(int[] Ids);
         long SaveMeter(OpMeter toBeSaved);
+        List<OpMeterType> GetMeterTypeFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, int[] IdMeterType = null, string Name = null, long[] IdDescr = null, int[] IdMeterTypeClass = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = true, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0);
+        List<OpDataType> GetDataTypeFilter(long[] IdDataTypes);
+        List<OpTaskData> GetTaskDataFilter(bool ActiveVersion, bool SetLatch, long[] IdSites, int[] IdTaskTypes, long[] IdTaskDataTypes, int[] IdGroup, int[] IdIndex, string Value);
+        List<OpTaskData> GetTaskDataFilter(bool fillDataType, int[] idTask, long[] idDataType = null, string value = null, int[] idParentDataType = null);
+        List<OpTask> GetTaskFilter(bool returnLinkedTable, bool includeEmptyIdTaskType, int[] idTaskTypeArray, int[] idTaskStatusArray, int[] idAgentArray, int[] idOwnerArray, int[] idSupplierArray, int[] idTerminalArray, int[] idCustomerArray, int[] idTaskStatusExceptionArray, TypeDateTimeCode planningDate, bool? isAllDayPlanning, bool? isPlanningDateOfTask, TypeDateTimeCode planningDateRange, string smartTag, TypeDateTimeCode dateOfCompletion, long[] idLocationDHBArray, long[] idLocationHRCArray, string text, int[] idLocationTypeArray, long[] IdLocationContactArray, string ownerName, long? limit, string whereStringForLocationData);
+        List<OpLocationEquipment> GetLocationEquipmentFilter(bool loadNavigationProperties, bool loadCustomData, bool reload, long[] idLocationEquipment, long[] idLocation, long[] idEquipment, long[] idDeviceList, TypeDateTimeCode start, TypeDateTimeCode end, long? limit, string orderBy, bool limitOnPreSelect);
         #endregion
     }
 }

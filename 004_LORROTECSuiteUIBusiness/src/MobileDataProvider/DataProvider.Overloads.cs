@@ -201,5 +201,55 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         private List<OpLanguage> GetLanguageFilter(bool retrieveData, bool retrieveBinary, int[] id, bool autoTransaction, IsolationLevel transactionLevel, int commandTimeout)
             => imrse_GetLanguage(id, retrieveData, retrieveBinary, autoTransaction, transactionLevel, commandTimeout);
         #endregion
+
+        #region Filters with the argument lists of the mobile views
+        /// <summary>
+        /// The data types with the given ids.
+        /// </summary>
+        public virtual List<OpDataType> GetDataTypeFilter(long[] IdDataTypes) => GetDataTypeFilter(IdDataType: IdDataTypes);
+
+        /// <summary>
+        /// Task data with the argument names of the photo view: IdTaskTypes holds the task ids,
+        /// IdTaskDataTypes the data types, IdGroup (or IdIndex) the index numbers and Value a SQL
+        /// condition on the row. The local TASK_DATA table keeps one version of each row and no
+        /// latch or site, so ActiveVersion, SetLatch and IdSites select nothing further.
+        /// </summary>
+        public virtual List<OpTaskData> GetTaskDataFilter(bool ActiveVersion, bool SetLatch, long[] IdSites, int[] IdTaskTypes, long[] IdTaskDataTypes, int[] IdGroup, int[] IdIndex, string Value)
+            => GetTaskDataFilter(IdTask: IdTaskTypes, IdDataType: IdTaskDataTypes, IndexNbr: IdGroup ?? IdIndex, customWhereClause: Value);
+
+        /// <summary>
+        /// Task data with the argument names of the meter detection view: idParentDataType holds
+        /// the index numbers of the group and value a SQL condition on the row; fillDataType loads
+        /// the data type of each row.
+        /// </summary>
+        public virtual List<OpTaskData> GetTaskDataFilter(bool fillDataType, int[] idTask, long[] idDataType = null, string value = null, int[] idParentDataType = null)
+            => GetTaskDataFilter(loadNavigationProperties: fillDataType, IdTask: idTask, IdDataType: idDataType, IndexNbr: idParentDataType, customWhereClause: value);
+
+        /// <summary>
+        /// Tasks with the argument names of the location selection view. The task types and the
+        /// statuses (idTaskStatusArray together with idTaskStatusExceptionArray) select the tasks,
+        /// limit caps their number and whereStringForLocationData is a SQL condition on the task
+        /// row; returnLinkedTable loads the linked objects (location, type, status). The local TASK
+        /// table has no agent, owner, supplier, terminal, customer, planning, tag, completion or
+        /// contact columns, so those arguments select nothing further, and includeEmptyIdTaskType
+        /// has no effect because every task has a type.
+        /// </summary>
+        public virtual List<OpTask> GetTaskFilter(bool returnLinkedTable, bool includeEmptyIdTaskType, int[] idTaskTypeArray, int[] idTaskStatusArray, int[] idAgentArray, int[] idOwnerArray, int[] idSupplierArray, int[] idTerminalArray, int[] idCustomerArray, int[] idTaskStatusExceptionArray, TypeDateTimeCode planningDate, bool? isAllDayPlanning, bool? isPlanningDateOfTask, TypeDateTimeCode planningDateRange, string smartTag, TypeDateTimeCode dateOfCompletion, long[] idLocationDHBArray, long[] idLocationHRCArray, string text, int[] idLocationTypeArray, long[] IdLocationContactArray, string ownerName, long? limit, string whereStringForLocationData)
+        {
+            int[] statuses = idTaskStatusArray;
+            if (idTaskStatusArray != null && idTaskStatusExceptionArray != null)
+                statuses = idTaskStatusArray.Union(idTaskStatusExceptionArray).ToArray();
+            return GetTaskFilter(loadNavigationProperties: returnLinkedTable, IdTaskType: idTaskTypeArray, IdTaskStatus: statuses, topCount: limit, customWhereClause: whereStringForLocationData);
+        }
+
+        /// <summary>
+        /// Location equipment with the argument names of the location selection view: idEquipment
+        /// holds meter ids, idDeviceList serial numbers, start and end the time ranges and limit the
+        /// row count; reload bypasses nothing more because the rows always come from the local
+        /// table, and the rows keep the table order, so orderBy and limitOnPreSelect change nothing.
+        /// </summary>
+        public virtual List<OpLocationEquipment> GetLocationEquipmentFilter(bool loadNavigationProperties, bool loadCustomData, bool reload, long[] idLocationEquipment, long[] idLocation, long[] idEquipment, long[] idDeviceList, TypeDateTimeCode start, TypeDateTimeCode end, long? limit, string orderBy, bool limitOnPreSelect)
+            => GetLocationEquipmentFilter(loadNavigationProperties: loadNavigationProperties, loadCustomData: loadCustomData, IdLocationEquipment: idLocationEquipment, IdLocation: idLocation, IdMeter: idEquipment, SerialNbr: idDeviceList, StartTime: start, EndTime: end, topCount: limit);
+        #endregion
     }
 }
