@@ -91,6 +91,52 @@ namespace Android.OS
             }
         }
 
+        /// <summary>
+        /// Runs an action on the main thread as app work (an input event, a lifecycle call) and waits
+        /// until it has run. An exception in it is one the main thread did not catch.
+        /// </summary>
+        public void Send(Action action)
+        {
+            if (IsCurrentThread)
+            {
+                action();
+                return;
+            }
+            using (var done = new ManualResetEventSlim())
+            {
+                Enqueue(() =>
+                {
+                    try { action(); }
+                    finally { done.Set(); }
+                }, 0, false);
+                done.Wait();
+            }
+        }
+
+        /// <summary>
+        /// Runs a function on the main thread for an observer (the screen) and returns its result. It
+        /// does not count as app work for <see cref="WaitForQuiet"/>.
+        /// </summary>
+        public T Observe<T>(Func<T> function)
+        {
+            if (IsCurrentThread)
+                return function();
+            T result = default;
+            ExceptionDispatchInfo error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Enqueue(() =>
+                {
+                    try { result = function(); }
+                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                    finally { done.Set(); }
+                }, 0, true);
+                done.Wait();
+            }
+            error?.Throw();
+            return result;
+        }
+
         private void Loop()
         {
             SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(this));
