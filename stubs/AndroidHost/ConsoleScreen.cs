@@ -342,7 +342,7 @@ namespace AndroidHost
             }
             Page popup = PopupTop();
             Page top = popup ?? main.Navigation.ModalStack.LastOrDefault() ?? main;
-            Show(top);
+            Display(top);
             Page page = Visible(top, lines);
             bool canGoBack = popup != null || main.Navigation.ModalStack.Count > 0 || page.Navigation.NavigationStack.Count > 1;
             string title = string.IsNullOrEmpty(page.Title) ? "" : page.Title + "  ";
@@ -387,7 +387,7 @@ namespace AndroidHost
         /// elements count as shown (IsPlatformEnabled, which lets alerts out and layout in), and it
         /// is laid out at the size of the display.
         /// </summary>
-        private static void Show(Page top)
+        private static void Display(Page top)
         {
             MarkShown(top);
             Size screen = Device.Info.ScaledScreenSize;

@@ -2,7 +2,9 @@
 // renderer ties a Xamarin.Forms element to a native Android view.
 using System;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using Android.Content;
+using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -53,6 +55,16 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
         {
             base.OnElementChanged(e);
+            if (e.OldElement is IWebViewController old)
+            {
+                old.EvalRequested -= OnEvalRequested;
+                old.EvaluateJavaScriptRequested -= OnEvaluateJavaScriptRequested;
+            }
+            if (e.NewElement is IWebViewController controller)
+            {
+                controller.EvalRequested += OnEvalRequested;
+                controller.EvaluateJavaScriptRequested += OnEvaluateJavaScriptRequested;
+            }
             if (Control == null && e.NewElement != null)
             {
                 var webView = new global::Android.Webkit.WebView(Context);
@@ -70,6 +82,30 @@ namespace Xamarin.Forms.Platform.Android
             base.OnElementPropertyChanged(sender, e);
             if (e.PropertyName == WebView.SourceProperty.PropertyName)
                 Load();
+        }
+
+        private void OnEvalRequested(object sender, EvalRequested e) => Control?.EvaluateJavascript(e.Script, null);
+
+        private Task<string> OnEvaluateJavaScriptRequested(string script)
+        {
+            var result = new TaskCompletionSource<string>();
+            if (Control == null)
+                result.SetResult(null);
+            else
+                Control.EvaluateJavascript(script, new ResultCallback(result));
+            return result.Task;
+        }
+
+        private sealed class ResultCallback : Java.Lang.Object, global::Android.Webkit.IValueCallback
+        {
+            private readonly TaskCompletionSource<string> result;
+
+            public ResultCallback(TaskCompletionSource<string> result)
+            {
+                this.result = result;
+            }
+
+            public void OnReceiveValue(Java.Lang.Object value) => result.TrySetResult(value?.ToString());
         }
 
         private void Load()
