@@ -41,6 +41,7 @@ namespace AndroidHost
         private Activity activity;
         private volatile bool busy;
         private int closed;
+        private int announced;
 
         private sealed class Line
         {
@@ -56,6 +57,12 @@ namespace AndroidHost
             this.input = input;
             this.output = output;
         }
+
+        /// <summary>
+        /// Raised when the app closes on its own while the screen waits for a command (the program
+        /// ends then, as the input may be a keyboard that is not read any further).
+        /// </summary>
+        public event EventHandler Closed;
 
         /// <summary>Launches the activity and runs commands until quit or the end of input.</summary>
         public int Run(Func<Activity> createActivity, Intent intent)
@@ -105,7 +112,7 @@ namespace AndroidHost
                 }
             }
             if (Volatile.Read(ref closed) == 1)
-                Print("(the app has closed)");
+                AnnounceClosed();
             return 0;
         }
 
@@ -280,6 +287,15 @@ namespace AndroidHost
 
         private void Event(string text) => Print("* " + text);
 
+        /// <summary>Says once that the app has closed; true for the caller that said it.</summary>
+        private bool AnnounceClosed()
+        {
+            if (Interlocked.Exchange(ref announced, 1) == 1)
+                return false;
+            Print("(the app has closed)");
+            return true;
+        }
+
         private void Settle() => looper.WaitForQuiet(Quiet, MaxSettle);
 
         private void Show(bool always)
@@ -313,12 +329,11 @@ namespace AndroidHost
                 Thread.Sleep(250);
                 if (Volatile.Read(ref closed) == 1)
                 {
-                    if (!busy)
-                    {
-                        Print("(the app has closed)");
-                        Environment.Exit(0);
-                    }
-                    continue;
+                    if (busy)
+                        continue;
+                    if (AnnounceClosed())
+                        Closed?.Invoke(this, EventArgs.Empty);
+                    return;
                 }
                 if (busy || !looper.WaitForQuiet(Quiet, TimeSpan.Zero))
                     continue;

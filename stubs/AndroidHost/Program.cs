@@ -31,6 +31,7 @@ namespace AndroidHost
             // The screen owns standard output; what the app writes to the console (its log) goes to
             // standard error, as an app's output goes to the phone's log.
             var screen = new ConsoleScreen(Console.In, Console.Out);
+            screen.Closed += (sender, e) => Environment.Exit(0);
             Console.SetOut(Console.Error);
             return screen.Run(() => new MainActivity(), intent);
         }
