@@ -182,7 +182,11 @@ namespace AndroidHost
             long deadline = Environment.TickCount64 + (long)MaxWait.TotalMilliseconds;
             object dialog;
             while ((dialog = CurrentDialog()) == null && Environment.TickCount64 < deadline && Volatile.Read(ref closed) == 0)
-                Thread.Sleep(50);
+            {
+                // Showing the page lets out an alert it raised before it was on the display.
+                looper.Observe(Render);
+                Thread.Sleep(100);
+            }
             if (dialog == null)
             {
                 Print("no alert is open");
