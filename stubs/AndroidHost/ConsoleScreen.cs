@@ -2,8 +2,8 @@
 // prints the app's current page as numbered lines (title, labels, entries, buttons, switches, list
 // rows, images by name), and runs typed commands on it:
 //   tap N | type N TEXT | back | answer TEXT | wait [TEXT] | help | quit   (end of input = quit)
-// Alerts, action sheets and prompts arrive through Xamarin.Forms' own messages (Page.DisplayAlert
-// and friends) and are answered here.
+// Alerts and action sheets arrive through Xamarin.Forms' own messages (Page.DisplayAlert,
+// DisplayActionSheet) and are answered here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,7 +69,6 @@ namespace AndroidHost
         {
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => Open(args));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => Open(args));
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, args) => Open(args));
             NotificationManager.Posted += (sender, notification) => Event("notification: " + notification);
             Context.ActivityStarted += (sender, started) => Event("opens: " + started);
 
@@ -194,7 +193,7 @@ namespace AndroidHost
             }
             List<string> choices = Choices(dialog);
             string choice = choices.FirstOrDefault(c => string.Equals(c, text.Trim(), StringComparison.OrdinalIgnoreCase));
-            if (choice == null && !(dialog is PromptArguments))
+            if (choice == null)
             {
                 Print("answer one of: " + string.Join(" / ", choices));
                 return false;
@@ -251,10 +250,6 @@ namespace AndroidHost
                     choices.Add(s.Destruction);
                     choices.Add(s.Cancel);
                     break;
-                case PromptArguments p:
-                    choices.Add(p.Accept);
-                    choices.Add(p.Cancel);
-                    break;
             }
             return choices.Where(c => !string.IsNullOrEmpty(c)).ToList();
         }
@@ -273,9 +268,6 @@ namespace AndroidHost
                         break;
                     case ActionSheetArguments s:
                         s.SetResult(choice ?? s.Cancel);
-                        break;
-                    case PromptArguments p:
-                        p.SetResult(choice == null || string.Equals(choice, p.Cancel, StringComparison.OrdinalIgnoreCase) ? null : choice);
                         break;
                 }
             });
@@ -359,26 +351,13 @@ namespace AndroidHost
                 text.AppendLine("=== (no page) ===");
                 return (text.ToString(), lines);
             }
-            Page popup = PopupTop();
-            Page top = popup ?? main.Navigation.ModalStack.LastOrDefault() ?? main;
+            Page top = main.Navigation.ModalStack.LastOrDefault() ?? main;
             Display(top);
-            Page page = Visible(top, lines);
-            bool canGoBack = popup != null || main.Navigation.ModalStack.Count > 0 || page.Navigation.NavigationStack.Count > 1;
+            Page page = Visible(top);
+            bool canGoBack = main.Navigation.ModalStack.Count > 0 || page.Navigation.NavigationStack.Count > 1;
             string title = string.IsNullOrEmpty(page.Title) ? "" : page.Title + "  ";
-            text.AppendLine($"=== {title}[{page.GetType().Name}]{(popup != null ? " (popup)" : "")}{(canGoBack ? " (back)" : "")} ===");
+            text.AppendLine($"=== {title}[{page.GetType().Name}]{(canGoBack ? " (back)" : "")} ===");
 
-            for (Element e = page; e != null; e = e.Parent)
-            {
-                if (e is Page p)
-                {
-                    foreach (ToolbarItem item in p.ToolbarItems)
-                    {
-                        var controller = (IMenuItemController)item;
-                        Add(lines, 0, "toolbar", $"[{item.Text ?? Name(item.IconImageSource)}]" + (item.IsEnabled ? "" : " (disabled)"),
-                            item.IsEnabled ? controller.Activate : (Action)null);
-                    }
-                }
-            }
             if (page.IsBusy)
                 Add(lines, 0, "busy", "...");
             Walk(page, 0, lines);
@@ -393,10 +372,9 @@ namespace AndroidHost
                 {
                     AlertArguments a => $"+-- alert: {a.Title}\n|   {Flat(a.Message)}",
                     ActionSheetArguments s => $"+-- choose: {s.Title}",
-                    PromptArguments p => $"+-- prompt: {p.Title}\n|   {Flat(p.Message)}" + (p.Placeholder != null ? $" ({p.Placeholder})" : ""),
                     _ => "",
                 });
-                text.AppendLine("|   answer: " + string.Join(" / ", Choices(dialog)) + (dialog is PromptArguments ? " / or the text to enter" : ""));
+                text.AppendLine("|   answer: " + string.Join(" / ", Choices(dialog)));
             }
             return (text.ToString(), lines);
         }
@@ -422,21 +400,8 @@ namespace AndroidHost
                 MarkShown(child);
         }
 
-        /// <summary>The top page of Rg.Plugins.Popup's stack, when that package is in the app.</summary>
-        private static Page PopupTop()
-        {
-            Type type = AppDomain.CurrentDomain.GetAssemblies()
-                .Select(a => a.GetType("Rg.Plugins.Popup.Services.PopupNavigation", false)).FirstOrDefault(t => t != null);
-            object instance = type?.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null);
-            if (instance == null)
-                return null;
-            PropertyInfo stack = new[] { instance.GetType() }.Concat(instance.GetType().GetInterfaces())
-                .Select(t => t.GetProperty("PopupStack")).FirstOrDefault(p => p != null);
-            return (stack?.GetValue(instance) as IEnumerable)?.Cast<object>().LastOrDefault() as Page;
-        }
-
-        /// <summary>The page on view inside navigation, tabbed and flyout pages; tabs become lines.</summary>
-        private Page Visible(Page page, List<Line> lines)
+        /// <summary>The page on view inside navigation pages.</summary>
+        private static Page Visible(Page page)
         {
             while (true)
             {
@@ -444,24 +409,6 @@ namespace AndroidHost
                 {
                     case NavigationPage nav when nav.CurrentPage != null:
                         page = nav.CurrentPage;
-                        continue;
-                    case TabbedPage tabs when tabs.CurrentPage != null:
-                        foreach (Page child in tabs.Children)
-                            Add(lines, 0, "tab", $"[{child.Title}]" + (child == tabs.CurrentPage ? " (selected)" : ""), () => tabs.CurrentPage = child);
-                        page = tabs.CurrentPage;
-                        continue;
-                    case FlyoutPage flyout when flyout.Detail != null:
-                        Add(lines, 0, "menu", flyout.IsPresented ? "[close]" : "[open]", () => flyout.IsPresented = !flyout.IsPresented);
-                        page = flyout.IsPresented ? flyout.Flyout : flyout.Detail;
-                        continue;
-#pragma warning disable CS0618
-                    case MasterDetailPage md when md.Detail != null:
-                        Add(lines, 0, "menu", md.IsPresented ? "[close]" : "[open]", () => md.IsPresented = !md.IsPresented);
-                        page = md.IsPresented ? md.Master : md.Detail;
-                        continue;
-#pragma warning restore CS0618
-                    case CarouselPage carousel when carousel.CurrentPage != null:
-                        page = carousel.CurrentPage;
                         continue;
                 }
                 return page;
@@ -505,18 +452,11 @@ namespace AndroidHost
                     Add(lines, depth, "button", $"[{(string.IsNullOrEmpty(button.Text) ? Name(button.ImageSource) : Flat(button.Text))}]" + Disabled(button),
                         button.IsEnabled ? button.SendClicked : (Action)null);
                     return;
-                case ImageButton imageButton:
-                    Add(lines, depth, "button", $"[{Name(imageButton.Source)}]" + Disabled(imageButton),
-                        imageButton.IsEnabled ? ((IButtonController)imageButton).SendClicked : (Action)null);
-                    return;
                 case Switch toggle:
                     Add(lines, depth, "switch", toggle.IsToggled ? "on" : "off", Enabled(toggle, () => toggle.IsToggled = !toggle.IsToggled));
                     return;
                 case CheckBox check:
                     Add(lines, depth, "checkbox", check.IsChecked ? "[x]" : "[ ]", Enabled(check, () => check.IsChecked = !check.IsChecked));
-                    return;
-                case RadioButton radio:
-                    Add(lines, depth, "radio", (radio.IsChecked ? "(o) " : "( ) ") + radio.Content, Enabled(radio, () => radio.IsChecked = true));
                     return;
                 case Picker picker:
                     Add(lines, depth, "picker", $"{picker.Title}: {(picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "(none)")}",
@@ -525,15 +465,6 @@ namespace AndroidHost
                     return;
                 case DatePicker date:
                     Add(lines, depth, "date", date.Date.ToString("yyyy-MM-dd"), tap, t => date.Date = DateTime.Parse(t, CultureInfo.InvariantCulture).Date);
-                    return;
-                case TimePicker time:
-                    Add(lines, depth, "time", time.Time.ToString(@"hh\:mm"), tap, t => time.Time = TimeSpan.Parse(t, CultureInfo.InvariantCulture));
-                    return;
-                case Stepper stepper:
-                    Add(lines, depth, "stepper", stepper.Value.ToString(CultureInfo.InvariantCulture), tap, t => stepper.Value = double.Parse(t, CultureInfo.InvariantCulture));
-                    return;
-                case Slider slider:
-                    Add(lines, depth, "slider", slider.Value.ToString(CultureInfo.InvariantCulture), tap, t => slider.Value = double.Parse(t, CultureInfo.InvariantCulture));
                     return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning)
@@ -550,9 +481,6 @@ namespace AndroidHost
                     return;
                 case ItemsView items:
                     WalkItems(items, depth, lines);
-                    return;
-                case TableView table:
-                    WalkTable(table, depth, lines);
                     return;
             }
 
@@ -648,16 +576,8 @@ namespace AndroidHost
         {
             switch (cell)
             {
-                case ImageCell image:
-                    return string.Join(" | ", new[] { Name(image.ImageSource), image.Text, image.Detail }.Where(s => !string.IsNullOrEmpty(s)));
                 case TextCell textCell:
                     return Flat(textCell.Text) + (string.IsNullOrEmpty(textCell.Detail) ? "" : " | " + Flat(textCell.Detail));
-                case SwitchCell switchCell:
-                    inner?.Add(new Line { Depth = depth, Kind = "switch", Text = switchCell.On ? "on" : "off", Tap = () => switchCell.On = !switchCell.On });
-                    return Flat(switchCell.Text) + (switchCell.On ? " | on" : " | off");
-                case EntryCell entryCell:
-                    inner?.Add(new Line { Depth = depth, Kind = "entry", Text = Quoted(entryCell.Text, false), Type = t => entryCell.Text = t });
-                    return $"{entryCell.Label}: {entryCell.Text}";
                 case ViewCell viewCell when viewCell.View != null:
                     return Summary(viewCell.View, inner, depth);
                 default:
@@ -678,7 +598,7 @@ namespace AndroidHost
                     inner.Add(part);
                 }
             }
-            return string.Join(" | ", parts.Where(p => p.Kind != "tap" || p.Tap == null).Select(p => p.Text).Where(t => !string.IsNullOrEmpty(t)));
+            return string.Join(" | ", parts.Select(p => p.Text).Where(t => !string.IsNullOrEmpty(t)));
         }
 
         private void WalkItems(ItemsView items, int depth, List<Line> lines)
@@ -706,6 +626,8 @@ namespace AndroidHost
                 Action tap = null;
                 if (items is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None)
                     tap = () => Select(selectable, item);
+                else if (items is CarouselView swiped)
+                    tap = () => swiped.CurrentItem = item;
                 bool selected = items is SelectableItemsView s && (Equals(s.SelectedItem, item) || (s.SelectedItems?.Contains(item) ?? false));
                 bool current = items is CarouselView carousel && Equals(carousel.CurrentItem, item);
                 Add(lines, depth, "row", text + (selected ? " (selected)" : "") + (current ? " (current)" : ""), tap);
@@ -723,18 +645,6 @@ namespace AndroidHost
                 view.SelectedItems.Remove(item);
             else
                 view.SelectedItems.Add(item);
-        }
-
-        private void WalkTable(TableView table, int depth, List<Line> lines)
-        {
-            MethodInfo onTapped = typeof(Cell).GetMethod("OnTapped", BindingFlags.Instance | BindingFlags.NonPublic);
-            foreach (TableSection section in table.Root)
-            {
-                if (!string.IsNullOrEmpty(section.Title))
-                    Add(lines, depth, "section", Flat(section.Title));
-                foreach (Cell cell in section)
-                    Row(lines, depth, cell, () => onTapped.Invoke(cell, null));
-            }
         }
 
         // ------------------------------------------------------------------ input on views
