@@ -2,6 +2,7 @@ using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using NLog;
 using NLog.Config;
 using NLog.Targets;
+using ILogger = LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces.ILogger;
 using System;
 using System.IO;
 

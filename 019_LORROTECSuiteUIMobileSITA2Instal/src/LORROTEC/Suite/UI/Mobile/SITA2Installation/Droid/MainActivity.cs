@@ -46,6 +46,17 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid
             new Common.Core.Utils.NCalcExpressionEvaluator().Evaluate("1+1");
             DependencyService.Register<FileManagement>();
             DependencyService.Register<NLogManager>();
+            DependencyService.Register<RegionInfoImplementation>();
+            DependencyService.Register<SQLiteWrapper>();
+            DependencyService.Register<PathEVA>();
+            DependencyService.Register<PlatformInfo>();
+            DependencyService.Register<BarcodeScanner>();
+            DependencyService.Register<ImageResizer>();
+            DependencyService.Register<ScreenshotManager>();
+            DependencyService.Register<ServiceBackGround>();
+            DependencyService.Register<SaveFile>();
+            DependencyService.Register<LocationManager>();
+            DependencyService.Register<GetFile>();
             DependencyService.Register<FileManagement>();
             
             FileManagement fileManagement = new FileManagement();
