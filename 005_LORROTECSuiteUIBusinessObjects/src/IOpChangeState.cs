@@ -17,7 +17,14 @@ namespace LORROTEC.Suite.UI.Business.Objects
         Modified,
         Loaded,
         Delete,
-        Incorrect
+        Incorrect,
+        Unknown,
+        Changed,
+        Unchanged,
+        Removed,
+        Deleted,
+        DataNotAvailable,
+        Transpassive
     }
 
     /// <summary>

@@ -1524,5 +1524,71 @@ namespace LORROTEC.Suite.UI.Business.Objects {
                 return ResourceManager.GetString("Wednesday", resourceCulture);
             }
         }
+
+        internal static string ThereIsMoreThanOneActiveView {
+            get {
+                return ResourceManager.GetString("ThereIsMoreThanOneActiveView", resourceCulture);
+            }
+        }
+
+        internal static string MinPermissibleValue {
+            get {
+                return ResourceManager.GetString("MinPermissibleValue", resourceCulture);
+            }
+        }
+
+        internal static string MaxPermissibleValue {
+            get {
+                return ResourceManager.GetString("MaxPermissibleValue", resourceCulture);
+            }
+        }
+
+        internal static string ValueRequired {
+            get {
+                return ResourceManager.GetString("ValueRequired", resourceCulture);
+            }
+        }
+
+        internal static string MaxPermissibleLenght {
+            get {
+                return ResourceManager.GetString("MaxPermissibleLenght", resourceCulture);
+            }
+        }
+
+        internal static string MinPermissibleLenght {
+            get {
+                return ResourceManager.GetString("MinPermissibleLenght", resourceCulture);
+            }
+        }
+
+        internal static string TheValueIsNotValidIntegerValue {
+            get {
+                return ResourceManager.GetString("TheValueIsNotValidIntegerValue", resourceCulture);
+            }
+        }
+
+        internal static string TheValueIsNotValidRealValue {
+            get {
+                return ResourceManager.GetString("TheValueIsNotValidRealValue", resourceCulture);
+            }
+        }
+
+        internal static string ClientFault {
+            get {
+                return ResourceManager.GetString("ClientFault", resourceCulture);
+            }
+        }
+
+        internal static string VelviraFault {
+            get {
+                return ResourceManager.GetString("VelviraFault", resourceCulture);
+            }
+        }
+
+        internal static string UnsupportedReferenceType {
+            get {
+                return ResourceManager.GetString("UnsupportedReferenceType", resourceCulture);
+            }
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             }
         }
         [DataMember]
-        public LORROTEC.Suite.UI.Business.Objects.CORE.OpChangeState OpState { get; set; }
+        public LORROTEC.Suite.UI.Business.Objects.OpChangeState OpState { get; set; }
         #endregion
 
         #region constructors

@@ -209,7 +209,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 String NAME_ = toCopy.Name;
                 Int64? ID_DESCR_ = toCopy.IdDescr;
                 Int32? ID_REFERENCE_TYPE_ = toCopy.IdReferenceType;
-                LORROTEC.Suite.UI.Business.Objects.CORE.OpChangeState OpState_ = toCopy.OpState;
+                LORROTEC.Suite.UI.Business.Objects.OpChangeState OpState_ = toCopy.OpState;
 
                 this.IdActivity = ID_ACTIVITY_;
                 this.Name = NAME_;

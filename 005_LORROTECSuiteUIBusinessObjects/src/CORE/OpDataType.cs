@@ -328,9 +328,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             return this;
         }
 
-        public Enums.ReferenceType GetReferenceType()
+        public Common.Enums.ReferenceType GetReferenceType()
         {
-            return Enums.ReferenceType.DataType;
+            return Common.Enums.ReferenceType.DataType;
         }
         #endregion
 

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.UI.Business.Objects.Utils;
+using static LORROTEC.Suite.UI.Business.Objects.Utils;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {

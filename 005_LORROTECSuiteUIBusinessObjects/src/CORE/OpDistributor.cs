@@ -237,7 +237,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             // A new object starts in state New with an empty DataList and empty dynamic values.
             DataList = new OpDataList<OpDistributorData>();
-            OpState = Common.Enums.OpChangeState.New;
+            OpState = OpChangeState.New;
             DynamicValues = new Dictionary<string, object>();
         }
 
@@ -247,7 +247,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             // An object built from a database row starts as Loaded. Its custom data is not filled
             // here.
             DataList = new OpDataList<OpDistributorData>();
-            OpState = Common.Enums.OpChangeState.Loaded;
+            OpState = OpChangeState.Loaded;
             DynamicValues = new Dictionary<string, object>();
         }
         public override string ToString()

@@ -9,7 +9,7 @@ using LORROTEC.Suite.UI.Business.Objects.Custom;
 using System.Data;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Utils;
+using static LORROTEC.Suite.UI.Business.Objects.Utils;
 using System.Globalization;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE

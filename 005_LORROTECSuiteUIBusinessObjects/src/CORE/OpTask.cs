@@ -5,7 +5,7 @@ using System.Linq;
 using System.ComponentModel;
 
 
-using Utils;
+using static LORROTEC.Suite.UI.Business.Objects.Utils;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Transactions;
 using System.Data;
 
 using LORROTEC.Suite.Data.DB;

@@ -168,9 +168,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 		    return this;
 		}
 
-		public Enums.ReferenceType GetReferenceType()
+		public Common.Enums.ReferenceType GetReferenceType()
 		{
-			return Enums.ReferenceType.OpTransmissionDriver; 
+			return Common.Enums.ReferenceType.OpTransmissionDriver; 
 		}
 
 		/// <summary>
