@@ -205,5 +205,17 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// </summary>
         public override int GetHashCode() { return this.IdData.GetHashCode(); }
         #endregion Methods
+
+        /// <summary>
+        /// Data type ids (ID_DATA_TYPE) of the issue data that OpIssue reads and writes.
+        /// </summary>
+        public enum TYPE : int
+        {
+            ID_WORK_ORDER_JALBERIO,
+            LORROTEC_MYSC_VISIBLE,
+            ID_REPORT,
+            ID_TRANSMISSION_DRIVER,
+            ID_LORROTEC_SERVER,
+        }
     }
 }

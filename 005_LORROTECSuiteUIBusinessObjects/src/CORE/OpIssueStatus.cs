@@ -184,5 +184,17 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             REOPENED = 8,
             CANCELLED = 9,
         }
+
+        /// <summary>
+        /// Further issue status ids (IdIssueStatus) the issue logic tests, numbered after Enum.
+        /// </summary>
+        public enum TYPE : int
+        {
+            WAITING = 10,
+            PROCRASTINATED = 11,
+            CLOSED = 12,
+            COMPLETED = 13,
+            REJECTED = 14,
+        }
     }
 }

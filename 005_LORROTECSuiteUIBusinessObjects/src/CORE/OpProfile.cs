@@ -20,7 +20,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// Tells where a linked object's profile link came from; the object in each tuple holds the
         /// related item.
         /// </summary>
-        public enum ProfileSource { Unknown = 0, Device = 1, Meter = 2, Location = 3, Distributor = 4 }
+        public enum ProfileSource { Unknown = 0, Device = 1, Meter = 2, Location = 3, Distributor = 4, DistributionHierarchy, GasStations, AccessHierarchy, OpmeterBilling }
 
         [DataMember]
         private OpDescr _Descr;
