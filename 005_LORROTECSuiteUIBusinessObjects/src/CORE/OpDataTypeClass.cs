@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Common.Locale;
 using LORROTEC.Suite.Data.DB;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE

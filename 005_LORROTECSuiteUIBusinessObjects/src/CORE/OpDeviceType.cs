@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.UI.Business.Objects.Interfaces;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.UI.Business.Objects.Interfaces;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {

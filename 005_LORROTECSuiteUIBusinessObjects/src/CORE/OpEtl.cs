@@ -8,8 +8,6 @@ using System.Xml.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.UI.Business.Objects.BusinessRules;
-using LORROTEC.Suite.UI.Business.Objects.UserInterface;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE {
 	/// <summary>

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Code;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {

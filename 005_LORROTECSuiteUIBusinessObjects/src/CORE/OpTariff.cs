@@ -1,6 +1,5 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Common.Exceptions;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using System;
@@ -8,8 +7,6 @@ using System.Collections.Generic;
 using System.CodeDom;
 using System.Linq;
 using LORROTEC.Suite.UI.Business.Objects;
-using LORROTEC.Suite.Common.Attributes;
-using LORROTEC.Suite.Common.Exceptions.UserMessageExceptions;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Data.SqlTypes;

@@ -1,6 +1,4 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Exceptions;
-using LORROTEC.Suite.Common.Exceptions.UserMessageExceptions;
 using LORROTEC.Suite.Data.DB;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Data;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
-using LORROTEC.Suite.Common.Exceptions.UserMessageExceptions;
 using System.Xml.Serialization;
 using System.Data.SqlTypes;
 using LORROTEC.Suite.UI.Business.Objects.Util;

@@ -1,7 +1,6 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
-using LORROTEC.Suite.UI.Business.Objects.CORE.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
+using OpAlarmEvent = LORROTEC.Suite.UI.Business.Objects.DW.OpAlarmEvent;
 
 namespace LORROTEC.Suite.UI.Business.Objects.Custom
 {

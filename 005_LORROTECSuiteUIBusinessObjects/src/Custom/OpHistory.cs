@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Common.Classes;
 
 namespace LORROTEC.Suite.UI.Business.Objects.Custom
 {

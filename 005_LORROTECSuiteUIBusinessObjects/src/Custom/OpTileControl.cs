@@ -1,4 +1,4 @@
-using Mobile.System.Drawing;
+using Color = System.Drawing.Color;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using LORROTEC.Suite.UI.Business.Objects.CORE;

@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using db = LORROTEC.Suite.Data.DB;
 using bo = LORROTEC.Suite.UI.Business.Objects;
-using dataInterfaces = LORROTEC.Suite.Data.DB.Custom.DataInterfaces;
+using dataInterfaces = LORROTEC.Suite.UI.Business.Objects;
 using System.Data;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 

@@ -84,7 +84,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         /// Loads both navigation properties and custom data with default transaction settings.
         /// </summary>
         public static System.Collections.Generic.List<OpDeviceConnection> ConvertList(DB_DEVICE_CONNECTION[] db_objects,
-            Data.DB.Custom.DataInterfaces.IDataProvider dataProvider)
+            IDataProvider dataProvider)
         {
             return ConvertList(db_objects, dataProvider,
                 loadNavigationProperties: true,
@@ -96,7 +96,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         /// </summary>
         public static System.Collections.Generic.List<OpDeviceConnection> ConvertList(
             DB_DEVICE_CONNECTION[] db_objects,
-            Data.DB.Custom.DataInterfaces.IDataProvider dataProvider,
+            IDataProvider dataProvider,
             bool loadNavigationProperties = true,
             bool loadCustomData = true,
             bool autoTransaction = false,
@@ -122,7 +122,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
         #region<<< Navigation properties load >>>
         public static void LoadNavigationProperties(ref System.Collections.Generic.List<OpDeviceConnection> list,
-            Data.DB.Custom.DataInterfaces.IDataProvider dataProvider,
+            IDataProvider dataProvider,
             bool autoTransaction = false,
             System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted,
             int commandTimeout = 0)
@@ -145,7 +145,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         public OpDataList<Custom.OpDeviceConnectionData> DataList { get; set; }
 
         private static void LoadCustomData(ref System.Collections.Generic.List<OpDeviceConnection> list,
-            Data.DB.Custom.DataInterfaces.IDataProvider dataProvider,
+            IDataProvider dataProvider,
             bool autoTransaction = false,
             System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted,
             int commandTimeout = 0)

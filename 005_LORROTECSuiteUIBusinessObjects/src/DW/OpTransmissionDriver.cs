@@ -1,5 +1,4 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Code;
 using System;
 using System.Collections.Generic;
 using System.Data;

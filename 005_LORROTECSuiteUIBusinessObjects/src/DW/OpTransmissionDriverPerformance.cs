@@ -1,5 +1,4 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Code;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using System;
 using System.Collections.Generic;

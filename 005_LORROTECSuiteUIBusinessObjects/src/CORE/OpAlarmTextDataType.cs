@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using LORROTEC.Suite.Common;
+
+namespace LORROTEC.Suite.UI.Business.Objects.CORE
+{
+    /// <summary>
+    /// Business object of alarm text data type.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class OpAlarmTextDataType
+    {
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using LORROTEC.Suite.Common;
+
+namespace LORROTEC.Suite.UI.Business.Objects.CORE
+{
+    /// <summary>
+    /// One typed value (refuel data) of its owner, kept in the owner DataList.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class OpRefuelData : IOpData, IOpChangeState, IOpDataProvider, IComparable, IEquatable<OpRefuelData>
+    {
+        #region Fields
+
+        [DataMember]
+        public long ID_REFUEL_DATA;
+        [DataMember]
+        public long ID_REFUEL;
+        [DataMember]
+        public long ID_DATA_TYPE;
+        [DataMember]
+        public int INDEX_NBR;
+        [DataMember]
+        public object VALUE;
+
+        #endregion Fields
+
+        #region Properties
+
+        [XmlIgnore]
+        public long IdRefuelData { get { return ID_REFUEL_DATA; } set { ID_REFUEL_DATA = value; } }
+        [XmlIgnore]
+        public long IdRefuel { get { return ID_REFUEL; } set { ID_REFUEL = value; } }
+        [XmlIgnore]
+        public long IdDataType { get { return ID_DATA_TYPE; } set { ID_DATA_TYPE = value; } }
+        [XmlIgnore]
+        public object Value { get { return VALUE; } set { VALUE = OpDataUtil.SetNewValue(VALUE, value, this); } }
+        [XmlIgnore]
+        public int Index { get { return INDEX_NBR; } set { INDEX_NBR = OpDataUtil.SetNewIndex(INDEX_NBR, value, this); } }
+
+        [DataMember]
+        private OpDataType _DataType;
+        /// <summary>
+        /// Assigning a data type also sets ID_DATA_TYPE (0 for null).
+        /// </summary>
+        [XmlIgnore]
+        public OpDataType DataType { get { return _DataType; } set { _DataType = value; ID_DATA_TYPE = (value == null) ? 0 : value.ID_DATA_TYPE; } }
+
+        #endregion Properties
+
+        #region IOpData Members
+
+        [XmlIgnore]
+        public long IdData { get { return IdRefuelData; } set { IdRefuelData = value; } }
+
+        [XmlIgnore]
+        public object ReferencedObject { get; set; }
+
+        [DataMember]
+        public OpChangeState OpState { get; set; }
+
+        #endregion IOpData Members
+
+        #region Constructors
+
+        /// <summary>
+        /// Instances created in code start as New.
+        /// </summary>
+        public OpRefuelData()
+        {
+            OpState = OpChangeState.New;
+        }
+
+        #endregion Constructors
+
+        #region Methods
+
+        public override string ToString()
+        {
+            return "RefuelData [" + IdData.ToString() + "]";
+        }
+
+        public void AssignReferences(IDataProvider dataProvider)
+        {
+            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+        }
+
+        /// <summary>
+        /// The clone keeps the state of the source; with a provider its DataType is looked up again.
+        /// </summary>
+        public object Clone(IDataProvider dataProvider)
+        {
+            OpRefuelData clone = new OpRefuelData();
+            clone.IdRefuelData = this.IdRefuelData;
+            clone.IdRefuel = this.IdRefuel;
+
+            clone.IdDataType = this.IdDataType;
+            clone.Index = this.Index;
+            clone.Value = this.Value;
+            clone.DataType = this.DataType;
+            if (dataProvider != null)
+                clone.AssignReferences(dataProvider);
+            clone.OpState = this.OpState;
+            return clone;
+        }
+
+        /// <summary>
+        /// Copies the values (and, with includeNavigationProperties, the data type) of toCopy.
+        /// </summary>
+        public void Copy(OpRefuelData toCopy, bool includeNavigationProperties, bool includeCustomProperties, bool includeDataList, bool includeDynamicValues)
+        {
+            if (toCopy == null)
+                return;
+            if (includeNavigationProperties)
+                this.DataType = toCopy.DataType;
+            this.IdRefuelData = toCopy.IdRefuelData;
+            this.IdRefuel = toCopy.IdRefuel;
+
+            this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
+            this.INDEX_NBR = toCopy.INDEX_NBR;
+            this.VALUE = toCopy.VALUE;
+            this.OpState = toCopy.OpState;
+        }
+
+        public int CompareTo(object obj)
+        {
+            if (obj is OpRefuelData)
+                return ToString().CompareTo((obj as OpRefuelData).ToString());
+            return 0;
+        }
+
+        public bool Equals(OpRefuelData other)
+        {
+            if (object.ReferenceEquals(other, null))
+                return false;
+            return this.IdData.Equals(other.IdData);
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (obj is OpRefuelData)
+                return Equals((obj as OpRefuelData));
+            return base.Equals(obj);
+        }
+
+        public static bool operator ==(OpRefuelData left, OpRefuelData right)
+        {
+            if (object.ReferenceEquals(left, null))
+                return object.ReferenceEquals(right, null);
+            return left.Equals(right);
+        }
+
+        public static bool operator !=(OpRefuelData left, OpRefuelData right)
+        {
+            return !(left == right);
+        }
+
+        public override int GetHashCode()
+        {
+            return this.IdData.GetHashCode();
+        }
+
+        #endregion Methods
+    }
+}
