@@ -54,5 +54,13 @@ namespace LORROTEC.Suite.Common
         {
             return values != null && values.Contains(value);
         }
+
+        /// <summary>
+        /// Keeps the first item of each key, in the order of the source.
+        /// </summary>
+        public static IEnumerable<TSource> Distinct<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
+        {
+            return source.GroupBy(keySelector).Select(g => g.First());
+        }
     }
 }

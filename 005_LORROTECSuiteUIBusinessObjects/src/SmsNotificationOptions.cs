@@ -509,7 +509,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
             long logicKey = 0;
             if (type == NotificationType.Issue)
             {
-                logicKey = (long)LORROTEC.Suite.UI.MODS.UI.BaseData.SmsEmailNotificationsIssuesIssueType;
+                logicKey = (long)MODS.UI.BaseData.SmsEmailNotificationsIssuesIssueType;
             }
 
             if (logicKey > 0)

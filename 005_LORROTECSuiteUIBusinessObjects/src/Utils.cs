@@ -3,6 +3,7 @@ using System.Text;
 using System.Resources;
 using System.Globalization;
 using System.Text.RegularExpressions;
+using LORROTEC.Suite.Common;
 
 namespace LORROTEC.Suite.UI.Business.Objects
 {

@@ -352,14 +352,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 		{
 			// Coordinates are parsed with the invariant culture so a stored "52.23" reads the same
 			// on machines whose culture uses a comma.
-			get { return DataList.TryGetValue<Double>(7, CultureInfo.InvariantCulture); }
+			get { return DataList.TryGetValue<Double>(7, System.Globalization.CultureInfo.InvariantCulture); }
 			set { DataList.SetValue(7, value); }
 		}
 
 		[XmlIgnore]
 		public Double Longitude
 		{
-			get { return DataList.TryGetValue<Double>(8, CultureInfo.InvariantCulture); }
+			get { return DataList.TryGetValue<Double>(8, System.Globalization.CultureInfo.InvariantCulture); }
 			set { DataList.SetValue(8, value); }
 		}
 

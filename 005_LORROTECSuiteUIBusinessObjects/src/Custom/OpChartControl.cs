@@ -105,7 +105,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
             /// <summary>
             /// Represents X datatype type
             /// </summary>
-            public Type XType => !string.IsNullOrEmpty(XTypeName) ? Type.GetType(XTypeName) : null;
+            public Type XType => !string.IsNullOrEmpty(XTypeName) ? System.Type.GetType(XTypeName) : null;
 
             /// <summary>
             /// Represents Y datatype type
@@ -116,7 +116,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
             /// <summary>
             /// Represents Y datatype type
             /// </summary>
-            public Type YType => !string.IsNullOrEmpty(YTypeName) ? Type.GetType(YTypeName) : null;
+            public Type YType => !string.IsNullOrEmpty(YTypeName) ? System.Type.GetType(YTypeName) : null;
 
             /// <summary>
             /// Represents the reference type of the series

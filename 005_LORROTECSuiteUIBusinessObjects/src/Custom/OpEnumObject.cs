@@ -81,7 +81,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
 			{
 				// The translation key is "{EnumName}_{EnumText}_Enums". An empty result or an
 				// exception falls back to the enum name text.
-				var description = Custom.Utils.GetTranslatedText(string.Format("{0}_{1}_Enums", EnumName, EnumText), currentCulture ?? Custom.Utils.CultureInfo);
+				var description = Utils.GetTranslatedText(string.Format("{0}_{1}_Enums", EnumName, EnumText), currentCulture ?? Utils.CultureInfo);
 				if (string.IsNullOrEmpty(description))
 				{
 					description = EnumText;
@@ -172,7 +172,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
 		/// </summary>
 		public string GetDescription(System.Globalization.CultureInfo cultureInfo = null)
 		{
-			return Custom.Utils.GetTranslatedText(string.Format("{0}_{1}_Enums", EnumName, EnumText), cultureInfo, Description);
+			return Utils.GetTranslatedText(string.Format("{0}_{1}_Enums", EnumName, EnumText), cultureInfo, Description);
 		}
 
 		/// <summary>

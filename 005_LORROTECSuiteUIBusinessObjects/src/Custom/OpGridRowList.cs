@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LORROTEC.Suite.Common;
 
 namespace LORROTEC.Suite.UI.Business.Objects.Custom
 {

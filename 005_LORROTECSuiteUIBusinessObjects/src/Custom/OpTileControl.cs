@@ -76,7 +76,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
         /// </summary>
         public OpTileControl(OpDescr TextHeader, object Amount, OpDescr Type, string Procedure, OpDashboardGroup Group, int IndexNbr, string Script = null, bool IsTemplate = false,
             List<object> ReferenceData = null, ReferenceType? ReferenceType = null)
-            : base(Type, Common.Enums.DashboardItemClass.Normal, Procedure, ReferenceType, Group, IndexNbr, Script, IsTemplate, ConfigurationSourceLevel.Server, ReferenceData)
+            : base(Type, Common.Enums.DashboardItemClass.Normal, Procedure, ReferenceType, Group, IndexNbr, Script, IsTemplate, Common.Enums.ReferenceType.Server, ReferenceData)
         {
             this.TextHeader = TextHeader;
             this.Amount = Amount;
