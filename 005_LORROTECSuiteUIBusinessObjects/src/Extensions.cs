@@ -62,5 +62,14 @@ namespace LORROTEC.Suite.Common
         {
             return source.GroupBy(keySelector).Select(g => g.First());
         }
+
+        /// <summary>
+        /// The items of first, then the items of second whose key is not in first yet; one item
+        /// per key.
+        /// </summary>
+        public static IEnumerable<TSource> Union<TSource, TKey>(this IEnumerable<TSource> first, IEnumerable<TSource> second, Func<TSource, TKey> keySelector)
+        {
+            return first.Concat(second).Distinct(keySelector);
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.Data;
 using System.Runtime.Serialization;
 using LORROTEC.Suite.Data.DB;
+using LORROTEC.Suite.Common;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {

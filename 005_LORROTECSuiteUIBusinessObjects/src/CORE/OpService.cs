@@ -5,6 +5,7 @@ using LORROTEC.Suite.Data.DB;
 using System.Data;
 using System.Runtime.Serialization;
 using LORROTEC.Suite.Data;
+using LORROTEC.Suite.Common;
 
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Data.DB.DAQ;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
+using OpTransmissionDriver = LORROTEC.Suite.UI.Business.Objects.DW.OpTransmissionDriver;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -31,7 +31,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         [XmlIgnore]
         public long? SerialNbr { get { return SERIAL_NBR; } set { SERIAL_NBR = value; } }
         [XmlIgnore]
-        public int Status { get { return STATUS; } set { STATUS = value; } }
+        public long Status { get { return STATUS; } set { STATUS = value; } }
 
         [DataMember]
         private OpDataType _DataType;

@@ -4,9 +4,8 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.UI.Business.Objects.CORE;
 
-namespace LORROTEC.Suite.UI.Business.Objects.DW
+namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {
     /// <summary>
     /// Business object of report data.
