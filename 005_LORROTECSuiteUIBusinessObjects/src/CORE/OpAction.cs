@@ -72,7 +72,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpAction)
-                return ToString().CompareTo((obj as OpAction).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpAction).ToString()) : 0;
             return 0;
         }
 

@@ -92,7 +92,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 OpActionData data = new OpActionData(item);
                 if (loadNavigationProperties && dataProvider != null)
-                    data.DataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                {
+                    // A type the provider does not know leaves DataType null and keeps the id.
+                    OpDataType dataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                    if (dataType != null)
+                        data.DataType = dataType;
+                }
                 ret.Add(data);
             }
             return ret;
@@ -100,7 +105,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -110,11 +117,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             OpActionData clone = new OpActionData();
             clone.IdActionData = this.IdActionData;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -128,10 +135,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdActionData = toCopy.IdActionData;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -141,7 +147,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpActionData)
-                return ToString().CompareTo((obj as OpActionData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpActionData).ToString()) : 0;
             return 0;
         }
 

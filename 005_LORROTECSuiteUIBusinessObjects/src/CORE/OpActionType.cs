@@ -52,7 +52,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpActionType)
-                return ToString().CompareTo((obj as OpActionType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpActionType).ToString()) : 0;
             return 0;
         }
 

@@ -54,7 +54,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpAlarm)
-                return ToString().CompareTo((obj as OpAlarm).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpAlarm).ToString()) : 0;
             return 0;
         }
 

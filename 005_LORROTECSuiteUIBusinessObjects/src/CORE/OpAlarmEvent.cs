@@ -54,7 +54,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpAlarmEvent)
-                return ToString().CompareTo((obj as OpAlarmEvent).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpAlarmEvent).ToString()) : 0;
             return 0;
         }
 

@@ -52,7 +52,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpAlarmGroup)
-                return ToString().CompareTo((obj as OpAlarmGroup).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpAlarmGroup).ToString()) : 0;
             return 0;
         }
 

@@ -63,7 +63,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// One object per row, in the order of the rows.
+        /// One object per row, in the order of the rows; the type has no navigation properties to load.
         /// </summary>
         public static List<OpArticle> ConvertList(DB_ARTICLE[] list, IDataProvider dataProvider, bool loadNavigationProperties,
             bool autoTransaction = false, System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted, int commandTimeout = 0)
@@ -71,19 +71,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             List<OpArticle> ret = new List<OpArticle>(list.Length);
             foreach (DB_ARTICLE item in list)
                 ret.Add(new OpArticle(item));
-            if (loadNavigationProperties && dataProvider != null)
-            {
-                foreach (OpArticle item in ret)
-                {
-                }
-            }
             return ret;
         }
 
         public int CompareTo(object obj)
         {
             if (obj is OpArticle)
-                return ToString().CompareTo((obj as OpArticle).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpArticle).ToString()) : 0;
             return 0;
         }
 

@@ -103,7 +103,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 OpData data = new OpData(item);
                 if (loadNavigationProperties && dataProvider != null)
-                    data.DataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                {
+                    // A type the provider does not know leaves DataType null and keeps the id.
+                    OpDataType dataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                    if (dataType != null)
+                        data.DataType = dataType;
+                }
                 ret.Add(data);
             }
             return ret;
@@ -111,7 +116,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -121,7 +128,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             OpData clone = new OpData();
             clone.IdData = this.IdData;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
@@ -129,7 +135,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             clone.ID_METER = this.ID_METER;
             clone.SERIAL_NBR = this.SERIAL_NBR;
             clone.STATUS = this.STATUS;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -143,10 +150,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdData = toCopy.IdData;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -160,7 +166,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpData)
-                return ToString().CompareTo((obj as OpData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpData).ToString()) : 0;
             return 0;
         }
 

@@ -52,7 +52,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpDeviceDriver)
-                return ToString().CompareTo((obj as OpDeviceDriver).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpDeviceDriver).ToString()) : 0;
             return 0;
         }
 

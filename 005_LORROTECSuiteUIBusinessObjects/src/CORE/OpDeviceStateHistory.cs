@@ -68,7 +68,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpDeviceStateHistory)
-                return ToString().CompareTo((obj as OpDeviceStateHistory).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpDeviceStateHistory).ToString()) : 0;
             return 0;
         }
 

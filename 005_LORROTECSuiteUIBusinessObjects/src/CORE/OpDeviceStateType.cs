@@ -65,7 +65,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpDeviceStateType)
-                return ToString().CompareTo((obj as OpDeviceStateType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpDeviceStateType).ToString()) : 0;
             return 0;
         }
 

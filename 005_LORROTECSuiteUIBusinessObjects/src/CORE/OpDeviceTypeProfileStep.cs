@@ -52,7 +52,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpDeviceTypeProfileStep)
-                return ToString().CompareTo((obj as OpDeviceTypeProfileStep).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpDeviceTypeProfileStep).ToString()) : 0;
             return 0;
         }
 

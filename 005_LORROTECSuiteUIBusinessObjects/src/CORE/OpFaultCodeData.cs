@@ -94,7 +94,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 OpFaultCodeData data = new OpFaultCodeData(item);
                 if (loadNavigationProperties && dataProvider != null)
-                    data.DataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                {
+                    // A type the provider does not know leaves DataType null and keeps the id.
+                    OpDataType dataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                    if (dataType != null)
+                        data.DataType = dataType;
+                }
                 ret.Add(data);
             }
             return ret;
@@ -102,7 +107,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -113,11 +120,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             OpFaultCodeData clone = new OpFaultCodeData();
             clone.IdFaultCodeData = this.IdFaultCodeData;
             clone.IdFaultCode = this.IdFaultCode;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -131,11 +138,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdFaultCodeData = toCopy.IdFaultCodeData;
             this.IdFaultCode = toCopy.IdFaultCode;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -145,7 +151,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpFaultCodeData)
-                return ToString().CompareTo((obj as OpFaultCodeData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpFaultCodeData).ToString()) : 0;
             return 0;
         }
 

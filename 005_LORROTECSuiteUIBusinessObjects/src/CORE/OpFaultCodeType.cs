@@ -52,7 +52,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpFaultCodeType)
-                return ToString().CompareTo((obj as OpFaultCodeType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpFaultCodeType).ToString()) : 0;
             return 0;
         }
 

@@ -60,7 +60,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpFile)
-                return ToString().CompareTo((obj as OpFile).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpFile).ToString()) : 0;
             return 0;
         }
 

@@ -98,7 +98,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 OpProfileData data = new OpProfileData(item);
                 if (loadNavigationProperties && dataProvider != null)
-                    data.DataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                {
+                    // A type the provider does not know leaves DataType null and keeps the id.
+                    OpDataType dataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                    if (dataType != null)
+                        data.DataType = dataType;
+                }
                 ret.Add(data);
             }
             return ret;
@@ -106,7 +111,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -117,11 +124,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             OpProfileData clone = new OpProfileData();
             clone.IdProfileData = this.IdProfileData;
             clone.IdProfile = this.IdProfile;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -135,11 +142,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdProfileData = toCopy.IdProfileData;
             this.IdProfile = toCopy.IdProfile;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -149,7 +155,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpProfileData)
-                return ToString().CompareTo((obj as OpProfileData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpProfileData).ToString()) : 0;
             return 0;
         }
 

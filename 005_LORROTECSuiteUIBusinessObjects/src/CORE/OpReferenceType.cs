@@ -57,7 +57,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// One object per row, in the order of the rows.
+        /// One object per row, in the order of the rows; the type has no navigation properties to load.
         /// </summary>
         public static List<OpReferenceType> ConvertList(DB_REFERENCE_TYPE[] list, IDataProvider dataProvider, bool loadNavigationProperties,
             bool autoTransaction = false, System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted, int commandTimeout = 0)
@@ -65,12 +65,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             List<OpReferenceType> ret = new List<OpReferenceType>(list.Length);
             foreach (DB_REFERENCE_TYPE item in list)
                 ret.Add(new OpReferenceType(item));
-            if (loadNavigationProperties && dataProvider != null)
-            {
-                foreach (OpReferenceType item in ret)
-                {
-                }
-            }
             return ret;
         }
 
@@ -91,7 +85,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpReferenceType)
-                return ToString().CompareTo((obj as OpReferenceType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpReferenceType).ToString()) : 0;
             return 0;
         }
 

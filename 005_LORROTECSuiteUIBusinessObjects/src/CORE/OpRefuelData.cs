@@ -86,7 +86,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -97,11 +99,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             OpRefuelData clone = new OpRefuelData();
             clone.IdRefuelData = this.IdRefuelData;
             clone.IdRefuel = this.IdRefuel;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -115,11 +117,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdRefuelData = toCopy.IdRefuelData;
             this.IdRefuel = toCopy.IdRefuel;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -129,7 +130,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpRefuelData)
-                return ToString().CompareTo((obj as OpRefuelData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpRefuelData).ToString()) : 0;
             return 0;
         }
 

@@ -63,7 +63,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpRole)
-                return ToString().CompareTo((obj as OpRole).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpRole).ToString()) : 0;
             return 0;
         }
 

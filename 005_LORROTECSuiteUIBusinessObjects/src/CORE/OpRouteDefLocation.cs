@@ -50,7 +50,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpRouteDefLocation)
-                return ToString().CompareTo((obj as OpRouteDefLocation).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpRouteDefLocation).ToString()) : 0;
             return 0;
         }
 

@@ -68,7 +68,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpRouteStatus)
-                return ToString().CompareTo((obj as OpRouteStatus).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpRouteStatus).ToString()) : 0;
             return 0;
         }
 

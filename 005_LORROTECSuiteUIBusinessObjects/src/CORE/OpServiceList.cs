@@ -54,7 +54,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpServiceList)
-                return ToString().CompareTo((obj as OpServiceList).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpServiceList).ToString()) : 0;
             return 0;
         }
 

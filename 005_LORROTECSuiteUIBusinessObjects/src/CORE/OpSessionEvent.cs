@@ -50,7 +50,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpSessionEvent)
-                return ToString().CompareTo((obj as OpSessionEvent).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpSessionEvent).ToString()) : 0;
             return 0;
         }
 

@@ -96,7 +96,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 OpTaskData data = new OpTaskData(item);
                 if (loadNavigationProperties && dataProvider != null)
-                    data.DataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                {
+                    // A type the provider does not know leaves DataType null and keeps the id.
+                    OpDataType dataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                    if (dataType != null)
+                        data.DataType = dataType;
+                }
                 ret.Add(data);
             }
             return ret;
@@ -104,7 +109,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -115,11 +122,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             OpTaskData clone = new OpTaskData();
             clone.IdTaskData = this.IdTaskData;
             clone.IdTask = this.IdTask;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -133,11 +140,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdTaskData = toCopy.IdTaskData;
             this.IdTask = toCopy.IdTask;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -147,7 +153,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpTaskData)
-                return ToString().CompareTo((obj as OpTaskData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpTaskData).ToString()) : 0;
             return 0;
         }
 

@@ -78,7 +78,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpTaskHistory)
-                return ToString().CompareTo((obj as OpTaskHistory).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpTaskHistory).ToString()) : 0;
             return 0;
         }
 

@@ -59,7 +59,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// One object per row, in the order of the rows.
+        /// One object per row, in the order of the rows; the type has no navigation properties to load.
         /// </summary>
         public static List<OpTaskStatus> ConvertList(DB_TASK_STATUS[] list, IDataProvider dataProvider, bool loadNavigationProperties,
             bool autoTransaction = false, System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted, int commandTimeout = 0)
@@ -67,12 +67,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             List<OpTaskStatus> ret = new List<OpTaskStatus>(list.Length);
             foreach (DB_TASK_STATUS item in list)
                 ret.Add(new OpTaskStatus(item));
-            if (loadNavigationProperties && dataProvider != null)
-            {
-                foreach (OpTaskStatus item in ret)
-                {
-                }
-            }
             return ret;
         }
 
@@ -106,7 +100,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpTaskStatus)
-                return ToString().CompareTo((obj as OpTaskStatus).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpTaskStatus).ToString()) : 0;
             return 0;
         }
 

@@ -69,7 +69,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// One object per row, in the order of the rows.
+        /// One object per row, in the order of the rows; the type has no navigation properties to load.
         /// </summary>
         public static List<OpTaskType> ConvertList(DB_TASK_TYPE[] list, IDataProvider dataProvider, bool loadNavigationProperties,
             bool autoTransaction = false, System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted, int commandTimeout = 0, bool loadCustomData = true)
@@ -77,12 +77,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             List<OpTaskType> ret = new List<OpTaskType>(list.Length);
             foreach (DB_TASK_TYPE item in list)
                 ret.Add(new OpTaskType(item));
-            if (loadNavigationProperties && dataProvider != null)
-            {
-                foreach (OpTaskType item in ret)
-                {
-                }
-            }
             return ret;
         }
 
@@ -97,7 +91,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public int CompareTo(object obj)
         {
             if (obj is OpTaskType)
-                return ToString().CompareTo((obj as OpTaskType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpTaskType).ToString()) : 0;
             return 0;
         }
 

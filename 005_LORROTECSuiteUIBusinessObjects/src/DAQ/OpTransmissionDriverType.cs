@@ -53,7 +53,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DAQ
         public int CompareTo(object obj)
         {
             if (obj is OpTransmissionDriverType)
-                return ToString().CompareTo((obj as OpTransmissionDriverType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpTransmissionDriverType).ToString()) : 0;
             return 0;
         }
 

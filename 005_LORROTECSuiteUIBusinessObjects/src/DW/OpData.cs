@@ -99,7 +99,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 OpData data = new OpData(item);
                 if (loadNavigationProperties && dataProvider != null)
-                    data.DataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                {
+                    // A type the provider does not know leaves DataType null and keeps the id.
+                    OpDataType dataType = dataProvider.GetDataType(item.ID_DATA_TYPE);
+                    if (dataType != null)
+                        data.DataType = dataType;
+                }
                 ret.Add(data);
             }
             return ret;
@@ -107,7 +112,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
         public void AssignReferences(IDataProvider dataProvider)
         {
-            this.DataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            OpDataType dataType = dataProvider.GetDataType(this.ID_DATA_TYPE);
+            if (dataType != null)
+                this.DataType = dataType;
         }
 
         /// <summary>
@@ -117,7 +124,6 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         {
             OpData clone = new OpData();
             clone.IdData = this.IdData;
-
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
@@ -125,7 +131,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             clone.ID_METER = this.ID_METER;
             clone.SERIAL_NBR = this.SERIAL_NBR;
             clone.STATUS = this.STATUS;
-            clone.DataType = this.DataType;
+            if (this.DataType != null)
+                clone.DataType = this.DataType;
             if (dataProvider != null)
                 clone.AssignReferences(dataProvider);
             clone.OpState = this.OpState;
@@ -139,10 +146,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         {
             if (toCopy == null)
                 return;
-            if (includeNavigationProperties)
+            if (includeNavigationProperties && toCopy.DataType != null)
                 this.DataType = toCopy.DataType;
             this.IdData = toCopy.IdData;
-
             this.ID_DATA_TYPE = toCopy.ID_DATA_TYPE;
             this.INDEX_NBR = toCopy.INDEX_NBR;
             this.VALUE = toCopy.VALUE;
@@ -156,7 +162,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         public int CompareTo(object obj)
         {
             if (obj is OpData)
-                return ToString().CompareTo((obj as OpData).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpData).ToString()) : 0;
             return 0;
         }
 

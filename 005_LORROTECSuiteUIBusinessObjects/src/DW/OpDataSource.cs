@@ -51,7 +51,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         public int CompareTo(object obj)
         {
             if (obj is OpDataSource)
-                return ToString().CompareTo((obj as OpDataSource).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpDataSource).ToString()) : 0;
             return 0;
         }
 

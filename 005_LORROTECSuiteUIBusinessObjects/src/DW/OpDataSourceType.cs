@@ -51,7 +51,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         public int CompareTo(object obj)
         {
             if (obj is OpDataSourceType)
-                return ToString().CompareTo((obj as OpDataSourceType).ToString());
+                return ToString() != null ? ToString().CompareTo((obj as OpDataSourceType).ToString()) : 0;
             return 0;
         }
 
