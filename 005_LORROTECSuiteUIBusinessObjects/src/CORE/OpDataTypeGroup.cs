@@ -91,6 +91,18 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         [DataMember]
         public Object Value { get; set; }
 
+        /// <summary>
+        /// Profile the group belongs to; null for a group shared by every profile.
+        /// </summary>
+        [DataMember]
+        public Int32? IdProfile { get; set; }
+
+        /// <summary>
+        /// Profile data entry that links the group to its profile, if any.
+        /// </summary>
+        [DataMember]
+        public OpProfileData ProfileData { get; set; }
+
         [DataMember]
         public OpChangeState OpState { get; set; }
 

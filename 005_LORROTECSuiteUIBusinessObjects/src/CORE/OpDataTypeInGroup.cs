@@ -69,6 +69,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         //Oggetti di stato
         [DataMember]
         public OpChangeState OpState { get; set; }
+
+        /// <summary>
+        /// Whether the data type is shown for the current operator profile.
+        /// </summary>
+        [DataMember]
+        public bool IsVisible { get; set; }
         #endregion
 
         #region Constructors

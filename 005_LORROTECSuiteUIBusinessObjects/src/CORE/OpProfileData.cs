@@ -152,6 +152,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             this.OpState = toCopy.OpState;
         }
 
+        /// <summary>
+        /// True when this entry belongs to the given profile.
+        /// </summary>
+        public bool HasProfileData(OpProfile profile)
+        {
+            return profile != null && this.IdProfile == profile.IdProfile;
+        }
+
         public int CompareTo(object obj)
         {
             if (obj is OpProfileData)
