@@ -36,6 +36,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             get { return ID_DATA_TYPE; }
             set { if (ID_DATA_TYPE != value) { ID_DATA_TYPE = value; OpState = OpChangeState.Modified; } }
         }
+        /// <summary>
+        /// Identity of the row: the table has no single id, a row is its group and data type.
+        /// </summary>
+        public Tuple<Int32, Int64> IdOpDataTypeInGroup
+        {
+            get { return Tuple.Create(ID_DATA_TYPE_GROUP, ID_DATA_TYPE); }
+        }
         public Int32? OrderNbr
         {
             get { return ORDER_NBR; }
