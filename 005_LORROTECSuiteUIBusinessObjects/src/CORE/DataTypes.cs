@@ -6,7 +6,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
     /// </summary>
     public static class DataTypes
     {
-        public const long CFG_MODULE_PROFILE = 1;
+        /// <summary>
+        /// Profile id of an operator, distributor, module, location, meter or device; 004
+        /// ProfileComponent reads and writes the same data under the literal id 10020.
+        /// </summary>
+        public const long CFG_MODULE_PROFILE = 10020;
         public const long AddressPackage = 2;
         public const long PackageFromVelvira = 3;
         public const long DistributionWarehouseReceiveDate = 4;
