@@ -5,12 +5,11 @@ using System.Linq;
 using System.ComponentModel;
 
 
-using Utils;
+using static LORROTEC.Suite.UI.Business.Objects.Utils;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.Services;
 using System.Runtime.Serialization;
 
 using System.ComponentModel;
