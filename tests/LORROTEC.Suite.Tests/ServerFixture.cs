@@ -1,0 +1,75 @@
+// Starts the replacement DBCollector server (stubs/DBCollectorServer) as a child process on a free
+// loopback port, with a fresh store made from its example seed; stopped when the test class is done.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+
+namespace LORROTEC.Suite.Tests
+{
+    public sealed class ServerFixture : IDisposable
+    {
+        private readonly Process process;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "lorrotec-tests-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>The root the server listens on, e.g. http://127.0.0.1:40123.</summary>
+        public string BaseUrl { get; }
+
+        /// <summary>The address the app is given (LORROTEC_DBCOLLECTOR_URL).</summary>
+        public string DBCollectorUrl => BaseUrl + "/DBCollectorService/DBCollector.svc";
+
+        public ServerFixture()
+        {
+            string dll = typeof(ServerFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
+                .Single(a => a.Key == "DBCollectorServer").Value;
+            Directory.CreateDirectory(folder);
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+                WorkingDirectory = folder,
+            };
+            foreach (string arg in new[] { dll, "--port", "0", "--store", Path.Combine(folder, "store.db3"), "--files", Path.Combine(folder, "files") })
+                start.ArgumentList.Add(arg);
+            process = Process.Start(start);
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginErrorReadLine();
+
+            const string marker = "Now listening on: ";
+            Task<string> listening = Task.Run(() =>
+            {
+                string line;
+                while ((line = process.StandardOutput.ReadLine()) != null)
+                    if (line.Contains(marker))
+                        return line.Substring(line.IndexOf(marker) + marker.Length).Trim();
+                return null;
+            });
+            if (!listening.Wait(TimeSpan.FromSeconds(60)) || listening.Result == null)
+            {
+                Dispose();
+                throw new InvalidOperationException("the DBCollector server did not start: " + dll);
+            }
+            BaseUrl = listening.Result.TrimEnd('/');
+            // Keep reading so the server never blocks on a full pipe.
+            Task.Run(() => { while (process.StandardOutput.ReadLine() != null) { } });
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill(true);
+                    process.WaitForExit(10000);
+                }
+            }
+            catch (InvalidOperationException) { }
+            process.Dispose();
+            try { Directory.Delete(folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+        }
+    }
+}
