@@ -1,4 +1,5 @@
 using LORROTEC.Suite.Data;
+using DB = LORROTEC.Suite.Data.DB;
 using SQLite;
 using System;
 using System.Globalization;

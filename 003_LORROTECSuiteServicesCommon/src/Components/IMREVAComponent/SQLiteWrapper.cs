@@ -1,7 +1,7 @@
 using SQLite;
 using System;
 
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 
