@@ -2010,14 +2010,14 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
             public string Name { get; private set; }
             public bool BaseObjectValueFill { get; set; }
 
-            public ColumnInfo(long IdDataType, SortType SortType, int? GroupLevel = null, string Name = null)
+            public ColumnInfo(long IdDataType, SortType SortType, int? GroupLevel = null, string name = null)
             {
                 this.GroupLevel = GroupLevel;
                 this.IdDataType = IdDataType;
                 this.SortType = SortType;
                 // When no name is given, the column name is the data type id as text, e.g. 42
                 // gives "42".
-                this.Name = String.IsNullOrEmpty(Name) ? IdDataType.ToString() : Name;
+                this.Name = String.IsNullOrEmpty(name) ? IdDataType.ToString() : name;
             }
         }
 
@@ -2025,7 +2025,13 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
         {
             None,
             Asc,
-            Desc
+            Desc,
+            // Other names the callers use for the same three wire values.
+            NoSort = None,
+            Ascending = Asc,
+            Descending = Desc,
+            ASC = Asc,
+            DESC = Desc
         }
 
         /// <summary>
