@@ -2,7 +2,7 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Utils;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
@@ -14,8 +14,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using static LORROTEC.Suite.Services.Common.Utils.DBHelper;
-using DAOSessionMngt = LORROTEC.Suite.UI.Business.Facade.DAL.DBCollector.DAO.SessionMngt;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {
@@ -77,7 +75,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             // The transaction arguments go only to ConvertList, which may load navigation
             // properties and custom data for each operator. The SQLite query above does not use
             // them.
-            return OpOperator.ConvertList(coll: toBeConverted,
+            return OpOperator.ConvertList(db_objects: toBeConverted,
                 dataProvider: this,
                 autoTransaction: autoTransaction,
                 transactionLevel: transactionLevel,

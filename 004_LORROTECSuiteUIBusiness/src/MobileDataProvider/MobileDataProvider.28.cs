@@ -1,4 +1,4 @@
-using tr = Logger.Logger;
+using tr = LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger;
 using System;
 using System.Collections.Generic;
 
@@ -11,9 +11,7 @@ using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 
 using SQLite;
-using LORROTEC.Suite.Data.DB.Adapters;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.Common.Util.SQLite;
 
 using System.Threading;
 
@@ -21,6 +19,7 @@ using Objects = LORROTEC.Suite.UI.Business.Objects;
 
 using global::System.Linq;
 using LORROTEC.Suite.UI.Business.Objects.DAQ;
+using OpData = LORROTEC.Suite.UI.Business.Objects.CORE.OpData;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {
@@ -415,7 +414,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Objects.DAQ.OpTransmissionDriver is distinct from the DW type held in
         /// TransmissionDriverDictDW.
         /// </summary>
-        public Dictionary<int, Objects.DAQ.OpTransmissionDriver> TransmissionDriverDict = new Dictionary<int, Objects.DAQ.OpTransmissionDriver>();
+        public Dictionary<int, Objects.DW.OpTransmissionDriver> TransmissionDriverDict = new Dictionary<int, Objects.DW.OpTransmissionDriver>();
         public Dictionary<long, OpTransmissionDriverData> TransmissionDriverDataDict = new Dictionary<long, OpTransmissionDriverData>();
         public Dictionary<int, OpTransmissionDriverType> TransmissionDriverTypeDict = new Dictionary<int, OpTransmissionDriverType>();
         public Dictionary<int, OpTransmissionProtocol> TransmissionProtocolDict = new Dictionary<int, OpTransmissionProtocol>();

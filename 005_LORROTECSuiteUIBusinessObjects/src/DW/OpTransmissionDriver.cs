@@ -1,5 +1,4 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Code;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -168,9 +167,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 		    return this;
 		}
 
-		public Enums.ReferenceType GetReferenceType()
+		public Common.Enums.ReferenceType GetReferenceType()
 		{
-			return Enums.ReferenceType.OpTransmissionDriver; 
+			return Common.Enums.ReferenceType.OpTransmissionDriver; 
 		}
 
 		/// <summary>
