@@ -25,7 +25,8 @@ namespace LORROTEC.Suite.Tests
             string dll = typeof(ServerFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
                 .Single(a => a.Key == "DBCollectorServer").Value;
             Directory.CreateDirectory(folder);
-            var start = new ProcessStartInfo("dotnet")
+            // The dotnet that runs the tests runs the server too.
+            var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
             {
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
