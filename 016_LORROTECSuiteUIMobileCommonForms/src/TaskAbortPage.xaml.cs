@@ -107,6 +107,47 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			base.HideActivityIndicator();
 		}
 
+		/// <summary>
+		/// Builds the list of abort reasons: one checkbox row per description whose id the
+		/// operator's profile lists under the reason data type 22632 (the id SaveTaskLatch stores),
+		/// in index order, then the "other" row with its editor.
+		/// </summary>
+		private void PrepareData()
+		{
+			try
+			{
+				MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
+				this.ShowBusyIndicator();
+				long[] idDescrs = (base.UserSession?.Profile?.Parameters == null) ? new long[0] : Enumerable.ToArray<long>(Enumerable.Distinct<long>(
+					Enumerable.Select(Enumerable.OrderBy(Enumerable.Where(base.UserSession.Profile.Parameters, (OpProfileData q) => q.IdDataType == 22632L && q.Value != null), (OpProfileData q) => q.Index), (OpProfileData q) => Convert.ToInt64(q.Value))));
+				List<OpDescr> list = (idDescrs.Length > 0) ? ((IDataProvider)base.UserSession.MobileDataProvider).GetDescr(idDescrs) : null;
+				this.opDescrs = (list == null) ? new List<OpDescr>() : Enumerable.ToList<OpDescr>(Enumerable.OrderBy(list, (OpDescr q) => Array.IndexOf(idDescrs, q.IdDescr)));
+				this.listElementToDisplay.Clear();
+				this.scrolViewContiner.Children.Clear();
+				foreach (OpDescr descr in this.opDescrs)
+				{
+					ValueTuple<FormsControls.CheckBox, Label> element = this.GetElement(descr);
+					if (element.Item1 != null)
+					{
+						this.scrolViewContiner.Children.Add(new StackLayout { Orientation = StackOrientation.Horizontal, Children = { element.Item1, element.Item2 } });
+					}
+				}
+				ValueTuple<FormsControls.CheckBox, Label, StackLayout> other = this.GetOtherEditor();
+				this.scrolViewContiner.Children.Add(new StackLayout { Orientation = StackOrientation.Horizontal, Children = { other.Item1, other.Item2 } });
+				this.scrolViewContiner.Children.Add(other.Item3);
+			}
+			catch (Exception ex)
+			{
+				MobileLogger.Log(EventID.Forms.Task.Exception, ex);
+				ServiceQueue.Add(ex);
+			}
+			finally
+			{
+				this.HideBusyIndicator();
+				MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
+			}
+		}
+
 		private ValueTuple<FormsControls.CheckBox, Label> GetElement(OpDescr descr)
 		{
 			MobileLogger.Log(EventID.Forms.Task.InputParameters, new object[] { descr?.ToString() ?? "<null>" });

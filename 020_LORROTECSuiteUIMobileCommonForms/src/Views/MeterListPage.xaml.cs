@@ -16,12 +16,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views;
 using System.Collections.ObjectModel;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.ModelObjects;
-using LORROTEC.Suite.Services.Common.ModelObjects.SwConcrete;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.Data.DB.SW_Helpers;
-using LORROTEC.Suite.Services.Common.Settings;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Presenter;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 {

@@ -15,7 +15,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Models;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 {
