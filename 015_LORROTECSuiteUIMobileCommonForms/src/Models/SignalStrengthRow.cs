@@ -39,7 +39,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Models
         public string TankMeterNumber
         {
             // The label is looked up on every read, so it follows the current resource culture.
-            get => $"{Core.Utils.TranslateExtension.ResourceManager.GetString("Tank")}: {_tankMeterNumber}";
+            get => $"{TranslateExtension.ResourceManager.GetString("Tank")}: {_tankMeterNumber}";
             set => _tankMeterNumber = value;
         }
 
@@ -54,10 +54,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Models
                 // string was passed in.
                 if (_dataList == null || _dataList.Count == 0)
                 {
-                    return $"{Core.Utils.TranslateExtension.ResourceManager.GetString("TankCapacityShort")}: -";
+                    return $"{TranslateExtension.ResourceManager.GetString("TankCapacityShort")}: -";
                 }
 
-                return $"{Core.Utils.TranslateExtension.ResourceManager.GetString("TankCapacityShort")}: {_tankCapacity} {unit}";
+                return $"{TranslateExtension.ResourceManager.GetString("TankCapacityShort")}: {_tankCapacity} {unit}";
             }
             set => _tankCapacity = value;
         }

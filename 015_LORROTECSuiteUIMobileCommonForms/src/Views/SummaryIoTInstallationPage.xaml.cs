@@ -9,6 +9,7 @@ using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollect
 using LORROTEC.Suite.UI.Business.Components;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
+using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
@@ -47,7 +48,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
             MobileLogger.Log(EventID.Forms.Installation.IntentContent, MobileLogger.Params(Intent));
             // The local resource manager has to be set before the GetString call below, or the
             // title is looked up in the wrong resources.
-            TranslateExtension.LocalResourceManager = Resources.Resources.ResourceManager;
+            TranslateExtension.LocalResourceManager = LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Resources.Resources.ResourceManager;
             deviceToInstall = Intent.TryGetValue<OpDevice>(Enums.FieldName.P_CORE_SelectedDevice);
             tankToInstall = Intent.TryGetValue<OpMeter>(Enums.FieldName.TankToUpdateWithMeasure);
             task = Intent.TryGetValue<OpTask>(Enums.FieldName.BackTask);
@@ -151,7 +152,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
             if (location != null && (InstallationEndWithSuccess | LeaveALEVELOnLocation))
             {
                 MobileLogger.Log(EventID.Forms.Installation.ChangeLocationStateTo, MobileLogger.Params(location.IdLocation,LocationState.Completed));
-                location.IdLocationStateType = (long)LocationState.Completed;
+                location.IdLocationStateType = (int)LocationState.Completed;
                 // The Completed state is also recorded as a data entry of type 10008. The location
                 // is marked Modified so that both changes go out together.
                 location.DataList.Add(new OpData { IdDataType = 10008L, Value = (int)LocationState.Completed, OpState = OpChangeState.Modified });
@@ -159,6 +160,185 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Closes the installation. The outcome is a success when the device sent readouts for at
+        /// least one protocol. Queued in order: the task (creation when it exists only on the
+        /// device, then its status), the new or edited tanks, the device placed on the tank, the
+        /// task data latches, the photos and the changed location. Fills objectToSend and
+        /// InstallationEndWithSuccess for BNext_Clicked.
+        /// </summary>
+        private void InstallationProces()
+        {
+            objectToSend = new Queue<QueueElement>();
+            InstallationEndWithSuccess = false;
+            try
+            {
+                MobileLogger.Log(EventID.Forms.Installation.BegineInstllationProces);
+                if (task == null)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.TaskIsNull);
+                    return;
+                }
+                IDataProvider dataProvider = (IDataProvider)UserSession.MobileDataProvider;
+                MobileLogger.Log(EventID.Forms.Installation.CheckInstallationStatus);
+                InstallationEndWithSuccess = _measures != null && _measures.Values.Any(q => q != null && q.Any(w => w.Measures != null && w.Measures.Count > 0));
+                // The detection step sends VolumeSent when the device is left on the tank.
+                bool leaveDeviceOnLocation = Intent.TryGetValue<bool>(Enums.FieldName.VolumeSent);
+                MobileLogger.Log(EventID.Forms.Installation.InstallationStatus, InstallationEndWithSuccess ? "Success" : leaveDeviceOnLocation ? "DeviceLeftOnTank" : "Error");
+
+                // A location without coordinates takes the position found by the detection step.
+                MobileLogger.Log(EventID.Forms.Installation.InstallationCheckGPS);
+                bool locationChanged = false;
+                bool gpsExist = locationToInstall != null && (locationToInstall.Latitude != 0 || locationToInstall.Longitude != 0);
+                MobileLogger.Log(EventID.Forms.Installation.GPSLocationExist, gpsExist);
+                if (locationToInstall != null && !gpsExist && Intent.HasValue(Enums.FieldName.Latitude) && Intent.HasValue(Enums.FieldName.Longitude))
+                {
+                    locationToInstall.Latitude = Intent.TryGetValue<double>(Enums.FieldName.Latitude);
+                    locationToInstall.Longitude = Intent.TryGetValue<double>(Enums.FieldName.Longitude);
+                    MobileLogger.Log(EventID.Forms.Installation.GPSCordinate, MobileLogger.Params(locationToInstall.Latitude, locationToInstall.Longitude));
+                    locationToInstall.OpState = OpChangeState.Modified;
+                    locationChanged = true;
+                    MobileLogger.Log(EventID.Forms.Installation.GPSAddCorrdinateToQueue);
+                }
+
+                // Task: a task created on the device (negative id) is mapped or created first.
+                MobileLogger.Log(EventID.Forms.Installation.CheckTaskExist);
+                if (task.IdTask < 0)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.CheckTaskHaveMaping);
+                    long idDestination;
+                    if (LORROTEC.Suite.UI.Business.Components.Custom.MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, (long)task.IdTask, LORROTEC.Suite.Common.Enums.ReferenceType.Task, out idDestination))
+                    {
+                        MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(task.IdTask, idDestination));
+                        task.IdTask = Convert.ToInt32(idDestination);
+                    }
+                    else if (dataProvider.GetTask(task.IdTask) != null)
+                    {
+                        MobileLogger.Log(EventID.Forms.Installation.TaskExistLocal);
+                    }
+                    else
+                    {
+                        MobileLogger.Log(EventID.Forms.Installation.CreateNewTask);
+                        dataProvider.SaveMapping(new OpMapping { IdSource = (long)task.IdTask, IdDestination = 0L, IdLorrotecServer = 0, IdMapping = 0L, IdReferenceType = (int)LORROTEC.Suite.Common.Enums.ReferenceType.Task, Timestamp = DateTime.Now });
+                        MobileLogger.Log(EventID.Forms.Installation.SaveNewTaskLocal);
+                        dataProvider.SaveTask(task);
+                        MobileLogger.Log(EventID.Forms.Installation.AddNewTaskToQueue);
+                        objectToSend.Enqueue(new QueueElement(task, LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderCreation));
+                        MobileLogger.Log(EventID.Forms.Installation.SaveNewTaskSucces);
+                    }
+                }
+                else
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.TaskExist, MobileLogger.Params(task.IdTask, locationToInstall?.IdLocation));
+                }
+                // Status 5 = finished, 12 = finished with error.
+                int idTaskStatus = InstallationEndWithSuccess ? 5 : 12;
+                MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatus, MobileLogger.Params(task.IdTask, idTaskStatus));
+                MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusAddToQueue);
+                objectToSend.Enqueue(new QueueElement(new TaskStatusChange(task.IdTask, idTaskStatus), LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderStatusChange));
+                task.IdTaskStatus = idTaskStatus;
+                MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusSaveLocal);
+                dataProvider.SaveTask(task);
+                MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusEnd);
+
+                // Tanks: the edited ones, and the installed tank when it was added on the device.
+                List<OpMeter> tanks = (TankDataEdited && TankDataToSave != null) ? new List<OpMeter>(TankDataToSave.Where(q => q != null)) : new List<OpMeter>();
+                if (tankToInstall != null)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.CheckIsNewTank, tankToInstall.IdMeter < 0);
+                    MobileLogger.Log(EventID.Forms.Installation.TankInfo, tankToInstall.MeterSerialNbr);
+                    if (tankToInstall.IdMeter < 0 && !tanks.Exists(q => q.IdMeter == tankToInstall.IdMeter))
+                    {
+                        tanks.Insert(0, tankToInstall);
+                    }
+                }
+                if (tanks.Count > 0)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.TankDataStart);
+                    tanks.ForEach(q => objectToSend.Enqueue(new QueueElement(q, ServiceQueue.AssignDescriptionByType(q))));
+                    MobileLogger.Log(EventID.Forms.Installation.TankDataEnd);
+                }
+
+                // The device stays on the tank when it communicates or the technician left it there.
+                if (deviceToInstall != null && tankToInstall != null && (InstallationEndWithSuccess || leaveDeviceOnLocation))
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.SaveLocationEquipment);
+                    OpLocationEquipment equipment = new OpLocationEquipment
+                    {
+                        IdLocation = locationToInstall?.IdLocation,
+                        IdMeter = tankToInstall.IdMeter,
+                        SerialNbr = deviceToInstall.SerialNbr,
+                        StartTime = DateTime.Now,
+                        EndTime = null,
+                        OpState = OpChangeState.New
+                    };
+                    MobileLogger.Log(EventID.Forms.Installation.LocationEquipmentToSave, MobileLogger.Params(equipment.IdLocation, equipment.SerialNbr, equipment.IdMeter, equipment.StartTime, equipment.EndTime));
+                    MobileLogger.Log(EventID.Forms.Installation.SaveLocationEquipmentToQueue);
+                    objectToSend.Enqueue(new QueueElement(equipment, ServiceQueue.AssignDescriptionByType(equipment)));
+                    MobileLogger.Log(EventID.Forms.Installation.SaveLocationEquipmentToLocal);
+                    dataProvider.SaveLocationEquipment(equipment);
+                    tankToInstall.CurrentDevices = new List<OpDevice> { deviceToInstall };
+                    MobileLogger.Log(EventID.Forms.Installation.EndSaveLocationEquipment);
+                }
+
+                // Task data written on the device (negative ID_TASK_DATA) travels as one element.
+                MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchStart);
+                List<OpTaskDataLatch> latches = new List<OpTaskDataLatch>();
+                foreach (OpTaskDataLatch latch in UserSession.MobileDataProvider.GetTaskDataLatchesAll(task.IdTask) ?? new List<OpTaskDataLatch>())
+                {
+                    List<OpTaskData> newData = latch?.DataList?.Where(q => q != null && q.ID_TASK_DATA < 0L).ToList();
+                    if (newData == null || newData.Count == 0)
+                    {
+                        continue;
+                    }
+                    foreach (OpTaskData taskData in newData)
+                    {
+                        MobileLogger.Log(EventID.Forms.Installation.OpTaskDataToSave, MobileLogger.Params(taskData.ID_DATA_TYPE, taskData.ID_TASK, taskData.INDEX_NBR, taskData.VALUE));
+                        dataProvider.DeleteTaskData(taskData);
+                    }
+                    latches.Add(new OpTaskDataLatch(latch.IdTask, latch.IndexNbr, newData, new DateTime?(latch.Timestamp)));
+                }
+                if (latches.Count > 0)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchAddToQueue);
+                    objectToSend.Enqueue(new QueueElement(latches, string.Empty));
+                }
+                dataProvider.ClearTaskDataCache();
+                MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchEnd);
+
+                // Photos: Item1 name, Item2 description, Item3 content.
+                if (photoToSend != null && photoToSend.Count > 0)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.AddTaskAttachmentToQueue);
+                    foreach (Tuple<string, string, byte[]> photo in photoToSend)
+                    {
+                        TaskAttachment attachment = new TaskAttachment(task.IdTask, photo.Item1, photo.Item3, LORROTEC.Suite.Common.Enums.FileExtension.png, photo.Item2);
+                        objectToSend.Enqueue(new QueueElement(attachment, attachment.Description));
+                    }
+                    MobileLogger.Log(EventID.Forms.Installation.AddTaskAttachmentToQueueSucess);
+                }
+
+                if (ChangeStateLocation(ref locationToInstall, leaveDeviceOnLocation) || locationChanged)
+                {
+                    objectToSend.Enqueue(new QueueElement(locationToInstall, ServiceQueue.AssignDescriptionByType(locationToInstall)));
+                    dataProvider.SaveLocation(locationToInstall);
+                }
+                if (InstallationEndWithSuccess)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.EndInstallationProcessWithSuccess);
+                }
+            }
+            catch (Exception ex)
+            {
+                MobileLogger.Log(EventID.Forms.Installation.Exception, ex);
+                ServiceQueue.Add(ex);
+            }
+            finally
+            {
+                MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
+            }
         }
         #endregion
 

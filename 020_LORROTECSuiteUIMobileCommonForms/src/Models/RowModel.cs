@@ -28,7 +28,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Models
                 // attached. Other types show the bare capacity and keep the caller's CanEdit.
                 if(((OpMeter)ElementObject).ID_METER_TYPE == 1 || ((OpMeter)ElementObject).ID_METER_TYPE == 3)
                 {
-                    if(((OpMeter)ElementObject) != null && ((OpMeter)ElementObject).MeterSerialNbr != null) FirstRow = string.Format("{0}: {1}", Core.Utils.TranslateExtension.ResourceManager.GetString("Tank"), ((OpMeter)ElementObject).MeterSerialNbr);
+                    if(((OpMeter)ElementObject) != null && ((OpMeter)ElementObject).MeterSerialNbr != null) FirstRow = string.Format("{0}: {1}", TranslateExtension.ResourceManager.GetString("Tank"), ((OpMeter)ElementObject).MeterSerialNbr);
                     if(((OpMeter)ElementObject) != null)
                     {
                         if(((OpMeter)ElementObject).TankCapacity.HasValue)
@@ -38,14 +38,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Models
                             // unit, e.g. "capacity: 500" rather than "capacity: 500 L".
                             var unitName = ((OpMeter)ElementObject).DataList.Find(q => q.IdDataType == 2005)?.Unit?.Name ?? string.Empty;
                             if(string.IsNullOrEmpty(unitName))
-                                SecondRow = string.Format("{0}: {1}", Core.Utils.TranslateExtension.ResourceManager.GetString("TankCapacityShort"), ((OpMeter)ElementObject).TankCapacity);
+                                SecondRow = string.Format("{0}: {1}", TranslateExtension.ResourceManager.GetString("TankCapacityShort"), ((OpMeter)ElementObject).TankCapacity);
                             else
-                                SecondRow = string.Format("{0}: {1} {2}", Core.Utils.TranslateExtension.ResourceManager.GetString("TankCapacityShort"), ((OpMeter)ElementObject).TankCapacity, unitName);
+                                SecondRow = string.Format("{0}: {1} {2}", TranslateExtension.ResourceManager.GetString("TankCapacityShort"), ((OpMeter)ElementObject).TankCapacity, unitName);
                         }
                     }
                     if(((OpMeter)ElementObject) != null && ((OpMeter)ElementObject).CurrentDevice != null)
                     {
-                        ThirdRow = string.Format("{0}: {1}", Core.Utils.TranslateExtension.ResourceManager.GetString("Device"), ((OpMeter)ElementObject).CurrentDevice.ToString());
+                        ThirdRow = string.Format("{0}: {1}", TranslateExtension.ResourceManager.GetString("Device"), ((OpMeter)ElementObject).CurrentDevice.ToString());
                         // An attached device overrides a false CanEdit passed by the caller, but
                         // only for meter types 1 and 3.
                         this.CanEdit = true;
@@ -53,17 +53,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Models
                 }
                 else
                 {
-                    if(((OpMeter)ElementObject) != null && ((OpMeter)ElementObject).MeterSerialNbr != null) FirstRow = string.Format("{0}: {1}", Core.Utils.TranslateExtension.ResourceManager.GetString("Tank"), ((OpMeter)ElementObject).MeterSerialNbr);
+                    if(((OpMeter)ElementObject) != null && ((OpMeter)ElementObject).MeterSerialNbr != null) FirstRow = string.Format("{0}: {1}", TranslateExtension.ResourceManager.GetString("Tank"), ((OpMeter)ElementObject).MeterSerialNbr);
                     if(((OpMeter)ElementObject) != null)
                     {
                         if(((OpMeter)ElementObject).TankCapacity.HasValue)
                         {
-                            SecondRow = string.Format("{0}: {1}", Core.Utils.TranslateExtension.ResourceManager.GetString("TankCapacityShort"), ((OpMeter)ElementObject).TankCapacity);
+                            SecondRow = string.Format("{0}: {1}", TranslateExtension.ResourceManager.GetString("TankCapacityShort"), ((OpMeter)ElementObject).TankCapacity);
                         }
                     }
                     if(((OpMeter)ElementObject) != null && ((OpMeter)ElementObject).CurrentDevice != null)
                     {
-                        ThirdRow = string.Format("{0}: {1}", Core.Utils.TranslateExtension.ResourceManager.GetString("Device"), ((OpMeter)ElementObject).CurrentDevice.ToString());
+                        ThirdRow = string.Format("{0}: {1}", TranslateExtension.ResourceManager.GetString("Device"), ((OpMeter)ElementObject).CurrentDevice.ToString());
                     }
                 }
             }
@@ -107,7 +107,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Models
                 // Without CanEdit there is no icon, so the row has nothing visible to tap for
                 // editing.
                 if(CanEdit)
-                    return StyleManager.GetImageSource("pancil.png", Core.Utils.Enums.ResourceType.ListPage, true);
+                    return StyleManager.GetImageSource("pancil.png", global::LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums.ResourceType.ListPage, true);
                 else
                     return null;
             }

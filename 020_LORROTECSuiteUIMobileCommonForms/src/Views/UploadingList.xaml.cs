@@ -392,7 +392,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             {
                 // The 1500 ms pause leaves the OK or partial icon visible before the row is
                 // removed.
-                await Task.Delay(1500);
+                await System.Threading.Tasks.Task.Delay(1500);
                 lock (_allElementsOnList)
                 {
                     if (_allElementsOnList != null && _allElementsOnList.Count > 0)
