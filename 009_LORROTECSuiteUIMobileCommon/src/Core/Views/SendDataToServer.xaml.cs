@@ -8,7 +8,7 @@ using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Popup;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Delegates;
+using static LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Delegates;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;

@@ -1,5 +1,16 @@
-namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Constants
+namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 {
+    /// <summary>
+    /// Shared constants; the nested types are reached as Constants.X (or with
+    /// "using static ...Core.Utils.Constants").
+    /// </summary>
+    public static partial class Constants
+    {
+        /// <summary>
+        /// The MessagingCenter channel the main application listens on (BasePage.SendMessage).
+        /// </summary>
+        public const string MainAppTag = "MainApp";
+
     public class ContantsSettings
     {
         /// <summary>
@@ -64,4 +75,5 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Constants
 
     }
 
+    }
 }

@@ -1,5 +1,7 @@
-namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Constants
+namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 {
+    public static partial class Constants
+    {
     /// <summary>
     /// Each constant's value is the exact text of its own identifier, so a key can be found by
     /// searching for either. Consumers compare or look up these strings, so the value, not the
@@ -721,5 +723,6 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Constants
             public const string SummaryIoTInstallation = "SummaryIoTInstallation";
 
         }
+    }
     }
 }

@@ -109,5 +109,42 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums
         /// TaskAbort Page
         /// </summary>
         TaskAbort,
+
+        /// <summary>
+        /// Further sources sent and handled by the pages, plugins, the app and its service
+        /// (alphabetical); appended so the numeric values of the members above stay as they were.
+        /// </summary>
+        BackMainDashboardInvoke,
+        ChangePage,
+        ConfigureNextMeterDialog,
+        CurrentPluginExecuteStep,
+        DetectionIoT,
+        GO_TO_START_STEP,
+        InstallationPageCall,
+        InstallationPresenter,
+        LocationDetails,
+        LocationMotionScreen,
+        MainApp,
+        MenuView,
+        NavigationManager,
+        NetworkRestored,
+        Notification,
+        OnExitApp,
+        OnLoginPage,
+        OnLoginSucced,
+        OnLogoutUpload,
+        OnPasswordReset,
+        OnSiteSelected,
+        ROUTE_TO_RESET_PASSWORD_VIEW,
+        ReadMeterInstallationRequest,
+        ReturnToMain,
+        ShowInformationPage,
+        ShowPreviousPopup,
+        StartActivity,
+        StartService,
+        StepChanged,
+        TaskCreationEdition,
+        WakeService,
+        Wizard,
     }
 }

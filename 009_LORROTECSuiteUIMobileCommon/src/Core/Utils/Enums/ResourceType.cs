@@ -16,6 +16,23 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums
         /// <summary>
         /// Represents a background image
         /// </summary>
-        Background
+        Background,
+
+        /// <summary>
+        /// Further sources named by the callers (alphabetical); StyleManager maps each of them to one
+        /// of the Icons, Images or Backgrounds folders.
+        /// </summary>
+        Assets,
+        ContentImage,
+        Core,
+        General,
+        Images,
+        ListPage,
+        Local,
+        LocalImage,
+        MainProject,
+        MobilePluginJalsarel,
+        PopUp,
+        SharedMobileResources,
     }
 }
