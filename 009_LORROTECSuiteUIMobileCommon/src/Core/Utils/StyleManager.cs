@@ -54,8 +54,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// The cache key is prefixed with the assembly name, so the same resource name in two
         /// assemblies gets separate entries.
         /// </summary>
-        private static ImageSource GetImageSource(string resourceName, bool useDefultResource = true)
+        public static ImageSource GetImageSource(string resourceName, bool useDefultResource = true)
         {
+            // A bare file name ("sortAsc.png", as the one-argument callers pass it) is taken from the
+            // Images folder of the current style; a name built by Get*Path is used as it is.
+            if (!resourceName.Contains(".Resources.")) resourceName = GetImagePath(resourceName, useDefultResource);
             string resultResourceName = $"{ (useDefultResource ? MainProjectNamespace : CurrentDllAssembly.GetName().Name)}.{resourceName}";
             if (ImageSourceDict.ContainsKey(resultResourceName))
             {
@@ -70,8 +73,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         {
             switch (resourceType)
             {
+                // The further sources share the three folders: navigation and list icons with
+                // Icons, pictures and logos with Images, page backgrounds with Backgrounds.
+                case ResourceType.Core:
+                case ResourceType.ListPage:
+                case ResourceType.PopUp:
                 case ResourceType.Icon: return GetImageSource(GetIconPath(fileName, useDefultResource), useDefultResource);
+                case ResourceType.Images:
+                case ResourceType.ContentImage:
+                case ResourceType.LocalImage:
+                case ResourceType.Local:
+                case ResourceType.Assets:
+                case ResourceType.General:
+                case ResourceType.MainProject:
+                case ResourceType.SharedMobileResources:
                 case ResourceType.Image: return GetImageSource(GetImagePath(fileName, useDefultResource), useDefultResource);
+                case ResourceType.MobilePluginJalsarel:
                 case ResourceType.Background: return GetImageSource(GetBackgroundPath(fileName, useDefultResource), useDefultResource);
                 default: return null;
             }

@@ -14,9 +14,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
     public class TranslateExtension : IMarkupExtension
     {
 
-        public static ResourceManager ResourceManager { get; set; }
-        public static ResourceManager LocalResourceManager { get; set; }
-        public static ResourceManager PluginResourceManager { get; set; }
+        public static System.Resources.ResourceManager ResourceManager { get; set; }
+        public static System.Resources.ResourceManager LocalResourceManager { get; set; }
+        public static System.Resources.ResourceManager PluginResourceManager { get; set; }
         public string Text { get; set; }
 
 

@@ -1,0 +1,19 @@
+namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
+{
+    /// <summary>
+    /// Translated texts for XAML bindings ({x:Static ResourceManager.Instance}, Path=Key); each
+    /// property reads its own key through TranslateExtension.GetString.
+    /// </summary>
+    public class ResourceManager
+    {
+        public static ResourceManager Instance { get; } = new ResourceManager();
+
+        public string CheckingGPSCoordinates => TranslateExtension.GetString(nameof(CheckingGPSCoordinates));
+
+        public string WorkOrderCountInRadius => TranslateExtension.GetString(nameof(WorkOrderCountInRadius));
+
+        public string WorkOrderList => TranslateExtension.GetString(nameof(WorkOrderList));
+
+        public string ContactUs => TranslateExtension.GetString(nameof(ContactUs));
+    }
+}
