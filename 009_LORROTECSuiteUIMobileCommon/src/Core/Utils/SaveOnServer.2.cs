@@ -50,17 +50,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             // them and falls through to the final failure.
             if (elementType == typeof(MobileException))
             {
-                var res = await SaveOpIssue(typeof(SaveOnServer), userSession, element);
+                var res = await SaveOpIssue(userSession, element);
                 return res;
             }
             if (elementType == typeof(ActionIssueAttachment))
             {
-                var res = await SaveActionIssueAttachment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveActionIssueAttachment(userSession, element);
                 return res;
             }
             if (elementType == typeof(IssueAttachment))
             {
-                return await SaveIssueAttachment(typeof(SaveOnServer), userSession, element);
+                return await SaveIssueAttachment(userSession, element);
             }
             // Readings may be queued as a list, an array or a single record. All three are turned
             // into an array so that one DW upload handles them.
@@ -74,36 +74,36 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 
             if (elementType == typeof(OpLocation))
             {
-                var res = await SaveLocation(typeof(SaveOnServer), userSession, element);
+                var res = await SaveLocation(userSession, element);
                 return res;
             }
 
             if (elementType == typeof(OpMeter))
             {
-                var res = await SaveMeter(typeof(SaveOnServer), userSession, element);
+                var res = await SaveMeter(element, userSession);
                 return res;
             }
 
             if (elementType == typeof(OpLocationEquipment))
             {
-                var res = await SaveLocationEquipment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveLocationEquipment(element, userSession);
                 return res;
             }
 
             if (elementType == typeof(TaskUsedEquipment))
             {
-                var res = await SaveTaskUsedEquipment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveTaskUsedEquipment(userSession, element);
                 return res;
             }
 
             if (elementType == typeof(OpTask))
             {
-                var res = await SaveTask(typeof(SaveOnServer), userSession, element);
+                var res = await SaveTask(userSession, element);
                 return res;
             }
             if (elementType == typeof(TaskAttachment))
             {
-                var res = await SaveTaskAttachment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveTaskAttachment(userSession, element);
                 return res;
             }
             // A single latch is wrapped in a list and goes through the two-argument overload. A
@@ -116,11 +116,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             }
             if (elementType == typeof(List<OpTaskDataLatch>))
             {
-                return await SaveOpTaskDataLatch(typeof(SaveOnServer), userSession, element);
+                return await SaveOpTaskDataLatch(userSession, element);
             }
             if (elementType == typeof(TaskStatusChange))
             {
-                var res = await ChangeTaskStatut(typeof(SaveOnServer), userSession, element);
+                var res = await ChangeTaskStatut(element, userSession);
                 return res;
             }
 

@@ -33,7 +33,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// or issue) ends with false before anything is sent. Failures are returned as the tuple,
         /// never thrown.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveActionIssueAttachment(UserSession userSession, ActionIssueAttachment issueAttachment)
+        public static async Task<(bool, Exception, object)> SaveActionIssueAttachment(UserSession userSession, ActionIssueAttachment issueAttachment)
         {
             try
             {
@@ -114,7 +114,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// be found is logged and skipped, yet the method still reports success overall; only an
         /// exception stops the loop and returns false.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveDataArchDW(UserSession userSession, DB_DATA_ARCH[] elementToSave)
+        public static async Task<(bool, Exception, object)> SaveDataArchDW(UserSession userSession, DB_DATA_ARCH[] elementToSave)
         {
             try
             {
@@ -189,7 +189,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// Records a mobile-app exception as an open issue with the log and screenshot, when
         /// present, as attachments. The object returned on success is the new issue id.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveOpIssue(UserSession userSession, MobileException exception)
+        public static async Task<(bool, Exception, object)> SaveOpIssue(UserSession userSession, MobileException exception)
         {
             try
             {
@@ -264,7 +264,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// Same steps as SaveActionIssueAttachment without the final action update: the action is
         /// required only for its id in the file name, and is never saved.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveIssueAttachment(UserSession userSession, IssueAttachment issueAttachment)
+        public static async Task<(bool, Exception, object)> SaveIssueAttachment(UserSession userSession, IssueAttachment issueAttachment)
         {
             try
             {

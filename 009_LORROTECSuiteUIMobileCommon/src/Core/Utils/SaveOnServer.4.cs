@@ -50,7 +50,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                 // Daca exista Task INDIRECT SYNC RESOLVED
                 long IdDestination = 0;
                 // Verificam daca exista tasku si mapam modificam datele ca sa-l transmitem correct
-                if (item.IdTask < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdTask, ReferenceType.TASK, ref IdDestination))
+                if (item.IdTask < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdTask, ReferenceType.TASK, out IdDestination))
                 {
                     // When this local task was already resolved indirectly, the server id from the
                     // mapping is sent instead of the negative one.
@@ -127,7 +127,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                 int id = opTaskDataLatches?.FirstOrDefault()?.IdTask ?? 0;
                 long IdDestination = 0;
                 // Verificam daca exista tasku si mapam modificam datele ca sa-l transmitem correct
-                if (id < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, id, ReferenceType.TASK, ref IdDestination))
+                if (id < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, id, ReferenceType.TASK, out IdDestination))
                 {
                     foreach (var item in opTaskDataLatches)
                     {
@@ -210,7 +210,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                 // Daca exista Task INDIRECT SYNC RESOLVED
                 long IdDestination = 0;
                 // Verificam daca exista tasku si mapam modificam datele ca sa-l transmitem correct
-                if (item.IdLocation < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdLocation, ReferenceType.LOCATION, ref IdDestination))
+                if (item.IdLocation < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdLocation, ReferenceType.LOCATION, out IdDestination))
                 {
                     item.IdLocation = (int)IdDestination;
                     // Unlike the catch below, this assumes DataList is not null; a null list
@@ -287,7 +287,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     // Daca exista Task INDIRECT SYNC RESOLVED
                     long IdDestination = 0;
                     // Verificam daca exista tasku si mapam modificam datele ca sa-l transmitem correct
-                    if (item.IdMeter < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdMeter, ReferenceType.METER, ref IdDestination))
+                    if (item.IdMeter < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdMeter, ReferenceType.METER, out IdDestination))
                     {
                         item.IdMeter = (int)IdDestination;
                         item.DataList.ForEach(q => q.IdMeter = (int)IdDestination);

@@ -21,7 +21,7 @@ using LORROTEC.Suite.Services.Common;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 {
-    public class SaveOnServer
+    public partial class SaveOnServer
     {
         #region SaveMeter
         /// <summary>
@@ -52,7 +52,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     // A negative id is a temporary local id. It is replaced only when a mapping to
                     // a server id already exists; otherwise it is sent unchanged and the meter is
                     // treated as new.
-                    if (item.IdMeter < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdMeter, ReferenceType.Meter, ref IdDestination))
+                    if (item.IdMeter < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.IdMeter, ReferenceType.Meter, out IdDestination))
                     {
                         item.IdMeter = (int)IdDestination;
                         item.DataList.ForEach((q) =>
@@ -77,7 +77,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                                 // A negative IdData with a known mapping was saved earlier, so it
                                 // becomes an update under its server id; without a mapping it is
                                 // sent as a new row.
-                                if (MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, data.IdData, ReferenceType.Data, ref idData))
+                                if (MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, data.IdData, ReferenceType.Data, out idData))
                                 {
                                     data.IdData = idData;
                                     data.OpState = OpChangeState.Modified;
@@ -197,7 +197,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     
                     long IdDestination = 0;
                     #region Update location equipment
-                    if (item.ID_LOCATION_EQUIPMENT < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_LOCATION_EQUIPMENT, ReferenceType.Location, ref IdDestination))
+                    if (item.ID_LOCATION_EQUIPMENT < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_LOCATION_EQUIPMENT, ReferenceType.Location, out IdDestination))
                     {
                         item.ID_LOCATION_EQUIPMENT = (int)IdDestination;
                     }
@@ -206,14 +206,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     // IdDestination is reset before each lookup so a value left over from the
                     // previous mapping is never applied to another field.
                     IdDestination = 0;
-                    if (item.ID_METER.HasValue && item.ID_METER < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_METER.Value, ReferenceType.Meter, ref IdDestination))
+                    if (item.ID_METER.HasValue && item.ID_METER < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_METER.Value, ReferenceType.Meter, out IdDestination))
                     {
                         item.ID_METER = IdDestination;
                     }
                     #endregion
                     #region Update location
                     IdDestination = 0;
-                    if (item.ID_LOCATION.HasValue && item.ID_LOCATION < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_LOCATION.Value, ReferenceType.Location, ref IdDestination))
+                    if (item.ID_LOCATION.HasValue && item.ID_LOCATION < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_LOCATION.Value, ReferenceType.Location, out IdDestination))
                     {
                         item.ID_LOCATION = IdDestination;
                     }
@@ -222,7 +222,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     IdDestination = 0;
                     // The serial number is looked up as a device reference, so a device created
                     // offline resolves to its server id.
-                    if (item.SERIAL_NBR.HasValue && item.SERIAL_NBR < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.SERIAL_NBR.Value, ReferenceType.Device, ref IdDestination))
+                    if (item.SERIAL_NBR.HasValue && item.SERIAL_NBR < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.SERIAL_NBR.Value, ReferenceType.Device, out IdDestination))
                     {
                         item.SERIAL_NBR = IdDestination;
                     }
@@ -268,7 +268,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             {
                 MobileLogger.Log(EventID.Forms.ServiceEVA.RunMethod, MobileLogger.Params("taskStatusChange"));
                 long IdDestination = 0;
-                if (taskStatusChange.idTask < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, taskStatusChange.idTask, ReferenceType.Task, ref IdDestination))
+                if (taskStatusChange.idTask < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, taskStatusChange.idTask, ReferenceType.Task, out IdDestination))
                 {
                     taskStatusChange.idTask = (int)IdDestination;
                 }
