@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Models;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;

@@ -1,16 +1,10 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Data.DB.DW;
-using LORROTEC.Suite.Data.DB.POCO;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.NEM;
-using LORROTEC.Suite.UI.Business.Services.ServiceEVA;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Models;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using Logger;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Plugin.Connectivity;
@@ -20,15 +14,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Controllers;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Webservice_Models;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
 using LORROTEC.Suite.UI.Business;
-using LORROTEC.Suite.UI.Business.Objects.Device;
-using LORROTEC.Suite.UI.Business.Objects.BillingGC;
-using LgpLocationRawData = LORROTEC.Suite.UI.Business.Objects.BillingGC.LgpLocationRawData;
-using LORROTEC.Suite.UI.Business.Objects.BillingGC.Results;
-using LORROTEC.Suite.UI.Business.Objects.BillingGC.Criterias;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils

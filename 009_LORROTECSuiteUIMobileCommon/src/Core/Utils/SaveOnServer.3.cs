@@ -1,22 +1,14 @@
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Common.Exceptions;
-using LORROTEC.Suite.Common.Utils;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Data.DB.DW;
 using LORROTEC.Suite.UI.Business.Components;
-using LORROTEC.Suite.UI.Business.Components.Agility;
 using LORROTEC.Suite.UI.Business.Components.Custom;
 using LORROTEC.Suite.UI.Business.Objects;
-using LORROTEC.Suite.UI.Business.Objects.Billing;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
-using LORROTEC.Suite.UI.Mobile.Common.Core.MVVM.Models;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Models.Queue_Models;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.Common.MVVM.Models;
-using LORROTEC.Suite.UI.Mobile.Common.MVVM.ViewModels;
 using Plugin.Connectivity;
 using System;
 using System.Collections.Generic;
@@ -223,7 +215,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                         opFile = new OpFile()
                         {
                             PhysicalFileName = $@"ID_ISSUE_{idIssue}.txt",
-                            FileBytes = Convert.ToBase64String(exception.LogFileContent),
+                            FileBytes = exception.LogFileContent,
                             Description = opIssue.ShortDescr,
                             InsertDate = DateTime.Now
                         };
@@ -236,7 +228,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                         opFile = new OpFile()
                         {
                             PhysicalFileName = $@"ID_ISSUE_{idIssue}.jpg",
-                            FileBytes = Convert.ToBase64String(exception.ScreenshotContent),
+                            FileBytes = exception.ScreenshotContent,
                             Description = opIssue.ShortDescr,
                             InsertDate = DateTime.Now
                         };

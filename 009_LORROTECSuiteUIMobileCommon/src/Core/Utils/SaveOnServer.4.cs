@@ -277,7 +277,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             {
                 // The outer try only covers Clone and reading IdMeter; a failure there returns the
                 // exception without logging.
-                var oldOpMeter = item.Clone();
+                var oldOpMeter = item.Clone(UserSession.MobileDataProvider);
                 int oldID = (int)item.IdMeter;
 
                 try

@@ -230,7 +230,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                 if (newValue != null)
                 {
                     var errorMsg = string.Empty;
-                    if (!DataFormatGroupComponent.CheckDataTypeFormat(dataFormatGroupDetails, DataTypeInGroup.First(q => q.IdDataType == idDataType), newValue, ref errorMsg))
+                    if (!DataFormatGroupComponent.CheckDataTypeFormat(dataFormatGroupDetails, DataTypeInGroup.First(q => q.IdDataType == idDataType), newValue, out errorMsg))
                     {
                         MobileLogger.Log(EventID.Core.GenericDataTypeDefultForm.WrongValue, new object[] { idDataType, errorMsg });
                         DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), errorMsg, TranslateExtension.ResourceManager.GetString("OK"));
@@ -262,7 +262,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                         if (DataToChange.IdData < 0)
                         {
                             var idData = 0L;
-                            if (MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, DataToChange.IdData, ReferenceType.GA_MOBILE_DATA, ref idData))
+                            if (MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, DataToChange.IdData, ReferenceType.GA_MOBILE_DATA, out idData))
                             {
                                 DataToChange.IdData = idData;
                             }

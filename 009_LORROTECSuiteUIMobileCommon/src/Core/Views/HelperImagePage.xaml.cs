@@ -1,10 +1,8 @@
 using System;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
-using LORROTEC.Suite.UI.Mobile.Common.Core.ViewModels;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.Services.Common.Logger;
 using Xamarin.Forms.Xaml;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
 using Xamarin.Forms;

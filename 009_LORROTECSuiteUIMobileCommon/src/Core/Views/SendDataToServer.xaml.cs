@@ -1,11 +1,9 @@
 using FFImageLoading;
 using FFImageLoading.Transformations;
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Common.Response;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Popup;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using static LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Delegates;

@@ -105,7 +105,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
 
             // Format rules apply only once the data type has loaded; dataFormatGroupDetails may
             // still be null here and is passed through as is.
-            if(opDataType != null && !DataFormatGroupComponent.CheckDataTypeFormat(dataFormatGroupDetails, opDataType, eEntry.Text, ref errorMessage))
+            if(opDataType != null && !DataFormatGroupComponent.CheckDataTypeFormat(dataFormatGroupDetails, opDataType, eEntry.Text, out errorMessage))
             {
                 Logger.MobileLogger.Log(EventID.Core.SingleDataTypeDefultForm.WrongValue, idDataType, errorMessage);
                 this.DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), errorMessage, TranslateExtension.ResourceManager.GetString("OK"));

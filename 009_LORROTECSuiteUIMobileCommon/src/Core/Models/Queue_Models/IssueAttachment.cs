@@ -11,6 +11,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models
     {
         public OpIssue Issue { get; set; }
         public OpFile File { get; set; }
+        /// <summary>
+        /// The action whose id names the uploaded file (SaveOnServer.SaveIssueAttachment); null when
+        /// the issue stands alone.
+        /// </summary>
+        public OpAction Action { get; set; }
 
         public IssueAttachment() { }
 

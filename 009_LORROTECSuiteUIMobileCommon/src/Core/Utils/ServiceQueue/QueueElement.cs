@@ -2,7 +2,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
 {
     using System;
     using System.IO;
-    using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+    using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
 

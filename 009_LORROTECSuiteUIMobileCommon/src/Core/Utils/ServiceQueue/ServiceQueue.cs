@@ -1,7 +1,7 @@
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Data.DB.DW;
 
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
@@ -9,7 +9,6 @@ using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Resources;
-using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces.Managers;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 
