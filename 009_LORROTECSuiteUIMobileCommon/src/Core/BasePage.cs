@@ -58,6 +58,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
             get => _navigationBarOptions;
             set => _navigationBarOptions = value;
         }
+
+        /// <summary>
+        /// Translated texts for the page's XAML bindings (Path=ResourceManager.Key).
+        /// </summary>
+        public ResourceManager ResourceManager => ResourceManager.Instance;
         #endregion
 
         #region CTOR
