@@ -132,5 +132,99 @@ namespace LORROTEC.Suite.UI.Business.Components.Custom
             return true;
         }
 
+        /// <summary>
+        /// After a meter, location or device created offline got its server id, points the local
+        /// location equipment rows that still carry the temporary id at the server id. The reference
+        /// type names the column that holds the id (Meter: ID_METER, Location: ID_LOCATION, Device:
+        /// SERIAL_NBR).
+        /// </summary>
+        /// <returns>false without a provider or for another reference type</returns>
+        public static bool UpdateLocationEquipment(IMobileDataProvider dataProvider, Int64 idSource, Int64 idDestination, Common.Enums.ReferenceType idReference)
+        {
+            if (dataProvider == null)
+            {
+                return false;
+            }
+
+            List<OpLocationEquipment> listLocationEquipment;
+            switch (idReference)
+            {
+                case Common.Enums.ReferenceType.Meter:
+                    listLocationEquipment = dataProvider.GetLocationEquipmentFilter(IdMeter: new long[] { idSource });
+                    break;
+                case Common.Enums.ReferenceType.Location:
+                    listLocationEquipment = dataProvider.GetLocationEquipmentFilter(IdLocation: new long[] { idSource });
+                    break;
+                case Common.Enums.ReferenceType.Device:
+                    listLocationEquipment = dataProvider.GetLocationEquipmentFilter(SerialNbr: new long[] { idSource });
+                    break;
+                default:
+                    return false;
+            }
+
+            if (listLocationEquipment == null)
+                return true;
+
+            foreach (OpLocationEquipment locationEquipment in listLocationEquipment)
+            {
+                if (idReference == Common.Enums.ReferenceType.Meter)
+                    locationEquipment.ID_METER = idDestination;
+                else if (idReference == Common.Enums.ReferenceType.Location)
+                    locationEquipment.ID_LOCATION = idDestination;
+                else
+                    locationEquipment.SERIAL_NBR = idDestination;
+
+                dataProvider.SaveLocationEquipment(locationEquipment, false);
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Same as UpdateLocationEquipment for the local data rows (DATA) owned by the meter,
+        /// location or device that carried the temporary id.
+        /// </summary>
+        /// <returns>false without a provider or for another reference type</returns>
+        public static bool UpdateData(IMobileDataProvider dataProvider, Int64 idSource, Int64 idDestination, Common.Enums.ReferenceType idReference)
+        {
+            if (dataProvider == null)
+            {
+                return false;
+            }
+
+            List<OpData> listData;
+            switch (idReference)
+            {
+                case Common.Enums.ReferenceType.Meter:
+                    listData = dataProvider.GetDataFilter(IdMeter: new long[] { idSource });
+                    break;
+                case Common.Enums.ReferenceType.Location:
+                    listData = dataProvider.GetDataFilter(IdLocation: new long[] { idSource });
+                    break;
+                case Common.Enums.ReferenceType.Device:
+                    listData = dataProvider.GetDataFilter(SerialNbr: new long[] { idSource });
+                    break;
+                default:
+                    return false;
+            }
+
+            if (listData == null)
+                return true;
+
+            foreach (OpData data in listData)
+            {
+                if (idReference == Common.Enums.ReferenceType.Meter)
+                    data.IdMeter = idDestination;
+                else if (idReference == Common.Enums.ReferenceType.Location)
+                    data.IdLocation = idDestination;
+                else
+                    data.SerialNbr = idDestination;
+
+                dataProvider.SaveData(data, false);
+            }
+
+            return true;
+        }
+
     }
 }
