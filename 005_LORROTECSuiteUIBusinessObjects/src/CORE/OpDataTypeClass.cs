@@ -20,6 +20,18 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         [DataMember]
         private OpDescr _Descr;
 
+        /// <summary>
+        /// Data type class ids (ID_DATA_TYPE_CLASS) the entry forms build their controls by: a
+        /// number, a date and a yes/no switch are the Real, Date and Boolean classes of Enum; the
+        /// three number variants have no Enum member and follow Binary (11) in declared order.
+        /// </summary>
+        public const int Number = (int)Enum.Real;
+        public const int Number_keypredefined = 12;
+        public const int Number_predefined = 13;
+        public const int Number_fixed = 14;
+        public const int Date = (int)Enum.Date;
+        public const int YesNo = (int)Enum.Boolean;
+
         #region Mapping di campi driver
 
         [XmlIgnore]

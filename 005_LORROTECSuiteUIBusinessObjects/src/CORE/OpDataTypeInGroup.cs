@@ -82,6 +82,20 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// </summary>
         [DataMember]
         public bool IsVisible { get; set; }
+
+        /// <summary>
+        /// Whether a value of this data type must be entered; forms list mandatory members first.
+        /// </summary>
+        [DataMember]
+        public bool Mandatory { get; set; }
+
+        /// <summary>
+        /// Position of the data type in its group (ORDER_NBR; 0 when not set).
+        /// </summary>
+        public int Index
+        {
+            get { return ORDER_NBR ?? 0; }
+        }
         #endregion
 
         #region Constructors
