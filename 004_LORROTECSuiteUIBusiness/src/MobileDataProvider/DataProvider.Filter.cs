@@ -2,8 +2,7 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.UI.Business.Base;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
@@ -207,7 +206,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             var db_data = query_result.Select(q => q).ToArray();
             // Unlike GetActionFilter, conversion here goes through OpActor.ConvertList with this
             // provider. The navigation and transaction options are passed along with it.
-            return OpActor.ConvertList(db_data, (IDataProvider)this, loadNavigationProperties, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeOut: commandTimeout);
+            return OpActor.ConvertList(db_data, (IDataProvider)this, loadNavigationProperties, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
         }
         #endregion
     }

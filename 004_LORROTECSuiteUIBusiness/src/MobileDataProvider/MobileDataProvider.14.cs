@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LORROTEC.Suite.Data.DB.DataAccess;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
@@ -12,7 +11,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 		/// None of the lists in this class has an initializer, so each one is null until something
 		/// assigns it. Readers must handle null as well as empty.
 		/// </summary>
-		public virtual List<OpData> Data { get; set; }
 
         /// <summary>
         /// Each cached list has two flags. IsFullCache is virtual, so a subclass can override it.
