@@ -44,6 +44,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// </summary>
         [XmlIgnore]
         public OpDataType DataType { get { return _DataType; } set { _DataType = value; ID_DATA_TYPE = (value == null) ? 0 : value.ID_DATA_TYPE; } }
+        public OpUnit Unit { get { return DataType?.Unit; } }
 
         #endregion Properties
 
