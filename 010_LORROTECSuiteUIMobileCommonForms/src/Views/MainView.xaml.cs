@@ -1,7 +1,8 @@
 using FFImageLoading.Forms;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
@@ -14,6 +15,7 @@ using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -114,7 +116,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
 
                 using (var traceTimes = new TraceExecutionTime($"Method name: {nameof(OnRefresh)}", 1000, EventID.Forms.Dashboard.ExecutionExceeded))
                 {
-                    await Task.Run(() =>
+                    await System.Threading.Tasks.Task.Run(() =>
                     {
                         // Returns the operator's first dashboard configuration. If the provider
                         // returns null or an empty list, dashboard is null and the next line
@@ -296,6 +298,112 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// Draws one dashboard tile: icon, amount and header text on the tile's colours. A tap
+        /// sends the selection (the plugin named by the tile's Procedure, its reference type and
+        /// the intervention type the dashboard was opened with) to the main application.
+        /// </summary>
+        private View GetDashboardTile(OpTileControl tile, bool isSelected)
+        {
+            if (tile == null)
+            {
+                return null;
+            }
+
+            Grid tileGrid = new Grid { RowSpacing = 0, Padding = new Thickness(5) };
+            tileGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            tileGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            tileGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+
+            if (tile.IconVisible && tile.Icon != null && tile.Icon.FileBytes != null)
+            {
+                byte[] iconBytes = tile.Icon.FileBytes;
+                tileGrid.Children.Add(new Image
+                {
+                    Source = ImageSource.FromStream(() => new MemoryStream(iconBytes)),
+                    HeightRequest = MaxIconSize,
+                    WidthRequest = MaxIconSize,
+                    Aspect = Aspect.AspectFit,
+                    HorizontalOptions = LayoutOptions.Center
+                }, 0, 0);
+            }
+
+            if (tile.AmountVisible && tile.Amount != null)
+            {
+                tileGrid.Children.Add(new Label
+                {
+                    Text = Convert.ToString(tile.Amount),
+                    FontSize = Device.GetNamedSize(NamedSize.Large, typeof(Label)),
+                    FontAttributes = FontAttributes.Bold,
+                    HorizontalTextAlignment = TextAlignment.Center
+                }, 0, 1);
+            }
+
+            if (tile.TexHeaderVisible && tile.TextHeader != null)
+            {
+                tileGrid.Children.Add(new Label
+                {
+                    Text = tile.TextHeader.Description,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    LineBreakMode = LineBreakMode.WordWrap
+                }, 0, 2);
+            }
+
+            var tileColor = isSelected && tile.SelectColor.HasValue ? tile.SelectColor : tile.BackgroundColor;
+
+            Frame tileFrame = new Frame
+            {
+                Content = tileGrid,
+                Padding = new Thickness(0),
+                HasShadow = tile.ShadowColor.HasValue,
+                CornerRadius = tile.BorderRadius != null && tile.BorderRadius.Count > 0 ? tile.BorderRadius[0] : 0,
+                BackgroundColor = tileColor.HasValue ? Color.FromRgba(tileColor.Value.R, tileColor.Value.G, tileColor.Value.B, tileColor.Value.A) : Color.White
+            };
+
+            if (tile.BorderColor.HasValue)
+            {
+                tileFrame.BorderColor = Color.FromRgba(tile.BorderColor.Value.R, tile.BorderColor.Value.G, tile.BorderColor.Value.B, tile.BorderColor.Value.A);
+            }
+
+            TapGestureRecognizer tileTap = new TapGestureRecognizer();
+            tileTap.Tapped += (sender, e) =>
+            {
+                MobileLogger.Log(EventID.Forms.Dashboard.TileClick, MobileLogger.Params(tile.TextHeader?.Description, tile.Procedure));
+
+                Intent toSend = new Intent();
+
+                // The tile's Procedure names the plugin to start (a MobilePlugin name); a tile
+                // without one only carries its reference type.
+                MobilePlugin plugin;
+                if (!Enum.TryParse(tile.Procedure, true, out plugin))
+                {
+                    plugin = MobilePlugin.Empty;
+                }
+                toSend.AddValue(FieldName.MobilePlugin, plugin);
+
+                if (tile.ReferenceType.HasValue)
+                {
+                    toSend.AddValue(FieldName.RefType, tile.ReferenceType.Value);
+                }
+
+                if (string.Equals(tile.Procedure, nameof(FieldName.sitareload), StringComparison.OrdinalIgnoreCase))
+                {
+                    toSend.AddValue(FieldName.sitareload, true);
+                }
+
+                var interventionType = Intent?.TryGetValue<string>(FieldName.InterventionType, false);
+                if (!string.IsNullOrEmpty(interventionType))
+                {
+                    toSend.AddValue(FieldName.InterventionType, interventionType);
+                }
+
+                SendMessage(MessageSource.OnSiteSelected, toSend, "MainApp");
+            };
+            tileFrame.GestureRecognizers.Add(tileTap);
+
+            return tileFrame;
         }
 
         public static void HideActivityIndicator(BasePage currentPage)
