@@ -1,6 +1,6 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
@@ -26,14 +26,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Models
         private string _tankMeterNumber;
         public readonly DateTime? Time;
 
-        public SignalStrengthRow(string tankSN, string tankCapacity, Protocol protocolType, List<MeasureCollection> listData, DateTime? dateTimeAdd, List<OpDataType> dataTypeList = null)
+        public SignalStrengthRow(string deviceSn, string tankCap, Protocol device, List<MeasureCollection> rawstringAnswer, DateTime? addTimeStamp, List<OpDataType> dataTypes = null)
         {
-            _dataTypeList = dataTypeList;
-            _dataList = listData;
-            _protocolType = protocolType;
-            Time = dateTimeAdd;
-            TankMeterNumber = tankSN;
-            TankCapacity = tankCapacity;
+            _dataTypeList = dataTypes;
+            _dataList = rawstringAnswer;
+            _protocolType = device;
+            Time = addTimeStamp;
+            TankMeterNumber = deviceSn;
+            TankCapacity = tankCap;
 
             // A null list means no packet has arrived, so the spinner is shown in place of the
             // text. An empty list still counts as loaded here, but TankLVL resets this later.

@@ -1,10 +1,9 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
-using LORROTEC.Suite.UI.Mobile.Common.Core.CustomControls;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Models;
@@ -43,7 +42,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
             newIntent.AddValue(FieldName.IoTSignalHandshake,
                 _measures.ToDictionary(q => q.Key, q => q.Value._dataList));
             newIntent.AddValue(FieldName.IsSaveCustomerTaskLock, true);
-            bool isStepTaskLocked = newIntent.TryGetValue(FieldName.IsStepTaskLocked, false);
+            bool isStepTaskLocked = newIntent.TryGetValue<bool>(FieldName.IsStepTaskLocked, false);
             bool isStepFinalized = true;
             if (_measures != null && _measures.Count > 0)
             {
@@ -170,7 +169,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                 MobileLogger.Log(EventID.Forms.Installation.Exception, e);
                 // Other failures are logged and queued without telling the user; polling simply
                 // stops.
-                ServiceQueue.ServiceQueue.Add(e);
+                LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue.ServiceQueue.Add(e);
             }
             finally
             {

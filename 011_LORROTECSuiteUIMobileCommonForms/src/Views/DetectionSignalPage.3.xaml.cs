@@ -10,8 +10,6 @@ using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Models;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.PopUp;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.PopUp.Interface;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -36,7 +34,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                         // collections with the same timestamp share one entry.
                         if (!dico.ContainsKey(col.Measures.FirstOrDefault().Time))
                         {
-                            dico.Add(col.Measures.FirstOrDefault().Time, col);
+                            dico.Add(col.Measures.FirstOrDefault().Time, new List<DBCollectorWrapper.MeasureCollection> { col });
                         }
                         else
                         {

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DetectionSignal : BasePage, IBasePage
     {
     }

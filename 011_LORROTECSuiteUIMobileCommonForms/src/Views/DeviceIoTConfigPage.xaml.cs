@@ -176,6 +176,24 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
         #endregion
 
 
+        #region Log
+        /// <summary>
+        /// Writes a log entry of this page with the given values as its format arguments.
+        /// </summary>
+        private void Log(LogData logData, params object[] args)
+        {
+            MobileLogger.Log(logData, args);
+        }
+
+        /// <summary>
+        /// Writes an exception of this page to the log.
+        /// </summary>
+        private void LogException(LogData logData, Exception exception)
+        {
+            MobileLogger.Log(logData, exception);
+        }
+        #endregion
+
         /// <summary>
         /// Sends the message to IoT.
         /// </summary>

@@ -14,7 +14,6 @@ using Enums = LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DetectionSignal : BasePage
     {
         /// <summary>
@@ -175,16 +174,16 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 
 
                     TaskComponent.TaskProceedVeryficationCommunicationStepLatch(
-                      provider: UserSession.MobileDataProvider,
+                      dataProvider: UserSession.MobileDataProvider,
                       task: opTask,
                       timeStamp: DateTime.Now,
-                      deviceSn: opDevice.SerialNbr,
-                      @protocolSelected: SignalLatch._protocolType.ToString(),
-                      @signalValue: SignalLatch.SignalLVL.ToString(),
-                      @batery: SignalLatch.BatteryLvlPercent.HasValue ? SignalLatch.BatteryLvlPercent.Value.ToString() : "-",
-                      @tankValue: SignalLatch.TankLVL,
-                      @antenna: SignalLatch.AntennaCount,
-                      @leaveDeviceOnLocation: leaveDeviceOnLocation,
+                      deviceSerialNbr: opDevice.SerialNbr,
+                      @comunnicationType: SignalLatch._protocolType.ToString(),
+                      @signalLVL: SignalLatch.SignalLVL.ToString(),
+                      @batteryLVL: SignalLatch.BatteryLvlPercent.HasValue ? SignalLatch.BatteryLvlPercent.Value.ToString() : "-",
+                      @tankLVL: SignalLatch.TankLVL,
+                      @antenCount: SignalLatch.AntennaCount,
+                      @deviceLeftOnLocation: leaveDeviceOnLocation,
                       @ioTSkip: ioTSkip);
 
 
