@@ -1,5 +1,4 @@
 using LORROTEC.Suite.Services.Common.Utils;
-using LORROTEC.Suite.UI.Business.Objects.Response;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.PopUp;
@@ -11,6 +10,7 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Enums = LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 {
@@ -60,7 +60,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 
             // One popup instance serves every request. Each attempt pushes it and closes it again
             // in finally.
-            this.progress = new ProgressPopUp(TranslateExtension.ResourceManager.GetString("PleaseWait"));
+            this.progress = new ProgressPopUp(TranslateExtension.ResourceManager.GetString("PleaseWait"), false, string.Empty, null);
         }
 
         protected override void CreateBottomButtonMenu(ref BottomButton[] bottomButtonArray, bool isVisible, out bool useCustomButton)
@@ -135,12 +135,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                 // The popup is pushed before the server call. The finally block closes it even
                 // when the call throws.
                 await Navigation.PushPopupAsync(progress);
-                 await Task.Run(() =>
+                 await System.Threading.Tasks.Task.Run(() =>
                 {
                     // The target comes from the hub server address when one is set, otherwise from
                     // TargetDBCollector. Both handlers resolve it the same way.
                     string productSchema = UserSession.HubLORROTECServer != null ? UserSession.HubLORROTECServer.LORROTECEliseWebServiceAddress : UserSession.TargetDBCollector;
-                    UserSession.MobileDataProvider.ResetOperatorPassword(productSchema, username);                        
+                    UserSession.MobileDataProvider.ResetOperatorPassword(productSchema, username, false);                        
                 });
                 // The success alert is queued on the main thread and not awaited. Execution
                 // continues straight on to logging and the finally block.
@@ -199,12 +199,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
             {
                 await Navigation.PushPopupAsync(progress);
 
-                await Task.Run(() =>
+                await System.Threading.Tasks.Task.Run(() =>
                 {
                     string productSchema = UserSession.HubLORROTECServer != null ? UserSession.HubLORROTECServer.LORROTECEliseWebServiceAddress : UserSession.TargetDBCollector;
                     // The null argument goes in the second position, with the session GUID
                     // identifying the reset.
-                    UserSession.MobileDataProvider.ChangeOperatorPassword(productSchema, null, GUID, password);                      
+                    UserSession.MobileDataProvider.ChangeOperatorPassword(productSchema, null, GUID, password, null);                      
                 });
                 Device.BeginInvokeOnMainThread(async () =>
                 {                      

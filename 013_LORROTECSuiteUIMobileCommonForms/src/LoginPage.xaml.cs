@@ -9,13 +9,13 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using EventID = LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.Forms;
-using static LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
+using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public partial class LoginPage : BasePage, Core.Interfaces.IBasePage
+	public partial class LoginPage : BasePage, LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces.IBasePage
 	{
 		const string ContactUsLink = "http://www.company.example/en/contact";
 		private bool _BackButtonLock;
@@ -272,7 +272,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 
 					// Login and session setup run off the UI thread. For that reason, every alert
 					// raised inside this block goes through BeginInvokeOnMainThread.
-					await Task.Run(() =>
+					await System.Threading.Tasks.Task.Run(() =>
 					{
 						var targetDBCollector = UserSession.TargetDBCollector;
 						result = UserSession.MobileDataProvider.Login(UserSession.TargetDBCollector, login, password, out loggedOperator, out errorMsg);
@@ -321,7 +321,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 							}
 							else
 							{
-								UserSession.SaveSession();
+								UserSession.SaveSession(null, null);
 							}
 
 							ServiceQueue.CopyQueueToMemory();

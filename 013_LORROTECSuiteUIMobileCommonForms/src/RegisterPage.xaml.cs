@@ -9,7 +9,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.Common.Enums;
 using System.Threading.Tasks;
@@ -98,7 +98,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 
                 if (string.IsNullOrEmpty(contactString))
                 {
-                    Device.BeginInvokeOnMainThread(() => { DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), Resources.Resources.EmptyContactString, TranslateExtension.ResourceManager.GetString("OK")); });
+                    Device.BeginInvokeOnMainThread(() => { DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources.Resources.EmptyContactString, TranslateExtension.ResourceManager.GetString("OK")); });
                     MobileLogger.Log(EventID.Forms.Login.EmptyContactString);
                     return;
                 }
@@ -113,7 +113,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                 // case where every row is empty.
                 if (s == null || s.Count == 0)
                 {
-                    Device.BeginInvokeOnMainThread(() => { DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), Resources.Resources.EmptySerialNbr, TranslateExtension.ResourceManager.GetString("OK")); });
+                    Device.BeginInvokeOnMainThread(() => { DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources.Resources.EmptySerialNbr, TranslateExtension.ResourceManager.GetString("OK")); });
                     MobileLogger.Log(EventID.Forms.Login.RegisterParams, MobileLogger.Params(contactString, "<NULL>"));
                     return;
                 }
@@ -148,7 +148,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                 DisplayActivityIndicator();
                 // The server call runs off the UI thread, so the indicator, logging and alerts
                 // inside it are all marshalled back with BeginInvokeOnMainThread.
-                await Task.Run(() =>
+                await System.Threading.Tasks.Task.Run(() =>
                 {
                     // The hub server's web service address takes priority; TargetDBCollector is
                     // used only when no hub server is set.
@@ -162,7 +162,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             MobileLogger.Log(EventID.Forms.Login.OperatorCreated);
-                            await DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), Resources.Resources.OperatorCreatedSuccessfully, TranslateExtension.ResourceManager.GetString("OK"));
+                            await DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources.Resources.OperatorCreatedSuccessfully, TranslateExtension.ResourceManager.GetString("OK"));
                             // The page closes only after the user dismisses the success alert; on
                             // failure it stays open so the values can be corrected.
                             await Navigation.PopAsync();
@@ -173,7 +173,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             MobileLogger.Log(EventID.Forms.Login.OperatorCreatingFailed);
-                            await DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), Resources.Resources.OperatorCreatingFailed, TranslateExtension.ResourceManager.GetString("OK"));
+                            await DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources.Resources.OperatorCreatingFailed, TranslateExtension.ResourceManager.GetString("OK"));
                         });
                     }
                 });
