@@ -81,7 +81,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                 // A new event for each call, so a wait signalled in an earlier run does not carry
                 // over into this one.
                 resetEvent = new ManualResetEvent(false);
-                await Task.Run(async () =>
+                await System.Threading.Tasks.Task.Run(async () =>
                  {
                      while (true)
                      {
