@@ -6,17 +6,11 @@ using System.Linq;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.WebServiceWrapper;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Result.Fragmentation;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Rest.Responses;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using SQLite;
 
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.Log;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.Common.Logger.Events;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {
@@ -239,8 +233,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                                 transactionLevel: transactionLevel,
                                 commandTimeout: commandTimeout,
                                 loadNavigationProperties: true,
-                                Ids: IdsNotFound.ToArray(),
-                                IdsLanguage: new int[] { (int)this.UserLanguage },
+                                IdDescr: IdsNotFound.ToArray(),
+                                IdLanguage: new int[] { (int)this.UserLanguage },
                                 useDBCollector: false);
                         foreach (OpDescr q in _tempData)
                         {
@@ -276,8 +270,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                             transactionLevel: transactionLevel,
                             commandTimeout: commandTimeout,
                             loadNavigationProperties: true,
-                            Ids: Ids,
-                            IdsLanguage: new int[] { (int)this.UserLanguage },
+                            IdDescr: Ids,
+                            IdLanguage: new int[] { (int)this.UserLanguage },
                             useDBCollector: false);
                 }
                 catch (Exception _exc)

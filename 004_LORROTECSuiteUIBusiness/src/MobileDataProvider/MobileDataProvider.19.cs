@@ -9,8 +9,7 @@ using LORROTEC.Suite.Services.Common.Components;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces.Interfaces;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using Xamarin.Forms;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider

@@ -2,7 +2,11 @@ using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Business.Objects.Util;
-using Logger;
+using OpAlarmHistory = LORROTEC.Suite.UI.Business.Objects.DW.OpAlarmHistory;
+using OpAlarmMessage = LORROTEC.Suite.UI.Business.Objects.DW.OpAlarmMessage;
+using OpConsumerTransaction = LORROTEC.Suite.UI.Business.Objects.DW.OpConsumerTransaction;
+using OpConsumerTransactionData = LORROTEC.Suite.UI.Business.Objects.DW.OpConsumerTransactionData;
+using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using System;
 using System.Collections.Generic;
 
