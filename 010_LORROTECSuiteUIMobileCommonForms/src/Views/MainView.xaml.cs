@@ -317,12 +317,24 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
             tileGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             tileGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 
+            // The icon comes with the tile as file bytes, or only by its file name, which is then
+            // taken from the application's icons.
+            ImageSource iconSource = null;
             if (tile.IconVisible && tile.Icon != null && tile.Icon.FileBytes != null)
             {
                 byte[] iconBytes = tile.Icon.FileBytes;
+                iconSource = ImageSource.FromStream(() => new MemoryStream(iconBytes));
+            }
+            else if (tile.IconVisible && tile.Icon != null && !string.IsNullOrEmpty(tile.Icon.PhysicalFileName))
+            {
+                iconSource = StyleManager.GetImageSource(tile.Icon.PhysicalFileName, ResourceType.Icon);
+            }
+
+            if (iconSource != null)
+            {
                 tileGrid.Children.Add(new Image
                 {
-                    Source = ImageSource.FromStream(() => new MemoryStream(iconBytes)),
+                    Source = iconSource,
                     HeightRequest = MaxIconSize,
                     WidthRequest = MaxIconSize,
                     Aspect = Aspect.AspectFit,
