@@ -1,22 +1,14 @@
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Common.Exceptions;
-using LORROTEC.Suite.Common.Utils;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Data.DB.DW;
 using LORROTEC.Suite.UI.Business.Components;
-using LORROTEC.Suite.UI.Business.Components.Agility;
 using LORROTEC.Suite.UI.Business.Components.Custom;
 using LORROTEC.Suite.UI.Business.Objects;
-using LORROTEC.Suite.UI.Business.Objects.Billing;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
-using LORROTEC.Suite.UI.Mobile.Common.Core.MVVM.Models;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Models.Queue_Models;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.Common.MVVM.Models;
-using LORROTEC.Suite.UI.Mobile.Common.MVVM.ViewModels;
 using Plugin.Connectivity;
 using System;
 using System.Collections.Generic;
@@ -33,7 +25,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// or issue) ends with false before anything is sent. Failures are returned as the tuple,
         /// never thrown.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveActionIssueAttachment(UserSession userSession, ActionIssueAttachment issueAttachment)
+        public static async Task<(bool, Exception, object)> SaveActionIssueAttachment(UserSession userSession, ActionIssueAttachment issueAttachment)
         {
             try
             {
@@ -114,7 +106,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// be found is logged and skipped, yet the method still reports success overall; only an
         /// exception stops the loop and returns false.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveDataArchDW(UserSession userSession, DB_DATA_ARCH[] elementToSave)
+        public static async Task<(bool, Exception, object)> SaveDataArchDW(UserSession userSession, DB_DATA_ARCH[] elementToSave)
         {
             try
             {
@@ -189,7 +181,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// Records a mobile-app exception as an open issue with the log and screenshot, when
         /// present, as attachments. The object returned on success is the new issue id.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveOpIssue(UserSession userSession, MobileException exception)
+        public static async Task<(bool, Exception, object)> SaveOpIssue(UserSession userSession, MobileException exception)
         {
             try
             {
@@ -223,7 +215,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                         opFile = new OpFile()
                         {
                             PhysicalFileName = $@"ID_ISSUE_{idIssue}.txt",
-                            FileBytes = Convert.ToBase64String(exception.LogFileContent),
+                            FileBytes = exception.LogFileContent,
                             Description = opIssue.ShortDescr,
                             InsertDate = DateTime.Now
                         };
@@ -236,7 +228,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                         opFile = new OpFile()
                         {
                             PhysicalFileName = $@"ID_ISSUE_{idIssue}.jpg",
-                            FileBytes = Convert.ToBase64String(exception.ScreenshotContent),
+                            FileBytes = exception.ScreenshotContent,
                             Description = opIssue.ShortDescr,
                             InsertDate = DateTime.Now
                         };
@@ -264,7 +256,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         /// Same steps as SaveActionIssueAttachment without the final action update: the action is
         /// required only for its id in the file name, and is never saved.
         /// </summary>
-        public async Task<(bool, Exception, object)> SaveIssueAttachment(UserSession userSession, IssueAttachment issueAttachment)
+        public static async Task<(bool, Exception, object)> SaveIssueAttachment(UserSession userSession, IssueAttachment issueAttachment)
         {
             try
             {
