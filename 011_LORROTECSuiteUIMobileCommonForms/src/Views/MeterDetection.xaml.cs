@@ -4,6 +4,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Models;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
+using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
