@@ -4,7 +4,9 @@
 // "<Method>Result" (or "Result") as the wrapper's ParseResult reads them. Every answer is computed
 // from the store (Store.cs), filled from a JSON seed at start. Only the methods the app's jobs reach.
 //
-// Start: dotnet run --project stubs/DBCollectorServer -- --port 5080 [--seed seed.json] [--store file.db3] [--files dir]
+// Start: dotnet run --project stubs/DBCollectorServer -- --port 5080 [--seed seed.json] [--store file.db3] [--files dir] [--outbox dir]
+// The mails the real server sends (password reset codes, new passwords) are written as text files
+// into the outbox folder (default <files dir>/outbox), whose path is printed at start.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -33,19 +35,22 @@ namespace DBCollectorServer
             var seedPath = Arg("--seed", Path.Combine(AppContext.BaseDirectory, "seed.json"));
             var storePath = Arg("--store", Path.Combine(Path.GetTempPath(), $"dbcollector-{Guid.NewGuid():N}.db3"));
             var filesDir = Path.GetFullPath(Arg("--files", Path.Combine(Path.GetTempPath(), "dbcollector-files")));
+            var outboxDir = Path.GetFullPath(Arg("--outbox", Path.Combine(filesDir, "outbox")));
+            Directory.CreateDirectory(outboxDir);
+            Console.WriteLine("Outbox: " + outboxDir);
 
             var store = new Store(storePath);
             if (store.IsEmpty)
                 store.Seed(JObject.Parse(File.ReadAllText(seedPath)));
 
-            var builder = WebApplication.CreateBuilder(args.Where((a, i) => !(a is "--port" or "--seed" or "--store" or "--files") && (i == 0 || !(args[i - 1] is "--port" or "--seed" or "--store" or "--files"))).ToArray());
+            var builder = WebApplication.CreateBuilder(args.Where((a, i) => !(a is "--port" or "--seed" or "--store" or "--files" or "--outbox") && (i == 0 || !(args[i - 1] is "--port" or "--seed" or "--store" or "--files" or "--outbox"))).ToArray());
             if (Arg("--port", null) is string port)
                 builder.WebHost.UseUrls($"http://127.0.0.1:{int.Parse(port)}");
             else if (builder.Configuration["urls"] == null)
                 builder.WebHost.UseUrls("http://127.0.0.1:5080");
             builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
             var app = builder.Build();
-            var server = new Server(store, filesDir);
+            var server = new Server(store, filesDir, outboxDir);
 
             app.MapGet("/files/{name}", (string name) =>
             {
@@ -74,13 +79,25 @@ namespace DBCollectorServer
         private const int OK = 0, LOGIN_NOT_VALID = 2, SESSION_NOT_VALID = 3, PWD_VALIDATION_FAILED = 4, ERROR = 5;
         private const int AccountBlocked = 1, InvalidAccountNameOrPassword = 2, MissingParameters = 4, ExceptionOccurred = 5, UnknownComponent = 7;
 
-        /// <summary>Methods the wrapper has no typed "&lt;Method&gt;Result" property for: they answer in "Result".</summary>
-        private static readonly HashSet<string> PlainResult = new HashSet<string> { "ConnectionCheck", "OpxChangeLocationEquipment" };
+        /// <summary>
+        /// Reply keys other than "&lt;Method&gt;Result". The wrapper types a reply by the key's property
+        /// in its MethodResult: ConnectionCheck has none and answers in "Result" (a bool stays a bool).
+        /// OpxChangeLocationEquipment has none either, and an untyped "Result" list never becomes the
+        /// List&lt;OpLocationEquipment&gt; the client casts to; the one key typed so is that of
+        /// OpxGetLocationEquipment, so the changed rows are sent under it.
+        /// </summary>
+        private static readonly Dictionary<string, string> ResultKey = new Dictionary<string, string>
+        {
+            { "ConnectionCheck", "Result" }, { "OpxChangeLocationEquipment", "OpxGetLocationEquipmentResult" },
+        };
+        /// <summary>A password reset code is good for this long, and once.</summary>
+        private static readonly TimeSpan ResetCodeLifetime = TimeSpan.FromHours(24);
         /// <summary>Methods the app calls with the placeholder session (no Guid).</summary>
         private static readonly HashSet<string> NoSession = new HashSet<string> { "ConnectionCheck", "InitDBCollector", "Login", "OpxRegisterOperator", "OpxResetOperatorPassword", "OpxChangeOperatorPassword" };
 
         private readonly Store store;
         private readonly string filesDir;
+        private readonly string outboxDir;
         private readonly Dictionary<string, Func<Call, JToken>> methods;
         private readonly object gate = new object();
         /// <summary>Module sent by InitDBCollector, taken by the Login that follows it.</summary>
@@ -102,10 +119,11 @@ namespace DBCollectorServer
             public Failure(int status, int? code, string msg) : base(msg) { Status = status; Code = code; }
         }
 
-        public Server(Store store, string filesDir)
+        public Server(Store store, string filesDir, string outboxDir)
         {
             this.store = store;
             this.filesDir = filesDir;
+            this.outboxDir = outboxDir;
             methods = new Dictionary<string, Func<Call, JToken>>
             {
                 { "ConnectionCheck", c => c.Session != null },
@@ -132,6 +150,9 @@ namespace DBCollectorServer
                 { "OpxSaveLocation", c => SaveWithData(c, "LOCATION", "ID_LOCATION") },
                 { "OpxSaveMeter", c => SaveWithData(c, "METER", "ID_METER") },
                 { "OpxChangeLocationEquipment", ChangeLocationEquipment },
+                { "OpxChangeTaskUsedEquipment", ChangeTaskUsedEquipment },
+                { "OpxSaveTaskAttachment", SaveTaskAttachment },
+                { "OpxIsTaskAttachmentSaved", IsTaskAttachmentSaved },
             };
         }
 
@@ -160,7 +181,7 @@ namespace DBCollectorServer
                         if (call.Session != null && method != "ConnectionCheck")
                             reply["session"] = SessionJson(call.Session.Guid, OK, null, null);
                         if (result != null && result.Type != JTokenType.Null)
-                            reply[PlainResult.Contains(method) ? "Result" : method + "Result"] = result;
+                            reply[ResultKey.TryGetValue(method, out var key) ? key : method + "Result"] = result;
                     }
                     Console.WriteLine($"{DateTime.Now:HH:mm:ss} {method} ok");
                     return reply;
@@ -262,40 +283,75 @@ namespace DBCollectorServer
         private void SetPassword(int idOperator, string password) =>
             store.Db.Execute("UPDATE OPERATOR SET PASSWORD = ? WHERE ID_OPERATOR = ?", password, idOperator);
 
+        /// <summary>The operator's mail address: the actor's e-mail, else the login.</summary>
+        private string Recipient(JObject op) =>
+            store.Row("ACTOR", "ID_ACTOR = ?", op.Value<int>("ID_ACTOR"))?.Value<string>("EMAIL") is string mail && mail.Length > 0 ? mail : op.Value<string>("LOGIN");
+
+        /// <summary>
+        /// The e-mail the real server sends: one text file in the outbox, headers first (To, Subject,
+        /// Login and the values the mail carries, one "Name: value" a line), then the text.
+        /// </summary>
+        private string Mail(string to, string subject, string login, IEnumerable<(string Name, string Value)> values, string text)
+        {
+            var sb = new StringBuilder();
+            sb.Append("To: ").Append(to).Append('\n').Append("Subject: ").Append(subject).Append('\n').Append("Login: ").Append(login).Append('\n');
+            foreach (var v in values) sb.Append(v.Name).Append(": ").Append(v.Value).Append('\n');
+            sb.Append('\n').Append(text).Append('\n');
+            var safe = new string((login ?? "").Select(ch => char.IsLetterOrDigit(ch) || ch == '.' || ch == '-' ? ch : '_').ToArray());
+            var path = Path.Combine(outboxDir, $"{DateTime.UtcNow:yyyyMMdd-HHmmss-fff}-{subject.Replace(' ', '-').ToLowerInvariant()}-{safe}.txt");
+            Directory.CreateDirectory(outboxDir);
+            File.WriteAllText(path, sb.ToString(), new UTF8Encoding(false));
+            Console.WriteLine($"  mail to {to}: {Path.GetFileName(path)}");
+            return path;
+        }
+
+        /// <summary>
+        /// Starts a reset for the operator named by login (or e-mail): a one-time code, mailed to
+        /// the operator, that OpxChangeOperatorPassword takes as its guid. With autoGeneratePassword
+        /// the server also sets a new password at once and mails it with the code.
+        /// </summary>
         private JToken ResetOperatorPassword(Call c)
         {
-            var op = store.Row("OPERATOR", "LOGIN = ? COLLATE NOCASE", c.Req.Value<string>("user") ?? "");
+            var user = (c.Req.Value<string>("user") ?? "").Trim();
+            var op = user.Length == 0 ? null : store.Row("OPERATOR", "LOGIN = ? COLLATE NOCASE", user)
+                ?? store.Row("OPERATOR", "ID_ACTOR IN (SELECT ID_ACTOR FROM ACTOR WHERE EMAIL = ? COLLATE NOCASE)", user);
             if (op == null)
                 throw new Failure(ERROR, InvalidAccountNameOrPassword, "Unknown user");
             int id = op.Value<int>("ID_OPERATOR");
-            // The e-mail the real server sends is printed here.
+            var reset = new SrvPasswordReset { Guid = Guid.NewGuid().ToString(), IdOperator = id, Created = DateTime.UtcNow };
+            store.Db.Insert(reset);
+            var values = new List<(string, string)> { ("Token", reset.Guid), ("ChangePasswordParams", "sessionGuid=" + reset.Guid) };
+            var text = "A new password was requested for your account. Enter it with this reset code: " + reset.Guid;
             if (c.Req.Value<bool?>("autoGeneratePassword") == true)
             {
                 var pwd = NewPassword();
                 SetPassword(id, pwd);
-                Console.WriteLine($"  mail to {op["LOGIN"]}: new password {pwd}");
+                values.Add(("Password", pwd));
+                text += "\nYour new password: " + pwd;
             }
-            else
-            {
-                var reset = new SrvPasswordReset { Guid = Guid.NewGuid().ToString(), IdOperator = id, Created = DateTime.UtcNow };
-                store.Db.Insert(reset);
-                Console.WriteLine($"  mail to {op["LOGIN"]}: password reset code {reset.Guid}");
-            }
+            Mail(Recipient(op), "Password reset", op.Value<string>("LOGIN"), values, text);
             return null;
         }
 
+        /// <summary>
+        /// Sets a new password: with a reset code (guid) from OpxResetOperatorPassword, which is then
+        /// used up, or for an operator (idOperator, else the session's) whose old password matches.
+        /// </summary>
         private JToken ChangeOperatorPassword(Call c)
         {
             var newPassword = c.Req.Value<string>("newPassword");
             if (string.IsNullOrEmpty(newPassword))
                 throw new Failure(PWD_VALIDATION_FAILED, null, "The new password is empty");
             var guid = c.Req.Value<string>("guid");
-            var reset = string.IsNullOrEmpty(guid) ? null : store.Db.Find<SrvPasswordReset>(guid);
             int id;
-            if (reset != null)
+            if (!string.IsNullOrEmpty(guid))
             {
+                var reset = store.Db.Find<SrvPasswordReset>(guid.Trim());
+                if (reset == null || DateTime.UtcNow - reset.Created > ResetCodeLifetime)
+                    throw new Failure(PWD_VALIDATION_FAILED, null, "The password reset code is not valid or has already been used");
                 id = reset.IdOperator;
-                store.Db.Delete(reset);
+                // Every open code of the operator ends with the change.
+                store.Db.Execute("DELETE FROM SRV_PASSWORD_RESET WHERE IdOperator = ?", id);
             }
             else
             {
@@ -308,27 +364,49 @@ namespace DBCollectorServer
             return null;
         }
 
+        /// <summary>
+        /// Creates an operator whose login is the contact string, with a new password mailed to it.
+        /// The serial numbers (HELPER_SERIAL_NBR) or location CIDs (LOCATION_CID) sent with it must
+        /// name a known device or location; the operator joins that one's distributor (with none
+        /// sent, the first distributor). Null (creating failed) for a taken contact or an unknown
+        /// device or location.
+        /// </summary>
         private JToken RegisterOperator(Call c)
         {
-            var contact = c.Req.Value<string>("contactString");
+            var contact = c.Req.Value<string>("contactString")?.Trim();
             if (string.IsNullOrWhiteSpace(contact) || store.Row("OPERATOR", "LOGIN = ? COLLATE NOCASE", contact) != null)
                 return null;
-            var args = (c.Req["args"] as JArray)?.OfType<JObject>().ToDictionary(a => a.Value<string>("Key"), a => a["Value"]) ?? new Dictionary<string, JToken>();
-            // The new operator joins the distributor of the location or device named, else the first one.
-            JObject owner = null;
-            if (args.TryGetValue("LOCATION_CID", out var cid)) owner = store.Row("LOCATION", "ID_LOCATION = ?", cid.Value<long>());
-            if (owner == null && args.TryGetValue("HELPER_SERIAL_NBR", out var sn)) owner = store.Row("DEVICE", "SERIAL_NBR = ?", sn.Value<long>());
-            owner ??= store.Row("DISTRIBUTOR", "1 = 1 ORDER BY ID_DISTRIBUTOR");
-            if (owner == null) return null;
+            var args = (c.Req["args"] as JArray)?.OfType<JObject>().Select(a => (Key: a.Value<string>("Key"), Value: a["Value"]?.ToString()?.Trim())).ToList()
+                ?? new List<(string Key, string Value)>();
+            var owners = new List<JObject>();
+            foreach (var (key, value) in args.Where(a => !string.IsNullOrEmpty(a.Value)))
+            {
+                JObject owner = null;
+                if (key == "HELPER_SERIAL_NBR")
+                    owner = long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var sn) ? store.Row("DEVICE", "SERIAL_NBR = ?", sn) : null;
+                else if (key == "LOCATION_CID")
+                    owner = store.Row("LOCATION", "ID_LOCATION IN (SELECT ID_LOCATION FROM DATA WHERE ID_DATA_TYPE = 6 AND VALUE = ? AND ID_METER IS NULL AND SERIAL_NBR IS NULL)", value);
+                else
+                    continue;
+                if (owner == null)
+                {
+                    Console.WriteLine($"  register {contact}: no {key} {value}");
+                    return null;
+                }
+                owners.Add(owner);
+            }
+            var dist = owners.Count > 0 ? owners[0]["ID_DISTRIBUTOR"] : store.Row("DISTRIBUTOR", "1 = 1 ORDER BY ID_DISTRIBUTOR")?["ID_DISTRIBUTOR"];
+            if (dist == null) return null;
             long idActor = store.NextId("ACTOR", "ID_ACTOR"), idOperator = store.NextId("OPERATOR", "ID_OPERATOR");
-            store.Put("ACTOR", new JObject { ["ID_ACTOR"] = idActor, ["NAME"] = contact, ["EMAIL"] = contact });
+            bool isMail = contact.Contains('@');
+            store.Put("ACTOR", new JObject { ["ID_ACTOR"] = idActor, ["NAME"] = contact, ["EMAIL"] = isMail ? contact : null });
             var pwd = NewPassword();
             store.Put("OPERATOR", new JObject
             {
-                ["ID_OPERATOR"] = idOperator, ["ID_ACTOR"] = idActor, ["ID_DISTRIBUTOR"] = owner["ID_DISTRIBUTOR"],
+                ["ID_OPERATOR"] = idOperator, ["ID_ACTOR"] = idActor, ["ID_DISTRIBUTOR"] = dist,
                 ["LOGIN"] = contact, ["PASSWORD"] = pwd, ["DESCRIPTION"] = contact,
             });
-            Console.WriteLine($"  mail to {contact}: account created, password {pwd}");
+            Mail(contact, "Account created", contact, new[] { ("Password", pwd) }, "Your account was created. Log in with your e-mail and this password: " + pwd);
             return OperatorJson((int)idOperator);
         }
 
@@ -347,10 +425,16 @@ namespace DBCollectorServer
                 ["Group"] = new JObject { ["IdGroup"] = t.IdGroup, ["IdDashboard"] = t.IdDashboard, ["Name"] = t.GroupName, ["Width"] = t.GroupWidth, ["IndexNbr"] = t.IdGroup },
                 ["TextHeader"] = new JObject { ["DESCRIPTION"] = t.Header }, ["TexHeaderVisible"] = true,
             };
+            // The dashboard starts the MobilePlugin the tile's Procedure names (or "sitareload").
+            if (t.Procedure != null) o["Procedure"] = t.Procedure;
             if (withData)
             {
-                o["Amount"] = store.TileAmount(t.Source, c.IdOperator, c.IdDistributor);
-                o["AmountVisible"] = true;
+                // A tile without a Source shows no amount.
+                if (t.Source != null)
+                {
+                    o["Amount"] = store.TileAmount(t.Source, c.IdOperator, c.IdDistributor);
+                    o["AmountVisible"] = true;
+                }
                 if (t.Icon != null)
                 {
                     o["Icon"] = new JObject { ["PHYSICAL_FILE_NAME"] = t.Icon };
@@ -360,10 +444,17 @@ namespace DBCollectorServer
             return o;
         }
 
-        private JToken GetDashboardConf(Call c) => new JArray(Tiles(c).GroupBy(t => t.IdDashboard).Select(d => new JObject
+        /// <summary>The operator's dashboards; one without tiles (no items to display) when none is configured.</summary>
+        private JToken GetDashboardConf(Call c)
         {
-            ["IdDashboard"] = d.Key, ["FitToScreen"] = true, ["Controls"] = new JArray(d.Select(t => TileJson(c, t, false))),
-        }));
+            var dashboards = new JArray(Tiles(c).GroupBy(t => t.IdDashboard).Select(d => new JObject
+            {
+                ["IdDashboard"] = d.Key, ["FitToScreen"] = true, ["Controls"] = new JArray(d.Select(t => TileJson(c, t, false))),
+            }));
+            if (dashboards.Count == 0)
+                dashboards.Add(new JObject { ["IdDashboard"] = 1, ["FitToScreen"] = true, ["Controls"] = new JArray() });
+            return dashboards;
+        }
 
         private JToken GetDashboardData(Call c)
         {
@@ -575,9 +666,13 @@ namespace DBCollectorServer
             return saved;
         }
 
-        private JToken ChangeLocationEquipment(Call c)
+        private JToken ChangeLocationEquipment(Call c) =>
+            new JArray(ApplyEquipment((c.Req["EquipmentToChange"] as JArray)?.OfType<JObject>() ?? Enumerable.Empty<JObject>()));
+
+        /// <summary>Inserts or updates location equipment rows (new ones get an id); returns them as stored.</summary>
+        private List<JObject> ApplyEquipment(IEnumerable<JObject> equipment)
         {
-            var list = (c.Req["EquipmentToChange"] as JArray)?.OfType<JObject>().ToList() ?? new List<JObject>();
+            var list = equipment.ToList();
             foreach (var e in list)
             {
                 bool isNew = (e.Value<long?>("ID_LOCATION_EQUIPMENT") ?? 0) <= 0;
@@ -594,7 +689,93 @@ namespace DBCollectorServer
                 store.Put("LOCATION_EQUIPMENT", e);
                 e.Merge(store.Row("LOCATION_EQUIPMENT", "ID_LOCATION_EQUIPMENT = ?", id));
             }
-            return new JArray(list);
+            return list;
+        }
+
+        /// <summary>
+        /// The equipment used on a task: the location equipment changes are made, and each device's
+        /// warehouse record (DEPOSITORY_ELEMENT) is closed and followed by a new one: a device
+        /// installed (no END_TIME) at the task's location is tied to the task and counts as
+        /// installed; any other goes back to stock at its location, marked removed. Replies the task
+        /// with these records in UsedEquipment.
+        /// </summary>
+        private JToken ChangeTaskUsedEquipment(Call c)
+        {
+            long idTask = c.Req.Value<long?>("idTask") ?? 0;
+            var task = store.Row("TASK", "ID_TASK = ? AND ID_DISTRIBUTOR = ?", idTask, c.IdDistributor)
+                ?? throw new Failure(ERROR, ExceptionOccurred, $"Task {idTask} does not exist");
+            long? taskLocation = task.Value<long?>("ID_LOCATION");
+            var equipment = ApplyEquipment((c.Req["equipment"] as JArray)?.OfType<JObject>() ?? Enumerable.Empty<JObject>());
+            var used = new JArray();
+            var now = DateTime.UtcNow.ToString(Store.DateFormat);
+            foreach (var e in equipment.Where(x => x.Value<long?>("SERIAL_NBR") != null))
+            {
+                long sn = e.Value<long>("SERIAL_NBR");
+                var device = store.Row("DEVICE", "SERIAL_NBR = ?", sn) ?? throw new Failure(ERROR, ExceptionOccurred, $"Device {sn} does not exist");
+                var open = store.Rows("DEPOSITORY_ELEMENT", "SERIAL_NBR = ? AND END_DATE IS NULL", sn);
+                foreach (var el in open)
+                {
+                    el["END_DATE"] = now;
+                    store.Put("DEPOSITORY_ELEMENT", el);
+                    used.Add(el);
+                }
+                bool installed = e["END_TIME"] == null && taskLocation != null && e.Value<long?>("ID_LOCATION") == taskLocation;
+                int state = (int)(installed ? DeviceState.MtInstalled : DeviceState.MtInStock);
+                store.Db.Execute("UPDATE DEVICE SET ID_DEVICE_STATE_TYPE = ? WHERE SERIAL_NBR = ?", state, sn);
+                var de = new JObject
+                {
+                    ["ID_TASK"] = installed ? idTask : null, ["ID_LOCATION"] = installed ? null : e["ID_LOCATION"], ["REMOVED"] = !installed,
+                    ["ID_ARTICLE"] = open.LastOrDefault()?["ID_ARTICLE"] ?? store.Row("ARTICLE", "1 = 1 ORDER BY ID_ARTICLE")?["ID_ARTICLE"] ?? 0,
+                    ["ID_DEVICE_TYPE_CLASS"] = store.Row("DEVICE_TYPE", "ID_DEVICE_TYPE = ?", device.Value<int>("ID_DEVICE_TYPE"))?["ID_DEVICE_TYPE_CLASS"] ?? 0,
+                    ["ID_DEVICE_STATE_TYPE"] = state, ["SERIAL_NBR"] = sn, ["START_DATE"] = now, ["ORDERED"] = false,
+                };
+                NewIdIfNone(de, "DEPOSITORY_ELEMENT", "ID_DEPOSITORY_ELEMENT");
+                store.Put("DEPOSITORY_ELEMENT", de);
+                used.Add(de);
+            }
+            var reply = TaskJson(idTask);
+            reply["UsedEquipment"] = used;
+            return reply;
+        }
+
+        /// <summary>Device states (ID_DEVICE_STATE_TYPE) in the order of 001 DeviceStateType.Value.</summary>
+        private enum DeviceState { MtInStock, MtInstalled }
+
+        private List<SrvObject> TaskFiles(long idTask) =>
+            store.Db.Query<SrvObject>("SELECT * FROM SRV_OBJECT WHERE Kind = ? AND IdParent = ?", "TASK_FILE", idTask);
+
+        /// <summary>
+        /// A file attached to a task (photo, report): kept with the task, its content also written to
+        /// &lt;files dir&gt;/attachments/TASK_&lt;id&gt;/&lt;file name&gt;. Replies the file without its bytes.
+        /// </summary>
+        private JToken SaveTaskAttachment(Call c)
+        {
+            long idTask = c.Req.Value<long?>("IdTask") ?? 0;
+            var file = c.Req["file"] as JObject;
+            if (file == null || store.Row("TASK", "ID_TASK = ? AND ID_DISTRIBUTOR = ?", idTask, c.IdDistributor) == null) return null;
+            var o = SaveObject("TASK_FILE", null, idTask, c, file);
+            var bytes = file.Value<string>("FILE_BYTES");
+            var content = bytes == null ? new byte[0] : Convert.FromBase64String(bytes);
+            file["ID_FILE"] = o.Id;
+            Default(file, "SIZE", content.LongLength);
+            Default(file, "INSERT_DATE", DateTime.UtcNow.ToString(Store.DateFormat));
+            o.Json = file.ToString(Formatting.None);
+            store.Db.Update(o);
+            var dir = Path.Combine(filesDir, "attachments", "TASK_" + idTask);
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(Path.Combine(dir, Path.GetFileName(file.Value<string>("PHYSICAL_FILE_NAME") ?? "") is string n && n.Length > 0 ? n : "FILE_" + o.Id), content);
+            file.Remove("FILE_BYTES");
+            return file;
+        }
+
+        /// <summary>True when the task holds a file of that name (and, when given, that MD5).</summary>
+        private JToken IsTaskAttachmentSaved(Call c)
+        {
+            long idTask = c.Req.Value<long?>("idTask") ?? 0;
+            var name = c.Req.Value<string>("physicalFileName");
+            var md5 = c.Req.Value<string>("fileMd5Base64");
+            return TaskFiles(idTask).Select(o => JObject.Parse(o.Json)).Any(f => f.Value<string>("PHYSICAL_FILE_NAME") == name
+                && (string.IsNullOrEmpty(md5) || Convert.ToBase64String(System.Security.Cryptography.MD5.HashData(Convert.FromBase64String(f.Value<string>("FILE_BYTES") ?? ""))) == md5));
         }
 
         private SrvObject SaveObject(string kind, long? id, long? parent, Call c, JObject json)

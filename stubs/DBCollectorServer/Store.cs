@@ -54,6 +54,8 @@ namespace DBCollectorServer
         public string Header { get; set; }
         public string Source { get; set; }
         public string Icon { get; set; }
+        /// <summary>What a tap starts: a MobilePlugin name (eSitaInstallationSwaap, LocationList) or "sitareload".</summary>
+        public string Procedure { get; set; }
     }
 
     /// <summary>Saved issues, issue files and actions as the app sent them; Id is the server id.</summary>
@@ -136,7 +138,12 @@ namespace DBCollectorServer
 
         #region Seed
 
-        /// <summary>The seed is one JSON object: table name -> array of rows (column -> value).</summary>
+        /// <summary>
+        /// The seed is one JSON object: table name -> array of rows (column -> value).
+        /// "SRV_MEASUREMENT_SERIES" rows are readings dated back from the start day, so charts of the
+        /// last week / month / 3 months always have points: {SerialNbr, IdMeter, IdLocation,
+        /// IdDataType, IndexNbr, "DaysAgo": [90, 30, 1], "Values": [80, 62, 41]} (08:00 UTC each day).
+        /// </summary>
         public void Seed(JObject seed)
         {
             Db.RunInTransaction(() =>
@@ -145,9 +152,30 @@ namespace DBCollectorServer
                 {
                     if (table.Name.StartsWith("//")) continue;
                     foreach (JObject row in table.Value.Children<JObject>())
-                        Put(table.Name, row);
+                    {
+                        if (table.Name == "SRV_MEASUREMENT_SERIES")
+                            SeedSeries(row);
+                        else
+                            Put(table.Name, row);
+                    }
                 }
             });
+        }
+
+        private void SeedSeries(JObject row)
+        {
+            var days = row["DaysAgo"]?.Values<int>().ToList() ?? new List<int>();
+            var values = row["Values"]?.ToList() ?? new List<JToken>();
+            if (days.Count != values.Count)
+                throw new InvalidDataException("SRV_MEASUREMENT_SERIES: DaysAgo and Values differ in length");
+            for (int i = 0; i < days.Count; i++)
+                Db.Insert(new SrvMeasurement
+                {
+                    SerialNbr = row.Value<long?>("SerialNbr"), IdMeter = row.Value<long?>("IdMeter"), IdLocation = row.Value<long?>("IdLocation"),
+                    IdDataType = row.Value<long>("IdDataType"), IndexNbr = row.Value<int?>("IndexNbr") ?? 0,
+                    Time = DateTime.UtcNow.Date.AddDays(-days[i]).AddHours(8),
+                    Value = Convert.ToString(((JValue)values[i]).Value, System.Globalization.CultureInfo.InvariantCulture),
+                });
         }
 
         private static object EnumValue(string column, JToken value)
@@ -308,6 +336,8 @@ namespace DBCollectorServer
             {
                 case "LOCATIONS":
                     return Db.ExecuteScalar<long>("SELECT COUNT(*) FROM LOCATION WHERE ID_DISTRIBUTOR = ?", idDistributor);
+                case "GAS_STATIONS":
+                    return Db.ExecuteScalar<long>("SELECT COUNT(*) FROM LOCATION WHERE ID_DISTRIBUTOR = ? AND ID_LOCATION_TYPE = ?", idDistributor, 1);
                 case "TASKS_OPEN":
                     return Db.ExecuteScalar<long>("SELECT COUNT(*) FROM TASK t LEFT JOIN TASK_STATUS s ON s.ID_TASK_STATUS = t.ID_TASK_STATUS WHERE t.ID_DISTRIBUTOR = ? AND (t.ID_OPERATOR_PERFORMER IS NULL OR t.ID_OPERATOR_PERFORMER = ?) AND IFNULL(s.IS_FINISHED, 0) = 0", idDistributor, idOperator);
                 case "TASKS_FINISHED":
