@@ -183,6 +183,7 @@ namespace DBCollectorServer
                         if (result != null && result.Type != JTokenType.Null)
                             reply[ResultKey.TryGetValue(method, out var key) ? key : method + "Result"] = result;
                     }
+                    DynamicValuesAsPairs(reply);
                     Console.WriteLine($"{DateTime.Now:HH:mm:ss} {method} ok");
                     return reply;
                 }
@@ -196,6 +197,21 @@ namespace DBCollectorServer
                     Console.WriteLine($"{DateTime.Now:HH:mm:ss} {method} error {e}");
                     return new JObject { ["session"] = SessionJson(guid, ERROR, ExceptionOccurred, e.Message) };
                 }
+            }
+        }
+
+        /// <summary>
+        /// Every "dynamicValues" of a reply (echoed objects included) goes out as [{"Key","Value"}]
+        /// pairs, the form the wrapper's DynamicValuesConverter reads directly; given as a JSON object
+        /// that converter calls itself again without end. Null values are left out.
+        /// </summary>
+        private static void DynamicValuesAsPairs(JToken token)
+        {
+            foreach (var prop in new[] { token }.Concat(token.SelectTokens("..*")).OfType<JObject>().SelectMany(o => o.Properties())
+                .Where(p => string.Equals(p.Name, "dynamicValues", StringComparison.OrdinalIgnoreCase) && p.Value is JObject).ToList())
+            {
+                prop.Value = new JArray(((JObject)prop.Value).Properties().Where(v => v.Value.Type != JTokenType.Null)
+                    .Select(v => new JObject { ["Key"] = v.Name, ["Value"] = v.Value }));
             }
         }
 
@@ -399,7 +415,11 @@ namespace DBCollectorServer
             if (dist == null) return null;
             long idActor = store.NextId("ACTOR", "ID_ACTOR"), idOperator = store.NextId("OPERATOR", "ID_OPERATOR");
             bool isMail = contact.Contains('@');
-            store.Put("ACTOR", new JObject { ["ID_ACTOR"] = idActor, ["NAME"] = contact, ["EMAIL"] = isMail ? contact : null });
+            store.Put("ACTOR", new JObject
+            {
+                ["ID_ACTOR"] = idActor, ["NAME"] = contact, ["EMAIL"] = isMail ? contact : null,
+                ["ID_LANGUAGE"] = store.Row("LANGUAGE", "1 = 1 ORDER BY ID_LANGUAGE")?["ID_LANGUAGE"],
+            });
             var pwd = NewPassword();
             store.Put("OPERATOR", new JObject
             {
@@ -536,7 +556,8 @@ namespace DBCollectorServer
         private JToken MeasurementFilter(Call c)
         {
             var loc = Ids(c.Req["IdLocation"]); var sn = Ids(c.Req["SerialNbr"]); var meter = Ids(c.Req["IdMeter"]); var types = Ids(c.Req["IdDataType"]);
-            var from = Date(c.Req["Time"]?["DateTime1"]); var to = Date(c.Req["Time"]?["DateTime2"]);
+            var time = c.Req["Time"] as JObject;
+            var from = Date(time?["DateTime1"]); var to = Date(time?["DateTime2"]);
             IEnumerable<SrvMeasurement> q = store.Db.Table<SrvMeasurement>().ToList()
                 .Where(m => (loc == null || (m.IdLocation != null && loc.Contains(m.IdLocation.Value)))
                     && (sn == null || (m.SerialNbr != null && sn.Contains(m.SerialNbr.Value)))
