@@ -57,6 +57,15 @@ namespace DBCollectorServer
                 var path = Path.Combine(filesDir, Path.GetFileName(name));
                 return File.Exists(path) ? Results.File(File.ReadAllBytes(path), "application/zip", Path.GetFileName(name)) : Results.NotFound();
             });
+            // The radio network's part: readings a device sends (e.g. the frames the signal detection
+            // of an installation waits for) are posted here, outside the DBCollector protocol.
+            app.MapPost("/measurements", async (HttpContext ctx) =>
+            {
+                using var reader = new StreamReader(ctx.Request.Body, Encoding.UTF8);
+                var reply = server.AddMeasurements(await reader.ReadToEndAsync());
+                ctx.Response.ContentType = "application/json; charset=utf-8";
+                await ctx.Response.WriteAsync(reply.ToString(Formatting.None));
+            });
             app.MapPost("/{**path}", async (HttpContext ctx) =>
             {
                 var method = ctx.Request.Path.Value.TrimEnd('/').Split('/').Last();
@@ -291,6 +300,11 @@ namespace DBCollectorServer
             var dist = store.Row("DISTRIBUTOR", "ID_DISTRIBUTOR = ?", op.Value<int>("ID_DISTRIBUTOR"));
             if (dist != null) op["_Distributor"] = dist;
             op["DataList"] = new JArray(store.Rows("OPERATOR_DATA", "ID_OPERATOR = ?", idOperator));
+            op["Activities"] = new JArray(store.Db.Table<SrvOperatorActivity>().Where(a => a.IdOperator == idOperator).ToList().Select(a => new JObject
+            {
+                ["ID_ACTIVITY"] = a.IdActivity, ["NAME"] = a.Name, ["Deny"] = a.Deny,
+                ["ReferenceValue"] = a.ReferenceValue == null ? null : long.TryParse(a.ReferenceValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? new JValue(v) : new JValue(a.ReferenceValue),
+            }));
             return op;
         }
 
@@ -582,16 +596,50 @@ namespace DBCollectorServer
         private JToken SaveDataArch(Call c)
         {
             var arch = c.Req["ToBeSaved"] as JObject ?? throw new Failure(ERROR, MissingParameters, "ToBeSaved missing");
+            return StoreMeasurement(arch.Value<long?>("SERIAL_NBR"), arch.Value<long>("ID_DATA_TYPE"), arch.Value<int?>("INDEX_NBR") ?? 0, Date(arch["TIME"]), arch["VALUE"]);
+        }
+
+        private long StoreMeasurement(long? serialNbr, long idDataType, int indexNbr, DateTime? time, JToken value)
+        {
             var m = new SrvMeasurement
             {
-                SerialNbr = arch.Value<long?>("SERIAL_NBR"), IdDataType = arch.Value<long>("ID_DATA_TYPE"), IndexNbr = arch.Value<int?>("INDEX_NBR") ?? 0,
-                Time = Date(arch["TIME"]) ?? DateTime.UtcNow, Value = arch["VALUE"] is JValue v && v.Value != null ? Convert.ToString(v.Value, CultureInfo.InvariantCulture) : null,
+                SerialNbr = serialNbr, IdDataType = idDataType, IndexNbr = indexNbr, Time = time ?? DateTime.UtcNow,
+                Value = value is JValue v && v.Value != null ? Convert.ToString(v.Value, CultureInfo.InvariantCulture) : null,
             };
             var eq = m.SerialNbr == null ? null : store.Row("LOCATION_EQUIPMENT", "SERIAL_NBR = ? AND END_TIME IS NULL", m.SerialNbr);
             m.IdLocation = eq?.Value<long?>("ID_LOCATION");
             m.IdMeter = eq?.Value<long?>("ID_METER");
             store.Db.Insert(m);
             return m.Id;
+        }
+
+        /// <summary>
+        /// POST /measurements: one reading or an array of them, {"SerialNbr", "IdDataType", "Value",
+        /// "IndexNbr" (0), "Time" (now)}, each kept at the device's current place. E.g. a LoRa frame of
+        /// an installed probe for the signal detection: [{"SerialNbr":70019001,"IdDataType":104697,
+        /// "Value":1},{"SerialNbr":70019001,"IdDataType":104162,"Value":-90}]. Replies {"Saved": n} or
+        /// {"Error": text}.
+        /// </summary>
+        public JObject AddMeasurements(string body)
+        {
+            lock (gate)
+            {
+                try
+                {
+                    var token = JToken.Parse(body);
+                    var list = token is JArray a ? a.OfType<JObject>().ToList() : new List<JObject> { (JObject)token };
+                    // Readings posted together without a Time are one frame: they share the time.
+                    var now = DateTime.UtcNow;
+                    foreach (var r in list)
+                        StoreMeasurement(r.Value<long?>("SerialNbr"), r.Value<long>("IdDataType"), r.Value<int?>("IndexNbr") ?? 0, Date(r["Time"]) ?? now, r["Value"]);
+                    Console.WriteLine($"{DateTime.Now:HH:mm:ss} measurements {list.Count} saved");
+                    return new JObject { ["Saved"] = list.Count };
+                }
+                catch (Exception e)
+                {
+                    return new JObject { ["Error"] = e.Message };
+                }
+            }
         }
 
         #endregion

@@ -70,6 +70,22 @@ namespace DBCollectorServer
         public string Json { get; set; }
     }
 
+    /// <summary>
+    /// A permission of an operator, sent as OpOperator.Activities (OpOperator.HasPermission): the
+    /// activity id, the reference value it is limited to (e.g. a task status id; null = any) and
+    /// whether it denies.
+    /// </summary>
+    [Table("SRV_OPERATOR_ACTIVITY")]
+    public class SrvOperatorActivity
+    {
+        [PrimaryKey, AutoIncrement] public int Id { get; set; }
+        public int IdOperator { get; set; }
+        public int IdActivity { get; set; }
+        public string Name { get; set; }
+        public string ReferenceValue { get; set; }
+        public bool Deny { get; set; }
+    }
+
     [Table("SRV_PASSWORD_RESET")]
     public class SrvPasswordReset
     {
@@ -105,6 +121,7 @@ namespace DBCollectorServer
             Db.CreateTable<SrvDashboardTile>();
             Db.CreateTable<SrvObject>();
             Db.CreateTable<SrvPasswordReset>();
+            Db.CreateTable<SrvOperatorActivity>();
         }
 
         /// <summary>
@@ -130,7 +147,7 @@ namespace DBCollectorServer
         private TableMapping Map(string table)
         {
             if (appTables.TryGetValue(table, out var t)) return Db.GetMapping(t);
-            var own = new[] { typeof(SrvSession), typeof(SrvMeasurement), typeof(SrvDashboardTile), typeof(SrvObject), typeof(SrvPasswordReset) }
+            var own = new[] { typeof(SrvSession), typeof(SrvMeasurement), typeof(SrvDashboardTile), typeof(SrvObject), typeof(SrvPasswordReset), typeof(SrvOperatorActivity) }
                 .FirstOrDefault(x => Db.GetMapping(x).TableName == table);
             if (own == null) throw new ArgumentException("Unknown table " + table);
             return Db.GetMapping(own);
