@@ -6,7 +6,9 @@
 //
 // Start: dotnet run --project stubs/DBCollectorServer -- --port 5080 [--seed seed.json] [--store file.db3] [--files dir] [--outbox dir]
 // The mails the real server sends (password reset codes, new passwords) are written as text files
-// into the outbox folder (default <files dir>/outbox), whose path is printed at start.
+// into the outbox folder (default <files dir>/outbox), whose path is printed at start. Besides the
+// protocol: GET /files/{name} serves the operator database ZIPs, POST /measurements takes readings a
+// device sends (Server.AddMeasurements); task attachments are also written to <files dir>/attachments.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
