@@ -20,6 +20,17 @@ namespace LORROTEC.Suite.Tests
         /// <summary>The address the app is given (LORROTEC_DBCOLLECTOR_URL).</summary>
         public string DBCollectorUrl => BaseUrl + "/DBCollectorService/DBCollector.svc";
 
+        /// <summary>
+        /// The value of a "Name: value" line of the last mail the server sent to login (password
+        /// reset codes, new passwords), or null.
+        /// </summary>
+        public string MailValue(string login, string name)
+        {
+            string outbox = Path.Combine(folder, "files", "outbox");
+            string mail = Directory.Exists(outbox) ? Directory.GetFiles(outbox).Where(f => File.ReadAllText(f).Contains("Login: " + login + "\n")).OrderBy(f => f).LastOrDefault() : null;
+            return mail == null ? null : File.ReadAllLines(mail).Where(l => l.StartsWith(name + ": ")).Select(l => l.Substring(name.Length + 2)).FirstOrDefault();
+        }
+
         public ServerFixture()
         {
             string dll = typeof(ServerFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
