@@ -6,7 +6,7 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Constants;
+using static LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Constants;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Views;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Interfaces;
@@ -216,6 +216,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
         /// </summary>
         public TimeSpan CurrentMobilePluginMaxDurationTime { get; set; }
 
+        /// <summary>
+        /// Version of the plugin assembly.
+        /// </summary>
+        public Version GetPluginVersion => Assembly.GetAssembly(GetType()).GetName().Version;
+
+        /// <summary>
+        /// The plugin takes no named commands; its steps are driven through the intent.
+        /// </summary>
+        public object ExecutCommand(string commandName, object value)
+        {
+            throw new NotSupportedException();
+        }
 
 
         /// <summary>

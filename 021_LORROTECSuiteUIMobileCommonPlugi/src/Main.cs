@@ -488,7 +488,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
       list.Add(messageSource);
       list.AddRange(args);
       // A null or empty argument list is logged as "<NULL>".
-      MobileLogger.Log(MobileLogger.EventID.Core.SendingMessage, MobileLogger.Params(messageSource, ((args != null) && (args.Length != 0)) ? String.Join(", ", args) : "<NULL>"));
+      MobileLogger.Log(EventID.Core.SendingMessage, MobileLogger.Params(messageSource, ((args != null) && (args.Length != 0)) ? String.Join(", ", args) : "<NULL>"));
       MessagingCenter.Send<IMessagingCenter, object[]>(MessagingCenter.Instance, "MainApp", list.ToArray());
     }
     #endregion

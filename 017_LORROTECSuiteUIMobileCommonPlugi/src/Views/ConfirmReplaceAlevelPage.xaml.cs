@@ -14,10 +14,10 @@ using LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.Xaml;
-using Utils = LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 {
+    using Utils = LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ConfirmReplaceAlevelPage : BasePage, IBasePage
     {

@@ -9,6 +9,7 @@ using Xamarin.Forms.Xaml;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using MLogger = LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger;
 using LORROTEC.Suite.UI.Business.Components.CORE;
+using Enums = LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 {

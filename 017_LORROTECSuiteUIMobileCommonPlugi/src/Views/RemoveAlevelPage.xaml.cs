@@ -43,7 +43,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
             MobileLogger.Log(EventID.Forms.Installation.IntentContent, MobileLogger.Params(intent));
             // The local resource manager must be set before the GetString calls below and in the
             // handlers, since they read this plugin's resources.
-            TranslateExtension.LocalResourceManager = Resources.Resources.ResourceManager;
+            TranslateExtension.LocalResourceManager = Jalsarel.Resources.Resources.ResourceManager;
 
             bYes.Clicked += BYes_Clicked;
             bNo.Clicked += BNo_Clicked;
