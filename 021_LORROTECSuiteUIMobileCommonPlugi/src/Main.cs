@@ -4,7 +4,6 @@ using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Extensions;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;

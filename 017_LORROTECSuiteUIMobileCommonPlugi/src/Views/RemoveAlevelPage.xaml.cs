@@ -10,7 +10,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Resources;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Delegates;
+using static LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Delegates;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
@@ -184,6 +184,58 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
                     SendMessage(MessageSource.NavigationManager, nextButtonIntent, Constants.MainAppTag);
                 }
             });
+        }
+
+        /// <summary>
+        /// Takes the ALEVEL off the tank: the device is marked removed from the tank's location and
+        /// moved to the fitter's depository, LocationEquipmentComponent closes its placement (the
+        /// tank stays on the location without a device) and saves the changes locally, and the
+        /// changes and the task latch are queued for the server.
+        /// </summary>
+        private void DeinstallationProcess()
+        {
+            try
+            {
+                MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
+                OpDevice device = opMeter?.CurrentDevice;
+                OpLocation location = task?.Location ?? opMeter?.CurrentLocation;
+                if (device == null || location == null || !idDepository.HasValue)
+                {
+                    MobileLogger.Log(EventID.Forms.Installation.Info, MobileLogger.Params("Nothing to remove: device, location or depository missing"));
+                    return;
+                }
+
+                device.OpState = OpChangeState.Removed;
+                device.CurrentLocations = new List<OpLocation> { UserSession.MobileDataProvider.GetLocation(idDepository.Value) };
+                OpLocation changedLocation = new OpLocation(location) { CurrentDevices = new List<OpDevice> { device }, CurrentMeters = new List<OpMeter>() };
+                List<OpLocationEquipment> changes = LocationEquipmentComponent.ChangeLocationEquipmentForLocation(UserSession.MobileDataProvider, changedLocation, UserSession.LoggedOperator);
+
+                if (changes != null && changes.Count > 0)
+                {
+                    if (task != null)
+                    {
+                        objectToSend.Enqueue(new QueueElement(new Core.Models.Queue_Models.TaskUsedEquipment { ID_TASK = task.IdTask, equipment = changes }, Core.Resources.Resources.DeviceDisassembly));
+                    }
+                    else
+                    {
+                        changes.ForEach(change => objectToSend.Enqueue(new QueueElement(change, Core.Resources.Resources.DeviceDisassembly)));
+                    }
+                }
+
+                if (task != null)
+                {
+                    SaveTaskLatch(device.SerialNbr);
+                }
+            }
+            catch (Exception exc)
+            {
+                MobileLogger.Log(EventID.Core.Exception, exc);
+                Core.Utils.ServiceQueue.ServiceQueue.Add(exc);
+            }
+            finally
+            {
+                MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
+            }
         }
 
         /// <summary>
