@@ -20,7 +20,6 @@ using ControlsMap = LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LocationDetails : BasePage, IBasePage
     {
 
@@ -256,7 +255,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             };
             contentGrid.RowDefinitions.Add(new RowDefinition());
 
-            CarouselMeter = new CarouselView
+            CarouselMeter = new CarouselView.FormsPlugin.Abstractions.CarouselViewControl
             {
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 HorizontalOptions = LayoutOptions.FillAndExpand

@@ -21,7 +21,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
     public partial class LocationDetails : BasePage, IBasePage
     {
-        private sealed partial class t
+        private sealed partial class CarouselTemplateLoader
         {
             /// <summary>
             /// Builds the page content in code: a background image under a scroll view that holds

@@ -5,18 +5,8 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
-	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class LocationDetails : BasePage, IBasePage
 	{
-		#region Ctors
-
-		public LocationDetails ()
-		{
-			InitializeComponent ();
-		}
-
-		#endregion Ctors
-
 		#region Methods 
 
 		private static DataTemplate CreateDetailItemTemplate ()

@@ -161,19 +161,5 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             isMapLoaded = true;
         }
 
-        public void OpenLocationDetails(long idLocation)
-        {
-            // Navigation is marshalled to the main thread because map callbacks may arrive from
-            // the web view on another thread.
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                // The detail page reads the selected site from the intent under SelectedLocation,
-                // so the id is passed as a long.
-                Dictionary<FieldName, object> pageValues = new Dictionary<FieldName, object>();
-                pageValues.Add(FieldName.SelectedLocation, idLocation);
-                NavigationManager.OpenPage(typeof(LocationDetail), new Intent(pageValues));
-            });
-        }
-
     }
 }

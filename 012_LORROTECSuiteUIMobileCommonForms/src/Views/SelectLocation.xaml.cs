@@ -76,7 +76,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
             // Continue stays locked until a location is picked, matching IsEnabled="False" in the
             // markup.
-            LockContinueButton(locked: true);
+            LockContinueButton(lockButton: true);
 
             // Data preparation runs off the UI thread so the constructor returns at once; members
             // it fills may still be null when the page first appears.
