@@ -110,6 +110,6 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Interfaces
         /// <summary>
         /// Raises a change notification for the named chart property.
         /// </summary>
-        void RefreshChart(string propertyName);
+        void RefreshChart(string propertyName = null);
     }
 }

@@ -1,6 +1,6 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils.Enums;

@@ -1,4 +1,4 @@
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils.Enums;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils

@@ -1,5 +1,5 @@
 using LORROTEC.Suite.Common;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
@@ -14,6 +14,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using Xamarin.Forms;
+using Position = LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils.Position;
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.ViewModels
 {
     public class LocationViewModel

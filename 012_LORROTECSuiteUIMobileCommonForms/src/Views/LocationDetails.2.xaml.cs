@@ -234,7 +234,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             NameScope.SetNameScope(this, nameScope);
             nameScope.RegisterName("LocationDetailsPage", this);
 
-            SetBinding(TitleProperty, "Title");
+            this.SetBinding(TitleProperty, "Title");
 
             var rootLayout = new StackLayout();
 

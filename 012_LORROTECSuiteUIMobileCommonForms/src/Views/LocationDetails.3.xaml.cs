@@ -4,7 +4,6 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Business;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
-using LORROTEC.Suite.UI.Mobile.Common.Core.CustomControls;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Helpers;

@@ -1,4 +1,4 @@
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
@@ -95,10 +95,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             Interfaces.ILocationDetails selectedItem = null;
             // Carousel items are either average models or plain detail models. Both are handled
             // through ILocationDetails.
-            if (ViewModel.Items[e.SelectedPosition] is LocationDetailsAvgModel)
-                selectedItem = (LocationDetailsAvgModel)ViewModel.Items[e.SelectedPosition];
+            if (ViewModel.Items[(int)e.SelectedPosition] is LocationDetailsAvgModel)
+                selectedItem = (LocationDetailsAvgModel)ViewModel.Items[(int)e.SelectedPosition];
             else
-                selectedItem = (LocationDetailsModel)ViewModel.Items[e.SelectedPosition];
+                selectedItem = (LocationDetailsModel)ViewModel.Items[(int)e.SelectedPosition];
 
           
             if (selectedItem == null) return;
@@ -172,12 +172,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         protected override async void OnRefresh()
         {
             MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction,
-                        caller: "OnRefresh");
+                        method: "OnRefresh");
 
             try
             {
                 MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction,
-                    caller: "OnRefresh");
+                    method: "OnRefresh");
 
                 // The connection is checked before the first background step.
                 if (!IsOnline)
@@ -188,7 +188,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         TranslateExtension.ResourceManager.GetString("NoInternetConnection"),
                         TranslateExtension.ResourceManager.GetString("OK"));
                     MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection,
-                        caller: "OnRefresh");
+                        method: "OnRefresh");
 
                     bBack_Click(null, null);
                     return;
@@ -220,7 +220,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         if (string.IsNullOrEmpty(NavigationBar.Title))
                             Device.BeginInvokeOnMainThread(() => {  NavigationBar.Title = ViewModel?.Title; });
 
-                        MobileLogger.Log(EventID.Views.ItemDetailsPage.MetersOnLocation, parameters: MobileLogger.Params(ViewModel.MeterCount));
+                        MobileLogger.Log(EventID.Views.ItemDetailsPage.MetersOnLocation, args: MobileLogger.Params(ViewModel.MeterCount));
 
 
                         // A location with no meter count and no meters is left with an alert. The
@@ -303,14 +303,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         catch (Exception mapEx)
                         {
                             MobileLogger.Log(EventID.Views.ItemDetailsPage.Exception, mapEx);
-                            Core.Utils.ServiceQueue.ServiceQueue.Add(mapEx);
+                            UI.Mobile.Common.Core.Utils.ServiceQueue.ServiceQueue.Add(mapEx);
                         }
 
 
                         Device.BeginInvokeOnMainThread(() =>
                                 {
                                     MobileLogger.Log(EventID.ViewModels.LocationDetailsModel.Info,
-                                            parameters: MobileLogger.Params(string.Format("Location: {0}", ViewModel.Location != null ? ViewModel.Location.ToString() : "<NULL>")));
+                                            args: MobileLogger.Params(string.Format("Location: {0}", ViewModel.Location != null ? ViewModel.Location.ToString() : "<NULL>")));
                                     // Position 0 is selected by hand so the first meter's charts
                                     // load after the carousel gets its items.
                                     CarouselMeter_PositionSelected(null, new SelectedPositionChangedEventArgs(0));
@@ -355,7 +355,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         TranslateExtension.ResourceManager.GetString("NoInternetConnection"),
                         TranslateExtension.ResourceManager.GetString("OK"));
                     MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection,
-                        caller: "OnRefresh");
+                        method: "OnRefresh");
 
                     bBack_Click(null, null);
                     return;
@@ -375,11 +375,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         // are up to date.
                         selectedLocation = UserSession.MobileDataProvider.GetLocationOnline(selectedLocation.IdLocation);
                         MobileLogger.Log(EventID.Views.ItemDetailsPage.SelectedLocationInfo,
-                                        parameters: MobileLogger.Params(selectedLocation.IdLocation, selectedLocation.ToString()));
+                                        args: MobileLogger.Params(selectedLocation.IdLocation, selectedLocation.ToString()));
                         if (selectedLocation != null)
                         {
                             MobileLogger.Log(EventID.Views.ItemDetailsPage.MetersOnLocation,
-                                                           parameters: MobileLogger.Params(selectedLocation.CurrentMeters != null ? selectedLocation.CurrentMeters.Count.ToString() : "<NULL>"));
+                                                           args: MobileLogger.Params(selectedLocation.CurrentMeters != null ? selectedLocation.CurrentMeters.Count.ToString() : "<NULL>"));
                             if (selectedLocation.CurrentMeters == null || selectedLocation.CurrentMeters.Count == 0)
                             {
                                 Device.BeginInvokeOnMainThread(async () =>
@@ -422,7 +422,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 MobileLogger.Log(EventID.ViewModels.LocationDetailsModel.Info,
-                                                parameters: MobileLogger.Params(string.Format("Location: {0}", ViewModel.Location != null ? ViewModel.Location.ToString() : "<NULL>")));
+                                                args: MobileLogger.Params(string.Format("Location: {0}", ViewModel.Location != null ? ViewModel.Location.ToString() : "<NULL>")));
                                 // Position 0 is selected again, because the items may have been
                                 // replaced by the reloaded view model.
                                 CarouselMeter_PositionSelected(null, new SelectedPositionChangedEventArgs(0));
@@ -454,7 +454,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         TranslateExtension.ResourceManager.GetString("NoInternetConnection"),
                         TranslateExtension.ResourceManager.GetString("OK"));
                     MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection,
-                        caller: "OnRefresh");
+                        method: "OnRefresh");
 
                     bBack_Click(null, null);
                     return;
@@ -477,12 +477,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             catch (Exception ex)
             {
                 MobileLogger.Log(EventID.Forms.Location.LocationList.Exception,
-                        parameters: MobileLogger.Params(ex.Message, ex));
+                        args: MobileLogger.Params(ex.Message, ex));
             }
             finally
             {
                 MobileLogger.Log(EventID.Forms.Location.LocationList.ExitFunction,
-                    caller: "OnRefresh");
+                    method: "OnRefresh");
             }
         }
     }

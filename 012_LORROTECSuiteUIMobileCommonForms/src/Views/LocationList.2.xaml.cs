@@ -1,18 +1,14 @@
 using FFImageLoading.Forms;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Extensions;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Extensions;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Models;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Services;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.ViewModels;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using Logger;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,6 +18,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Enums = LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils.Enums;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
@@ -84,7 +81,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                         // The activity indicator is shown and hidden only on UWP and WinPhone. On
                         // other platforms the full load runs without it.
-                        if (Device.RuntimePlatform.Equals(Device.UWP) || Device.RuntimePlatform.Equals(Device.WinPhone))
+                        if (Device.RuntimePlatform.Equals(Device.UWP) || Device.RuntimePlatform.Equals("WinPhone"))
                         {
                             Device.BeginInvokeOnMainThread(() =>
                             {
@@ -93,7 +90,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         }
 
                         MobileLogger.Log(EventID.Forms.Location.LocationList.LocationListCount,
-                            parameters: MobileLogger.Params(locationList != null ? locationList.Count.ToString() : "<NULL>"));
+                            args: MobileLogger.Params(locationList != null ? locationList.Count.ToString() : "<NULL>"));
 
                         StringBuilder sb = new StringBuilder();
 
@@ -187,7 +184,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             this.InvokeJavaScript("group = new L.featureGroup(markerArray); map.fitBounds(group.getBounds());");
                         });
 
-                        if (Device.RuntimePlatform.Equals(Device.UWP) || Device.RuntimePlatform.Equals(Device.WinPhone))
+                        if (Device.RuntimePlatform.Equals(Device.UWP) || Device.RuntimePlatform.Equals("WinPhone"))
                         {
                             Device.BeginInvokeOnMainThread(() =>
                             {
@@ -230,7 +227,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             locationList = locationList.Where(q => q.IdLocationType == (int)LocationType.GasStation).ToList();
 
                         MobileLogger.Log(EventID.Forms.Location.LocationList.LocationListCount,
-                            parameters: MobileLogger.Params(locationList != null ? locationList.Count.ToString() : "<NULL>"));
+                            args: MobileLogger.Params(locationList != null ? locationList.Count.ToString() : "<NULL>"));
 
                         // ViewModel is replaced on every refresh. Sort headers and list contents
                         // are rebuilt from the session below.

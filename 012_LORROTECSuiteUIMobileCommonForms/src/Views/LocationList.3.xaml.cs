@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
@@ -96,7 +96,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 }
 
                 // The button tint is skipped on UWP and Windows Phone.
-                if (Device.RuntimePlatform != "UWP" && Device.RuntimePlatform != Device.WinPhone)
+                if (Device.RuntimePlatform != "UWP" && Device.RuntimePlatform != "WinPhone")
                 {
 
                     (sender as CachedImage).Transformations = new List<ITransformation> {
@@ -163,7 +163,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     SearchButtonPressedTask(null, null, true);
                 }
 
-                if (Device.RuntimePlatform != "UWP" && Device.RuntimePlatform != Device.WinPhone)
+                if (Device.RuntimePlatform != "UWP" && Device.RuntimePlatform != "WinPhone")
                 {
 
                     (sender as CachedImage).Transformations = new List<ITransformation> {
@@ -240,7 +240,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 {
                     case Device.Android:
                     case Device.UWP:
-                    case Device.WinPhone:
+                    case "WinPhone":
                         {
                             // On these platforms loading starts when the row ten from the end
                             // appears, which gives the list time to grow before the user reaches

@@ -1,8 +1,7 @@
 using FFImageLoading.Forms;
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.ServiceManagerWrapper.Results;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
@@ -12,7 +11,6 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Resources;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils.Converters;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.ViewModels;
 using System;

@@ -1,8 +1,6 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.CORE.Utils;
-using LORROTEC.Suite.UI.Business.Objects.Enums;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Interfaces;
@@ -21,7 +19,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using EventID = LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.Forms.Location.SelectLocation;
-using LocationDataTableName = LORROTEC.Suite.UI.Business.Objects.Util.CORE_LOCAL_.LocationDataTableName;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
@@ -190,7 +187,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             }
             else
             {
-                bool isOpen = await DisplayAlert(TranslateExtension.ResourceManager.GetString(@"Alert")
+                await DisplayAlert(TranslateExtension.ResourceManager.GetString(@"Alert")
                                                  , TranslateExtension.ResourceManager.GetString(@"InCaseOfProblems")
                                                  , TranslateExtension.ResourceManager.GetString(@"OK"));
             }

@@ -1,16 +1,10 @@
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Util;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Common;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Helpers;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Security.Attributes;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Dialogs;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Common.ViewModels;
-using LORROTEC.Suite.UI.Mobile.Common.DependencyServices.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
 using Plugin.Geolocator.Abstractions;
 using System;
@@ -26,7 +20,7 @@ using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.ViewModels;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views.Fragments;
+using Position = Plugin.Geolocator.Abstractions.Position;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {

@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using System.Linq;
 using System.Collections.ObjectModel;
 using LORROTEC.Suite.Common;

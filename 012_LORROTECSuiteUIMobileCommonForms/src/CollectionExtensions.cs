@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location
+{
+    /// <summary>
+    /// Collection helpers of the location pages: rows appended to a list shown on screen, and
+    /// cached chart data stored per key.
+    /// </summary>
+    internal static class CollectionExtensions
+    {
+        /// <summary>
+        /// Appends the items in their order; each one raises its own change notification.
+        /// </summary>
+        public static void AddRange<T>(this ObservableCollection<T> collection, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                collection.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Stores the value under the key, replacing the value already stored there.
+        /// </summary>
+        public static void AddOrReplace<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
+        {
+            dictionary[key] = value;
+        }
+    }
+}
