@@ -10,8 +10,7 @@ using Core = LORROTEC.Suite.UI.Business.Objects;
 using CORE = LORROTEC.Suite.UI.Business.Objects.CORE;
 using Utils = LORROTEC.Suite.UI.Business.Objects.Util;
 using SQLite;
-using LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
-using ModuleEnum = LORROTEC.Suite.UI.Business.Objects.CORE.OpEnums.Module;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 using System.Data;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
@@ -72,7 +71,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             List<CORE.OpProfile> resList;
             DB_PROFILE[] myResult = (from q in queryResult select q).ToArray();
             // Navigation properties are never loaded here, whatever loadNavigationProperties says.
-            resList = CORE.OpProfile.ConvertList(myResult, provider: this, loadNavigationProperties: false);
+            resList = CORE.OpProfile.ConvertList(myResult, dataProvider: this, loadNavigationProperties: false);
 
 
             // Only IdProfile is applied; Name, IdDescr, IdModule, topCount and customWhereClause

@@ -4,6 +4,7 @@ using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.DW;
 using LORROTEC.Suite.UI.Business.Objects.Util;
+using OpMapping = LORROTEC.Suite.UI.Business.Objects.DW.OpMapping;
 
 namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 {
@@ -14,7 +15,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Settable and virtual like the other cached lists, so the list can be replaced as a whole
         /// as well as edited.
         /// </summary>
-        public virtual List<OpData> Data { get; set; }
         #endregion
 
         #region OpOpLocationKpi

@@ -53,7 +53,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Util
         //Save session properties
         void SaveSession(OpOperator loggedOperator, string dbCollectorUrl);
 
-        (string, string, string) RestoreSession();
+        (string login, string password, string dbCollectorUrl) RestoreSession();
 
         /// <summary>
         /// Parameter names keep their leading capitals; callers using named arguments must match
