@@ -228,7 +228,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils
             }
             else
             {
-                column = view.GetViewColumn(idDataType,columnIndexNbr : idx);
+                column = view.GetViewColumn(idDataType,indexNbr : idx);
             }
             // A missing column gives an empty name rather than null.
             if (column == null) return string.Empty;

@@ -27,7 +27,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         {
             Latitude = latitude;
             Longitude = longitude;
-            UserSession.LoggedOperator.HasPermission((long)BusinessModule.MPS);
+            UserSession.LoggedOperator.HasPermission((int)BusinessModule.MPS);
 
             LastUpdateTime = DateTime.Now;
 
