@@ -277,8 +277,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Models
                     return new long[0];
                 }
 
-                long idDataType = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetIDDataType(LocationModel.ColumnDataTypeDict[row.MeterTypeClass].Item1.ToString());
-                return new long[] { idDataType };
+                string columnName = LocationModel.ColumnDataTypeDict[row.MeterTypeClass].Item1?.ToString();
+                OpViewColumn column = UserSession.ActiveViewDefinitions[ReferenceType.METER].Columns.FirstOrDefault(q => q.Name == columnName);
+                return column == null ? new long[0] : new long[] { column.IdDataType };
             }
             catch (Exception ex)
             {
