@@ -229,7 +229,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                     if (CustomString.MarkerCustomFormatStringContainsKey(ReferenceType.Location))
                     {
-                        string locationText = CustomString.GetMarkerCustomString(location, ReferenceType.Location, replaceList);
+                        string locationText = CustomString.GetMarkerCustomString<OpLocation, OpData>(location, ReferenceType.Location, replaceList);
 
                         if (!string.IsNullOrEmpty(locationText))
                         {
@@ -238,7 +238,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                         foreach (OpMeter meter in location.CurrentMeters)
                         {
-                            string meterText = CustomString.GetMarkerCustomString(meter, ReferenceType.Meter, replaceList);
+                            string meterText = CustomString.GetMarkerCustomString<OpMeter, OpData>(meter, ReferenceType.Meter, replaceList);
 
                             if (!string.IsNullOrEmpty(meterText))
                             {
