@@ -47,7 +47,8 @@ namespace LORROTEC.Suite.UI.Business.Objects
             DataTypeDictionary = 4,
             DecimalPointDot = 5,
             ContextObjectList = 6,
-            ExpressionEvaluator = 7
+            ExpressionEvaluator = 7,
+            LocalAnalyzer = ExpressionEvaluator
         }
 
         /// <summary>

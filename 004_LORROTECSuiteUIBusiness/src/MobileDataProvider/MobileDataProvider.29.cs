@@ -205,6 +205,25 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                                              CustomWhereClause, out totalCount);
         }
 
+        /// <summary>
+        /// Reads the local LOCATION table through the filter above; the category is the location
+        /// type. hasDevice / hasMeter ask for a current (not ended) LOCATION_EQUIPMENT row with a
+        /// device / meter. The local database keeps no clog, communication, meter rule or
+        /// configuration data, so those filters are refused; reload has no cache to bypass here.
+        /// </summary>
+        public virtual List<OpLocation> GetLocationFilter(bool loadNavigationProperties, bool loadCustomData, bool reload, long[] idLocation, int[] idLocationCategory, int[] idClogState, int[] idClogCause,
+            int[] idCommunicationType, int[] idMeterRule, int[] idConfigurationType, bool? hasDevice, bool? hasMeter, long? limit, string where, List<long> limitionsData)
+        {
+            if (idClogState != null || idClogCause != null || idCommunicationType != null || idMeterRule != null || idConfigurationType != null)
+                throw new NotSupportedException("The local database keeps no clog, communication, meter rule or configuration data of locations.");
+            var clauses = new List<string>();
+            if (!string.IsNullOrEmpty(where)) clauses.Add($"({where})");
+            if (hasDevice != null) clauses.Add($"\"ID_LOCATION\" {(hasDevice.Value ? "" : "NOT ")}IN (SELECT \"ID_LOCATION\" FROM \"LOCATION_EQUIPMENT\" WHERE \"SERIAL_NBR\" IS NOT NULL AND \"END_TIME\" IS NULL AND \"ID_LOCATION\" IS NOT NULL)");
+            if (hasMeter != null) clauses.Add($"\"ID_LOCATION\" {(hasMeter.Value ? "" : "NOT ")}IN (SELECT \"ID_LOCATION\" FROM \"LOCATION_EQUIPMENT\" WHERE \"ID_METER\" IS NOT NULL AND \"END_TIME\" IS NULL AND \"ID_LOCATION\" IS NOT NULL)");
+            return GetLocationFilter(loadNavigationProperties, loadCustomData, false, idLocation, idLocationCategory, null, null, null, null, null, null, null, 1, limit,
+                clauses.Count == 0 ? null : string.Join(" AND ", clauses), limitionsData);
+        }
+
         public virtual OpLocation GetLocationOnline(long idLocation)
         {
             return DBCollectorClient.OpxGetLocation(idLocation);

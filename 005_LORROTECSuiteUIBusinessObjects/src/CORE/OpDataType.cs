@@ -376,5 +376,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             // object is a key in a hash set or dictionary.
             return this.IdDataType.GetHashCode(); 
         }
+
+        public enum Enum : long
+        {
+            GPSLatitude = 7,
+            GPSLongitude = 8,
+        }
     }
 }

@@ -608,6 +608,30 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 		[XmlIgnore]
 		public object Owner => this;
 
+		/// <summary>
+		/// Value of the view column holding idDataType; with no such column the dynamic value is
+		/// looked up under the id as text.
+		/// </summary>
+		public T GetDynamicValue<T>(OpView view, long idDataType, T defaultValue = default(T))
+		{
+			return GetDynamicValue(view, view?.Columns?.FirstOrDefault(c => c.IdDataType == idDataType)?.Name ?? idDataType.ToString(), defaultValue);
+		}
+
+		/// <summary>
+		/// Value of the named view column: the dynamic value under that name, else the DataList
+		/// entry of the column's data type and index; defaultValue when neither holds a value.
+		/// </summary>
+		public T GetDynamicValue<T>(OpView view, string columnName, T defaultValue = default(T))
+		{
+			object value = null;
+			if (columnName == null || DynamicValues == null || !DynamicValues.TryGetValue(columnName, out value) || value == null)
+			{
+				OpViewColumn column = view?.Columns?.FirstOrDefault(c => c.Name == columnName);
+				value = column == null ? null : DataList?.FirstOrDefault(d => d.IdDataType == column.IdDataType && d.Index == column.ColumnIndexNbr)?.Value;
+			}
+			return value == null ? defaultValue : GenericConverter.Parse<T>(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		#endregion
 		#endregion
 

@@ -238,6 +238,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             RELATED = 5,
             DRAFT = 6,
             UNIDENTIFIED = 7,
+            INST,
         }
 
         #endregion

@@ -176,6 +176,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         [XmlIgnore]
+        public int Status { get { return IdTaskStatus; } }
+
+        [XmlIgnore]
         public DateTime CreationDate
         {
             get { return CREATION_DATE; }

@@ -341,6 +341,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE {
             });
         }
 
+        /// <summary>
+        /// Data type id of the column with this name; a name not in the view is read as a column
+        /// name ("PREFIX_ID_INDEX" or "ID").
+        /// </summary>
+        public long GetIDDataType(string columnName) {
+            return this.Columns?.FirstOrDefault(c => c.Name == columnName)?.IdDataType ?? OpViewColumn.GetColumnIdDataType(columnName);
+        }
+
         public List<OpViewColumn> GetViewColumns(long idDataType, string columnName = null, int indexNbr = 0, ViewColumnType viewColumnType = ViewColumnType.None, OpViewColumn keyColumn = null) {
             return this.Columns.FindAll(delegate (OpViewColumn c) {
                 return (c.IdDataType == idDataType

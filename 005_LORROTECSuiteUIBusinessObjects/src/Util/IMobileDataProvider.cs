@@ -63,6 +63,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.Util
 
         List<OpLocation> GetLocationFilter(object Columns, int PageNbr, int PageSize, string CustomWhereClause);
 
+        /// <summary>
+        /// Local locations by id and category (location type); limitionsData are the data types
+        /// loaded into each DataList. A null filter leaves that part unfiltered.
+        /// </summary>
+        List<OpLocation> GetLocationFilter(bool loadNavigationProperties, bool loadCustomData, bool reload, long[] idLocation, int[] idLocationCategory, int[] idClogState, int[] idClogCause,
+            int[] idCommunicationType, int[] idMeterRule, int[] idConfigurationType, bool? hasDevice, bool? hasMeter, long? limit, string where, List<long> limitionsData);
+
         OpLocation GetLocationOnline(long idLocation);
 
         /// <summary>
