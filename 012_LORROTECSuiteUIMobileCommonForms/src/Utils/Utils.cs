@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
+using static LORROTEC.Suite.Services.Common.Components.IMREVAComponent.DBCollectorWrapper;
 using LORROTEC.Suite.UI.Business.Components.CORE;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using UserSession = LORROTEC.Suite.UI.Mobile.Common.Core.Utils.UserSession;
@@ -228,7 +228,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Utils
             }
             else
             {
-                column = view.GetViewColumn(idDataType,columnIndexNbr : idx);
+                column = view.GetViewColumn(idDataType,indexNbr : idx);
             }
             // A missing column gives an empty name rather than null.
             if (column == null) return string.Empty;

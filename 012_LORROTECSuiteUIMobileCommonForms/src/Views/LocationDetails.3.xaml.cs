@@ -4,7 +4,6 @@ using LORROTEC.Suite.Common;
 using LORROTEC.Suite.UI.Business;
 using LORROTEC.Suite.UI.Business.Objects;
 using LORROTEC.Suite.UI.Mobile.Common.Core;
-using LORROTEC.Suite.UI.Mobile.Common.Core.CustomControls;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Helpers;
@@ -21,7 +20,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
     public partial class LocationDetails : BasePage, IBasePage
     {
-        private sealed partial class t
+        private sealed partial class CarouselTemplateLoader
         {
             /// <summary>
             /// Builds the page content in code: a background image under a scroll view that holds

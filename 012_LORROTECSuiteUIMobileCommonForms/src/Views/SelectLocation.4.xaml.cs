@@ -10,9 +10,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using LORROTEC.Suite.Common.Exceptions;
 using LORROTEC.Suite.Common.Enums;
-using LORROTEC.Suite.UI.Business.Objects.Utils;
+using static LORROTEC.Suite.UI.Business.Objects.Utils;
+using CultureInfo = System.Globalization.CultureInfo;
 using System.Text;
 using System.Threading;
 using LORROTEC.Suite.UI.Business.Objects;
@@ -27,7 +27,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         {
             Latitude = latitude;
             Longitude = longitude;
-            UserSession.LoggedOperator.HasPermission((long)BusinessModule.MPS);
+            UserSession.LoggedOperator.HasPermission((int)BusinessModule.MPS);
 
             LastUpdateTime = DateTime.Now;
 
@@ -229,7 +229,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                     if (CustomString.MarkerCustomFormatStringContainsKey(ReferenceType.Location))
                     {
-                        string locationText = CustomString.GetMarkerCustomString(location, ReferenceType.Location, replaceList);
+                        string locationText = CustomString.GetMarkerCustomString<OpLocation, OpData>(location, ReferenceType.Location, replaceList);
 
                         if (!string.IsNullOrEmpty(locationText))
                         {
@@ -238,7 +238,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                         foreach (OpMeter meter in location.CurrentMeters)
                         {
-                            string meterText = CustomString.GetMarkerCustomString(meter, ReferenceType.Meter, replaceList);
+                            string meterText = CustomString.GetMarkerCustomString<OpMeter, OpData>(meter, ReferenceType.Meter, replaceList);
 
                             if (!string.IsNullOrEmpty(meterText))
                             {
