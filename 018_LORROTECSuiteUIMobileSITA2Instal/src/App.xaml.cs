@@ -46,7 +46,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
         /// Built with the fallback culture; the constructor replaces it when the device culture is
         /// supported, so that its data provider uses the chosen culture.
         /// </summary>
-        UserSession _UserSession = new UserSession(Module.SITA2Installation, DBCollectorUrl, new MobileDataProvider(cultureName, Module.SITA2Installation), true);
+        UserSession _UserSession = new UserSession(Module.SITA2Installation, ApplicationParams.DBCollectorUrl, new MobileDataProvider(cultureName, Module.SITA2Installation), true);
 
         Dictionary<MobilePlugin, Common.Forms.Core.Interfaces.IMobilePlugin> _dllLoadedList = new Dictionary<MobilePlugin, Common.Forms.Core.Interfaces.IMobilePlugin>();
         #endregion
@@ -61,7 +61,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
             if (listCulture.Contains(regionCulture))
             {
                 cultureName = regionCulture;
-                _UserSession = new UserSession(Module.SITA2Installation, DBCollectorUrl, new MobileDataProvider(cultureName, Module.SITA2Installation), true);
+                _UserSession = new UserSession(Module.SITA2Installation, ApplicationParams.DBCollectorUrl, new MobileDataProvider(cultureName, Module.SITA2Installation), true);
                 cultureInfo = Utils.Utils.GetCultureInfo(cultureName);
             }
             else
@@ -85,7 +85,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
             // Business components use the same culture as the UI.
             UI.Business.Components.CORE.BaseComponent.CultureInfo = cultureInfo;
 
-            TranslateExtension.ResourceManager = Resources.Resources.ResourceManager;
+            TranslateExtension.ResourceManager = SITA2Installation.Resources.Resources.ResourceManager;
             StyleManager.MainProjectAssembly = typeof(App).Assembly;
             StyleManager.MainProjectNamespace = typeof(App).Namespace;
 
