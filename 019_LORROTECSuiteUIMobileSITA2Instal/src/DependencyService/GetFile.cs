@@ -1,6 +1,5 @@
 using Android.OS;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
-using LORROTEC.Suite.UI.Mobile.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.IO;
