@@ -14,7 +14,6 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using LORROTEC.Suite.UI.Mobile.SITA2Installation.Model;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
 using LORROTEC.Suite.UI.Business;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
