@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Enums;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Models;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
@@ -59,6 +58,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
             get => _navigationBarOptions;
             set => _navigationBarOptions = value;
         }
+
+        /// <summary>
+        /// Translated texts for the page's XAML bindings (Path=ResourceManager.Key).
+        /// </summary>
+        public ResourceManager ResourceManager => ResourceManager.Instance;
         #endregion
 
         #region CTOR

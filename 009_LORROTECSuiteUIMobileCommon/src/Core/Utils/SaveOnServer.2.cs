@@ -1,16 +1,10 @@
 using LORROTEC.Suite.Common;
 using LORROTEC.Suite.Data.DB.DW;
-using LORROTEC.Suite.Data.DB.POCO;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
-using LORROTEC.Suite.UI.Business.Objects.NEM;
-using LORROTEC.Suite.UI.Business.Services.ServiceEVA;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Common.Core;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
-using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Models;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
-using Logger;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Plugin.Connectivity;
@@ -20,15 +14,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Controllers;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Webservice_Models;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
 using LORROTEC.Suite.UI.Business;
-using LORROTEC.Suite.UI.Business.Objects.Device;
-using LORROTEC.Suite.UI.Business.Objects.BillingGC;
-using LgpLocationRawData = LORROTEC.Suite.UI.Business.Objects.BillingGC.LgpLocationRawData;
-using LORROTEC.Suite.UI.Business.Objects.BillingGC.Results;
-using LORROTEC.Suite.UI.Business.Objects.BillingGC.Criterias;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Models;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
@@ -50,17 +37,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             // them and falls through to the final failure.
             if (elementType == typeof(MobileException))
             {
-                var res = await SaveOpIssue(typeof(SaveOnServer), userSession, element);
+                var res = await SaveOpIssue(userSession, element);
                 return res;
             }
             if (elementType == typeof(ActionIssueAttachment))
             {
-                var res = await SaveActionIssueAttachment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveActionIssueAttachment(userSession, element);
                 return res;
             }
             if (elementType == typeof(IssueAttachment))
             {
-                return await SaveIssueAttachment(typeof(SaveOnServer), userSession, element);
+                return await SaveIssueAttachment(userSession, element);
             }
             // Readings may be queued as a list, an array or a single record. All three are turned
             // into an array so that one DW upload handles them.
@@ -74,36 +61,36 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 
             if (elementType == typeof(OpLocation))
             {
-                var res = await SaveLocation(typeof(SaveOnServer), userSession, element);
+                var res = await SaveLocation(userSession, element);
                 return res;
             }
 
             if (elementType == typeof(OpMeter))
             {
-                var res = await SaveMeter(typeof(SaveOnServer), userSession, element);
+                var res = await SaveMeter(element, userSession);
                 return res;
             }
 
             if (elementType == typeof(OpLocationEquipment))
             {
-                var res = await SaveLocationEquipment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveLocationEquipment(element, userSession);
                 return res;
             }
 
             if (elementType == typeof(TaskUsedEquipment))
             {
-                var res = await SaveTaskUsedEquipment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveTaskUsedEquipment(userSession, element);
                 return res;
             }
 
             if (elementType == typeof(OpTask))
             {
-                var res = await SaveTask(typeof(SaveOnServer), userSession, element);
+                var res = await SaveTask(userSession, element);
                 return res;
             }
             if (elementType == typeof(TaskAttachment))
             {
-                var res = await SaveTaskAttachment(typeof(SaveOnServer), userSession, element);
+                var res = await SaveTaskAttachment(userSession, element);
                 return res;
             }
             // A single latch is wrapped in a list and goes through the two-argument overload. A
@@ -116,11 +103,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             }
             if (elementType == typeof(List<OpTaskDataLatch>))
             {
-                return await SaveOpTaskDataLatch(typeof(SaveOnServer), userSession, element);
+                return await SaveOpTaskDataLatch(userSession, element);
             }
             if (elementType == typeof(TaskStatusChange))
             {
-                var res = await ChangeTaskStatut(typeof(SaveOnServer), userSession, element);
+                var res = await ChangeTaskStatut(element, userSession);
                 return res;
             }
 
