@@ -4,7 +4,6 @@ using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Common;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Enums;
-using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Extensions;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Core.Interfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
@@ -488,7 +487,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
       list.Add(messageSource);
       list.AddRange(args);
       // A null or empty argument list is logged as "<NULL>".
-      MobileLogger.Log(MobileLogger.EventID.Core.SendingMessage, MobileLogger.Params(messageSource, ((args != null) && (args.Length != 0)) ? String.Join(", ", args) : "<NULL>"));
+      MobileLogger.Log(EventID.Core.SendingMessage, MobileLogger.Params(messageSource, ((args != null) && (args.Length != 0)) ? String.Join(", ", args) : "<NULL>"));
       MessagingCenter.Send<IMessagingCenter, object[]>(MessagingCenter.Instance, "MainApp", list.ToArray());
     }
     #endregion
