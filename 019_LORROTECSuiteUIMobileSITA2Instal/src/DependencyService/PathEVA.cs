@@ -10,7 +10,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
         {
             // Uses app-private storage, while logs are written to the same folder name on external
             // storage.
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "LORROTEC ELISE");
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create), "LORROTEC ELISE");
         }
     }
 }
