@@ -37,6 +37,7 @@ namespace LORROTEC.Suite.Tests
                 if (done)
                     return;
                 Directory.CreateDirectory(Folder);
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => { try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { } };
                 Environment.SetEnvironmentVariable("HOME", Folder);
                 if (!Forms.IsInitialized)
                     Forms.Init(null, null);
