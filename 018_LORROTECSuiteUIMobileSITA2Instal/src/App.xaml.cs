@@ -232,6 +232,14 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                             EVAService.RunEVAService(_UserSession, true, false);
 
                             break;
+                        case Enums.MessageSource.StartService:
+                            EVAService.RunEVAService(_UserSession, true, false);
+
+                            break;
+                        case Enums.MessageSource.ReturnToMain:
+                            await MainPage.Navigation.PopAsync(true);
+
+                            break;
                         case Enums.MessageSource.OnPasswordReset:
                             var email = intent.TryGetValue<string>(Enums.FieldName.Email, false);
                             Intent forgotPasswordIntent = new Intent();

@@ -44,9 +44,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
             uploadButton.Click = (sender, ev) =>
             {
                 Intent toSend = new Intent();
-                toSend.AddValue(FieldName.NotificationType, true);
+                toSend.AddValue(FieldName.sitareload, true);
 
-                SendMessage(MessageSource.Notification, toSend, "MainApp");
+                SendMessage(MessageSource.OnSiteSelected, toSend, "MainApp");
             };
 
             return new BottomButton[]

@@ -65,7 +65,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 
             // The background image comes from the intent. If no value is found there, the image
             // has no source.
-            PageBackGroud.Source = (ImageSource) Intent.TryGetValue(FieldName.BackGround);
+            PageBackGroud.Source = (ImageSource) Intent.TryGetValue(FieldName.BackgroundImage);
 
             PrepareData();
 
@@ -88,12 +88,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                         return;
                     }
 
-                    var runningService = receivedIntent.TryGetValue<bool>(FieldName.Running, false);
-                    var queue = receivedIntent.TryGetValue<QueueElement>(FieldName.Queue, false);
-                    var successByService = receivedIntent.TryGetValue<bool?>(FieldName.SuccessByService, false);
+                    var runningService = receivedIntent.TryGetValue<bool>(FieldName.IsRunning, false);
+                    var queue = receivedIntent.TryGetValue<QueueElement>(FieldName.QueueElement, false);
+                    var successByService = receivedIntent.TryGetValue<bool?>(FieldName.Result, false);
                     var createIssue = receivedIntent.TryGetValue<bool?>(FieldName.CreateIssue, false);
-                    var checkServices = receivedIntent.TryGetValue<bool?>(FieldName.ServicesEnd, false);
-                    var sessionDenied = receivedIntent.TryGetValue<bool?>(FieldName.SessionDenied, false);
+                    var checkServices = receivedIntent.TryGetValue<bool?>(FieldName.EndOfWork, false);
+                    var sessionDenied = receivedIntent.TryGetValue<bool?>(FieldName.SessionNotValid, false);
 
                     // An expired session is handled before every other flag. The user is alerted,
                     // then logged out, and nothing else in the message is processed.
@@ -281,8 +281,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             // may ask MainApp to start it once more.
             RunServices = true;
             Intent intent = new Intent();
-            intent.AddValue(FieldName.WakeUpFromUI, true);
-            SendMessage(MessageSource.WakeService, intent, "EVAService");
+            intent.AddValue(FieldName.CheckStatus, true);
+            SendMessage(MessageSource.EVAService, intent, "EVAService");
         }
 
         /// <summary>
@@ -357,10 +357,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 
                 /// llamamos al servicio para que procese la cola
                 Intent intent = new Intent();
-                intent.AddValue(FieldName.WakeUpFromUI, true);
+                intent.AddValue(FieldName.CheckStatus, true);
                 // The service is woken even when nothing is listed for this operator, so it can
                 // still process the queue.
-                SendMessage(MessageSource.WakeService, intent, "EVAService");
+                SendMessage(MessageSource.EVAService, intent, "EVAService");
             }
             catch (Exception e)
             {
