@@ -114,7 +114,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 		public void LoadPageResources()
 		{
 			PageBackground.Source = StyleManager.GetImageSource("login.png", ResourceType.Images);
-			CompanyLogo.Source = Intent.TryGetValue(FieldName.LoginCompanyLogo) as ImageSource;
+			CompanyLogo.Source = Intent.TryGetValue(FieldName.LogoImage) as ImageSource;
 			Resources = StyleManager.StyleDictionary;
 		}
 

@@ -242,9 +242,9 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                 forgotPasswordIntent));
 
                             break;
-                        case Enums.MessageSource.OnLoginSucced:
-                            var isRememberUser = intent.TryGetValue<bool>(Enums.FieldName.RememberUser, false);
-                            var currOperator = intent.TryGetValue<OpOperator>(Enums.FieldName.CurrOperator, false);
+                        case Enums.MessageSource.LoginPage:
+                            var isRememberUser = intent.TryGetValue<bool>(Enums.FieldName.FirstAction, false);
+                            var currOperator = intent.TryGetValue<OpOperator>(Enums.FieldName.LoggedOperator, false);
 
                             // The dashboard opens only when isRememberUser is true and an operator
                             // is present. Otherwise the message is ignored and the login page

@@ -530,13 +530,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
 
         /// <summary>
         /// The page does not log out by itself. It asks the main application to do it with an
-        /// Intent carrying LogOut = true.
+        /// Intent carrying AutomatedDisconnection = true.
         /// </summary>
         public void Logout()
         {
             Intent intent = new Intent();
-            intent.AddValue(FieldName.LogOut, true);
-            SendMessage(MessageSource.MainApplication, intent);
+            intent.AddValue(FieldName.AutomatedDisconnection, true);
+            SendMessage(MessageSource.OnLoginPage, intent);
         }
 
         /// <summary>
