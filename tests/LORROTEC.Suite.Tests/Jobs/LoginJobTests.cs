@@ -1,0 +1,178 @@
+// Jobs J1 (log in), J2 (remembered login), J4 (about) and J8 (log out), run as a user runs them: the
+// app on the stand-in Android screen (stubs/AndroidHost, a child process fed with screen commands)
+// against the replacement DBCollector server (ServerFixture) and its example seed.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace LORROTEC.Suite.Tests.Jobs
+{
+    public class LoginJobTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server;
+
+        public LoginJobTests(ServerFixture server) => this.server = server;
+
+        [Fact]
+        public void J1_each_operator_logs_in_and_bad_input_is_refused()
+        {
+            using var app = new Screen(server, NewDevice());
+            app.Tap("[Login]");
+            app.WaitFor("Login or password empty");
+            app.Send("answer OK");
+            app.Type("(Username)", "jan.kowalski");
+            app.Type("(Password)", "wrong");
+            app.Tap("[Login]");
+            app.WaitFor("Invalid login or password");
+            app.Send("answer OK");
+            app.Type("(Password)", "tech123");
+            app.Tap("[Login]");
+            app.WaitFor("[MainView]");
+
+            using var second = new Screen(server, NewDevice());
+            second.Type("(Username)", "anna.nowak");
+            second.Type("(Password)", "field456");
+            second.Tap("[Login]");
+            second.WaitFor("[MainView]");
+        }
+
+        [Fact]
+        public void J2_with_the_switch_on_a_restart_logs_in_without_typing()
+        {
+            string device = NewDevice();
+            using (var app = new Screen(server, device))
+            {
+                app.Type("(Username)", "jan.kowalski");
+                app.Type("(Password)", "tech123");
+                app.Tap("switch");
+                app.Tap("[Login]");
+                app.WaitFor("[MainView]");
+            }
+            using var again = new Screen(server, device);
+            again.WaitFor("[MainView]");
+        }
+
+        [Fact]
+        public void J4_about_shows_the_version()
+        {
+            using var app = new Screen(server, NewDevice());
+            app.Tap("[About]");
+            app.WaitFor("version 1.0");
+        }
+
+        [Fact]
+        public void J8_log_out_returns_to_the_login_page_and_forgets_the_login()
+        {
+            string device = NewDevice();
+            using (var app = new Screen(server, device))
+            {
+                app.Type("(Username)", "jan.kowalski");
+                app.Type("(Password)", "tech123");
+                app.Tap("switch");
+                app.Tap("[Login]");
+                app.WaitFor("[MainView]");
+                app.Send("back");
+                app.WaitFor("Log out");
+                app.Send("answer Yes");
+                app.WaitFor("[LoginPage]");
+            }
+            using var again = new Screen(server, device);
+            again.WaitFor("[LoginPage]");
+            Thread.Sleep(TimeSpan.FromSeconds(5));
+            Assert.DoesNotContain("[MainView]", again.Output);
+        }
+
+        private static string NewDevice() => Directory.CreateTempSubdirectory("lorrotec-j14-").FullName;
+
+        /// <summary>The app on the console screen, in its own home folder (its local database and saved login).</summary>
+        private sealed class Screen : IDisposable
+        {
+            private readonly Process process;
+            private readonly StringBuilder output = new StringBuilder();
+            private int mark;
+
+            public Screen(ServerFixture server, string home)
+            {
+                string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
+                var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+                {
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                    UseShellExecute = false,
+                    WorkingDirectory = home,
+                };
+                start.ArgumentList.Add(dll);
+                start.Environment["HOME"] = home;
+                start.Environment["LORROTEC_DBCOLLECTOR_URL"] = server.DBCollectorUrl;
+                process = Process.Start(start);
+                process.ErrorDataReceived += (s, e) => { };
+                process.BeginErrorReadLine();
+                process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+                process.BeginOutputReadLine();
+                WaitFor("[LoginPage]");
+            }
+
+            public string Output { get { lock (output) return output.ToString(); } }
+
+            public void Send(string command)
+            {
+                mark = Output.Length;
+                process.StandardInput.WriteLine(command);
+                process.StandardInput.Flush();
+            }
+
+            /// <summary>Waits until text shows after the last command sent.</summary>
+            public void WaitFor(string text)
+            {
+                var until = DateTime.UtcNow.AddSeconds(90);
+                while (!Output.Substring(mark).Contains(text))
+                {
+                    Assert.True(DateTime.UtcNow < until, "not seen: " + text + "\n" + Output.Substring(mark));
+                    Assert.False(process.HasExited, "the app ended\n" + Output);
+                    Thread.Sleep(200);
+                }
+            }
+
+            /// <summary>The number of the line of the screen shown last that holds text.</summary>
+            private int Line(string text)
+            {
+                string all = Output;
+                string screen = all.Substring(all.LastIndexOf("=== "));
+                string line = screen.Split('\n').First(l => l.Contains(text) && char.IsDigit(l.TrimStart().FirstOrDefault()));
+                return int.Parse(line.Trim().Split(' ')[0]);
+            }
+
+            public void Tap(string text) { Send("tap " + Line(text)); Settle(); }
+
+            public void Type(string text, string value) { Send("type " + Line(text) + " " + value); Settle(); }
+
+            private void Settle()
+            {
+                var until = DateTime.UtcNow.AddSeconds(30);
+                while (!Output.Substring(mark).Contains("===") && DateTime.UtcNow < until)
+                    Thread.Sleep(100);
+            }
+
+            public void Dispose()
+            {
+                try
+                {
+                    if (!process.HasExited)
+                    {
+                        process.StandardInput.WriteLine("quit");
+                        if (!process.WaitForExit(10000))
+                            process.Kill(true);
+                    }
+                }
+                catch (InvalidOperationException) { }
+                process.Dispose();
+            }
+        }
+    }
+}
