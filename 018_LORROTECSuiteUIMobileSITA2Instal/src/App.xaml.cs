@@ -366,7 +366,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                                                 {
                                                                     1
                                                                 }))));
-                                    locationRefillListIntent.AddValue(Enums.FieldName.LocationRequestedCount,
+                                    locationRefillListIntent.AddValue(Enums.FieldName.LocationListCount,
                                     requestedLocationTypes);
 
                                     var plugin = _dllLoadedList[MobilePlugin.LocationList];

@@ -142,7 +142,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
     /// Cached after the first non-null lookup; a session added to the intent later is not picked up
     /// once cached.
     /// </summary>
-    private UserSession UserSession => _userSession ?? (_userSession = WizardIntent.TryGetValue<UserSession>(FieldName.UserSesson));
+    private UserSession UserSession => _userSession ?? (_userSession = WizardIntent.TryGetValue<UserSession>(FieldName.UserSession));
 
     public Main()
     {
@@ -197,7 +197,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
       if (nextStep < (int)Step.LocationList || (nextStep == (int)Step.ReturnToMenu) || (isMoveBack && nextStep == (int)Step.LocationList && LocationListCount == 1))
       {
         var intent = new Intent();
-        intent.AddValue(FieldName.BackToMainForm, true);
+        intent.AddValue(FieldName.GoMenu, true);
         SendMessage(MessageSource.Wizard, intent);
       }
       else
@@ -396,7 +396,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
         Intent NewIntent = new Intent();
         NewIntent.AddIntent(WizardIntent, false);
         var preSelectedLocation = WizardIntent.TryGetValue<OpLocation>(FieldName.PreSelectedLocation);
-        NewIntent.AddValue(FieldName.PreSelectedLocation, preSelectedLocation);
+        NewIntent.AddValue(FieldName.SELECTED_LOCATION, preSelectedLocation);
         // The count is passed on only when exactly one site exists, letting the details page know
         // the list was skipped.
         if(LocationListCount != 1)

@@ -79,7 +79,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 return true;
             }
 
-            Intent.AddValue(FieldName.DoBack, true);
+            Intent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.StartActivity, Intent, "MainApp");
             return true;
         }
@@ -103,7 +103,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
         private void bBack_Click(object sender, EventArgs args)
         {
-            Intent.AddValue(FieldName.DoBack, true);
+            Intent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.StartActivity, Intent, "MainApp");
         }
 

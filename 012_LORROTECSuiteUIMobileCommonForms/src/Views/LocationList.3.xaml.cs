@@ -48,7 +48,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             // receiver to refresh. Back is set to true so that MainApp treats this message as
             // navigation back.
             Intent.DeleteValue(FieldName.RefreshCurrentContainer);
-            Intent.AddValue(FieldName.Back, true);
+            Intent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.NetworkRestored, Intent, "MainApp");
 
             // Returning true consumes the hardware Back in both cases, so MainApp does all the
@@ -308,10 +308,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     return;
                 }
 
-                Intent.AddValue(FieldName.Location, selection.BaseLocation);
+                Intent.AddValue(FieldName.PreSelectedLocation, selection.BaseLocation);
                 Intent.AddValue(FieldName.RefreshMap, false);
                 Intent.AddValue(FieldName.RefreshCurrentContainer, true);
-                Intent.AddValue(FieldName.Back, false);
+                Intent.AddValue(FieldName.MoveNext, true);
 
                 SendMessage(MessageSource.NetworkRestored, Intent, "MainApp");
 

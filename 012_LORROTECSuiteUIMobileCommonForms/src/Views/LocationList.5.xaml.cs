@@ -44,10 +44,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                 // The intent carries the picked location and flags for the details screen; all
                 // four values must be set before SendMessage sends it.
-                Intent.AddValue(FieldName.TypeValue, selectedLocation.BaseLocation);
+                Intent.AddValue(FieldName.PreSelectedLocation, selectedLocation.BaseLocation);
                 Intent.AddValue(FieldName.FlowTypeValue, false);
                 Intent.AddValue(FieldName.UpdateDataValue, true);
                 Intent.AddValue(FieldName.NoSnackbarErrorValue, false);
+                Intent.AddValue(FieldName.MoveNext, true);
                 SendMessage(MessageSource.LocationDetails, Intent, "MainApp");
                 // Clearing the selection after sending lets the same row be tapped again to reopen
                 // its details.
