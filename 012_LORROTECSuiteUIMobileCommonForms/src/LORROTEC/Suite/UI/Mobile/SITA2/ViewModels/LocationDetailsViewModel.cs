@@ -41,25 +41,25 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2.ViewModels
             UserSession = session;
             Location = location;
             MeterTypeClass = (MeterTypeClass)Location.GetDynamicValue<int>(
-                    UserSession.ActiveViewDefinitions[ReferenceType.OpLocation]
+                    UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , 10025L);
 
             HasMeters = Location.GetDynamicValue<int>(
-                    UserSession.ActiveViewDefinitions[ReferenceType.OpLocation]
+                    UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , 10003L) != 0;
             MeterCount = Location.GetDynamicValue<int>(
-                    UserSession.ActiveViewDefinitions[ReferenceType.OpLocation]
+                    UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , 10193L);
 
             // The tank check reads meter slot 1 and falls back to slot 2 only when slot 1 is not a
             // tank, so a tank in either of the first two slots counts as installed.
             var FirstMeter = Location.GetDynamicValue<long>(
-                    UserSession.ActiveViewDefinitions[ReferenceType.OpLocation]
+                    UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , "MET" + 1 + "_" + 10018L + "_" + 0);
             if(FirstMeter != (int)MeterType.Tank)
             {
                 FirstMeter = Location.GetDynamicValue<long>(
-                    UserSession.ActiveViewDefinitions[ReferenceType.OpLocation]
+                    UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , "MET" + 2 + "_" + 10018L + "_" + 0);
             }
             HasInstallationTank = FirstMeter == (int)MeterType.Tank;
