@@ -335,7 +335,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 {
                     Margin = new Thickness(10, -10, 10, 0),
                     HorizontalOptions = LayoutOptions.CenterAndExpand,
-                    HeightRequest = (double)FindResource("ButtonCallendarSize"),
+                    HeightRequest = (OnPlatform<double>)FindResource("ButtonCallendarSize"),
                     Image = image,
                     BorderColor = Color.Transparent,
                     BackgroundColor = Color.Transparent
