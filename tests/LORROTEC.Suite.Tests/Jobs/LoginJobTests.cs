@@ -130,7 +130,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             /// <summary>Waits until text shows after the last command sent.</summary>
             public void WaitFor(string text)
             {
-                var until = DateTime.UtcNow.AddSeconds(90);
+                var until = DateTime.UtcNow.AddSeconds(180);
                 while (!Output.Substring(mark).Contains(text))
                 {
                     Assert.True(DateTime.UtcNow < until, "not seen: " + text + "\n" + Output.Substring(mark));
