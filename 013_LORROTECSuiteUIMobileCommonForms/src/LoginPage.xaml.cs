@@ -198,7 +198,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
 			MobileLogger.Log(EventID.Login.EnterFunction);
 
 			var replaceIntent = new Intent();
-			replaceIntent.AddValue(FieldName.ReferenceType, ReferenceType.Parameters);
+			replaceIntent.AddValue(FieldName.RegisterReferenceType, ReferenceType.Parameters);
 			replaceIntent.AddIntent(Intent, false);
 
 			await Navigation.PushAsync(new RegisterPage(replaceIntent), true);

@@ -62,8 +62,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
             // The remove icon and reference type are read here from the intent, before any rows
             // are built. Rows built before this point get no placeholder or icon.
             PageBackground.Source = StyleManager.GetImageSource("login.png", ResourceType.Image, true);
-            CompanyLogo.Source = Intent.TryGetValue<ImageSource>(FieldName.CompanyLogo);
-            RemoveElementIcon = Intent.TryGetValue<ImageSource>(FieldName.RemoveElementIcon);
+            CompanyLogo.Source = Intent.TryGetValue<ImageSource>(FieldName.LogoImage);
+            RemoveElementIcon = Intent.TryGetValue<ImageSource>(FieldName.DeleteImage);
             RegisterReferenceType = Intent.TryGetValue<ReferenceType>(FieldName.RegisterReferenceType);
             if (RegisterReferenceType == ReferenceType.Device)
             {

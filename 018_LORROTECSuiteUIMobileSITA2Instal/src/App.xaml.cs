@@ -232,11 +232,14 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                             EVAService.RunEVAService(_UserSession, true, false);
 
                             break;
+                        case Enums.MessageSource.ROUTE_TO_RESET_PASSWORD_VIEW:
                         case Enums.MessageSource.OnPasswordReset:
                             var email = intent.TryGetValue<string>(Enums.FieldName.Email, false);
                             Intent forgotPasswordIntent = new Intent();
                             forgotPasswordIntent.AddValue(Enums.FieldName.UserSession, _UserSession);
                             forgotPasswordIntent.AddValue(Enums.FieldName.Email, email);
+                            // The reset link's token (MainActivity.OnPostResume) opens the page in its new-password mode.
+                            forgotPasswordIntent.AddValue(Enums.FieldName.ChangePasswordParams, intent.TryGetValue<string>(Enums.FieldName.RESET_PASSWORD_TOKEN, false));
 
                             await MainPage.Navigation.PushAsync(new Common.Forms.Login.Views.ChangePasswordPage(
                                 forgotPasswordIntent));
