@@ -390,7 +390,18 @@ namespace AndroidHost
             Size screen = Device.Info.ScaledScreenSize;
             if (top.Bounds.Size != screen)
                 top.Layout(new Rectangle(Point.Zero, screen));
+            // The platform tells a page when it comes on view and when it leaves it (OnAppearing,
+            // OnDisappearing), as Android's page renderers do; pages load their resources then.
+            Page visible = Visible(top);
+            if (visible != onView)
+            {
+                onView?.SendDisappearing();
+                onView = visible;
+                visible.SendAppearing();
+            }
         }
+
+        private static Page onView;
 
         private static void MarkShown(Element element)
         {
