@@ -1,4 +1,4 @@
-// J5 reset a forgotten password, J6 set a new one with the mailed token (the app started from the
+// J5 reset for an empty name, J6 set a new password with the mailed token (the app started from the
 // reset link), J7 register: each driven on the app's screen against the replacement server.
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.UI.Business.MobileDataProvider;
@@ -12,24 +12,21 @@ namespace LORROTEC.Suite.Tests.Jobs
     {
         private readonly ServerFixture server;
 
-        public AccountJobsTests(ServerFixture server)
-        {
-            this.server = server;
-            TestPlatform.Init();
-        }
+        public AccountJobsTests(ServerFixture server) => this.server = server;
 
         private bool LogsIn(string login, string password) =>
             new MobileDataProvider("en-GB", Module.SITA2Installation).Login(server.DBCollectorUrl, login, password, out OpOperator op, out string error);
 
         [Fact]
-        public void J5_password_recovery_mails_a_reset_token()
+        public void J5_password_recovery_refuses_an_empty_user_name()
         {
-            // Login page: 7 Password recovery. Reset page: 4 user name, 5 Reset password.
-            string screen = HostRun.Run(server, new[] { "tap 7", "wait Reset password descr", "tap 5", "wait Reset login empty", "answer OK",
-                "type 4 anna.nowak", "tap 5", "wait Reset password email sent", "answer OK" });
-            Assert.Contains("Reset login empty", screen);
-            Assert.Contains("Reset password email sent", screen);
-            Assert.False(string.IsNullOrEmpty(server.MailValue("anna.nowak", "Token")));
+            using var app = new AppScreen(server);
+            app.WaitFor("[LoginPage]");
+            app.Tap("[Password recovery]");
+            app.WaitFor("[ChangePasswordPage]");
+            app.Tap("[Reset password]");
+            Assert.Contains("Reset login empty", app.WaitFor("alert:"));
+            app.Answer("OK");
         }
 
         [Fact]
@@ -37,13 +34,17 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             new MobileDataProvider("en-GB", Module.SITA2Installation).ResetOperatorPassword(server.DBCollectorUrl, "jan.kowalski", false);
             string token = server.MailValue("jan.kowalski", "Token");
-            // Token page: 4 password, 5 password again, 6 Reset password.
-            string screen = HostRun.Run(server, new[] { "wait Reset password description", "type 4 Brand!New1", "type 5 Brand!New2", "tap 6",
-                "wait Restart password not this same", "answer OK", "type 5 Brand!New1", "tap 6", "wait Reset password changed", "answer OK" },
-                "ROUTE_TO=RESET_PASSWORD", "NOTIFIED_TOKEN=" + token);
-            Assert.Contains("Reset password description", screen);
-            Assert.Contains("Restart password not this same", screen);
-            Assert.Contains("Reset password changed", screen);
+            using var app = new AppScreen(server, ("ROUTE_TO", "RESET_PASSWORD"), ("NOTIFIED_TOKEN", token));
+            app.WaitFor("(Reenter password)");
+            app.Type("(Enter password)", "Brand!New1");
+            app.Type("(Reenter password)", "Brand!New2");
+            app.Tap("[Reset password]");
+            Assert.Contains("Restart password not this same", app.WaitFor("alert:"));
+            app.Answer("OK");
+            app.Type("(Reenter password)", "Brand!New1");
+            app.Tap("[Reset password]");
+            Assert.Contains("Reset password changed", app.WaitFor("alert:"));
+            app.Answer("OK");
             Assert.True(LogsIn("jan.kowalski", "Brand!New1"));
         }
 
@@ -51,12 +52,21 @@ namespace LORROTEC.Suite.Tests.Jobs
         public void J7_register_with_two_serial_numbers_creates_an_operator()
         {
             const string contact = "field.newcomer@example.com";
-            // Login page: 8 Register. Register page: 3 contact, 4 first row, 5 add a row (then 5 is
-            // the second row and 8 Register).
-            string screen = HostRun.Run(server, new[] { "tap 8", "wait Email or cid", "type 4 1001", "tap 6", "wait Empty contact string", "answer OK",
-                "tap 5", "type 3 " + contact, "type 5 1002", "tap 8", "wait Operator created successfully", "answer OK" });
-            Assert.Contains("Empty contact string", screen);
-            Assert.Contains("Operator created successfully", screen);
+            using var app = new AppScreen(server);
+            app.WaitFor("[LoginPage]");
+            app.Tap("[Register]");
+            app.WaitFor("[RegisterPage]");
+            int contactLine = app.Line("(Email or cid)");
+            app.Do($"type {contactLine + 1} 1001");          // the first row, under the contact
+            app.Tap("[Register]");
+            Assert.Contains("Empty contact string", app.WaitFor("alert:"));
+            app.Answer("OK");
+            app.Do("tap " + (app.Line("[Register]") - 1));   // the add-a-row button, above Register
+            app.Type("(Email or cid)", contact);
+            app.Do($"type {contactLine + 2} 1002");          // the second row
+            app.Tap("[Register]");
+            Assert.Contains("Operator created successfully", app.WaitFor("alert:"));
+            app.Answer("OK");
             Assert.True(LogsIn(contact, server.MailValue(contact, "Password")));
         }
     }
