@@ -33,7 +33,10 @@ namespace AndroidHost
             var screen = new ConsoleScreen(Console.In, Console.Out);
             screen.Closed += (sender, e) => Environment.Exit(0);
             Console.SetOut(Console.Error);
-            return screen.Run(() => new MainActivity(), intent);
+            // Quitting ends the process, as Android does with an app's process: the app's background
+            // service thread (019 ServiceBackGround) would otherwise keep it alive.
+            Environment.Exit(screen.Run(() => new MainActivity(), intent));
+            return 0;
         }
     }
 }

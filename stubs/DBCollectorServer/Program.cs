@@ -68,6 +68,20 @@ namespace DBCollectorServer
                 ctx.Response.ContentType = "application/json; charset=utf-8";
                 await ctx.Response.WriteAsync(reply.ToString(Formatting.None));
             });
+            // A command for an operator's phone (CommandExecute of the app): an ACTION row (SERIAL_NBR =
+            // the operator's, ...) with its DataList (ACTION_IMREVA_COMMAND row), as an administrator
+            // sets it up; replies the stored action.
+            app.MapPost("/actions", async (HttpContext ctx) =>
+            {
+                using var reader = new StreamReader(ctx.Request.Body, Encoding.UTF8);
+                var reply = server.AddAction(JObject.Parse(await reader.ReadToEndAsync()));
+                ctx.Response.ContentType = "application/json; charset=utf-8";
+                await ctx.Response.WriteAsync(reply.ToString(Formatting.None));
+            });
+            // Reading back what the app sent (tests, by hand): issues with their files, actions, ...
+            // (SRV_OBJECT of that kind) and the rows of a table.
+            app.MapGet("/objects/{kind}", (string kind) => Results.Text(server.Objects(kind).ToString(Formatting.None), "application/json"));
+            app.MapGet("/rows/{table}", (string table) => Results.Text(server.Rows(table).ToString(Formatting.None), "application/json"));
             app.MapPost("/{**path}", async (HttpContext ctx) =>
             {
                 var method = ctx.Request.Path.Value.TrimEnd('/').Split('/').Last();
@@ -154,6 +168,8 @@ namespace DBCollectorServer
                 { "OpxSaveIssue", SaveIssue },
                 { "OpxSaveIssueAttachment", SaveIssueAttachment },
                 { "OpxSaveAction", SaveAction },
+                { "GetActionFilter", ActionFilter },
+                { "OpxGetAction", c => ActionJson(c.Req.Value<long>("IdAction")) },
                 { "SaveDataArchDW", SaveDataArch },
                 { "OpxSaveTask", SaveTask },
                 { "OpxChangeTaskStatus", ChangeTaskStatus },
@@ -885,6 +901,63 @@ namespace DBCollectorServer
             store.Db.Update(o);
             file.Remove("FILE_BYTES");
             return file;
+        }
+
+        /// <summary>Saved objects of one kind (ISSUE, FILE, ACTION, ...), each with its JSON as sent.</summary>
+        public JArray Objects(string kind)
+        {
+            lock (gate)
+                return new JArray(store.Db.Query<SrvObject>("SELECT * FROM SRV_OBJECT WHERE Kind = ? ORDER BY Id", kind)
+                    .Select(o => new JObject { ["Id"] = o.Id, ["IdParent"] = o.IdParent, ["IdOperator"] = o.IdOperator, ["Json"] = o.Json == null ? null : JObject.Parse(o.Json) }));
+        }
+
+        public JArray Rows(string table)
+        {
+            lock (gate)
+                return new JArray(store.Rows(table));
+        }
+
+        public JToken AddAction(JObject action)
+        {
+            lock (gate)
+            {
+                long id = NewIdIfNone(action, "ACTION", "ID_ACTION");
+                Default(action, "CREATION_DATE", DateTime.UtcNow.ToString(Store.DateFormat));
+                store.Put("ACTION", action);
+                var o = new SrvObject { Kind = "ACTION", IdParent = id, IdOperator = action.Value<int?>("ID_OPERATOR"), Created = DateTime.UtcNow, Json = action.ToString(Formatting.None) };
+                store.Db.Insert(o);
+                return ActionJson(id);
+            }
+        }
+
+        /// <summary>
+        /// GetActionFilter: the ACTION rows matching every array given (an absent or null array does
+        /// not filter).
+        /// </summary>
+        private JToken ActionFilter(Call c)
+        {
+            var where = new List<string> { "1 = 1" };
+            var args = new List<object>();
+            foreach (var (param, column) in new[] { ("IdAction", "ID_ACTION"), ("SerialNbr", "SERIAL_NBR"), ("IdMeter", "ID_METER"), ("IdLocation", "ID_LOCATION"),
+                ("IdActionType", "ID_ACTION_TYPE"), ("IdActionStatus", "ID_ACTION_STATUS"), ("IdModule", "ID_MODULE"), ("IdOperator", "ID_OPERATOR") })
+            {
+                var ids = Ids(c.Req[param]);
+                if (ids == null) continue;
+                where.Add($"{column} IN ({string.Join(", ", ids.Select(_ => "?"))})");
+                args.AddRange(ids.Cast<object>());
+            }
+            return new JArray(store.Rows("ACTION", string.Join(" AND ", where) + " ORDER BY ID_ACTION", args.ToArray()));
+        }
+
+        /// <summary>OpxGetAction: the action as last saved (with its data rows), or its ACTION row.</summary>
+        private JToken ActionJson(long idAction)
+        {
+            var row = store.Row("ACTION", "ID_ACTION = ?", idAction);
+            if (row == null) return null;
+            var saved = store.Db.Query<SrvObject>("SELECT * FROM SRV_OBJECT WHERE Kind = ? AND IdParent = ?", "ACTION", idAction).FirstOrDefault();
+            var action = saved?.Json == null ? new JObject() : JObject.Parse(saved.Json);
+            action.Merge(row);
+            return action;
         }
 
         private JToken SaveAction(Call c)

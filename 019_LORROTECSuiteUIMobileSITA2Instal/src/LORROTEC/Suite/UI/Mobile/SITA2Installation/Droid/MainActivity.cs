@@ -53,6 +53,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid
             DependencyService.Register<BarcodeScanner>();
             DependencyService.Register<ImageResizer>();
             DependencyService.Register<ScreenshotManager>();
+            // The screenshot of a reported exception (ServiceQueue.Add) is taken of this activity's window.
+            ScreenshotManager.Activity = this;
             DependencyService.Register<ServiceBackGround>();
             DependencyService.Register<SaveFile>();
             DependencyService.Register<LocationManager>();
