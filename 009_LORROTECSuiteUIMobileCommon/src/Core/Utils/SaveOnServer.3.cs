@@ -253,16 +253,15 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         }
 
         /// <summary>
-        /// Same steps as SaveActionIssueAttachment without the final action update: the action is
-        /// required only for its id in the file name, and is never saved.
+        /// Same steps as SaveActionIssueAttachment without the final action update: the action, when
+        /// there is one, only gives its id to the file name, and is never saved.
         /// </summary>
         public static async Task<(bool, Exception, object)> SaveIssueAttachment(UserSession userSession, IssueAttachment issueAttachment)
         {
             try
             {
                 MobileLogger.Log(EventID.Forms.ServiceEVA.RunMethod, MobileLogger.Params("SaveIssueAttachment"));
-                if (issueAttachment.Action == null
-                    || issueAttachment.File == null
+                if (issueAttachment.File == null
                     || issueAttachment.Issue == null)
                 {
                     MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithoutSucces);
@@ -279,7 +278,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                 }
 
                 issueAttachment.Issue.IdIssue = idIssue;
-                issueAttachment.File.PhysicalFileName = $@"ID_ACTION_{issueAttachment.Action.IdAction}_ID_ISSUE_{idIssue}.zip";
+                issueAttachment.File.PhysicalFileName = issueAttachment.Action == null ? $@"ID_ISSUE_{idIssue}.txt" : $@"ID_ACTION_{issueAttachment.Action.IdAction}_ID_ISSUE_{idIssue}.zip";
                 var result = userSession.MobileDataProvider.SaveIssueAttachment(issueAttachment.Issue, issueAttachment.File);
 
                 if (result == null)
