@@ -1,0 +1,204 @@
+// Jobs J10b (the dashboard's upload button opens the uploading list, which sends the queued items),
+// J27 (the background sync service, EVAService on 019 ServiceBackGround's thread) and J28 (a caught
+// exception reported as an issue), run on the stand-in Android screen against a replacement
+// DBCollector server this class starts and stops itself (a server outage), on a fixed port and store.
+// Items an operator left queued (e.g. offline) are put into the app's local queue (QUEUE_LIST of its
+// database, as the app's own QueueElement writes them) while the app is not running.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using LORROTEC.Suite.UI.Business.Objects.CORE;
+using LORROTEC.Suite.UI.Business.Objects.Custom;
+using LORROTEC.Suite.UI.Mobile.Common.Core.Models.Queue_Models;
+using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
+using Newtonsoft.Json.Linq;
+using SQLite;
+using Xunit;
+using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
+
+namespace LORROTEC.Suite.Tests.Jobs
+{
+    public class SyncJobTests : IDisposable
+    {
+        /// <summary>The DBCollector stand-in as its own process, stopped and started again on one port and store.</summary>
+        private sealed class Server : IDisposable
+        {
+            private readonly string folder = Directory.CreateTempSubdirectory("lorrotec-sync-server-").FullName;
+            private readonly int port;
+            private Process process;
+
+            public Server()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Start();
+            }
+
+            public string BaseUrl => "http://127.0.0.1:" + port;
+
+            public void Start()
+            {
+                string dll = typeof(Server).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "DBCollectorServer").Value;
+                var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+                {
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                    UseShellExecute = false,
+                    WorkingDirectory = folder,
+                };
+                foreach (string arg in new[] { dll, "--port", port.ToString(), "--store", Path.Combine(folder, "store.db3"), "--files", Path.Combine(folder, "files") })
+                    start.ArgumentList.Add(arg);
+                process = Process.Start(start);
+                process.ErrorDataReceived += (s, e) => { };
+                process.BeginErrorReadLine();
+                process.OutputDataReceived += (s, e) => { };
+                process.BeginOutputReadLine();
+                var until = DateTime.UtcNow.AddSeconds(60);
+                while (true)
+                {
+                    try
+                    {
+                        Get("rows/OPERATOR");
+                        return;
+                    }
+                    catch (HttpRequestException) when (DateTime.UtcNow < until && !process.HasExited)
+                    {
+                        Thread.Sleep(250);
+                    }
+                }
+            }
+
+            public void Stop()
+            {
+                if (process == null)
+                    return;
+                if (!process.HasExited)
+                {
+                    process.Kill(true);
+                    process.WaitForExit(10000);
+                }
+                process.Dispose();
+                process = null;
+            }
+
+            public JArray Get(string path)
+            {
+                using var http = new HttpClient();
+                return JArray.Parse(http.GetStringAsync(BaseUrl + "/" + path).GetAwaiter().GetResult());
+            }
+
+            public void Dispose() => Stop();
+        }
+
+        private readonly Server server = new Server();
+        private readonly string home = Directory.CreateTempSubdirectory("lorrotec-sync-").FullName;
+
+        public void Dispose() => server.Dispose();
+
+        private string DBCollectorUrl => server.BaseUrl + "/DBCollectorService/DBCollector.svc";
+
+        private string Database => Path.Combine(home, "Documents", "LORROTEC ELISE", "DB", "imreva.db3");
+
+        private Screen LoggedIn()
+        {
+            var app = new Screen(DBCollectorUrl, home);
+            app.Type("(Username)", "jan.kowalski");
+            app.Type("(Password)", "tech123");
+            app.Tap("[Login]");
+            app.WaitFor("[MainView]");
+            app.WaitFor("Data to send");
+            return app;
+        }
+
+        /// <summary>
+        /// Jan's database on the phone (a first login), with these items then left in its queue; the
+        /// first is a status change of a task the server does not have, already refused in 4 passes.
+        /// </summary>
+        private void Queued(params QueueElement[] items)
+        {
+            using (LoggedIn()) { }
+            using var db = new SQLiteConnection(Database, false);
+            var refused = new QueueElement(new TaskStatusChange(999, 12)) { DESCRIPTION = "Status of a deleted task", SENT_ATTEMPT_COUNT = 8 };
+            int id = 0;
+            foreach (QueueElement item in new[] { refused }.Concat(items))
+            {
+                item.ID_OBJECT = id++;
+                item.ID_OPERATOR = 1;
+                db.Insert(new QUEUE_LIST
+                {
+                    ID_OBJECT = item.ID_OBJECT, JOBJECT = item.JOBJECT, ID_OPERATOR = item.ID_OPERATOR, SENT_ATTEMPT_COUNT = item.SENT_ATTEMPT_COUNT,
+                    DESCRIPTION = item.DESCRIPTION, CREATION_DATE = item.CREATION_DATE,
+                });
+            }
+        }
+
+        private int QueuedLocally()
+        {
+            using var db = new SQLiteConnection(Database, false);
+            return db.Table<QUEUE_LIST>().Count();
+        }
+
+        /// <summary>The problem report of the refused item: an issue with the item's JSON attached.</summary>
+        private void AssertRefusedItemReported()
+        {
+            var issue = server.Get("objects/ISSUE").Single(i => (string)i["Json"]["SHORT_DESCR"] == "Status of a deleted task");
+            var file = server.Get("objects/FILE").Single(f => (long?)f["IdParent"] == (long)issue["Id"]);
+            Assert.Contains("\"idTask\":999", System.Text.Encoding.ASCII.GetString(Convert.FromBase64String((string)file["Json"]["FILE_BYTES"])));
+        }
+
+        private int TaskStatus(long idTask) => (int)server.Get("rows/TASK").Single(t => (long)t["ID_TASK"] == idTask)["ID_TASK_STATUS"];
+
+        [Fact]
+        public void J10b_upload_button_opens_the_uploading_list_which_sends_the_queued_items()
+        {
+            Queued(new QueueElement(new TaskStatusChange(1, 12)) { DESCRIPTION = "Status of task 1" });
+            using var app = LoggedIn();
+            // The pass at login is held up by the refused item (two tries, 10 s apart), so the items
+            // stay queued and the upload button (the picture after the tiles) is shown.
+            Thread.Sleep(15000);
+            string dashboard = app.Output.Substring(app.Output.LastIndexOf("=== [MainView]"));
+            string upload = dashboard.Split('\n').SkipWhile(l => !l.Contains("Data to send")).Last(l => l.Contains("image    (picture)"));
+            app.Send("tap " + upload.Trim().Split(' ')[0]);
+            app.WaitFor("[UploadingList]");
+            app.WaitFor("Status of task 1");
+            app.WaitFor("No data to display");
+            Assert.Equal(12, TaskStatus(1));
+            AssertRefusedItemReported();
+            Assert.Equal(0, QueuedLocally());
+        }
+
+        [Fact]
+        public void J27_items_queued_while_the_server_is_down_reach_it_when_it_is_back()
+        {
+            var latch = new OpTaskDataLatch { IdTask = 2, Timestamp = DateTime.Now, DataList = new List<OpTaskData> { new OpTaskData { IdDataType = 22632, IdTask = 2, Value = "7" } } };
+            Queued(new QueueElement(new TaskStatusChange(1, 12)) { DESCRIPTION = "Status of task 1" },
+                new QueueElement(new List<OpTaskDataLatch> { latch }) { DESCRIPTION = "Parameters of task 2" });
+            using var app = LoggedIn();
+            Thread.Sleep(15000);
+            server.Stop();
+            app.Tap("Data to send");
+            app.WaitFor("[UploadingList]");
+            app.WaitFor("Parameters of task 2");
+            app.WaitFor("[Upload files]");
+            Thread.Sleep(3000);
+            Assert.Equal(3, QueuedLocally());
+
+            server.Start();
+            app.Tap("[Upload files]");
+            app.WaitFor("No data to display");
+            Assert.Equal(12, TaskStatus(1));
+            Assert.Contains(server.Get("rows/TASK_DATA"), d => (long)d["ID_TASK"] == 2 && (long)d["ID_DATA_TYPE"] == 22632 && (string)d["VALUE"] == "7");
+            AssertRefusedItemReported();
+            Assert.Equal(0, QueuedLocally());
+        }
+    }
+}
