@@ -1,6 +1,6 @@
 // The screen of the stand-in Android, on the console. It launches an activity on the main thread,
 // prints the app's current page as numbered lines (title, labels, entries, buttons, switches, list
-// rows, images by name), and runs typed commands on it:
+// rows, images by name, charts by their points), and runs typed commands on it:
 //   tap N | type N TEXT | back | answer TEXT | wait [TEXT] | help | quit   (end of input = quit)
 // Alerts and action sheets arrive through Xamarin.Forms' own messages (Page.DisplayAlert,
 // DisplayActionSheet) and are answered here.
@@ -487,6 +487,9 @@ namespace AndroidHost
                 case WebView web:
                     Add(lines, depth, "web", web.Source is UrlWebViewSource url ? url.Url : "(page)", tap);
                     return;
+                case Syncfusion.SfChart.XForms.SfChart chart:
+                    Add(lines, depth, "chart", string.Join(" | ", chart.Series.Select(series => (series.ItemsSource?.Cast<object>().Count() ?? 0) + " points")));
+                    return;
                 case ListView list:
                     WalkList(list, depth, lines);
                     return;
@@ -499,8 +502,9 @@ namespace AndroidHost
             if (source != null)
             {
                 string name = Name((ImageSource)source.GetValue(element));
+                // An image without a picture is named by its StyleId (a page's bottom buttons: their index).
                 if (name != null || tap != null)
-                    Add(lines, depth, "image", name ?? "(none)", tap);
+                    Add(lines, depth, "image", name ?? "(none)" + (element.StyleId != null ? " #" + element.StyleId : ""), tap);
                 return;
             }
 
@@ -638,7 +642,11 @@ namespace AndroidHost
                 if (items is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None)
                     tap = () => Select(selectable, item);
                 else if (items is CarouselView swiped)
-                    tap = () => swiped.CurrentItem = item;
+                {
+                    // A swipe moves the position and then the current item, as Android's renderer does.
+                    int position = source.IndexOf(item);
+                    tap = () => { swiped.Position = position; swiped.CurrentItem = item; };
+                }
                 bool selected = items is SelectableItemsView s && (Equals(s.SelectedItem, item) || (s.SelectedItems?.Contains(item) ?? false));
                 bool current = items is CarouselView carousel && Equals(carousel.CurrentItem, item);
                 Add(lines, depth, "row", text + (selected ? " (selected)" : "") + (current ? " (current)" : ""), tap);

@@ -150,10 +150,20 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     IEnumerable<T> rows = helper.database.Query<T>(CommandText, args);
                     foreach (var condition in helper.conditions)
-                        rows = rows.Where(condition);
+                        rows = rows.Where(row => Matches(condition, row));
                     if (helper.take.HasValue)
                         rows = rows.Take(helper.take.Value);
                     return rows.Cast<TResult>().ToList();
+                }
+
+                /// <summary>
+                /// A condition that reads a null column (q.X.Value, Like on a null text) does not
+                /// match the row, as the same condition in SQL does not.
+                /// </summary>
+                private static bool Matches(Func<T, bool> condition, T row)
+                {
+                    try { return condition(row); }
+                    catch (Exception e) when (e is InvalidOperationException || e is ArgumentNullException || e is NullReferenceException) { return false; }
                 }
             }
         }
