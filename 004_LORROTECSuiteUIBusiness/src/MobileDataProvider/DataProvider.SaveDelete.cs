@@ -38,6 +38,27 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         }
 
         private static string ToSQLiteValue(object value) => value == null ? null : value.ToString();
+
+        /// <summary>
+        /// Keeps the object in its per-id dictionary; a new one (id 0) gets a local id. Returns the id.
+        /// </summary>
+        private static long KeepInDict<T>(Dictionary<long, T> dict, T toBeSaved, long id, Action<long> setId)
+        {
+            if (id == 0)
+                setId(id = NextLocalId(dict.Keys));
+            dict[id] = toBeSaved;
+            return id;
+        }
+
+        /// <summary>
+        /// Keeps an object that has no id of its own by reference in its list. Returns its position.
+        /// </summary>
+        private static long KeepInList<T>(List<T> list, T toBeSaved)
+        {
+            if (!list.Contains(toBeSaved))
+                list.Add(toBeSaved);
+            return list.IndexOf(toBeSaved);
+        }
         #endregion
 
         #region Local database
@@ -181,41 +202,17 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         #region Per-id dictionaries
         public virtual void DeleteDataFormatGroup(OpDataFormatGroup toBeDeleted) => DataFormatGroupDict.Remove(toBeDeleted.ID_DATA_FORMAT_GROUP);
 
-        public virtual long SaveConsumerData(OpConsumerData toBeSaved)
-        {
-            if (toBeSaved.ID_CONSUMER_DATA == 0)
-                toBeSaved.ID_CONSUMER_DATA = NextLocalId(ConsumerDataDict.Keys);
-            ConsumerDataDict[toBeSaved.ID_CONSUMER_DATA] = toBeSaved;
-            return toBeSaved.ID_CONSUMER_DATA;
-        }
+        public virtual long SaveConsumerData(OpConsumerData toBeSaved) => KeepInDict(ConsumerDataDict, toBeSaved, toBeSaved.ID_CONSUMER_DATA, id => toBeSaved.ID_CONSUMER_DATA = id);
 
         public virtual void DeleteConsumerData(OpConsumerData toBeDeleted) => ConsumerDataDict.Remove(toBeDeleted.ID_CONSUMER_DATA);
 
-        public virtual long SaveConsumerTypeData(OpConsumerTypeData toBeSaved)
-        {
-            if (toBeSaved.ID_CONSUMER_TYPE_DATA == 0)
-                toBeSaved.ID_CONSUMER_TYPE_DATA = NextLocalId(ConsumerTypeDataDict.Keys);
-            ConsumerTypeDataDict[toBeSaved.ID_CONSUMER_TYPE_DATA] = toBeSaved;
-            return toBeSaved.ID_CONSUMER_TYPE_DATA;
-        }
+        public virtual long SaveConsumerTypeData(OpConsumerTypeData toBeSaved) => KeepInDict(ConsumerTypeDataDict, toBeSaved, toBeSaved.ID_CONSUMER_TYPE_DATA, id => toBeSaved.ID_CONSUMER_TYPE_DATA = id);
 
-        public virtual long SaveIssueData(OpIssueData toBeSaved)
-        {
-            if (toBeSaved.ID_ISSUE_DATA == 0)
-                toBeSaved.ID_ISSUE_DATA = NextLocalId(IssueDataDict.Keys);
-            IssueDataDict[toBeSaved.ID_ISSUE_DATA] = toBeSaved;
-            return toBeSaved.ID_ISSUE_DATA;
-        }
+        public virtual long SaveIssueData(OpIssueData toBeSaved) => KeepInDict(IssueDataDict, toBeSaved, toBeSaved.ID_ISSUE_DATA, id => toBeSaved.ID_ISSUE_DATA = id);
 
         public virtual void DeleteIssueData(OpIssueData toBeDeleted) => IssueDataDict.Remove(toBeDeleted.ID_ISSUE_DATA);
 
-        public virtual long SavePackageData(OpPackageData toBeSaved)
-        {
-            if (toBeSaved.ID_PACKAGE_DATA == 0)
-                toBeSaved.ID_PACKAGE_DATA = NextLocalId(PackageDataDict.Keys);
-            PackageDataDict[toBeSaved.ID_PACKAGE_DATA] = toBeSaved;
-            return toBeSaved.ID_PACKAGE_DATA;
-        }
+        public virtual long SavePackageData(OpPackageData toBeSaved) => KeepInDict(PackageDataDict, toBeSaved, toBeSaved.ID_PACKAGE_DATA, id => toBeSaved.ID_PACKAGE_DATA = id);
 
         public virtual void DeletePackageData(OpPackageData toBeDeleted) => PackageDataDict.Remove(toBeDeleted.ID_PACKAGE_DATA);
 
@@ -224,14 +221,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// The server has no call for it, so useDBCollector is not used. Returns the position of
         /// the item in the list.
         /// </summary>
-        public virtual long SaveReportData(OpReportData toBeSaved, bool useDBCollector = false)
-        {
-            if (ReportData == null)
-                ReportData = new List<OpReportData>();
-            if (!ReportData.Contains(toBeSaved))
-                ReportData.Add(toBeSaved);
-            return ReportData.IndexOf(toBeSaved);
-        }
+        public virtual long SaveReportData(OpReportData toBeSaved, bool useDBCollector = false) => KeepInList(ReportData ??= new List<OpReportData>(), toBeSaved);
 
         public virtual void DeleteReportData(OpReportData toBeDeleted, bool useDBCollector = false) => ReportData?.Remove(toBeDeleted);
 
@@ -239,14 +229,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Route data carries no id of its own, so it is kept by reference in the RouteData list.
         /// Returns the position of the item in the list.
         /// </summary>
-        public virtual long SaveRouteData(OpRouteData toBeSaved)
-        {
-            if (RouteData == null)
-                RouteData = new List<OpRouteData>();
-            if (!RouteData.Contains(toBeSaved))
-                RouteData.Add(toBeSaved);
-            return RouteData.IndexOf(toBeSaved);
-        }
+        public virtual long SaveRouteData(OpRouteData toBeSaved) => KeepInList(RouteData ??= new List<OpRouteData>(), toBeSaved);
 
         public virtual void DeleteRouteData(OpRouteData toBeDeleted) => RouteData?.Remove(toBeDeleted);
 
@@ -254,40 +237,15 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         /// Route point data carries no id of its own, so it is kept by reference in the
         /// RoutePointData list. Returns the position of the item in the list.
         /// </summary>
-        public virtual long SaveRoutePointData(OpRoutePointData toBeSaved)
-        {
-            if (RoutePointData == null)
-                RoutePointData = new List<OpRoutePointData>();
-            if (!RoutePointData.Contains(toBeSaved))
-                RoutePointData.Add(toBeSaved);
-            return RoutePointData.IndexOf(toBeSaved);
-        }
+        public virtual long SaveRoutePointData(OpRoutePointData toBeSaved) => KeepInList(RoutePointData ??= new List<OpRoutePointData>(), toBeSaved);
 
-        public virtual long SaveSessionData(OpSessionData toBeSaved)
-        {
-            if (toBeSaved.ID_SESSION_DATA == 0)
-                toBeSaved.ID_SESSION_DATA = NextLocalId(SessionDataDict.Keys);
-            SessionDataDict[toBeSaved.ID_SESSION_DATA] = toBeSaved;
-            return toBeSaved.ID_SESSION_DATA;
-        }
+        public virtual long SaveSessionData(OpSessionData toBeSaved) => KeepInDict(SessionDataDict, toBeSaved, toBeSaved.ID_SESSION_DATA, id => toBeSaved.ID_SESSION_DATA = id);
 
         public virtual void DeleteSessionData(OpSessionData toBeDeleted) => SessionDataDict.Remove(toBeDeleted.ID_SESSION_DATA);
 
-        public virtual long SaveSystemData(OpSystemData toBeSaved)
-        {
-            if (toBeSaved.ID_SYSTEM_DATA == 0)
-                toBeSaved.ID_SYSTEM_DATA = NextLocalId(SystemDataDict.Keys);
-            SystemDataDict[toBeSaved.ID_SYSTEM_DATA] = toBeSaved;
-            return toBeSaved.ID_SYSTEM_DATA;
-        }
+        public virtual long SaveSystemData(OpSystemData toBeSaved) => KeepInDict(SystemDataDict, toBeSaved, toBeSaved.ID_SYSTEM_DATA, id => toBeSaved.ID_SYSTEM_DATA = id);
 
-        public virtual long SaveTariffData(OpTariffData toBeSaved)
-        {
-            if (toBeSaved.ID_TARIFF_DATA == 0)
-                toBeSaved.ID_TARIFF_DATA = NextLocalId(TariffDataDict.Keys);
-            TariffDataDict[toBeSaved.ID_TARIFF_DATA] = toBeSaved;
-            return toBeSaved.ID_TARIFF_DATA;
-        }
+        public virtual long SaveTariffData(OpTariffData toBeSaved) => KeepInDict(TariffDataDict, toBeSaved, toBeSaved.ID_TARIFF_DATA, id => toBeSaved.ID_TARIFF_DATA = id);
         #endregion
     }
 }
