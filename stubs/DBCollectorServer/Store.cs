@@ -346,7 +346,7 @@ namespace DBCollectorServer
 
         #region Dashboard
 
-        /// <summary>What a tile counts, from the store, for the operator.</summary>
+        /// <summary>What a tile counts, from the store, for the operator; a source it does not know is an error.</summary>
         public long TileAmount(string source, int idOperator, int idDistributor)
         {
             switch ((source ?? "").ToUpperInvariant())
@@ -363,8 +363,10 @@ namespace DBCollectorServer
                     return Db.ExecuteScalar<long>("SELECT COUNT(*) FROM DEVICE WHERE ID_DISTRIBUTOR = ?", idDistributor);
                 case "ISSUES":
                     return Db.ExecuteScalar<long>("SELECT COUNT(*) FROM SRV_OBJECT WHERE Kind = ? AND IdOperator = ?", "ISSUE", idOperator);
-                default:
+                case "":
                     return 0;
+                default:
+                    throw new InvalidOperationException("Unknown tile source " + source);
             }
         }
 

@@ -1,6 +1,6 @@
 // Jobs J10b (the dashboard's upload button opens the uploading list, which sends the queued items),
 // J27 (the background sync service, EVAService on 019 ServiceBackGround's thread) and J28 (a caught
-// exception reported as an issue), run on the stand-in Android screen against a replacement
+// exception reported as an issue with a screenshot, and logged), run on the stand-in Android screen against a replacement
 // DBCollector server this class starts and stops itself (a server outage), on a fixed port and store.
 // Items an operator left queued (e.g. offline) are put into the app's local queue (QUEUE_LIST of its
 // database, as the app's own QueueElement writes them) while the app is not running.
@@ -156,6 +156,42 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         private int TaskStatus(long idTask) => (int)server.Get("rows/TASK").Single(t => (long)t["ID_TASK"] == idTask)["ID_TASK_STATUS"];
+
+        private static void WaitUntil(Func<bool> condition, string what)
+        {
+            var until = DateTime.UtcNow.AddSeconds(90);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "not seen: " + what);
+                Thread.Sleep(500);
+            }
+        }
+
+        [Fact]
+        public void J28_an_exception_in_a_job_reaches_the_server_as_an_issue_with_a_screenshot_and_the_log()
+        {
+            // Ewa's dashboard has a tile the server cannot count: loading it fails, the dashboard
+            // reports the exception (ServiceQueue.Add) and logs her out; her next login sends it.
+            using var app = new Screen(DBCollectorUrl, home);
+            for (int login = 0; login < 2; login++)
+            {
+                app.Type("(Username)", "ewa.zielinska");
+                app.Type("(Password)", "east789");
+                app.Tap("[Login]");
+                app.WaitFor("Unexpected error occurred during connecting to server");
+                app.Send("answer OK");
+                app.WaitFor("[LoginPage]");
+            }
+            JToken issue = null;
+            WaitUntil(() => (issue = server.Get("objects/ISSUE").FirstOrDefault(i => ((string)i["Json"]["SHORT_DESCR"]).Contains("Method: OnRefresh"))) != null, "the issue");
+            Assert.Contains("Unknown tile source ALARMS_OPEN", (string)issue["Json"]["LONG_DESCR"]);
+            var screenshot = server.Get("objects/FILE").Single(f => (long?)f["IdParent"] == (long)issue["Id"]);
+            Assert.Equal($"ID_ISSUE_{issue["Id"]}.jpg", (string)screenshot["Json"]["PHYSICAL_FILE_NAME"]);
+            Assert.NotEmpty(Convert.FromBase64String((string)screenshot["Json"]["FILE_BYTES"]));
+            string log = Path.Combine(home, "sdcard", "LORROTEC ELISE", "Logs", "Logger.log");
+            using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            Assert.Contains("Unknown tile source ALARMS_OPEN", reader.ReadToEnd());
+        }
 
         [Fact]
         public void J10b_upload_button_opens_the_uploading_list_which_sends_the_queued_items()
