@@ -96,6 +96,12 @@ namespace LORROTEC.Suite.Tests.Jobs
                 return JArray.Parse(http.GetStringAsync(BaseUrl + "/" + path).GetAwaiter().GetResult());
             }
 
+            public void Post(string path, JObject body)
+            {
+                using var http = new HttpClient();
+                http.PostAsync(BaseUrl + "/" + path, new StringContent(body.ToString(), System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult().EnsureSuccessStatusCode();
+            }
+
             public void Dispose() => Stop();
         }
 
@@ -191,6 +197,28 @@ namespace LORROTEC.Suite.Tests.Jobs
             string log = Path.Combine(home, "sdcard", "LORROTEC ELISE", "Logs", "Logger.log");
             using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
             Assert.Contains("Unknown tile source ALARMS_OPEN", reader.ReadToEnd());
+        }
+
+        [Fact]
+        public void J27_a_command_the_server_holds_for_the_phone_is_answered_with_the_log_file()
+        {
+            using var app = LoggedIn();
+            server.Post("actions", JObject.Parse("{'SERIAL_NBR': 35000001, 'ID_OPERATOR': 1, 'ID_ACTION_TYPE': 1, 'ID_ACTION_STATUS': 1, 'DataList': [{'ID_DATA_TYPE': 6170, 'INDEX_NBR': 0, 'VALUE': 'SendLogFile 1'}]}"));
+            // A pass (woken by the uploading list) finds the command and queues the answer; the next sends it.
+            app.Tap("Data to send");
+            app.WaitFor("[UploadingList]");
+            WaitUntil(() => QueuedLocally() == 1, "the answer queued");
+            app.Tap("[Back]");
+            app.WaitFor("[MainView]");
+            app.Tap("Data to send");
+            app.WaitFor("[UploadingList]");
+            JToken action = null;
+            WaitUntil(() => (action = server.Get("objects/ACTION").Single()["Json"])["DataList"].Any(d => (long)d["ID_DATA_TYPE"] == 6172), "the answered action");
+            var zip = server.Get("objects/FILE").Single(f => (long)f["Json"]["ID_FILE"] == long.Parse((string)action["DataList"].Single(d => (long)d["ID_DATA_TYPE"] == 6172)["VALUE"]));
+            Assert.StartsWith("ID_ACTION_1_ID_ISSUE_", (string)zip["Json"]["PHYSICAL_FILE_NAME"]);
+            using var archive = new System.IO.Compression.ZipArchive(new MemoryStream(Convert.FromBase64String((string)zip["Json"]["FILE_BYTES"])));
+            Assert.Contains(archive.Entries, e => e.Name == "Logger.log" && e.Length > 0);
+            Assert.Equal(0, (int)server.Get("rows/ACTION").Single()["ID_ACTION_STATUS"]);
         }
 
         [Fact]
