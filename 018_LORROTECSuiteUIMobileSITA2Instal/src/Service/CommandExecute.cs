@@ -12,6 +12,7 @@ using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using LORROTEC.Suite.UI.Mobile.Common.Logger;
+using SQLite;
 using Xamarin.Forms;
 using static LORROTEC.Suite.Services.Common.Utils.SQLiteDB;
 
@@ -73,7 +74,11 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                         return;
                     }
 
-                    DATA_TYPE commandType = DependencyService.Get<ISQLite>().GetConnection()?.FindWithQuery<DATA_TYPE>("SELECT * FROM DATA_TYPE WHERE NAME = ?", CommandDataTypeName);
+                    DATA_TYPE commandType;
+                    using (SQLiteConnection connection = DependencyService.Get<ISQLite>().GetConnection())
+                    {
+                        commandType = connection?.FindWithQuery<DATA_TYPE>("SELECT * FROM DATA_TYPE WHERE NAME = ?", CommandDataTypeName);
+                    }
                     if (commandType == null)
                     {
                         MobileLogger.Log(EventID.Forms.ServiceEVA.ActionCommand.WrongActionType, MobileLogger.Params(CommandDataTypeName));
@@ -159,7 +164,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
             };
 
             MobileLogger.Log(EventID.Forms.ServiceEVA.ActionCommand.AddResultToQueue);
-            ServiceQueue.Add(new QueueElement(new ActionIssueAttachment(issue, file, action)) { ID_OPERATOR = userSession.LoggedOperator.IdOperator, DESCRIPTION = command });
+            ServiceQueue.Add(new QueueElement(new ActionIssueAttachment(issue, file, action), command), userSession.LoggedOperator.IdOperator, null);
         }
 
         /// <summary>
