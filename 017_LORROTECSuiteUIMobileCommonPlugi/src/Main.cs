@@ -966,8 +966,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
 
             // The timer is rebuilt whenever the route lands on step value 0 or 1, that is, before
             // the timed part begins. Going back to the start and forward again gives a fresh
-            // countdown instead of resuming the old one.
-            if (tmpstep == 0 || tmpstep == 1)
+            // countdown instead of resuming the old one. When both were skipped, it is built on
+            // the first landing on step 2.
+            if (tmpstep == 0 || tmpstep == 1 || (tmpstep == 2 && InstallationTimer == null))
             {
                 if (CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
                 {
@@ -989,8 +990,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // Step value 2 is where the countdown starts. Every later step below 12 keeps it
             // running, steps from 12 up stop it, and steps below 2 keep it stopped. The
             // inst_IsTimerStarted flag is published so pages can show or hide the progress bar in
-            // the same way. This branch assumes the timer was created at step 0 or 1, because it
-            // is not null-checked here.
+            // the same way. The timer was created above at step 0, 1 or on the first step 2.
             if (tmpstep == 2 && CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
             {
                 InstallationTimer.StartAndCheckIfTimerIsRunning();
@@ -1163,9 +1163,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             }
             else
             {
-                WizardIntent.DeleteValue(FieldName.ImageSource);
+                WizardIntent.DeleteValue(FieldName.HelperImage);
             }
-            WizardIntent.AddValue(FieldName.ImageSource,image);
+            WizardIntent.AddValue(FieldName.HelperImage,image);
         }
 
         /// <summary>
@@ -1535,12 +1535,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 intent.AddIntent(WizardIntent);
 
                 Core.Utils.Delegates.Save del = new Core.Utils.Delegates.Save(SaveAfterSingleDataTypeForm);
-                intent.AddValue(FieldName.SingleDataTypeSaveHandler, del);
+                intent.AddValue(FieldName.SingleDataTypeDeafultForm_SaveData, del);
                 //22606 // Installation_BaseVolume [Installation_BaseVolume] - Field is Mandatory
-                intent.AddValue(FieldName.CurrentDataType, 22606L);
-                intent.AddValue(FieldName.NavigationBarTitle, Resources.Resources.ResourceManager.GetString("OriginalDial_NavigationBar"));
-                intent.AddValue(FieldName.InformationBoxText, Resources.Resources.ResourceManager.GetString("OriginalDial_Header"));
-                intent.AddValue(FieldName.InformationBoxPlaceholder, Resources.Resources.ResourceManager.GetString("OriginalDial_Placeholder"));
+                intent.AddValue(FieldName.SingleDataTypeDeafultForm_DataType, 22606L);
+                intent.AddValue(FieldName.SingleDataTypeDeafultForm_NavigationBar, Resources.Resources.ResourceManager.GetString("OriginalDial_NavigationBar"));
+                intent.AddValue(FieldName.SingleDataTypeDeafultForm_Header, Resources.Resources.ResourceManager.GetString("OriginalDial_Header"));
+                intent.AddValue(FieldName.SingleDataTypeDeafultForm_EntryPlaceholder, Resources.Resources.ResourceManager.GetString("OriginalDial_Placeholder"));
                 intent.AddValue(FieldName.KeyboardLock, IsAutomaticChangeActivity);
 
                 if (WizardIntent.HasValue(FieldName.SelectedDial))
@@ -1548,11 +1548,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                     // The dial was stored truncated to an int. Here it is shown again as the
                     // form's value, and a null value becomes empty text.
                     int? ok = WizardIntent.TryGetValue<int?>(FieldName.SelectedDial);
-                    intent.AddValue(FieldName.InformationBoxValue,
+                    intent.AddValue(FieldName.SIngleDataTypeDefaultForm_DefaultValue,
                         ok?.ToString() ?? "");
                 }
 
-                intent.AddValue(FieldName.InformationImageSource,
+                intent.AddValue(FieldName.SingleDataTypeDeafultForm_Photo,
                     StyleManager.GetImageSource("oldDialSecond.png", ResourceType.Local, false));
 
                 DefaultNavigationBarOptions.Title = TranslateExtension.GetString("OriginalDial_NavigationBar");
@@ -1684,11 +1684,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
         {
             get
             {
-                WizardIntent.AddValue(FieldName.ScanningQRCodeImage, StyleManager.GetImageSource("barcode.png", ResourceType.Local, true));
-                WizardIntent.AddValue(FieldName.ReferenceType, ReferenceType.LORROTEC_DEVICE);
-                WizardIntent.AddValue(FieldName.DeviceTypesScan, new Dictionary<ReferenceType, long[]>()
+                WizardIntent.AddValue(FieldName.BarcodeIco, StyleManager.GetImageSource("barcode.png", ResourceType.Local, true));
+                WizardIntent.AddValue(FieldName.BarcodeScannerPage_ReferenceType, ReferenceType.DEVICE_SERIAL_NUMBER);
+                WizardIntent.AddValue(FieldName.BarcodeScannerPage_AdditionalReferenceType, new Dictionary<ReferenceType, long[]>()
                 {
-                    { ReferenceType.LORROTEC_DEVICE_TYPE , new long[]
+                    { ReferenceType.DEVICE_TYPE , new long[]
                     {
                     291,
                     268,
@@ -1696,8 +1696,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                     289}
                     }});
 
-                WizardIntent.AddValue(FieldName.BarcodeDescriptionText, Resources.Resources.ResourceManager.GetString("BarcodeDescr"));
-                WizardIntent.AddValue(FieldName.BarcodeHeader, Resources.Resources.ResourceManager.GetString("BarcodeHeader"));
+                WizardIntent.AddValue(FieldName.BarcodeScannerPage_Descr, Resources.Resources.ResourceManager.GetString("BarcodeDescr"));
+                WizardIntent.AddValue(FieldName.BarcodeScannerPage_Header, Resources.Resources.ResourceManager.GetString("BarcodeHeader"));
 
                 DefaultNavigationBarOptions.Title = TranslateExtension.GetString("ScanBarcode");
                 DefaultNavigationBarOptions.AdditionalTitleIsVisible = false;
@@ -2216,11 +2216,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 intent.AddIntent(WizardIntent);
                 intent.DeleteValue(FieldName.DescriptionTxt);
                 intent.AddValue(FieldName.DescriptionTxt, Resources.Resources.ResourceManager.GetString("CheckCorrectnessAndCompatibilityDial"));
-                intent.AddValue(FieldName.ImageWidthRequest, 250);
-                intent.AddValue(FieldName.ImageHeightRequest, 250);
-                intent.AddValue(FieldName.ImageHorizontalOptions, LayoutOptions.Start);
-                intent.AddValue(FieldName.ImageVerticalOptions, LayoutOptions.Center);
-                intent.AddValue(FieldName.ImageMargin, new Thickness(0, 0, 0, 50));
+                intent.AddValue(FieldName.HelperImageWidthRequest, 250);
+                intent.AddValue(FieldName.HelperImageHeightRequest, 250);
+                intent.AddValue(FieldName.HelperImageHorizontalOptions, LayoutOptions.Start);
+                intent.AddValue(FieldName.HelperImageVerticalOptions, LayoutOptions.Center);
+                intent.AddValue(FieldName.HelperImageMargin, new Thickness(0, 0, 0, 50));
 
                 HelperImagePage page = new HelperImagePage(intent);
                 ActualStep = Utils.Constants.Step.CheckInstalledDial;
@@ -2501,7 +2501,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
 
             Intent currentIntent = new Intent();
             currentIntent.AddIntent(WizardIntent, false);
-            OpData history = intent.TryGetValue<OpData>(FieldName.OpDataSelected);
+            OpData history = intent.TryGetValue<OpData>(FieldName.SingleDataTypeDeafultForm_EntryValue);
             OpTask task = intent.TryGetValue<OpTask>(FieldName.OpTask);
 
             if (task == null)

@@ -108,7 +108,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
 				if (EndTime != null && EndTime.Mode != TypeDateTimeCode.DateTimeCodeMode.NULL)
 				{
-					helper.AddWhere(q => CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value));
+					// Equipment without an end time is still in place, so it is within any end-time filter.
+					helper.AddWhere(q => q.END_TIME == null || CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value));
 				}
 
 				if (!string.IsNullOrEmpty(customWhereClause))
@@ -184,7 +185,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				{
 					helper.AddWhere(q => IdMeter.Contains(q.ID_METER));
 				}
-				else
+				else if (this.MeterFilter.Length > 0)
 				{
 					helper.AddWhere(q => this.MeterFilter.Contains(q.ID_METER));
 				}
@@ -208,7 +209,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				{
 					helper.AddWhere(q => IdDistributor.Contains(q.ID_DISTRIBUTOR));
 				}
-				else
+				else if (this.DistributorFilter.Length > 0)
 				{
 					helper.AddWhere(q => this.DistributorFilter.Contains(q.ID_DISTRIBUTOR));
 				}

@@ -150,10 +150,26 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     IEnumerable<T> rows = helper.database.Query<T>(CommandText, args);
                     foreach (var condition in helper.conditions)
-                        rows = rows.Where(condition);
+                        rows = rows.Where(row => Meets(condition, row));
                     if (helper.take.HasValue)
                         rows = rows.Take(helper.take.Value);
                     return rows.Cast<TResult>().ToList();
+                }
+
+                /// <summary>
+                /// A condition that reads an empty column (the Value of a null) is not met, as NULL
+                /// matches no condition in SQL.
+                /// </summary>
+                private static bool Meets(Func<T, bool> condition, T row)
+                {
+                    try
+                    {
+                        return condition(row);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        return false;
+                    }
                 }
             }
         }

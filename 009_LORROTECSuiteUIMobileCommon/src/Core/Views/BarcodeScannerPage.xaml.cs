@@ -235,7 +235,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
 
                 // The device is added only after every check has passed, so the receiver never
                 // gets a device that was rejected.
-                intent.AddValue(Utils.Enums.FieldName.Device, device);
+                intent.AddValue(Utils.Enums.FieldName.OpDevice, device);
             }
 
             intent.AddValue(Utils.Enums.FieldName.SerialNumber, ScannedElement);

@@ -38,7 +38,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
 
             iImageHelp.Source = Intent.TryGetValue<ImageSource>(FieldName.HelperImage);
 
-            var descr = Intent.TryGetValue<string>(FieldName.HelperImageDescr);
+            var descr = Intent.TryGetValue<string>(FieldName.DescriptionTxt);
             if (!string.IsNullOrEmpty(descr))
             {
                 iImageDescr.Text = descr;                

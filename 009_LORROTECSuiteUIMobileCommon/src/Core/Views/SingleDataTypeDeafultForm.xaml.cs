@@ -126,14 +126,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             };
 
             Intent intent = new Intent();
-            OpTask task = Intent.TryGetValue<OpTask>(FieldName.Task);
-            OpMeter meter = Intent.TryGetValue<OpMeter>(FieldName.Meter);
+            OpTask task = Intent.TryGetValue<OpTask>(FieldName.OpTask);
+            OpMeter meter = Intent.TryGetValue<OpMeter>(FieldName.OpMeter);
 
             intent.AddValue(FieldName.SingleDataTypeDeafultForm_EntryValue, data);
-            intent.AddValue(FieldName.Task, task);
+            intent.AddValue(FieldName.OpTask, task);
             // Only the meter serial number is passed on, not the meter object; a missing meter in
             // the incoming intent throws here before SaveData runs.
-            intent.AddValue(FieldName.Meter, meter.MeterSerialNbr);
+            intent.AddValue(FieldName.OpMeter, meter.MeterSerialNbr);
             Logger.MobileLogger.Log(EventID.Core.SingleDataTypeDefultForm.AddValueInIntent, data, task, meter.MeterSerialNbr);
 
             if (SaveData != null)

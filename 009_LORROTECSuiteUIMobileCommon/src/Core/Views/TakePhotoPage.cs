@@ -45,7 +45,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             CrossMedia.Current.Initialize();
 
             // Read once here. It decides whether a successful capture calls `GoNext` by itself.
-            IsAutomaticChangeActivity = intent.TryGetValue<bool>(FieldName.IsAutomaticChangeActivity,false);
+            IsAutomaticChangeActivity = intent.TryGetValue<bool>(FieldName.KeyboardLock,false);
             bContinue.Clicked += BContinue_Clicked;
             bCancel.Clicked += BCancel_Clicked;
 
@@ -55,13 +55,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             helperImage = new ImagePopUp();
 
             progress = new ProgressPopUp(TranslateExtension.ResourceManager.GetString("PleaseWait"), false, string.Empty, null);
-            Task = intent.TryGetValue<OpTask>(FieldName.Task, false);
+            Task = intent.TryGetValue<OpTask>(FieldName.OpTask, false);
 
             // A photo passed in from a previous visit is restored. It counts as taken, so Continue
             // works without a new capture.
-            if (intent.HasValue(FieldName.PhotoInMemory))
+            if (intent.HasValue(FieldName.CorrectnessPhoto))
             {                
-                byte[] _fileByte = intent.TryGetValue<byte[]>(FieldName.PhotoInMemory, false);
+                byte[] _fileByte = intent.TryGetValue<byte[]>(FieldName.CorrectnessPhoto, false);
                 if (_fileByte != null)
                 {
                     FileByte = _fileByte;
@@ -72,21 +72,21 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                 }
             }
 
-            PhotoFileName = Intent.TryGetValue<string>(FieldName.PhotoFileName, false);
+            PhotoFileName = Intent.TryGetValue<string>(FieldName.BottomPhotoDescription, false);
             if(string.IsNullOrEmpty(PhotoFileName))
             {
                 // Used when the intent supplies no name. It becomes both the stored file name and
                 // the name matched in `SaveTaskLatch`.
                 PhotoFileName = "test.jpg";
             }
-            PhotoFileDescription = Intent.TryGetValue<string>(FieldName.PhotoFileDescription, false);
-            string PhotoLabel = Intent.TryGetValue<string>(FieldName.PhotoContentHeader, false);
+            PhotoFileDescription = Intent.TryGetValue<string>(FieldName.CorrectnessDescriptionBottom, false);
+            string PhotoLabel = Intent.TryGetValue<string>(FieldName.CorrectnessDescriptionTopPhoto, false);
             if (string.IsNullOrEmpty(PhotoLabel))
             {
                 PhotoLabel = TranslateExtension.ResourceManager.GetString("TakePhoto");
             }
             lCameraHeader.Text = PhotoLabel;
-            string PhotoDescription = Intent.TryGetValue<string>(FieldName.PhotoContentDescription, false);
+            string PhotoDescription = Intent.TryGetValue<string>(FieldName.CorrectnessDescriptionHelperTopPhoto, false);
             // With no description, the placeholder label is hidden. The early return is safe only
             // because this is the last step of the constructor.
             if (string.IsNullOrEmpty(PhotoDescription))
@@ -113,8 +113,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             // or rebuild the options.
             if (LoadPageResourcesCompleted) return;
             MobileLogger.Log(EventID.Core.EnterFunction, null);
-            ImageSource loadCameraImage = Intent.TryGetValue<ImageSource>(FieldName.LoadCameraImage, false);
-            ImageSource loadCameraIcon = Intent.TryGetValue<ImageSource>(FieldName.LoadCameraIcon, false);
+            ImageSource loadCameraImage = Intent.TryGetValue<ImageSource>(FieldName.BottomPhotoImage, false);
+            ImageSource loadCameraIcon = Intent.TryGetValue<ImageSource>(FieldName.TopPhotoImage, false);
 
             if(loadCameraImage!=null)
             {
@@ -377,10 +377,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             if (PhotoIsTaken && FileByte != null)
             {
                 Intent intent = new Intent();
-                intent.AddValue(FieldName.PhotoContent, FileByte);
+                intent.AddValue(FieldName.SavePhotoLocal, FileByte);
                 intent.AddValue(FieldName.MoveNext, true);
-                intent.AddValue(FieldName.PhotoFileName, PhotoFileName);
-                intent.AddValue(FieldName.PhotoFileDescription, PhotoFileDescription);
+                intent.AddValue(FieldName.BottomPhotoDescription, PhotoFileName);
+                intent.AddValue(FieldName.CorrectnessDescriptionBottom, PhotoFileDescription);
                 // The task data is recorded before the message is sent, so the next step sees the
                 // stored photo entry.
                 SaveTaskLatch(PhotoFileName);
