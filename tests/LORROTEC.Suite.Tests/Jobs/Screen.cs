@@ -17,7 +17,8 @@ namespace LORROTEC.Suite.Tests.Jobs
         private readonly StringBuilder output = new StringBuilder();
         private int mark;
 
-        public Screen(ServerFixture server, string home)
+        /// <param name="env">Further settings for the app, e.g. the stand-ins' LORROTEC_CAMERA_PHOTO.</param>
+        public Screen(ServerFixture server, string home, params (string Name, string Value)[] env)
         {
             string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
@@ -31,6 +32,8 @@ namespace LORROTEC.Suite.Tests.Jobs
             start.ArgumentList.Add(dll);
             start.Environment["HOME"] = home;
             start.Environment["LORROTEC_DBCOLLECTOR_URL"] = server.DBCollectorUrl;
+            foreach (var (name, value) in env)
+                start.Environment[name] = value;
             process = Process.Start(start);
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();

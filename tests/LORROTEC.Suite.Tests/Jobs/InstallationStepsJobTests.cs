@@ -1,0 +1,128 @@
+// Jobs J18 (the four photo steps), J19 (original dial value), J20 (barcode scan of the ALEVEL serial)
+// and J21 (helper-image steps) of the installation work order (Jalsarel plugin 017), run on the
+// stand-in Android screen against the replacement DBCollector server (ServerFixture) and its seed:
+// piotr.wisniewski has one work order at one location with one tank without a probe, so the
+// Installation tile opens the first photo step (J13 auto-skip). The camera stand-in hands on a small
+// picture file, the scanner stand-in decodes a barcode picture made here with ZXing.Net.
+using System.IO;
+using Xunit;
+using ZXing;
+using ZXing.Common;
+
+namespace LORROTEC.Suite.Tests.Jobs
+{
+    public class InstallationStepsJobTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server;
+
+        public InstallationStepsJobTests(ServerFixture server) => this.server = server;
+
+        /// <summary>A PGM picture of a Code 128 barcode holding text.</summary>
+        private static void WriteBarcode(string path, string text)
+        {
+            var writer = new BarcodeWriterPixelData { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 240, Height = 60, Margin = 10 } };
+            var data = writer.Write(text);
+            using var file = File.Create(path);
+            var header = System.Text.Encoding.ASCII.GetBytes($"P5\n{data.Width} {data.Height}\n255\n");
+            file.Write(header, 0, header.Length);
+            for (int i = 0; i < data.Width * data.Height; i++)
+                file.WriteByte(data.Pixels[i * 4]);
+        }
+
+        /// <summary>Piotr logged in, the Installation tile tapped: the first photo step (PlacePhoto).</summary>
+        private Screen AtFirstPhoto()
+        {
+            string home = Directory.CreateTempSubdirectory("lorrotec-inst-").FullName;
+            string photo = Path.Combine(home, "photo.pgm");
+            File.WriteAllText(photo, "P2\n2 2\n255\n16 64 128 192\n");
+            string barcode = Path.Combine(home, "barcode.pgm");
+            WriteBarcode(barcode, "70039001");
+            var app = new Screen(server, home, ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", barcode));
+            app.Type("(Username)", "piotr.wisniewski");
+            app.Type("(Password)", "inst789");
+            app.Tap("[Login]");
+            app.WaitFor("[MainView]");
+            app.WaitFor("Installation");
+            app.Tap("Installation");
+            app.WaitFor("label    With tank surroundings");
+            return app;
+        }
+
+        /// <summary>The camera image tapped: the photo is taken and the step moves on by itself.</summary>
+        private static void TakePhoto(Screen app, string nextLabel)
+        {
+            app.Tap("image    (picture)");
+            app.WaitFor(nextLabel);
+        }
+
+        /// <summary>From the first photo through the tank photos and the dial to the barcode step.</summary>
+        private Screen AtBarcode()
+        {
+            var app = AtFirstPhoto();
+            TakePhoto(app, "label    Identification plate");
+            TakePhoto(app, "label    With out identification plate");
+            TakePhoto(app, "[SingleDataTypeDeafultForm]");
+            app.Type("(Original dial placeholder)", "42");
+            app.Tap("[Continue]");
+            app.WaitFor("[BarcodeScannerPage]");
+            return app;
+        }
+
+        [Fact]
+        public void J18_photo_step_asks_for_a_photo_first_then_the_camera_moves_on()
+        {
+            using var app = AtFirstPhoto();
+            app.Tap("[Continue]");
+            app.WaitFor("First take photo");
+            app.Send("answer OK");
+            TakePhoto(app, "label    Identification plate");
+        }
+
+        [Fact]
+        public void J19_original_dial_is_required_then_moves_to_the_scan()
+        {
+            using var app = AtFirstPhoto();
+            TakePhoto(app, "label    Identification plate");
+            TakePhoto(app, "label    With out identification plate");
+            TakePhoto(app, "[SingleDataTypeDeafultForm]");
+            app.Tap("[Continue]");
+            app.WaitFor("Value required");
+            app.Send("answer OK");
+            app.Type("(Original dial placeholder)", "42");
+            app.Tap("[Continue]");
+            app.WaitFor("[BarcodeScannerPage]");
+        }
+
+        [Fact]
+        public void J20_unknown_serial_is_refused_and_the_scanned_probe_is_taken()
+        {
+            using var app = AtBarcode();
+            app.Type("(Serial nbr)", "70039999");
+            app.Tap("[Continue]");
+            app.WaitFor("Device not exists");
+            app.Send("answer OK");
+            app.Tap("image    (picture)");
+            app.WaitFor("\"70039001\"");
+            app.Tap("[Continue]");
+            app.WaitFor("label    Alevel installation");
+        }
+
+        [Fact]
+        public void J21_helper_steps_and_the_probe_photo_lead_to_signal_detection()
+        {
+            using var app = AtBarcode();
+            app.Type("(Serial nbr)", "70039001");
+            app.Tap("[Continue]");
+            app.WaitFor("label    Alevel installation");
+            app.Tap("[Continue]");
+            app.WaitFor("label    Take alevel photo");
+            TakePhoto(app, "label    Remove magnet");
+            app.WaitFor("label    ALEVEL 70039001");
+            app.Tap("[Continue]");
+            app.WaitFor("label    Trigger transmission");
+            app.Tap("[Continue]");
+            app.WaitFor("[DetectionSignal]");
+            app.WaitFor("Device SN: 70039001");
+        }
+    }
+}
