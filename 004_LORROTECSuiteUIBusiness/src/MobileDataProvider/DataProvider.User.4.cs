@@ -106,9 +106,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 					helper.AddWhere(q => CompareTypeDateTimeCodeToDateTime(StartTime.DateTime1, StartTime.DateTime2, StartTime.Mode, q.START_TIME));
 				}
 
-				if (EndTime != null && EndTime.Mode != TypeDateTimeCode.DateTimeCodeMode.NULL)
+				// NONE filters nothing (the end time of equipment still in place is NULL), and equipment
+				// still in place is within any other end-time filter.
+				if (EndTime != null && EndTime.Mode != TypeDateTimeCode.DateTimeCodeMode.NULL && EndTime.Mode != TypeDateTimeCode.ModeType.NONE)
 				{
-					// Equipment without an end time is still in place, so it is within any end-time filter.
 					helper.AddWhere(q => q.END_TIME == null || CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value));
 				}
 
@@ -185,6 +186,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				{
 					helper.AddWhere(q => IdMeter.Contains(q.ID_METER));
 				}
+				// An empty meter or distributor filter restricts nothing, as in the other filters.
 				else if (this.MeterFilter.Length > 0)
 				{
 					helper.AddWhere(q => this.MeterFilter.Contains(q.ID_METER));

@@ -150,26 +150,20 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     IEnumerable<T> rows = helper.database.Query<T>(CommandText, args);
                     foreach (var condition in helper.conditions)
-                        rows = rows.Where(row => Meets(condition, row));
+                        rows = rows.Where(row => Matches(condition, row));
                     if (helper.take.HasValue)
                         rows = rows.Take(helper.take.Value);
                     return rows.Cast<TResult>().ToList();
                 }
 
                 /// <summary>
-                /// A condition that reads an empty column (the Value of a null) is not met, as NULL
-                /// matches no condition in SQL.
+                /// A condition that reads a null column (q.X.Value, Like on a null text) does not
+                /// match the row, as the same condition in SQL does not.
                 /// </summary>
-                private static bool Meets(Func<T, bool> condition, T row)
+                private static bool Matches(Func<T, bool> condition, T row)
                 {
-                    try
-                    {
-                        return condition(row);
-                    }
-                    catch (InvalidOperationException)
-                    {
-                        return false;
-                    }
+                    try { return condition(row); }
+                    catch (Exception e) when (e is InvalidOperationException || e is ArgumentNullException || e is NullReferenceException) { return false; }
                 }
             }
         }
