@@ -182,7 +182,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             for (int login = 0; login < 2; login++)
             {
                 app.Type("(Username)", "ewa.zielinska");
-                app.Type("(Password)", "east789");
+                app.Type("(Password)", "west789");
                 app.Tap("[Login]");
                 app.WaitFor("Unexpected error occurred during connecting to server");
                 app.Send("answer OK");
