@@ -207,6 +207,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             // A pass (woken by the uploading list) finds the command and queues the answer; the next sends it.
             app.Tap("Data to send");
             app.WaitFor("[UploadingList]");
+            app.WaitFor("No data to display");
             WaitUntil(() => QueuedLocally() == 1, "the answer queued");
             app.Tap("[Back]");
             app.WaitFor("[MainView]");
@@ -228,7 +229,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             using var app = LoggedIn();
             // The pass at login is held up by the refused item (two tries, 10 s apart), so the items
             // stay queued and the upload button (the picture after the tiles) is shown.
-            Thread.Sleep(15000);
+            Thread.Sleep(20000);
             string dashboard = app.Output.Substring(app.Output.LastIndexOf("=== [MainView]"));
             string upload = dashboard.Split('\n').SkipWhile(l => !l.Contains("Data to send")).Last(l => l.Contains("image    (picture)"));
             app.Send("tap " + upload.Trim().Split(' ')[0]);
@@ -247,7 +248,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             Queued(new QueueElement(new TaskStatusChange(1, 12)) { DESCRIPTION = "Status of task 1" },
                 new QueueElement(new List<OpTaskDataLatch> { latch }) { DESCRIPTION = "Parameters of task 2" });
             using var app = LoggedIn();
-            Thread.Sleep(15000);
+            Thread.Sleep(20000);
             server.Stop();
             app.Tap("Data to send");
             app.WaitFor("[UploadingList]");
