@@ -222,6 +222,13 @@ namespace LORROTEC.Suite.Tests.Jobs
             Assert.Equal(0, (int)server.Get("rows/ACTION").Single()["ID_ACTION_STATUS"]);
         }
 
+        /// <summary>The dashboard's upload button: the picture after the tiles on the last screen shown.</summary>
+        private static string UploadButton(Screen app)
+        {
+            string dashboard = app.Output.Substring(app.Output.LastIndexOf("=== [MainView]"));
+            return dashboard.Split('\n').SkipWhile(l => !l.Contains("Data to send")).LastOrDefault(l => l.Contains("image    (picture)"));
+        }
+
         [Fact]
         public void J10b_upload_button_opens_the_uploading_list_which_sends_the_queued_items()
         {
@@ -230,15 +237,18 @@ namespace LORROTEC.Suite.Tests.Jobs
             // The pass at login is held up by the refused item (two tries, 10 s apart), so the items
             // stay queued and the upload button (the picture after the tiles) is shown.
             Thread.Sleep(20000);
-            string dashboard = app.Output.Substring(app.Output.LastIndexOf("=== [MainView]"));
-            string upload = dashboard.Split('\n').SkipWhile(l => !l.Contains("Data to send")).Last(l => l.Contains("image    (picture)"));
-            app.Send("tap " + upload.Trim().Split(' ')[0]);
+            app.Send("tap " + UploadButton(app).Trim().Split(' ')[0]);
             app.WaitFor("[UploadingList]");
             app.WaitFor("Status of task 1");
             app.WaitFor("No data to display");
             Assert.Equal(12, TaskStatus(1));
             AssertRefusedItemReported();
             Assert.Equal(0, QueuedLocally());
+            // Back on the dashboard with nothing queued, the upload button is hidden.
+            app.Tap("[Back]");
+            app.WaitFor("[MainView]");
+            Thread.Sleep(2000);
+            Assert.Null(UploadButton(app));
         }
 
         [Fact]
