@@ -701,6 +701,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // Unlike the flags above, SkipSelectMeter is only peeked here. It must survive so the
             // back-navigation skip further down can still see it.
             bool moveto = WizardIntent.TryGetValue<bool>(FieldName.SkipSelectMeter, false);
+            if (ExecuteActionsOfAdditionalStep())
+            {
+                return;
+            }
+
             MobileLogger.Log(EventID.Forms.PluginMenager.WayToMove, MobileLogger.Params(movenext, moveback, movetoadditionalstep));
             if (WizardIntent.HasValue(FieldName.DeleteMetersDataToSave))
             {
@@ -1250,7 +1255,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             MobileLogger.Log(EventID.Forms.PluginMenager.BackToDashBoard);
             ActualAdditionalStep = null;
             var intent = new LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Intent();
-            intent.AddValue(FieldName.MoveToDashboard, true);
+            intent.AddValue(FieldName.GoMenu, true);
             SendMessage(MessageSource.BackMainDashboardInvoke, intent);
         }
 
@@ -2031,7 +2036,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 SetHeaderText(TranslateExtension.ResourceManager.GetString("AddTank"));
                 intent.AddIntent(WizardIntent);
 
-                intent.AddValue(FieldName.MeterEditGroupID, new long[]
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DefaultDataType, new long[]
                 {
                     2006,
                     2005,
@@ -2039,9 +2044,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                    
                 });
 
-                intent.AddValue(FieldName.MeterTypeAddForm, ReferenceType.LORROTEC_METER);
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_ReferenceType, ReferenceType.LORROTEC_METER);
 
-                intent.AddValue(FieldName.MeterAddForm,
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_ReferenceValue,
                     new OpMeter()
                     {
                         DataList = new OpDataList<OpData>()
@@ -2062,13 +2067,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                         },                        
                     });
 
-                intent.AddValue(FieldName.DefaultValueFormByReference, new Dictionary<ReferenceType, long>()
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupReferenceType, new Dictionary<ReferenceType, long>()
                 {
                     { ReferenceType.LORROTEC_METER_TYPE, 3 },
                     { ReferenceType.LORROTEC_METER_CLASS_TYPE, 1 }
                 });
                 Core.Utils.Delegates.Save saveHandler = new Core.Utils.Delegates.Save(SaveAfterAddTank);
-                intent.AddValue(FieldName.SaveHandler, saveHandler);
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_Save, saveHandler);
                 intent.AddValue(FieldName.ObjectLockConfigMessage, "IMREVAINSTALLATION_METER_PANEL_PARAMS_TO_EDIT");
                 intent.AddValue(FieldName.ObjectLockBlockMessage, "IMREVAINSTALLATION_METER_PARAMS_REQUIRED");
                 var form = new GenericDataTypeDefultForm(intent);
@@ -2094,21 +2099,21 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 SetHeaderText(TranslateExtension.ResourceManager.GetString("EditTank"));
                 intent.AddIntent(WizardIntent);
 
-                intent.AddValue(FieldName.MeterEditGroupID, new long[]
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DefaultDataType, new long[]
                 {
                     2006,
                     2005,
                     2024,
                 });
 
-                intent.AddValue(FieldName.MeterTypeAddForm, ReferenceType.LORROTEC_METER);
-                intent.AddValue(FieldName.MeterAddForm, selectedMeterToEdit);
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_ReferenceType, ReferenceType.LORROTEC_METER);
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_ReferenceValue, selectedMeterToEdit);
 
                 Core.Utils.Delegates.Save saveHandler = new Core.Utils.Delegates.Save(SaveAfterEditTank);
-                intent.AddValue(FieldName.SaveHandler, saveHandler);
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_Save, saveHandler);
                 intent.AddValue(FieldName.ObjectLockConfigMessage, "IMREVAINSTALLATION_METER_PANEL_PARAMS_TO_EDIT");
                 intent.AddValue(FieldName.ObjectLockBlockMessage, "IMREVA_INSTAL_METER_REQUIRED_PARAMS");
-                intent.AddValue(FieldName.DefaultValueFormByReference, new Dictionary<ReferenceType, long> { { ReferenceType.LORROTEC_METER_TYPE, selectedMeterToEdit.IdMeterType } });
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupReferenceType, new Dictionary<ReferenceType, long> { { ReferenceType.LORROTEC_METER_TYPE, selectedMeterToEdit.IdMeterType } });
                 var form = new GenericDataTypeDefultForm(intent);
 
                 ActualStep = Utils.Constants.Step.TankList;
@@ -2135,6 +2140,34 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 ActualAdditionalStep = JalsarelAdditionalStep.RemoveAlevelPage;
                 return page;
             }
+        }
+
+        /// <summary>
+        /// Work an additional step (the remove-ALEVEL page) hands on: its queued actions go to the
+        /// send queue, and its follow-up, when given, runs on the page shown instead of a move.
+        /// </summary>
+        /// <returns>True when the follow-up ran.</returns>
+        private bool ExecuteActionsOfAdditionalStep()
+        {
+            if (WizardIntent.HasValue(FieldName.ExecuteActions))
+            {
+                var actions = WizardIntent.TryGetValue<Queue<QueueElement>>(FieldName.ExecuteActions);
+                WizardIntent.DeleteValue(FieldName.ExecuteActions);
+                while (actions != null && actions.Count > 0)
+                {
+                    ServiceQueue.Add(actions.Dequeue());
+                }
+            }
+
+            if (!WizardIntent.HasValue(FieldName.OnMessageReceivedDelegate))
+            {
+                return false;
+            }
+
+            var followUp = WizardIntent.TryGetValue<Core.Utils.Delegates.GoNextPage>(FieldName.OnMessageReceivedDelegate);
+            WizardIntent.DeleteValue(FieldName.OnMessageReceivedDelegate);
+            followUp?.Invoke(_actualDispleyPage as Core.BasePage);
+            return true;
         }
 
         /// <summary>
@@ -2395,7 +2428,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 return;
             }
 
-            OpMeter ReferenceValue = intent.TryGetValue<object>(FieldName.MeterAddForm) as OpMeter;
+            OpMeter ReferenceValue = intent.TryGetValue<object>(FieldName.GenericDataTypeDefaultForm_ReferenceValue) as OpMeter;
             // A new tank always has IdMeter 0, so meterDataToSave holds at most one new tank:
             // adding another replaces it in the step below.
             ReferenceValue.IdMeter = 0; // ADD OpMeter
@@ -2449,7 +2482,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             var mainIntent = new Intent();
             var edit = intent.TryGetValue<bool>(FieldName.MeterOfNewType);
 
-            OpMeter ReferenceValue = intent.TryGetValue<object>(FieldName.MeterAddForm) as OpMeter;
+            OpMeter ReferenceValue = intent.TryGetValue<object>(FieldName.GenericDataTypeDefaultForm_ReferenceValue) as OpMeter;
             OpMeter MeterToInstall = WizardIntent.TryGetValue<OpMeter>(FieldName.OpMeter);
 
             // Editing a meter other than the one being installed invalidates the photos already

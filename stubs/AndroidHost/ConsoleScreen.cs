@@ -17,6 +17,8 @@ using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
+using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Application = Xamarin.Forms.Application;
@@ -35,6 +37,7 @@ namespace AndroidHost
         private readonly Looper looper = Looper.MainLooper;
         private readonly object printLock = new object();
         private readonly List<object> dialogs = new List<object>();
+        private readonly ConditionalWeakTable<MapWebView, List<string>> mapScripts = new ConditionalWeakTable<MapWebView, List<string>>();
         private readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
         private List<Line> shown = new List<Line>();
         private string shownText;
@@ -486,6 +489,8 @@ namespace AndroidHost
                     return;
                 case WebView web:
                     Add(lines, depth, "web", web.Source is UrlWebViewSource url ? url.Url : "(page)", tap);
+                    if (web is MapWebView map)
+                        WalkMap(map, depth + 1, lines);
                     return;
                 case ListView list:
                     WalkList(list, depth, lines);
@@ -520,6 +525,38 @@ namespace AndroidHost
             }
             foreach (Element child in children)
                 Walk(child, depth, lines);
+        }
+
+        /// <summary>
+        /// A map page's web view, as 008's renderer and web view client serve it: once the page has
+        /// its map (mapPage and Source set) its page-finished call comes; the scripts it runs are
+        /// kept, and the markers added since the last clearing show as lines, a tap being the
+        /// marker's click (CSharp.MarkerClick).
+        /// </summary>
+        private void WalkMap(MapWebView map, int depth, List<Line> lines)
+        {
+            if (!mapScripts.TryGetValue(map, out List<string> scripts))
+            {
+                if (map.mapPage == null || map.Source == null)
+                    return;
+                scripts = new List<string>();
+                mapScripts.Add(map, scripts);
+                ((IWebViewController)map).EvalRequested += (sender, e) => { lock (scripts) scripts.Add(e.Script); };
+                map.EvaluateJavascript = js => { lock (scripts) scripts.Add(js); return System.Threading.Tasks.Task.FromResult(string.Empty); };
+                IMapPage finished = map.mapPage;
+                new Handler(looper).Post(() => finished.OnPageFinished());
+            }
+            string all;
+            lock (scripts)
+                all = string.Join("\n", scripts);
+            int cleared = all.LastIndexOf("markers.clearLayers()", StringComparison.Ordinal);
+            foreach (System.Text.RegularExpressions.Match marker in System.Text.RegularExpressions.Regex.Matches(all.Substring(Math.Max(cleared, 0)),
+                @"customId: (\d+) \}\)\.bindPopup\('.*?<h3>(.*?)</h3>"))
+            {
+                long id = long.Parse(marker.Groups[1].Value, CultureInfo.InvariantCulture);
+                IMapPage page = map.mapPage;
+                Add(lines, depth, "marker", System.Net.WebUtility.HtmlDecode(marker.Groups[2].Value), () => page.OnMarkerClick(id));
+            }
         }
 
         private static List<Element> Children(Element element)

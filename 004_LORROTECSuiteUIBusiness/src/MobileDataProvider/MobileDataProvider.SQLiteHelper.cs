@@ -149,8 +149,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 public List<TResult> ExecuteQuery<TResult>() where TResult : new()
                 {
                     IEnumerable<T> rows = helper.database.Query<T>(CommandText, args);
+                    // A condition that reads a NULL column (Nullable.Value) matches no row, as in SQL.
                     foreach (var condition in helper.conditions)
-                        rows = rows.Where(condition);
+                        rows = rows.Where(row => { try { return condition(row); } catch (InvalidOperationException) { return false; } });
                     if (helper.take.HasValue)
                         rows = rows.Take(helper.take.Value);
                     return rows.Cast<TResult>().ToList();

@@ -108,7 +108,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                 var intent = new Intent();
                 intent.AddValue(FieldName.ClearNavigationStackOnActionPresent, true);
-                intent.AddValue(FieldName.SelectedTask, selectedTask);
+                intent.AddValue(FieldName.OpTask, selectedTask);
                 // IsNewLocation is set only when the page was opened with a location that differs
                 // from the task's own, so the edit screen can copy from the chosen one.
                 if (selectedTask != null && selectedTask.Location != null)
@@ -119,7 +119,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         intent.AddValue(FieldName.IsNewLocation, true);
                     }
 
-                    intent.AddValue(FieldName.SelectedLocation, selectedTask.Location);
+                    intent.AddValue(FieldName.Location, selectedTask.Location);
                 }
                 // Missing coordinates are sent as 0, which also overwrites the page's own
                 // Latitude/Longitude, so later checks for null on them no longer hold after
@@ -129,6 +129,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                 if (Longitude == null) { Longitude = 0; }
                 intent.AddValue(FieldName.GPSCoordinateLongitude, Longitude.Value);
+                intent.AddValue(FieldName.MoveNext, true);
                 SendMessage(MessageSource.TaskCreationEdition, intent, "MainApp");
 
             }
@@ -146,10 +147,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 cancelLookGPS.Cancel(true);
             }
 
-            // ActionDelete tells the main app to drop this task creation/edition step from the
-            // ribbon.
+            // MoveBack tells the running installation plugin to step back from the location
+            // selection.
             var updateRibbonRequest = new Intent();
-            updateRibbonRequest.AddValue(FieldName.ActionDelete, true);
+            updateRibbonRequest.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.TaskCreationEdition, updateRibbonRequest, "MainApp");
 
             MobileLogger.Log(EventID.ExitFunction, (object[])null);
@@ -157,14 +158,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
         /// <summary>
         /// Returning true keeps the platform from popping the page itself; the main app handles
-        /// navigation after the ActionDelete message.
+        /// navigation after the MoveBack message.
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
             MobileLogger.Log(EventID.EnterFunction, (object[])null);
 
             var updateRibbonRequest = new Intent();
-            updateRibbonRequest.AddValue(FieldName.ActionDelete, true);
+            updateRibbonRequest.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.TaskCreationEdition, updateRibbonRequest, "MainApp");
 
             MobileLogger.Log(EventID.ExitFunction, (object[])null);

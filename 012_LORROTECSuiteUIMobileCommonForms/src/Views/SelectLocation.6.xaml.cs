@@ -20,6 +20,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views {
                                                              (long)DataUIDataType.EQUIPMENT_CONTRACT_MAINTENANCE,
                                                              (long)DataUIDataType.EQUIPMENT_METER,
                                                              (long)DataUIDataType.WORK_ORDER,
-                                                             (long)DataUIDataType.EQUIPMENT_DEVICE};
+                                                             (long)DataUIDataType.EQUIPMENT_DEVICE,
+                                                             // The location's own data the page reads: name (1), city (2), address (3), CID (6)
+                                                             // for the markers and the work order, and its GPS position for the radius search.
+                                                             1, 2, 3, 6,
+                                                             (long)OpDataType.Enum.GPSLatitude,
+                                                             (long)OpDataType.Enum.GPSLongitude};
     }
 }

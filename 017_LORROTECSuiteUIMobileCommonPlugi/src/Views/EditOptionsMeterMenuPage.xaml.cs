@@ -123,10 +123,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             Intent intent = new Intent();
 
-            intent.AddValue(Enums.FieldName.OpenNewPage, true);
+            intent.AddValue(Enums.FieldName.MoveAdditionalStep, true);
             // This intent carries no meter, unlike the edit-tank intent, so the receiving step
             // gets only the step marker.
-            intent.AddValue(Enums.FieldName.JalsarelAdditionalStep, Constants.JalsarelAdditionalStep.RemoveAlevel);
+            intent.AddValue(Enums.FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.RemoveAlevelPage);
 
             SendMessage(Enums.MessageSource.ChangePage, intent, "MainApp");
 
@@ -138,11 +138,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             Intent intent = new Intent();
 
-            intent.AddValue(Enums.FieldName.OpenNewPage, true);
-            // The meter read in the constructor goes to the edit-tank step under the Meter field
-            // name.
-            intent.AddValue(Enums.FieldName.Meter, opMeter);
-            intent.AddValue(Enums.FieldName.JalsarelAdditionalStep, Constants.JalsarelAdditionalStep.EditTank);
+            intent.AddValue(Enums.FieldName.MoveAdditionalStep, true);
+            // The meter read in the constructor goes to the edit-tank step under the MeterToEdit field
+            // name the edit-tank page reads.
+            intent.AddValue(Enums.FieldName.MeterToEdit, opMeter);
+            intent.AddValue(Enums.FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.EditMeterPage);
 
             SendMessage(Enums.MessageSource.ChangePage, intent, "MainApp");
 
@@ -154,8 +154,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             Intent intent = new Intent();
 
-            intent.AddValue(Enums.FieldName.OpenNewPage, true);
-            intent.AddValue(Enums.FieldName.GoBackFromTask, true);
+            intent.AddValue(Enums.FieldName.MoveAdditionalStep, true);
+            intent.AddValue(Enums.FieldName.MoveBack, true);
 
             SendMessage(Enums.MessageSource.ChangePage, intent, "MainApp");
 
@@ -176,8 +176,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             Intent intentNewPage = new Intent();
 
-            intentNewPage.AddValue(Enums.FieldName.OpenNewPage, true);
-            intentNewPage.AddValue(Enums.FieldName.GoBackFromTask, true);
+            intentNewPage.AddValue(Enums.FieldName.MoveAdditionalStep, true);
+            intentNewPage.AddValue(Enums.FieldName.MoveBack, true);
 
             SendMessage(Enums.MessageSource.ChangePage, intentNewPage, "MainApp");
             MLogger.Log(EventID.Forms.Installation.ExitFunction);

@@ -48,12 +48,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
             bYes.Clicked += BYes_Clicked;
             bNo.Clicked += BNo_Clicked;
 
-            opMeter = Intent.TryGetValue<OpMeter>(FieldName.CurrentMeter);
-            task = Intent.TryGetValue<OpTask>(FieldName.CurrentTask);
+            opMeter = Intent.TryGetValue<OpMeter>(FieldName.OpMeter);
+            task = Intent.TryGetValue<OpTask>(FieldName.OpTask);
             // The depository location is read from the operator logged in when the page is
             // constructed.
             idDepository = UserSession.LoggedOperator.IdDepositoryLocation;
-            metersToSave = Intent.TryGetValue<List<OpMeter>>(FieldName.OmissionReasonshipMeterList);
+            metersToSave = Intent.TryGetValue<List<OpMeter>>(FieldName.UpdateMeterData);
 
             // The description is filled only when both a meter and its current device are present;
             // otherwise the label stays empty.
@@ -137,7 +137,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             Intent noIntent = new Intent();
             noIntent.AddValue(FieldName.ShowLoading, true);
-            noIntent.AddValue(FieldName.CloseCurrentPage, true);
+            noIntent.AddValue(FieldName.MoveAdditionalStep, true);
+            noIntent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.NavigationManager, noIntent, Constants.MainAppTag);
 
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
@@ -149,7 +150,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             Intent backIntent = new Intent();
             backIntent.AddValue(FieldName.ShowLoading, true);
-            backIntent.AddValue(FieldName.CloseCurrentPage, true);
+            backIntent.AddValue(FieldName.MoveAdditionalStep, true);
+            backIntent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.NavigationManager, backIntent, Constants.MainAppTag);
 
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
@@ -171,7 +173,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
                 if (await page.DisplayAlert(TranslateExtension.LocalResourceManager.GetString("Info"), TranslateExtension.LocalResourceManager.GetString("WantContinueInstallation"), TranslateExtension.ResourceManager.GetString("Yes"), TranslateExtension.ResourceManager.GetString("No")))
                 {
                     Intent homeIntent = new Intent();
-                    homeIntent.AddValue(FieldName.GoMainMenu, true);
+                    homeIntent.AddValue(FieldName.GoMenu, true);
                     homeIntent.AddValue(FieldName.ShowLoading, true);
                     homeIntent.AddValue(FieldName.CloseCurrentPage, true);
                     SendMessage(MessageSource.NavigationManager, homeIntent, Constants.MainAppTag);
@@ -180,7 +182,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
                 {
                     Intent nextButtonIntent = new Intent();
                     nextButtonIntent.AddValue(FieldName.ShowLoading, true);
-                    nextButtonIntent.AddValue(FieldName.NextPage, true);
+                    nextButtonIntent.AddValue(FieldName.MoveNext, true);
                     SendMessage(MessageSource.NavigationManager, nextButtonIntent, Constants.MainAppTag);
                 }
             });

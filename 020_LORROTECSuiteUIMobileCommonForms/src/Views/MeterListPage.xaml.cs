@@ -58,7 +58,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
         public MeterListPage (Intent intent) : base(intent)
         {
             InitializeComponent();
-            task = Intent.TryGetValue<OpTask>(FieldName.Task);
+            task = Intent.TryGetValue<OpTask>(FieldName.OpTask);
             if(task != null && task.Location != null)
             {
                 opLocation = task.Location;
@@ -69,7 +69,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             }
             // Meters whose data was edited earlier in the workflow. Defaults to empty so GetMeter
             // can test Count without a null check on first entry.
-            meterDataToEdit = Intent.TryGetValue<List<OpMeter>>(FieldName.MeterDataToEdit);
+            meterDataToEdit = Intent.TryGetValue<List<OpMeter>>(FieldName.UpdateMeterData);
             if(meterDataToEdit == null)
             {
                 meterDataToEdit = new List<OpMeter>();
@@ -79,9 +79,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             bBack.Clicked += BBack_Clicked;
             bNext.Clicked += BNext_Clicked;
 
-            if(intent.HasValue(FieldName.DataTypes))
+            if(intent.HasValue(FieldName.AvailableDataTypesForMeter))
             {
-                meterDataTypeToGet = intent.TryGetValue<List<long>>(FieldName.DataTypes);
+                meterDataTypeToGet = intent.TryGetValue<List<long>>(FieldName.AvailableDataTypesForMeter);
             }
             if(UserSession.LoggedOperator != null)
             {
@@ -171,8 +171,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             {
                 intentResponse.AddValue(FieldName.NewValueWasSelected, true);
             }
-            intentResponse.AddValue(FieldName.FinalMeterSelected, selectedItem.ElementObject);
-            intentResponse.AddValue(FieldName.OpenNext, true);
+            intentResponse.AddValue(FieldName.TankListAdditinalStep, selectedItem.ElementObject);
+            intentResponse.AddValue(FieldName.MoveNext, true);
             // The multi-select list is passed only when more than one meter has no device, so
             // there is still a choice beyond the selected one. Otherwise any stale value is
             // removed.
@@ -189,8 +189,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             // gets an extra view-with-confirmation step.
             if((selectedItem.ElementObject as OpMeter).CurrentDevice != null)
             {
-                intentResponse.AddValue(FieldName.HasAdditionalSwStep, true);
-                intentResponse.AddValue(FieldName.AdditionalSwStepToDo, Constants.JalsarelAdditionalStep.MeterDataViewWithConfirmation);
+                intentResponse.AddValue(FieldName.MoveAdditionalStep, true);
+                intentResponse.AddValue(FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.ConfirmMeterDataPage);
             }
             
             SendMessage(MessageSource.InstallationPresenter, intentResponse);
@@ -200,14 +200,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
         private void BBack_Clicked(object sender, EventArgs e)
         {
             var intent = new Intent();
-            intent.AddValue(FieldName.OpenBack, true);
+            intent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.InstallationPresenter, intent);
         }
 
         protected override bool OnBackButtonPressed()
         {
             var intent = new Intent();
-            intent.AddValue(FieldName.OpenBack, true);
+            intent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.InstallationPresenter, intent);
             return true;
         }
@@ -220,8 +220,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
 
             var intent = new Intent();
-            intent.AddValue(FieldName.HasAdditionalSwStep, true);
-            intent.DeleteValue(FieldName.AdditionalSwStepToDo);
+            intent.AddValue(FieldName.MoveAdditionalStep, true);
+            intent.DeleteValue(FieldName.AdditionalStepValue);
             intent.AddValue(FieldName.BackGroundImage, PageBackGroud.Source);
             if (opMeters != null && opMeters.Count(q => q.CurrentDevice == null) >= 1)
             {
@@ -239,7 +239,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                                         { { ReferenceType.MeterType, 3L },
                                                     { ReferenceType.MeterState, 1L } });
 
-            intent.AddValue(FieldName.AdditionalSwStepToDo, Constants.JalsarelAdditionalStep.CreateAddMeterPage);
+            intent.AddValue(FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.AddMeterPage);
 
             SendMessage(MessageSource.InstallationPresenter, intent);
 
@@ -278,9 +278,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             if (source is OpMeter)
             {
                 var intent = new Intent();
-                intent.AddValue(FieldName.MeterToSetUpParams, source);
+                intent.AddValue(FieldName.OpMeter, source);
                 intent.AddValue(FieldName.BackGroundImage, PageBackGroud.Source);
-                intent.AddValue(FieldName.HasAdditionalSwStep, true);
+                intent.AddValue(FieldName.MoveAdditionalStep, true);
                 // A meter without a device is itself one of the free meters, so it must not be
                 // counted. The list is passed only when another free meter remains. For a meter
                 // with a device, any free meter counts.
