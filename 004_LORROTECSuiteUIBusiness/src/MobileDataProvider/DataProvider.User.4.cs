@@ -106,7 +106,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 					helper.AddWhere(q => CompareTypeDateTimeCodeToDateTime(StartTime.DateTime1, StartTime.DateTime2, StartTime.Mode, q.START_TIME));
 				}
 
-				if (EndTime != null && EndTime.Mode != TypeDateTimeCode.DateTimeCodeMode.NULL)
+				// NONE filters nothing (the end time of equipment still in place is NULL).
+				if (EndTime != null && EndTime.Mode != TypeDateTimeCode.DateTimeCodeMode.NULL && EndTime.Mode != TypeDateTimeCode.ModeType.NONE)
 				{
 					helper.AddWhere(q => CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value));
 				}
@@ -184,7 +185,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				{
 					helper.AddWhere(q => IdMeter.Contains(q.ID_METER));
 				}
-				else
+				// An empty meter or distributor filter restricts nothing, as in the other filters.
+				else if (this.MeterFilter.Length > 0)
 				{
 					helper.AddWhere(q => this.MeterFilter.Contains(q.ID_METER));
 				}
@@ -208,7 +210,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				{
 					helper.AddWhere(q => IdDistributor.Contains(q.ID_DISTRIBUTOR));
 				}
-				else
+				else if (this.DistributorFilter.Length > 0)
 				{
 					helper.AddWhere(q => this.DistributorFilter.Contains(q.ID_DISTRIBUTOR));
 				}
