@@ -56,16 +56,16 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
 
             // The task's location takes precedence; the location passed in the intent is read only
             // when there is no task or the task has no location.
-            task = Intent.TryGetValue<OpTask>(FieldName.OP_TASK);
+            task = Intent.TryGetValue<OpTask>(FieldName.OpTask);
             if (task != null && task.Location != null)
             {
                 opLocation = task.Location;
             }
             if (opLocation == null)
             {
-                opLocation = Intent.TryGetValue<OpLocation>(FieldName.OP_LOCATION);
+                opLocation = Intent.TryGetValue<OpLocation>(FieldName.Location);
             }
-            dataTypeForMeter = Intent.TryGetValue<List<long>>(FieldName.DATA_TYPE_FOR_METER);
+            dataTypeForMeter = Intent.TryGetValue<List<long>>(FieldName.AvailableDataTypesForMeter);
             // Meters at the location, filtered by the data types from the intent; opMeters is used
             // only by the "add tank" choice.
             opMeters = MeterListPage.GetMeter(UserSession.MobileDataProvider, opLocation, dataTypeForMeter);
@@ -126,7 +126,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
         {
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
             Intent intent = new Intent();
-            intent.AddValue(FieldName.REPLACE, true);
+            intent.AddValue(FieldName.MoveAdditionalStep, true);
             // A new tank starts without a meter number, so any number carried in the intent is
             // dropped.
             intent.DeleteValue(FieldName.NUMBER_METER);
@@ -143,7 +143,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
             intent.AddValue(FieldName.DATA_TYPE_GROUP_NAME_TO_EDIT, DataTypeGroupNameToEdit);
             intent.AddValue(FieldName.SERVICE_LABEL_REFERENCE_TYPE, ReferenceType.TAB_TYPE_PARAM_GROUP);
             intent.AddValue(FieldName.REFERENCE_TYPES_ID_DICTIONARY, new Dictionary<ReferenceType, long> { { ReferenceType.ASSIGNMENT_TYPE, (long)AssignmentType.METER }, { ReferenceType.GROUP_KIND, (long)GroupKind.PANEL } });
-            intent.AddValue(FieldName.ADDITIONAL_STEP, Constants.JalsarelAdditionalStep.ALEVEL);
+            intent.AddValue(FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.AddMeterPage);
 
             SendMessage(MessageSource.GO_TO_START_STEP, intent);
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
@@ -154,7 +154,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
             Intent intent = new Intent();
             // Replacing needs no other values: the flow is only told to carry on past this step.
-            intent.AddValue(FieldName.PASS_FORWARD, true);
+            intent.AddValue(FieldName.MoveNext, true);
 
             SendMessage(MessageSource.GO_TO_START_STEP, intent);
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
@@ -165,8 +165,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
 
             Intent intent = new Intent();
-            intent.AddValue(FieldName.REPLACE, true);
-            intent.AddValue(FieldName.CHECK_STEP, true);
+            intent.AddValue(FieldName.MoveAdditionalStep, true);
+            intent.AddValue(FieldName.MoveBack, true);
 
             SendMessage(MessageSource.GO_TO_START_STEP, intent);
 
@@ -182,8 +182,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
 
             Intent intent = new Intent();
-            intent.AddValue(FieldName.REPLACE, true);
-            intent.AddValue(FieldName.CHECK_STEP, true);
+            intent.AddValue(FieldName.MoveAdditionalStep, true);
+            intent.AddValue(FieldName.MoveBack, true);
 
             SendMessage(MessageSource.GO_TO_START_STEP, intent);
 
