@@ -17,7 +17,8 @@ namespace LORROTEC.Suite.Tests.Jobs
         private readonly StringBuilder output = new StringBuilder();
         private int mark;
 
-        public Screen(ServerFixture server, string home)
+        /// <param name="env">Stand-in settings for the app, as KEY=VALUE (e.g. LORROTEC_GPS_POSITION=54.39,18.59).</param>
+        public Screen(ServerFixture server, string home, params string[] env)
         {
             string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
@@ -31,6 +32,8 @@ namespace LORROTEC.Suite.Tests.Jobs
             start.ArgumentList.Add(dll);
             start.Environment["HOME"] = home;
             start.Environment["LORROTEC_DBCOLLECTOR_URL"] = server.DBCollectorUrl;
+            foreach (string setting in env)
+                start.Environment[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
             process = Process.Start(start);
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
