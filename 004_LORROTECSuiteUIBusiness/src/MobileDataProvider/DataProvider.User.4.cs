@@ -106,10 +106,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 					helper.AddWhere(q => CompareTypeDateTimeCodeToDateTime(StartTime.DateTime1, StartTime.DateTime2, StartTime.Mode, q.START_TIME));
 				}
 
-				// NONE filters nothing (the end time of equipment still in place is NULL).
+				// NONE filters nothing (the end time of equipment still in place is NULL), and equipment
+				// still in place is within any other end-time filter.
 				if (EndTime != null && EndTime.Mode != TypeDateTimeCode.DateTimeCodeMode.NULL && EndTime.Mode != TypeDateTimeCode.ModeType.NONE)
 				{
-					helper.AddWhere(q => CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value));
+					helper.AddWhere(q => q.END_TIME == null || CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value));
 				}
 
 				if (!string.IsNullOrEmpty(customWhereClause))

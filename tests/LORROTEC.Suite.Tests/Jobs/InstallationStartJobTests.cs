@@ -18,7 +18,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         private Screen AtLocationSelection()
         {
             var app = new Screen(server, Directory.CreateTempSubdirectory("lorrotec-inst-").FullName,
-                "LORROTEC_GPS_POSITION=54.3910,18.5912");
+                ("LORROTEC_GPS_POSITION", "54.3910,18.5912"));
             app.Type("(Username)", "jan.kowalski");
             app.Type("(Password)", "tech123");
             app.Tap("[Login]");
