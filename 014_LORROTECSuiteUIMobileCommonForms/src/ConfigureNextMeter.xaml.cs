@@ -41,7 +41,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Meter.Views
             // The background and the picture come from the caller's intent; with no intent, Intent
             // may be null here.
             PageBackground.Source = Intent.TryGetValue<ImageSource>(FieldName.Background, false);
-            var tempImage = Intent.TryGetValue<ImageSource>(FieldName.Image, false);
+            var tempImage = Intent.TryGetValue<ImageSource>(FieldName.ConfigureIcon, false);
 
             iImage.Source = tempImage;
         }
@@ -66,10 +66,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Meter.Views
         {
             MobileLogger.Log(EventID.Forms.Location.SelectLocation.EnterFunction);
 
-            // The No answer carries only CanceledByUser, so a receiver must check for that key
-            // rather than expect SetNextMeter to be false.
+            // The No answer carries only MoveBack, so a receiver must check for that key rather
+            // than expect MoveNext to be false.
             var intent = new Intent();
-            intent.AddValue(FieldName.CanceledByUser, true);
+            intent.AddValue(FieldName.MoveBack, true);
             SendMessage(MessageSource.ConfigureNextMeterDialog, intent);
 
             MobileLogger.Log(EventID.Forms.Location.SelectLocation.ExitFunction);
@@ -80,7 +80,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Meter.Views
             MobileLogger.Log(EventID.Forms.Location.SelectLocation.EnterFunction);
 
             var intent = new Intent();
-            intent.AddValue(FieldName.SetNextMeter, true);
+            intent.AddValue(FieldName.MoveNext, true);
             SendMessage(MessageSource.ConfigureNextMeterDialog, intent);
 
             MobileLogger.Log(EventID.Forms.Location.SelectLocation.ExitFunction);

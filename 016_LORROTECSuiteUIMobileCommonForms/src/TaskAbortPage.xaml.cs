@@ -55,7 +55,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			this.bContinue.Clicked += new EventHandler(this.BContinue_Clicked);
 			// The task is null when the intent carries none. SaveTask and the latch code check for
 			// this only in places.
-			this.opTask = (OpTask)base.Intent.TryGetValue(FieldName.Task);
+			this.opTask = (OpTask)base.Intent.TryGetValue(FieldName.OpTask);
 		}
 
 		public BottomButton[] GetBottomButtonList()
@@ -90,8 +90,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 		{
 			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
 			Intent intent = new Intent();
-			intent.AddValue(FieldName.IsBackbuttonViewShown, true);
-			intent.AddValue(FieldName.ShowWebFrom, true);
+			intent.AddValue(FieldName.MoveAdditionalStep, true);
+			intent.AddValue(FieldName.MoveBack, true);
 			base.SendMessage(MessageSource.MenuView, intent, "MainApp");
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
 			return true;
@@ -546,8 +546,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 		{
 			MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
 			Intent intent = new Intent();
-			intent.AddValue(FieldName.IsBackbuttonViewShown, true);
-			intent.AddValue(FieldName.ShowWebFrom, true);
+			intent.AddValue(FieldName.MoveAdditionalStep, true);
+			intent.AddValue(FieldName.MoveBack, true);
 			base.SendMessage(MessageSource.MenuView, intent, "MainApp");
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
 		}
@@ -587,11 +587,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				}
 			}
 			Intent intent = new Intent();
-			intent.AddValue(FieldName.IsBackbuttonViewShown, true);
-			intent.AddValue(FieldName.AdditionalStep, Constants.JalsarelAdditionalStep.NoComment);
-			// The whole accumulated queue is handed over through the intent. Nothing in this page
-			// sends it.
-			intent.AddValue(FieldName.ObjectToSend, this.objectToSend);
+			intent.AddValue(FieldName.MoveAdditionalStep, true);
+			intent.AddValue(FieldName.MoveNext, true);
+			intent.AddValue(FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.SendDataToServer);
+			// The whole accumulated queue is handed over through the intent to the send page.
+			// Nothing in this page sends it.
+			intent.AddValue(FieldName.CommunicationToServerQueue, this.objectToSend);
 			intent.AddValue(FieldName.ComesFromFacifyNotification, false);
 			base.SendMessage(MessageSource.MenuView, intent, "MainApp");
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);

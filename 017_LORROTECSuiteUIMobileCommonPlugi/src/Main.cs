@@ -1250,7 +1250,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             MobileLogger.Log(EventID.Forms.PluginMenager.BackToDashBoard);
             ActualAdditionalStep = null;
             var intent = new LORROTEC.Suite.UI.Mobile.Common.Core.Utils.Intent();
-            intent.AddValue(FieldName.MoveToDashboard, true);
+            intent.AddValue(FieldName.GoMenu, true);
             SendMessage(MessageSource.BackMainDashboardInvoke, intent);
         }
 
@@ -2196,7 +2196,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 }
                 if (temp != null && temp.Count > 0)
                 {
-                    intent.AddValue(FieldName.SavePhotoLocal, temp);
+                    intent.AddValue(FieldName.ListOfAttachments, temp);
                 }
                 TaskAbortPage query = new TaskAbortPage(intent);
                 ActualAdditionalStep = JalsarelAdditionalStep.TaskAbort;

@@ -42,6 +42,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
             newIntent.AddValue(FieldName.IoTSignalHandshake,
                 _measures.ToDictionary(q => q.Key, q => q.Value._dataList));
             newIntent.AddValue(FieldName.IsSaveCustomerTaskLock, true);
+            newIntent.AddValue(FieldName.MoveNext, true);
             bool isStepTaskLocked = newIntent.TryGetValue<bool>(FieldName.IsStepTaskLocked, false);
             bool isStepFinalized = true;
             if (_measures != null && _measures.Count > 0)

@@ -129,11 +129,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
             _measureToDispley = new ObservableCollection<SignalStrengthRow>();
             ItemsListView.ItemsSource = _measureToDispley;
 
-            opDevice = (OpDevice)Intent.TryGetValue(FieldName.Device);
-            opMeter = (OpMeter)Intent.TryGetValue(FieldName.Meter);
-            opTask = (OpTask)Intent.TryGetValue(FieldName.Task);
+            opDevice = (OpDevice)Intent.TryGetValue(FieldName.OpDevice);
+            opMeter = (OpMeter)Intent.TryGetValue(FieldName.OpMeter);
+            opTask = (OpTask)Intent.TryGetValue(FieldName.OpTask);
             opLocation = (OpLocation)Intent.TryGetValue(FieldName.Location);
-            OldDialValue = Intent.TryGetValue<int?>(FieldName.OldDialValue);
+            OldDialValue = Intent.TryGetValue<int?>(FieldName.SelectedDial);
 
             // Lower time bound, five minutes before the resources load; for example, loading at
             // 10:00 gives 09:55.
@@ -364,7 +364,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 
             // generate a message to the system to go back one step.
             Intent intent = new Intent();
-            intent.AddValue(FieldName.IsBackward, true);
+            intent.AddValue(FieldName.MoveBack, true);
 
             this.SendMessage(MessageSource.StepChanged, intent, "MainApp");
 
@@ -379,7 +379,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 
             Intent intentout = new Intent();
 
-            intentout.AddValue(FieldName.IsBackward, true);
+            intentout.AddValue(FieldName.MoveBack, true);
 
             base.SendMessage(MessageSource.StepChanged, intentout, "MainApp");
 

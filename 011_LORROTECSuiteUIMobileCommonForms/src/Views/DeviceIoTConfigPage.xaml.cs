@@ -148,17 +148,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                     // Leave is on location button pressed
 
                     var joinCase = new Intent();
-                    joinCase.AddValue(FieldName.IsKeptInPlace, true);
-                    joinCase.AddValue(FieldName.IsAbortedInstallation, true);
-                    // Message carries both flags: IsKeptInPlace and IsAbortedInstallation. The
-                    // "No" branch sends only IsAbortedInstallation, so receivers should treat a
-                    // missing IsKeptInPlace as not kept.
+                    joinCase.AddValue(FieldName.LatchStair, true);
+                    joinCase.AddValue(FieldName.OwnedByCurrentInstance, true);
+                    // Message carries both flags: LatchStair and OwnedByCurrentInstance. The
+                    // "No" branch sends only OwnedByCurrentInstance, so receivers should treat a
+                    // missing LatchStair as not kept.
                     this.SendMessageToIoT(joinCase);
                 }
                 else
                 {
                     var joinCase = new Intent();
-                    joinCase.AddValue(FieldName.IsAbortedInstallation, true);
+                    joinCase.AddValue(FieldName.OwnedByCurrentInstance, true);
                     this.SendMessageToIoT(joinCase);
                 }
 

@@ -61,8 +61,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
         {
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
             var intent = new Intent();
-            // CanReset tells the main app it may reset once it returns to the installation screen.
-            intent.AddValue(FieldName.CanReset, true);
+            // MoveNext tells the main app to go on from the installation status.
+            intent.AddValue(FieldName.MoveNext, true);
             SendMessage(MessageSource.InstallationPageCall, intent, "MainApp");
 
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);

@@ -49,23 +49,23 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
             // The local resource manager has to be set before the GetString call below, or the
             // title is looked up in the wrong resources.
             TranslateExtension.LocalResourceManager = LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Resources.Resources.ResourceManager;
-            deviceToInstall = Intent.TryGetValue<OpDevice>(Enums.FieldName.P_CORE_SelectedDevice);
-            tankToInstall = Intent.TryGetValue<OpMeter>(Enums.FieldName.TankToUpdateWithMeasure);
-            task = Intent.TryGetValue<OpTask>(Enums.FieldName.BackTask);
-            // BackTask must be in the intent. A null task throws here, before the page is built.
+            deviceToInstall = Intent.TryGetValue<OpDevice>(Enums.FieldName.OpDevice);
+            tankToInstall = Intent.TryGetValue<OpMeter>(Enums.FieldName.OpMeter);
+            task = Intent.TryGetValue<OpTask>(Enums.FieldName.OpTask);
+            // OpTask must be in the intent. A null task throws here, before the page is built.
             locationToInstall = task.Location;
             TankDataEdited = Intent.TryGetValue<bool>(Enums.FieldName.TankDataEdited);
             TankDataToSave =
-                Intent.TryGetValue<List<OpMeter>>(Enums.FieldName.TankDataToSave);
+                Intent.TryGetValue<List<OpMeter>>(Enums.FieldName.UpdateMeterData);
             NavigationBar.Title = TranslateExtension.GetString("SummaryIoTInstallation");
 
-            List<InformationModel> info = Intent.TryGetValue<List<InformationModel>>(Enums.FieldName.TaskInformation);
+            List<InformationModel> info = Intent.TryGetValue<List<InformationModel>>(Enums.FieldName.ListObjects);
             viewModel = new SummaryIoTInstallationViewModel(info);
             BindingContext = viewModel;
             // The measures are read untyped and cast, so the entry must hold exactly this
             // dictionary type. A missing entry leaves _measures null, and then no signal rows are
             // shown.
-            _measures = (Dictionary<Protocol,List<MeasureCollection>>)Intent.TryGetValue(Enums.FieldName.P_CORE_Measures);
+            _measures = (Dictionary<Protocol,List<MeasureCollection>>)Intent.TryGetValue(Enums.FieldName.IoTSignalHandshake);
             _measureToDispley = new ObservableCollection<SignalStrengthRow>();
             if (_measures != null && _measures.Count > 0)
             {
@@ -79,7 +79,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
             }
             photoToSend = new List<Tuple<string, string, byte[]>>();
             // This replaces the empty list above with the intent value, which may be null.
-            photoToSend = Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(Enums.FieldName.P_USE_PhotoListItem);
+            photoToSend = Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(Enums.FieldName.SavePhotoLocal);
             bNext.Clicked += BNext_Clicked;
             bBack.Clicked += BBack_Clicked;
         }
@@ -103,13 +103,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
             };
         }
         /// <summary>
-        /// Returning true consumes the hardware back press. The main app is asked to reload and
-        /// show the information page instead of popping this page.
+        /// Returning true consumes the hardware back press. The main app is asked to move one step
+        /// back instead of popping this page.
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
             Intent intent = new Intent();
-            intent.AddValue(Enums.FieldName.Reload, true);
+            intent.AddValue(Enums.FieldName.MoveBack, true);
             SendMessage(Enums.MessageSource.ShowInformationPage, intent, "MainApp");
             return true;
         }
@@ -119,9 +119,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
         {
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
             Intent intent = new Intent();
-            intent.AddValue(Enums.FieldName.Reload, true);
-            // Back asks for the previous popup with a reload. It does not run the installation
-            // steps and does not pass any outcome.
+            intent.AddValue(Enums.FieldName.MoveBack, true);
+            // Back asks for the previous step. It does not run the installation steps and does not
+            // pass any outcome.
             SendMessage(Enums.MessageSource.ShowPreviousPopup, intent, "MainApp");
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
         }
@@ -138,8 +138,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
             // success flag and the queued objects travel with them.
             intent.AddValue(Enums.FieldName.ForceData, true);
             intent.AddValue(Enums.FieldName.IsFinalStep,true);
-            intent.AddValue(Enums.FieldName.PageEndWithSuccess, InstallationEndWithSuccess);
-            intent.AddValue(Enums.FieldName.P_CORE_TaskUrl, objectToSend);
+            intent.AddValue(Enums.FieldName.IsSuccessful, InstallationEndWithSuccess);
+            intent.AddValue(Enums.FieldName.CommunicationToServerQueue, objectToSend);
+            intent.AddValue(Enums.FieldName.DataSentToServer, true);
+            intent.AddValue(Enums.FieldName.MoveNext, true);
             SendMessage(Enums.MessageSource.ShowPreviousPopup, intent, "MainApp");
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction);
         }
