@@ -17,7 +17,12 @@ namespace LORROTEC.Suite.Tests.Jobs
         private readonly StringBuilder output = new StringBuilder();
         private int mark;
 
-        public Screen(ServerFixture server, string home)
+        public Screen(ServerFixture server, string home) : this(server.DBCollectorUrl, home)
+        {
+        }
+
+        /// <summary>The app pointed at the DBCollector address given (e.g. a server started with another seed).</summary>
+        public Screen(string dbCollectorUrl, string home)
         {
             string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
@@ -30,7 +35,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             };
             start.ArgumentList.Add(dll);
             start.Environment["HOME"] = home;
-            start.Environment["LORROTEC_DBCOLLECTOR_URL"] = server.DBCollectorUrl;
+            start.Environment["LORROTEC_DBCOLLECTOR_URL"] = dbCollectorUrl;
             process = Process.Start(start);
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
