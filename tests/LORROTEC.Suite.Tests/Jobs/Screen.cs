@@ -17,12 +17,13 @@ namespace LORROTEC.Suite.Tests.Jobs
         private readonly StringBuilder output = new StringBuilder();
         private int mark;
 
-        public Screen(ServerFixture server, string home) : this(server.DBCollectorUrl, home)
+        /// <param name="env">Further settings for the app, e.g. the stand-ins' LORROTEC_CAMERA_PHOTO.</param>
+        public Screen(ServerFixture server, string home, params (string Name, string Value)[] env) : this(server.DBCollectorUrl, home, env)
         {
         }
 
         /// <summary>The app pointed at the DBCollector address given (e.g. a server started with another seed).</summary>
-        public Screen(string dbCollectorUrl, string home)
+        public Screen(string dbCollectorUrl, string home, params (string Name, string Value)[] env)
         {
             string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
@@ -36,6 +37,8 @@ namespace LORROTEC.Suite.Tests.Jobs
             start.ArgumentList.Add(dll);
             start.Environment["HOME"] = home;
             start.Environment["LORROTEC_DBCOLLECTOR_URL"] = dbCollectorUrl;
+            foreach (var (name, value) in env)
+                start.Environment[name] = value;
             process = Process.Start(start);
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
