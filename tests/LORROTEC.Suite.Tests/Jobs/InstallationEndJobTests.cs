@@ -1,48 +1,213 @@
-// Jobs J22-J25 of the Jalsarel installation plugin (017): abort (J24) and the task time limit (J25),
-// run as a user runs them: the app on the stand-in Android screen (stubs/AndroidHost) against the
-// replacement DBCollector server (ServerFixture) and its example seed.
+// Jobs J22-J25 of the Jalsarel installation plugin (017), run as a user runs them: the app on the
+// stand-in Android screen (stubs/AndroidHost) against the replacement DBCollector server and its
+// example seed. Operator piotr.wisniewski has one work order (task 3, location 301 "Station
+// Bialystok", CID 500301, tank 3011 "T-3011") whose installation starts at the first photo (J13
+// auto-skip); his depository holds the ALEVEL probe 70039001 the barcode step scans. The camera
+// hands on a small picture, the scanner reads a barcode picture of the serial made with ZXing.Net
+// (the stand-ins' LORROTEC_CAMERA_PHOTO / LORROTEC_BARCODE_IMAGE), and the probe's readings
+// are posted to the server's POST /measurements. What the app sent is read back from the server
+// through the DBCollector protocol (the operator's database file, the attachment check).
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
+using System.Text;
 using System.Threading.Tasks;
+using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
+using LORROTEC.Suite.Services.Common.Utils;
 using Newtonsoft.Json.Linq;
+using SQLite;
 using Xunit;
+using ZXing;
+using ZXing.Common;
 
 namespace LORROTEC.Suite.Tests.Jobs
 {
+    /// <summary>Walks of operator piotr.wisniewski's installation, and what the server holds afterwards.</summary>
+    internal static class Installer
+    {
+        public const string Serial = "70039001";
+
+        private static readonly string folder = Directory.CreateTempSubdirectory("lorrotec-installation-").FullName;
+
+        /// <summary>A PGM picture of a Code 128 barcode holding text.</summary>
+        private static string Barcode(string dir, string text)
+        {
+            string path = Path.Combine(dir, "barcode.pgm");
+            var data = new BarcodeWriterPixelData { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 240, Height = 60, Margin = 10 } }.Write(text);
+            using var file = File.Create(path);
+            var header = Encoding.ASCII.GetBytes($"P5\n{data.Width} {data.Height}\n255\n");
+            file.Write(header, 0, header.Length);
+            for (int i = 0; i < data.Width * data.Height; i++)
+                file.WriteByte(data.Pixels[i * 4]);
+            return path;
+        }
+
+        /// <summary>Logs piotr in and opens the Installation tile: the first photo step.</summary>
+        public static Screen Start(string dbCollectorUrl)
+        {
+            string home = Directory.CreateTempSubdirectory("lorrotec-j22-").FullName;
+            string photo = Path.Combine(home, "photo.pgm");
+            File.WriteAllText(photo, "P2\n2 2\n255\n16 64 128 192\n");
+            var app = new Screen(dbCollectorUrl, home, ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", Barcode(home, Serial)));
+            app.Type("(Username)", "piotr.wisniewski");
+            app.Type("(Password)", "inst789");
+            app.Tap("[Login]");
+            app.WaitFor("[MainView]");
+            app.WaitFor("Installation");
+            app.Tap("Installation");
+            app.WaitFor("With tank surroundings");
+            return app;
+        }
+
+        /// <summary>Takes the photo of the step shown (the picture of the photo step taps the camera).</summary>
+        public static void TakePhoto(Screen app, string next)
+        {
+            app.Send("tap " + (app.Line("Use camera") - 2));
+            app.WaitFor(next);
+        }
+
+        /// <summary>From the first photo to the signal detection (step 11) with the dial at 50 %.</summary>
+        public static void WalkToSignalDetection(Screen app)
+        {
+            TakePhoto(app, "Identification plate");
+            TakePhoto(app, "With out identification plate");
+            TakePhoto(app, "[SingleDataTypeDeafultForm]");
+            app.Type("(Original dial placeholder)", "50");
+            app.Tap("[Continue]");
+            app.WaitFor("[BarcodeScannerPage]");
+            app.Send("tap " + (app.Line("Barcode header") - 1));
+            app.WaitFor(Serial);
+            app.Tap("[Continue]");
+            app.WaitFor("Alevel mounting hint");
+            app.Tap("[Continue]");
+            app.WaitFor("Take alevel photo");
+            TakePhoto(app, "Keep magnet");
+            app.Tap("[Continue]");
+            app.WaitFor("Swipe magnet");
+            app.Tap("[Continue]");
+            app.WaitFor("[DetectionSignal]");
+        }
+
+        /// <summary>
+        /// The probe's LoRa frame with a tank level of percent (and the installation error flag 104849
+        /// when asked), as the radio network delivers it.
+        /// </summary>
+        public static void SendFrame(string baseUrl, int percent, bool installationError = false)
+        {
+            string frame = $"[{{\"SerialNbr\":{Serial},\"IdDataType\":104697,\"Value\":1}},{{\"SerialNbr\":{Serial},\"IdDataType\":100102,\"Value\":{percent}}},{{\"SerialNbr\":{Serial},\"IdDataType\":{(installationError ? 104849 : 104162)},\"Value\":{(installationError ? 1 : 3)}}}]";
+            using var http = new HttpClient();
+            string reply = http.PostAsync(baseUrl + "/measurements", new StringContent(frame, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            Assert.Contains("\"Saved\":3", reply);
+        }
+
+        /// <summary>Logs piotr in on the server as the app does.</summary>
+        public static DBCollectorWrapper Connect(string dbCollectorUrl)
+        {
+            TestPlatform.Init();
+            var wrapper = new DBCollectorWrapper();
+            Assert.True(wrapper.CreateConnection(dbCollectorUrl + "/", "piotr.wisniewski", "inst789", null, out string error, LORROTEC.Suite.Common.Enums.Module.SITA2Installation, "en-GB"), error);
+            return wrapper;
+        }
+
+        /// <summary>The work order and its data as the server holds them (piotr's database file).</summary>
+        public static (int status, ILookup<long, string> data) Task3(DBCollectorWrapper wrapper)
+        {
+            string dir = Path.Combine(folder, Guid.NewGuid().ToString("N"));
+            using (var http = new HttpClient())
+            using (var zip = new ZipArchive(new MemoryStream(http.GetByteArrayAsync(wrapper.OpxGetOperatorDatabaseFileUrl()).Result)))
+                zip.ExtractToDirectory(dir);
+            using var db = new SQLiteConnection(Directory.GetFiles(dir).Single());
+            int status = db.Table<SQLiteDB.TASK>().ToList().Single(t => t.ID_TASK == 3).ID_TASK_STATUS;
+            var data = db.Table<SQLiteDB.TASK_DATA>().ToList().Where(d => d.ID_TASK == 3).ToLookup(d => d.ID_DATA_TYPE, d => d.VALUE);
+            return (status, data);
+        }
+    }
+
+    [Collection(FormsCollection.Name)]
     public class InstallationEndJobTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture server;
 
         public InstallationEndJobTests(ServerFixture server) => this.server = server;
 
-        private Screen Installation(string login, string password, string firstPage)
+        [Fact]
+        public void J22_J23_signal_summary_sending_status_and_next_tank()
         {
-            var app = new Screen(server, Directory.CreateTempSubdirectory("lorrotec-j24-").FullName);
-            app.Type("(Username)", login);
-            app.Type("(Password)", password);
-            app.Tap("[Login]");
-            app.WaitFor("[MainView]");
-            app.WaitFor("Installation");
-            app.Tap("Installation");
-            app.WaitFor(firstPage);
-            return app;
+            using var app = Installer.Start(server.DBCollectorUrl);
+            Installer.WalkToSignalDetection(app);
+            // J22: no reading yet: the technician is asked to wait for the signal.
+            app.WaitFor("Waiting for packet");
+            app.Tap("[Continue]");
+            app.WaitFor("Wait for signal");
+            app.Send("answer Cancel");
+            Installer.SendFrame(server.BaseUrl, 50);
+            app.WaitFor("50%");
+            app.Tap("[Continue]");
+            // J23a: the summary of the installation.
+            app.WaitFor("[SummaryIoTInstallation]");
+            app.WaitFor("Station Bialystok");
+            app.WaitFor("500301");
+            app.WaitFor(Installer.Serial);
+            app.WaitFor("T-3011");
+            // J23b/J23c: sent to the server, then the status of a successful installation.
+            app.Tap("[Continue]");
+            app.WaitFor("[SummaryInstallationStatus]");
+            app.WaitFor("Installation success");
+            var wrapper = Installer.Connect(server.DBCollectorUrl);
+            var (status, data) = Installer.Task3(wrapper);
+            Assert.Equal(5, status);
+            Assert.Contains("50", data[22606]);
+            Assert.True(wrapper.OpxIsTaskAttachmentSaved(3, "CID(500301)", null));
+            // J23d: configure the next tank: back to the tank list.
+            app.Tap("[Confirm]");
+            app.WaitFor("[ConfigureNextMeter]");
+            app.Tap("[Yes]");
+            app.WaitFor("[MeterListPage]");
         }
+    }
 
-        /// <summary>The abort icon of the navigation bar: the second picture that taps, after the back arrow.</summary>
-        private static void TapAbortIcon(Screen app)
-        {
-            app.Send("tap 3");
-            app.WaitFor("Do you want to abort task");
-        }
+    public class InstallationDeviceConfigJobTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server;
+
+        public InstallationDeviceConfigJobTests(ServerFixture server) => this.server = server;
 
         [Fact]
-        public void J24_abort_asks_for_a_reason_then_ends_with_the_failed_status_and_the_dashboard()
+        public void J22b_no_valid_readouts_lets_the_probe_stay_and_ends_the_signal_step()
         {
-            using var app = Installation("jan.kowalski", "tech123", "[SelectLocation]");
-            TapAbortIcon(app);
+            using var app = Installer.Start(server.DBCollectorUrl);
+            Installer.WalkToSignalDetection(app);
+            Installer.SendFrame(server.BaseUrl, 50, installationError: true);
+            app.WaitFor("50%");
+            app.Tap("[Continue]");
+            app.WaitFor("[DeviceIoTConfigPage]");
+            app.WaitFor("No valid readouts");
+            app.Tap("[OK]");
+            app.WaitFor("Leave ALEVEL on location");
+            app.Send("answer Yes");
+            app.WaitFor("[SummaryIoTInstallation]");
+        }
+    }
+
+    [Collection(FormsCollection.Name)]
+    public class InstallationAbortJobTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server;
+
+        public InstallationAbortJobTests(ServerFixture server) => this.server = server;
+
+        [Fact]
+        public void J24_abort_needs_a_reason_and_closes_the_task_on_the_server()
+        {
+            using var app = Installer.Start(server.DBCollectorUrl);
+            Installer.TakePhoto(app, "Identification plate");
+            // The abort icon of the navigation bar: the picture that taps after the back arrow.
+            app.Send("tap " + (app.Line("Take photo") + 1));
+            app.WaitFor("Do you want to abort task");
             app.Send("answer Yes");
             app.WaitFor("[TaskAbortPage]");
             app.WaitFor("Tank not accessible");
@@ -54,7 +219,28 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Tap("[Continue]");
             app.WaitFor("[SummaryInstallationStatus]");
             app.WaitFor("Installation error");
+            var wrapper = Installer.Connect(server.DBCollectorUrl);
+            var (status, data) = Installer.Task3(wrapper);
+            Assert.Equal(12, status);
+            Assert.Contains("Tank not accessible", data[22633]);
+            Assert.True(wrapper.OpxIsTaskAttachmentSaved(3, "CID(500301)", null));
             app.Tap("[Confirm]");
+            app.WaitFor("[MainView]");
+        }
+    }
+
+    public class InstallationTimeLimitJobTests : IClassFixture<OneMinuteLimitServer>
+    {
+        private readonly OneMinuteLimitServer server;
+
+        public InstallationTimeLimitJobTests(OneMinuteLimitServer server) => this.server = server;
+
+        [Fact]
+        public void J25_a_one_minute_limit_ends_the_task_at_the_dashboard()
+        {
+            using var app = Installer.Start(server.DBCollectorUrl);
+            app.WaitFor("Task time expired");
+            app.Send("answer OK");
             app.WaitFor("[MainView]");
         }
     }
