@@ -22,7 +22,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
         }
 
-        /// <summary>The app pointed at the DBCollector address given (e.g. a server started with another seed).</summary>
+        /// <summary>The app pointed at the DBCollector address given (a server a test starts and stops itself).</summary>
         public Screen(string dbCollectorUrl, string home, params (string Name, string Value)[] env)
         {
             string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
@@ -69,7 +69,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         /// <summary>The number of the line of the screen shown last that holds text.</summary>
-        public int Line(string text)
+        private int Line(string text)
         {
             string all = Output;
             string screen = all.Substring(all.LastIndexOf("=== "));
