@@ -69,7 +69,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         /// <summary>The number of the line of the screen shown last that holds text.</summary>
-        private int Line(string text)
+        public int Line(string text)
         {
             string all = Output;
             string screen = all.Substring(all.LastIndexOf("=== "));
