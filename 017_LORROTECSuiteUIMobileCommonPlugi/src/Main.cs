@@ -2229,7 +2229,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 }
                 if (temp != null && temp.Count > 0)
                 {
-                    intent.AddValue(FieldName.SavePhotoLocal, temp);
+                    intent.AddValue(FieldName.ListOfAttachments, temp);
                 }
                 TaskAbortPage query = new TaskAbortPage(intent);
                 ActualAdditionalStep = JalsarelAdditionalStep.TaskAbort;
