@@ -295,7 +295,14 @@ namespace AndroidHost
             return true;
         }
 
-        private void Settle() => looper.WaitForQuiet(Quiet, MaxSettle);
+        private void Settle()
+        {
+            looper.WaitForQuiet(Quiet, MaxSettle);
+            // A page put on the display now (appearing) may post work of its own (e.g. the timer's
+            // text in the navigation bar); it runs before the screen is shown, so lines keep their numbers.
+            looper.Observe(Render);
+            looper.WaitForQuiet(TimeSpan.Zero, MaxSettle);
+        }
 
         private void Show(bool always)
         {

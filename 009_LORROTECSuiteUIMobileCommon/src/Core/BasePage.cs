@@ -199,12 +199,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
             {
                 NavigationBar navigationBar = this.FindByName<NavigationBar>(NavigationBarName);
 
-                // A missing or false AssignInstallationTimer collapses the progress row to zero
+                // A missing or false inst_IsTimerStarted collapses the progress row to zero
                 // height, so the bar takes no space.
-                if (Intent.TryGetValue<bool>(FieldName.AssignInstallationTimer))
+                if (Intent.TryGetValue<bool>(FieldName.inst_IsTimerStarted))
                 {
 
-                    InstallationTimer installationTimer = Intent.TryGetValue<InstallationTimer>(FieldName.InstallationTimer);
+                    InstallationTimer installationTimer = Intent.TryGetValue<InstallationTimer>(FieldName.inst_TimerTask);
 
                     if (navigationBar != null && installationTimer != null)
                     {

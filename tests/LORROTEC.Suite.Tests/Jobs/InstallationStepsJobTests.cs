@@ -76,6 +76,9 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("First take photo");
             app.Send("answer OK");
             TakePhoto(app, "label    Identification plate");
+            // The timer started at step 2 shows in the navigation bar (remaining/limit, 30 min seeded).
+            app.WaitFor("/30:00");
+            app.WaitFor("label    Task timeout");
         }
 
         [Fact]
