@@ -8,14 +8,11 @@
 // are posted to the server's POST /measurements. What the app sent is read back from the server
 // through the DBCollector protocol (the operator's database file, the attachment check).
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
-using System.Threading.Tasks;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.Services.Common.Utils;
 using Newtonsoft.Json.Linq;
@@ -249,65 +246,15 @@ namespace LORROTEC.Suite.Tests.Jobs
     /// The replacement DBCollector server started on its example seed with one change: the Jalsarel
     /// task time limit (profile data 10283 next to 10282 = 2) is one minute instead of 30 (J25).
     /// </summary>
-    public sealed class OneMinuteLimitServer : IDisposable
+    public sealed class OneMinuteLimitServer : ServerFixture
     {
-        private readonly Process process;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "lorrotec-j25-" + Guid.NewGuid().ToString("N"));
-
-        public string DBCollectorUrl { get; }
-
         public OneMinuteLimitServer()
+            : base(seed =>
+            {
+                foreach (var row in seed["PROFILE_DATA"].Where(r => r.Value<long>("ID_DATA_TYPE") == 10283))
+                    row["VALUE"] = "1";
+            })
         {
-            string dll = typeof(OneMinuteLimitServer).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "DBCollectorServer").Value;
-            Directory.CreateDirectory(folder);
-            var seed = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(dll), "seed.json")));
-            foreach (var row in seed["PROFILE_DATA"].Where(r => r.Value<long>("ID_DATA_TYPE") == 10283))
-                row["VALUE"] = "1";
-            string seedPath = Path.Combine(folder, "seed.json");
-            File.WriteAllText(seedPath, seed.ToString());
-            var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
-            {
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                UseShellExecute = false,
-                WorkingDirectory = folder,
-            };
-            foreach (string arg in new[] { dll, "--port", "0", "--seed", seedPath, "--store", Path.Combine(folder, "store.db3"), "--files", Path.Combine(folder, "files") })
-                start.ArgumentList.Add(arg);
-            process = Process.Start(start);
-            process.ErrorDataReceived += (s, e) => { };
-            process.BeginErrorReadLine();
-            const string marker = "Now listening on: ";
-            Task<string> listening = Task.Run(() =>
-            {
-                string line;
-                while ((line = process.StandardOutput.ReadLine()) != null)
-                    if (line.Contains(marker))
-                        return line.Substring(line.IndexOf(marker) + marker.Length).Trim();
-                return null;
-            });
-            if (!listening.Wait(TimeSpan.FromSeconds(60)) || listening.Result == null)
-            {
-                Dispose();
-                throw new InvalidOperationException("the DBCollector server did not start: " + dll);
-            }
-            DBCollectorUrl = listening.Result.TrimEnd('/') + "/DBCollectorService/DBCollector.svc";
-            Task.Run(() => { while (process.StandardOutput.ReadLine() != null) { } });
-        }
-
-        public void Dispose()
-        {
-            try
-            {
-                if (!process.HasExited)
-                {
-                    process.Kill(true);
-                    process.WaitForExit(10000);
-                }
-            }
-            catch (InvalidOperationException) { }
-            process.Dispose();
-            try { Directory.Delete(folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }
     }
 }

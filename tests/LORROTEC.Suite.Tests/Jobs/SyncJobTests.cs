@@ -1,18 +1,13 @@
 // Jobs J10b (the dashboard's upload button opens the uploading list, which sends the queued items),
 // J27 (the background sync service, EVAService on 019 ServiceBackGround's thread) and J28 (a caught
 // exception reported as an issue with a screenshot, and logged), run on the stand-in Android screen against a replacement
-// DBCollector server this class starts and stops itself (a server outage), on a fixed port and store.
+// DBCollector server this class starts and stops itself (a server outage, on the same port and store).
 // Items an operator left queued (e.g. offline) are put into the app's local queue (QUEUE_LIST of its
 // database, as the app's own QueueElement writes them) while the app is not running.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
 using LORROTEC.Suite.UI.Business.Objects.Custom;
@@ -27,96 +22,16 @@ namespace LORROTEC.Suite.Tests.Jobs
 {
     public class SyncJobTests : IDisposable
     {
-        /// <summary>The DBCollector stand-in as its own process, stopped and started again on one port and store.</summary>
-        private sealed class Server : IDisposable
-        {
-            private readonly string folder = Directory.CreateTempSubdirectory("lorrotec-sync-server-").FullName;
-            private readonly int port;
-            private Process process;
-
-            public Server()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Start();
-            }
-
-            public string BaseUrl => "http://127.0.0.1:" + port;
-
-            public void Start()
-            {
-                string dll = typeof(Server).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "DBCollectorServer").Value;
-                var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
-                {
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
-                    UseShellExecute = false,
-                    WorkingDirectory = folder,
-                };
-                foreach (string arg in new[] { dll, "--port", port.ToString(), "--store", Path.Combine(folder, "store.db3"), "--files", Path.Combine(folder, "files") })
-                    start.ArgumentList.Add(arg);
-                process = Process.Start(start);
-                process.ErrorDataReceived += (s, e) => { };
-                process.BeginErrorReadLine();
-                process.OutputDataReceived += (s, e) => { };
-                process.BeginOutputReadLine();
-                var until = DateTime.UtcNow.AddSeconds(60);
-                while (true)
-                {
-                    try
-                    {
-                        Get("rows/OPERATOR");
-                        return;
-                    }
-                    catch (HttpRequestException) when (DateTime.UtcNow < until && !process.HasExited)
-                    {
-                        Thread.Sleep(250);
-                    }
-                }
-            }
-
-            public void Stop()
-            {
-                if (process == null)
-                    return;
-                if (!process.HasExited)
-                {
-                    process.Kill(true);
-                    process.WaitForExit(10000);
-                }
-                process.Dispose();
-                process = null;
-            }
-
-            public JArray Get(string path)
-            {
-                using var http = new HttpClient();
-                return JArray.Parse(http.GetStringAsync(BaseUrl + "/" + path).GetAwaiter().GetResult());
-            }
-
-            public void Post(string path, JObject body)
-            {
-                using var http = new HttpClient();
-                http.PostAsync(BaseUrl + "/" + path, new StringContent(body.ToString(), System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult().EnsureSuccessStatusCode();
-            }
-
-            public void Dispose() => Stop();
-        }
-
-        private readonly Server server = new Server();
+        private readonly ServerFixture server = new ServerFixture();
         private readonly string home = Directory.CreateTempSubdirectory("lorrotec-sync-").FullName;
 
         public void Dispose() => server.Dispose();
-
-        private string DBCollectorUrl => server.BaseUrl + "/DBCollectorService/DBCollector.svc";
 
         private string Database => Path.Combine(home, "Documents", "LORROTEC ELISE", "DB", "imreva.db3");
 
         private Screen LoggedIn()
         {
-            var app = new Screen(DBCollectorUrl, home);
+            var app = new Screen(server.DBCollectorUrl, home);
             app.Type("(Username)", "jan.kowalski");
             app.Type("(Password)", "tech123");
             app.Tap("[Login]");
@@ -178,7 +93,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             // Ewa's dashboard has a tile the server cannot count: loading it fails, the dashboard
             // reports the exception (ServiceQueue.Add) and logs her out; her next login sends it.
-            using var app = new Screen(DBCollectorUrl, home);
+            using var app = new Screen(server.DBCollectorUrl, home);
             for (int login = 0; login < 2; login++)
             {
                 app.Type("(Username)", "ewa.zielinska");
