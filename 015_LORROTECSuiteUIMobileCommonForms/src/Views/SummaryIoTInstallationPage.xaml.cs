@@ -280,6 +280,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
                     MobileLogger.Log(EventID.Forms.Installation.SaveLocationEquipmentToQueue);
                     objectToSend.Enqueue(new QueueElement(equipment, ServiceQueue.AssignDescriptionByType(equipment)));
                     MobileLogger.Log(EventID.Forms.Installation.SaveLocationEquipmentToLocal);
+                    // The tank's entries still open locally are closed, as the server closes them on the new entry.
+                    LORROTEC.Suite.UI.Business.Components.CORE.LocationEquipmentComponent.GetForMeter(dataProvider, tankToInstall).Where(q => q.EndTime == null).ToList().ForEach(q => LORROTEC.Suite.UI.Business.Components.CORE.LocationEquipmentComponent.CloseEntry(dataProvider, q));
                     dataProvider.SaveLocationEquipment(equipment);
                     tankToInstall.CurrentDevices = new List<OpDevice> { deviceToInstall };
                     MobileLogger.Log(EventID.Forms.Installation.EndSaveLocationEquipment);

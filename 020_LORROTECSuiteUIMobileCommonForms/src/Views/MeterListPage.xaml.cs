@@ -378,7 +378,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                 
                 MobileLogger.Log(EventID.Forms.Installation.EnterFunction);
                 var locationEquipments = mobileDataProvider.GetLocationEquipmentFilter(true, false, false, null, new long[] { opLocation.IdLocation }, null, null, null,
-                    new TypeDateTimeCode() { Mode = default(TypeDateTimeCode.ModeType) });
+                    new TypeDateTimeCode() { Mode = default(TypeDateTimeCode.ModeType) }, customWhereClause: "[END_TIME] is null");
                 if(locationEquipments != null && locationEquipments.Count > 0)
                 {
                     var meterType = mobileDataProvider.GetMeterTypeFilter(true, false, null, null, null, new int[] { 1 });

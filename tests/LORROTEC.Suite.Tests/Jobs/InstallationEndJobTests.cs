@@ -167,6 +167,9 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("[ConfigureNextMeter]");
             app.Tap("[Yes]");
             app.WaitFor("[MeterListPage]");
+            // The installed tank is listed once (its entry without the probe is closed).
+            app.WaitFor("[Continue]");
+            Assert.Single(app.Output.Substring(app.Output.LastIndexOf("=== ")).Split('\n'), l => l.Contains("T-3011"));
         }
     }
 
