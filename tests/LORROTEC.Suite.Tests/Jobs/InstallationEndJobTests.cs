@@ -60,10 +60,10 @@ namespace LORROTEC.Suite.Tests.Jobs
             return app;
         }
 
-        /// <summary>Takes the photo of the step shown (the picture of the photo step taps the camera).</summary>
+        /// <summary>The camera image tapped: the photo is taken and the step moves on by itself.</summary>
         public static void TakePhoto(Screen app, string next)
         {
-            app.Send("tap " + (app.Line("Use camera") - 2));
+            app.Tap("image    (picture)");
             app.WaitFor(next);
         }
 
@@ -76,7 +76,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Type("(Original dial placeholder)", "50");
             app.Tap("[Continue]");
             app.WaitFor("[BarcodeScannerPage]");
-            app.Send("tap " + (app.Line("Barcode header") - 1));
+            app.Tap("image    (picture)");
             app.WaitFor(Serial);
             app.Tap("[Continue]");
             app.WaitFor("Alevel mounting hint");

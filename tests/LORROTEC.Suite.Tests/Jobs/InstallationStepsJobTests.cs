@@ -3,11 +3,8 @@
 // stand-in Android screen against the replacement DBCollector server (ServerFixture) and its seed:
 // piotr.wisniewski has one work order at one location with one tank without a probe, so the
 // Installation tile opens the first photo step (J13 auto-skip). The camera stand-in hands on a small
-// picture file, the scanner stand-in decodes a barcode picture made here with ZXing.Net.
-using System.IO;
+// picture file, the scanner stand-in decodes a barcode picture made with ZXing.Net (Installer).
 using Xunit;
-using ZXing;
-using ZXing.Common;
 
 namespace LORROTEC.Suite.Tests.Jobs
 {
@@ -17,43 +14,9 @@ namespace LORROTEC.Suite.Tests.Jobs
 
         public InstallationStepsJobTests(ServerFixture server) => this.server = server;
 
-        /// <summary>A PGM picture of a Code 128 barcode holding text.</summary>
-        private static void WriteBarcode(string path, string text)
-        {
-            var writer = new BarcodeWriterPixelData { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 240, Height = 60, Margin = 10 } };
-            var data = writer.Write(text);
-            using var file = File.Create(path);
-            var header = System.Text.Encoding.ASCII.GetBytes($"P5\n{data.Width} {data.Height}\n255\n");
-            file.Write(header, 0, header.Length);
-            for (int i = 0; i < data.Width * data.Height; i++)
-                file.WriteByte(data.Pixels[i * 4]);
-        }
+        private Screen AtFirstPhoto() => Installer.Start(server.DBCollectorUrl);
 
-        /// <summary>Piotr logged in, the Installation tile tapped: the first photo step (PlacePhoto).</summary>
-        private Screen AtFirstPhoto()
-        {
-            string home = Directory.CreateTempSubdirectory("lorrotec-inst-").FullName;
-            string photo = Path.Combine(home, "photo.pgm");
-            File.WriteAllText(photo, "P2\n2 2\n255\n16 64 128 192\n");
-            string barcode = Path.Combine(home, "barcode.pgm");
-            WriteBarcode(barcode, "70039001");
-            var app = new Screen(server, home, ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", barcode));
-            app.Type("(Username)", "piotr.wisniewski");
-            app.Type("(Password)", "inst789");
-            app.Tap("[Login]");
-            app.WaitFor("[MainView]");
-            app.WaitFor("Installation");
-            app.Tap("Installation");
-            app.WaitFor("label    With tank surroundings");
-            return app;
-        }
-
-        /// <summary>The camera image tapped: the photo is taken and the step moves on by itself.</summary>
-        private static void TakePhoto(Screen app, string nextLabel)
-        {
-            app.Tap("image    (picture)");
-            app.WaitFor(nextLabel);
-        }
+        private static void TakePhoto(Screen app, string nextLabel) => Installer.TakePhoto(app, nextLabel);
 
         /// <summary>From the first photo through the tank photos and the dial to the barcode step.</summary>
         private Screen AtBarcode()
