@@ -1,13 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location
+namespace LORROTEC.Suite.UI.Mobile.Common.Forms
 {
     /// <summary>
-    /// Collection helpers of the location pages: rows appended to a list shown on screen, and
-    /// cached chart data stored per key.
+    /// Collection helpers of the Forms pages (every page namespace lies under this one): rows of a
+    /// list shown on screen, and cached chart data stored per key.
     /// </summary>
-    internal static class CollectionExtensions
+    public static class CollectionExtensions
     {
         /// <summary>
         /// Appends the items in their order; each one raises its own change notification.
@@ -17,6 +18,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location
             foreach (T item in items)
             {
                 collection.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Runs the action on every row, in list order.
+        /// </summary>
+        public static void ForEach<T>(this ObservableCollection<T> collection, Action<T> action)
+        {
+            foreach (T item in collection)
+            {
+                action(item);
             }
         }
 
