@@ -21,10 +21,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         private Screen LoggedIn(string login, string password)
         {
             var app = new Screen(server, Directory.CreateTempSubdirectory("lorrotec-j16-").FullName);
-            app.Type("(Username)", login);
-            app.Type("(Password)", password);
-            app.Tap("[Login]");
-            app.WaitFor("[MainView]");
+            app.LogIn(login, password);
             return app;
         }
 

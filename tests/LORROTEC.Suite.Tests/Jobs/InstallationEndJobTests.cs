@@ -50,10 +50,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             string photo = Path.Combine(home, "photo.pgm");
             File.WriteAllText(photo, "P2\n2 2\n255\n16 64 128 192\n");
             var app = new Screen(dbCollectorUrl, home, ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", Barcode(home, Serial)));
-            app.Type("(Username)", "piotr.wisniewski");
-            app.Type("(Password)", "inst789");
-            app.Tap("[Login]");
-            app.WaitFor("[MainView]");
+            app.LogIn("piotr.wisniewski", "inst789");
             app.WaitFor("Installation");
             app.Tap("Installation");
             app.WaitFor("With tank surroundings");

@@ -19,10 +19,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             var app = new Screen(server, Directory.CreateTempSubdirectory("lorrotec-inst-").FullName,
                 ("LORROTEC_GPS_POSITION", "54.3910,18.5912"));
-            app.Type("(Username)", "jan.kowalski");
-            app.Type("(Password)", "tech123");
-            app.Tap("[Login]");
-            app.WaitFor("[MainView]");
+            app.LogIn("jan.kowalski", "tech123");
             app.WaitFor("Installation");
             app.Tap("Installation");
             app.WaitFor("marker   Station Zaspa");

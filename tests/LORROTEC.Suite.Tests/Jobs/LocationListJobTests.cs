@@ -23,9 +23,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         private Screen LocationList()
         {
             var app = new Screen(server, Directory.CreateTempSubdirectory("lorrotec-j11-").FullName);
-            app.Type("(Username)", "jan.kowalski");
-            app.Type("(Password)", "tech123");
-            app.Tap("[Login]");
+            app.LogIn("jan.kowalski", "tech123");
             app.WaitFor("Gas stations");
             app.Tap("Gas stations");
             app.WaitFor("[LocationList]");

@@ -35,10 +35,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("[MainView]");
 
             using var second = new Screen(server, NewDevice());
-            second.Type("(Username)", "anna.nowak");
-            second.Type("(Password)", "field456");
-            second.Tap("[Login]");
-            second.WaitFor("[MainView]");
+            second.LogIn("anna.nowak", "field456");
         }
 
         [Fact]

@@ -81,6 +81,15 @@ namespace LORROTEC.Suite.Tests.Jobs
 
         public void Type(string text, string value) { Send("type " + Line(text) + " " + value); Settle(); }
 
+        /// <summary>Logs the operator in from the login page and waits for the dashboard.</summary>
+        public void LogIn(string login, string password)
+        {
+            Type("(Username)", login);
+            Type("(Password)", password);
+            Tap("[Login]");
+            WaitFor("[MainView]");
+        }
+
         private void Settle()
         {
             var until = DateTime.UtcNow.AddSeconds(30);

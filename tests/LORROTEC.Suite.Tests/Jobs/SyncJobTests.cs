@@ -32,10 +32,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         private Screen LoggedIn()
         {
             var app = new Screen(server.DBCollectorUrl, home);
-            app.Type("(Username)", "jan.kowalski");
-            app.Type("(Password)", "tech123");
-            app.Tap("[Login]");
-            app.WaitFor("[MainView]");
+            app.LogIn("jan.kowalski", "tech123");
             app.WaitFor("Data to send");
             return app;
         }
