@@ -130,7 +130,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
             else if (parts[0] == SendDBFileCommand)
             {
                 MobileLogger.Log(EventID.Forms.ServiceEVA.ActionCommand.SendDBFileCommand);
-                files = new List<string> { DependencyService.Get<ISQLite>().PathToDB() };
+                // PathToDB is the database folder: its files (the database) are sent.
+                files = Directory.GetFiles(DependencyService.Get<ISQLite>().PathToDB()).ToList();
             }
             else
             {
@@ -168,8 +169,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
         }
 
         /// <summary>
-        /// The existing files in one zip (shared read, as the log file is open for writing); null
-        /// when there is nothing to put in it.
+        /// The existing files in one zip (shared read, as the log and database files are open for
+        /// writing); null when there is nothing to put in it.
         /// </summary>
         private static byte[] Zip(List<string> files)
         {

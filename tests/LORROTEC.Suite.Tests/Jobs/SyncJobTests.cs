@@ -112,26 +112,31 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         [Fact]
-        public void J27_a_command_the_server_holds_for_the_phone_is_answered_with_the_log_file()
+        public void J27_commands_the_server_holds_for_the_phone_are_answered_with_the_log_and_database_files()
         {
             using var app = LoggedIn();
-            server.Post("actions", JObject.Parse("{'SERIAL_NBR': 35000001, 'ID_OPERATOR': 1, 'ID_ACTION_TYPE': 1, 'ID_ACTION_STATUS': 1, 'DataList': [{'ID_DATA_TYPE': 6170, 'INDEX_NBR': 0, 'VALUE': 'SendLogFile 1'}]}"));
-            // A pass (woken by the uploading list) finds the command and queues the answer; the next sends it.
+            foreach (var command in new[] { "SendLogFile 1", "SendDBFile" })
+                server.Post("actions", JObject.Parse("{'SERIAL_NBR': 35000001, 'ID_OPERATOR': 1, 'ID_ACTION_TYPE': 1, 'ID_ACTION_STATUS': 1, 'DataList': [{'ID_DATA_TYPE': 6170, 'INDEX_NBR': 0, 'VALUE': '" + command + "'}]}"));
+            // A pass (woken by the uploading list) finds the commands and queues the answers; the next sends them.
             app.Tap("Data to send");
             app.WaitFor("[UploadingList]");
             app.WaitFor("No data to display");
-            WaitUntil(() => QueuedLocally() == 1, "the answer queued");
+            WaitUntil(() => QueuedLocally() == 2, "the answers queued");
             app.Tap("[Back]");
             app.WaitFor("[MainView]");
             app.Tap("Data to send");
             app.WaitFor("[UploadingList]");
-            JToken action = null;
-            WaitUntil(() => (action = server.Get("objects/ACTION").Single()["Json"])["DataList"].Any(d => (long)d["ID_DATA_TYPE"] == 6172), "the answered action");
-            var zip = server.Get("objects/FILE").Single(f => (long)f["Json"]["ID_FILE"] == long.Parse((string)action["DataList"].Single(d => (long)d["ID_DATA_TYPE"] == 6172)["VALUE"]));
-            Assert.StartsWith("ID_ACTION_1_ID_ISSUE_", (string)zip["Json"]["PHYSICAL_FILE_NAME"]);
-            using var archive = new System.IO.Compression.ZipArchive(new MemoryStream(Convert.FromBase64String((string)zip["Json"]["FILE_BYTES"])));
-            Assert.Contains(archive.Entries, e => e.Name == "Logger.log" && e.Length > 0);
-            Assert.Equal(0, (int)server.Get("rows/ACTION").Single()["ID_ACTION_STATUS"]);
+            JToken[] actions = null;
+            WaitUntil(() => (actions = server.Get("objects/ACTION").Select(a => a["Json"]).ToArray()).Count(a => a["DataList"].Any(d => (long)d["ID_DATA_TYPE"] == 6172)) == 2, "the answered actions");
+            foreach (var (action, entry) in new[] { (1, "Logger.log"), (2, "imreva.db3") })
+            {
+                long idFile = long.Parse((string)actions.Single(a => (long)a["ID_ACTION"] == action)["DataList"].Single(d => (long)d["ID_DATA_TYPE"] == 6172)["VALUE"]);
+                var zip = server.Get("objects/FILE").Single(f => (long)f["Json"]["ID_FILE"] == idFile);
+                Assert.StartsWith($"ID_ACTION_{action}_ID_ISSUE_", (string)zip["Json"]["PHYSICAL_FILE_NAME"]);
+                using var archive = new System.IO.Compression.ZipArchive(new MemoryStream(Convert.FromBase64String((string)zip["Json"]["FILE_BYTES"])));
+                Assert.Contains(archive.Entries, e => e.Name == entry && e.Length > 0);
+            }
+            Assert.All(server.Get("rows/ACTION"), a => Assert.Equal(0, (int)a["ID_ACTION_STATUS"]));
         }
 
         /// <summary>The dashboard's upload button: the picture after the tiles on the last screen shown.</summary>
