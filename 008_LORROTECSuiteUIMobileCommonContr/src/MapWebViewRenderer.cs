@@ -12,6 +12,7 @@ using Java.Lang;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
 using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Droid;
 
+[assembly: ExportRenderer(typeof(MapWebView), typeof(MapWebViewRenderer))]
 namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Droid
 {
     public class MapWebViewRenderer : WebViewRenderer

@@ -1,6 +1,6 @@
 // The screen of the stand-in Android, on the console. It launches an activity on the main thread,
 // prints the app's current page as numbered lines (title, labels, entries, buttons, switches, list
-// rows, images by name, charts by their points), and runs typed commands on it:
+// rows, images by name, charts by their points, maps by their markers), and runs typed commands on it:
 //   tap N | type N TEXT | back | answer TEXT | wait [TEXT] | help | quit   (end of input = quit)
 // Alerts and action sheets arrive through Xamarin.Forms' own messages (Page.DisplayAlert,
 // DisplayActionSheet) and are answered here.
@@ -10,18 +10,20 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Map;
-using LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Application = Xamarin.Forms.Application;
+using Platform = Xamarin.Forms.Platform.Android.Platform;
+using WebViewRenderer = Xamarin.Forms.Platform.Android.WebViewRenderer;
 using Environment = System.Environment;
 
 namespace AndroidHost
@@ -37,7 +39,7 @@ namespace AndroidHost
         private readonly Looper looper = Looper.MainLooper;
         private readonly object printLock = new object();
         private readonly List<object> dialogs = new List<object>();
-        private readonly ConditionalWeakTable<MapWebView, List<string>> mapScripts = new ConditionalWeakTable<MapWebView, List<string>>();
+        private readonly ConditionalWeakTable<Android.Webkit.WebView, Tuple<IReadOnlyList<string>, string>> openPopups = new ConditionalWeakTable<Android.Webkit.WebView, Tuple<IReadOnlyList<string>, string>>();
         private readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
         private List<Line> shown = new List<Line>();
         private string shownText;
@@ -391,10 +393,10 @@ namespace AndroidHost
 
         /// <summary>
         /// Puts a page on the display, as the platform does when it makes the page's native views: its
-        /// elements count as shown (IsPlatformEnabled, which lets alerts out and layout in), and it
-        /// is laid out at the size of the display.
+        /// elements count as shown (IsPlatformEnabled, which lets alerts out and layout in), those
+        /// with a registered renderer get it, and the page is laid out at the size of the display.
         /// </summary>
-        private static void Display(Page top)
+        private void Display(Page top)
         {
             MarkShown(top);
             Size screen = Device.Info.ScaledScreenSize;
@@ -413,10 +415,14 @@ namespace AndroidHost
 
         private static Page appeared;
 
-        private static void MarkShown(Element element)
+        private void MarkShown(Element element)
         {
             if (element is VisualElement visual && !visual.IsPlatformEnabled)
                 visual.IsPlatformEnabled = true;
+            // An element whose renderer the app registered (a map's: 008) gets it, as Android's
+            // platform makes the element's native view with it.
+            if (element is VisualElement rendered && Platform.GetRenderer(rendered) == null && Registrar.Registered.GetHandlerTypeForObject(rendered) != null)
+                Platform.SetRenderer(rendered, Platform.CreateRendererWithContext(rendered, activity));
             foreach (Element child in ((IElementController)element).LogicalChildren.ToList())
                 MarkShown(child);
         }
@@ -496,8 +502,8 @@ namespace AndroidHost
                     return;
                 case WebView web:
                     Add(lines, depth, "web", web.Source is UrlWebViewSource url ? url.Url : "(page)", tap);
-                    if (web is MapWebView map)
-                        WalkMap(map, depth + 1, lines);
+                    if (Platform.GetRenderer(web) is WebViewRenderer renderer && renderer.Control != null)
+                        WalkMap(renderer.Control, depth + 1, lines);
                     return;
                 case Syncfusion.SfChart.XForms.SfChart chart:
                     Add(lines, depth, "chart", string.Join(" | ", chart.Series.Select(series => (series.ItemsSource?.Cast<object>().Count() ?? 0) + " points")));
@@ -539,35 +545,82 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// A map page's web view, as 008's renderer and web view client serve it: once the page has
-        /// its map (mapPage and Source set) its page-finished call comes; the scripts it runs are
-        /// kept, and the markers added since the last clearing show as lines, a tap being the
-        /// marker's click (CSharp.MarkerClick).
+        /// A Leaflet map in the web view its renderer shows (008's for a map), read from the page and
+        /// the scripts run on it: each marker added to the marker layer since the layer was last
+        /// cleared is a line, by its popup's title. A tap opens its popup (or closes it) as Leaflet
+        /// does: the page's popupopen handler calls the CSharp method it names with the marker's
+        /// customId (the pages' handlers do nothing for a marker without one), and each link of the
+        /// popup is a line whose tap calls what its OnClick names.
         /// </summary>
-        private void WalkMap(MapWebView map, int depth, List<Line> lines)
+        private void WalkMap(Android.Webkit.WebView web, int depth, List<Line> lines)
         {
-            if (!mapScripts.TryGetValue(map, out List<string> scripts))
+            IReadOnlyList<string> scripts = web.Scripts;
+            var markers = new List<(string Key, string Id, string Popup)>();
+            string[] texts = new[] { web.Page ?? "" }.Concat(scripts).ToArray();
+            for (int i = 0; i < texts.Length; i++)
             {
-                if (map.mapPage == null || map.Source == null)
-                    return;
-                scripts = new List<string>();
-                mapScripts.Add(map, scripts);
-                ((IWebViewController)map).EvalRequested += (sender, e) => { lock (scripts) scripts.Add(e.Script); };
-                map.EvaluateJavascript = js => { lock (scripts) scripts.Add(js); return System.Threading.Tasks.Task.FromResult(string.Empty); };
-                IMapPage finished = map.mapPage;
-                new Handler(looper).Post(() => finished.OnPageFinished());
+                foreach (Match call in MapCall.Matches(texts[i]))
+                {
+                    if (!call.Groups["popup"].Success)
+                        markers.Clear();
+                    else
+                        markers.Add((i + ":" + call.Index, call.Groups["id"].Value, Unescaped(call.Groups["popup"].Value)));
+                }
             }
-            string all;
-            lock (scripts)
-                all = string.Join("\n", scripts);
-            int cleared = all.LastIndexOf("markers.clearLayers()", StringComparison.Ordinal);
-            foreach (System.Text.RegularExpressions.Match marker in System.Text.RegularExpressions.Regex.Matches(all.Substring(Math.Max(cleared, 0)),
-                @"customId: (\d+) \}\)\.bindPopup\('.*?<h3>(.*?)</h3>"))
+            Match popupOpen = PopupOpen.Match(web.Page ?? "");
+            openPopups.TryGetValue(web, out Tuple<IReadOnlyList<string>, string> open);
+            foreach (var marker in markers)
             {
-                long id = long.Parse(marker.Groups[1].Value, CultureInfo.InvariantCulture);
-                IMapPage page = map.mapPage;
-                Add(lines, depth, "marker", System.Net.WebUtility.HtmlDecode(marker.Groups[2].Value), () => page.OnMarkerClick(id));
+                bool isOpen = open != null && open.Item1 == scripts && open.Item2 == marker.Key;
+                Match title = Regex.Match(marker.Popup, "<h3>(.*?)</h3>", RegexOptions.Singleline);
+                Add(lines, depth, "marker", Text(title.Success ? title.Groups[1].Value : marker.Popup) + (isOpen ? " (open)" : ""), () =>
+                {
+                    openPopups.AddOrUpdate(web, isOpen ? null : Tuple.Create(scripts, marker.Key));
+                    if (!isOpen && marker.Id.Length > 0 && popupOpen.Success)
+                        Bridge(web, popupOpen.Groups[1].Value, popupOpen.Groups[2].Value, marker.Id);
+                });
+                if (isOpen)
+                {
+                    foreach (Match link in PopupLink.Matches(marker.Popup))
+                        Add(lines, depth + 1, "link", Text(link.Groups[4].Value),
+                            () => Bridge(web, link.Groups[1].Value, link.Groups[2].Value, link.Groups[3].Value));
+                }
             }
+        }
+
+        /// <summary>The calls of the map pages on Leaflet's marker layer: markers.clearLayers() and
+        /// markers.addLayer(new L.marker(L.latLng(..)[, { customId: N }]).bindPopup('popup' ..).</summary>
+        private static readonly Regex MapCall = new Regex(
+            @"markers\.clearLayers\(\)|markers\.addLayer\(new L\.marker\(L\.latLng\([^)]*\)(?:, \{ customId: (?<id>\d+) \})?\)\.bindPopup\('(?<popup>(?:[^'\\]|\\.)*)'",
+            RegexOptions.Singleline);
+        /// <summary>The page's handler of opened popups and the bridge method it calls: map.on('popupopen', .. CSharp.MarkerClick(id) ..).</summary>
+        private static readonly Regex PopupOpen = new Regex(@"map\.on\('popupopen',.*?(CSharp)\.(\w+)\(", RegexOptions.Singleline);
+        /// <summary>A popup's link and the bridge call of its OnClick: &lt;a .. OnClick='CSharp.OpenLocation(5)'&gt;..&lt;/a&gt;.</summary>
+        private static readonly Regex PopupLink = new Regex(@"<a [^>]*OnClick='(\w+)\.(\w+)\((\d+)\)'[^>]*>(.*?)</a>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+
+        /// <summary>The text of a script's string literal.</summary>
+        private static string Unescaped(string literal) => Regex.Replace(literal, @"\\(u[0-9a-fA-F]{4}|.)", m => m.Groups[1].Value.Length == 5
+            ? ((char)int.Parse(m.Groups[1].Value.Substring(1), NumberStyles.HexNumber)).ToString() : m.Groups[1].Value, RegexOptions.Singleline);
+
+        /// <summary>The texts of a piece of HTML, joined.</summary>
+        private static string Text(string html) => string.Join(" | ", Regex.Split(html, "<[^>]*>")
+            .Select(t => WebUtility.HtmlDecode(t).Trim()).Where(t => t.Length > 0));
+
+        /// <summary>
+        /// A page script's call of an object the app gave the web view (AddJavascriptInterface): the
+        /// method exported under the name, run on a bridge thread as Android does.
+        /// </summary>
+        private static void Bridge(Android.Webkit.WebView web, string name, string method, string argument)
+        {
+            if (!web.JavascriptInterfaces.TryGetValue(name, out Java.Lang.Object target))
+                return;
+            MethodInfo exported = target.GetType().GetMethods().FirstOrDefault(m => m.IsDefined(typeof(Android.Webkit.JavascriptInterfaceAttribute))
+                && (m.GetCustomAttribute<Java.Interop.ExportAttribute>()?.Name ?? m.Name) == method);
+            if (exported == null)
+                return;
+            var bridge = new Thread(() => exported.Invoke(target, new object[] { long.Parse(argument, CultureInfo.InvariantCulture) })) { Name = "JavaBridge" };
+            bridge.Start();
+            bridge.Join();
         }
 
         private static List<Element> Children(Element element)

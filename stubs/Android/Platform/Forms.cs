@@ -1,8 +1,13 @@
 // Stand-in for Xamarin.Forms.Forms of Xamarin.Forms.Platform.Android: Init installs the stand-in
-// platform (Platform/PlatformServices.cs) for Xamarin.Forms.
+// platform (Platform/PlatformServices.cs) for Xamarin.Forms and registers the renderers the app's
+// assemblies export (ExportRenderer) with Xamarin.Forms' Registrar.
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using Android.Content;
 using Android.OS;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 
 namespace Xamarin.Forms
@@ -25,6 +30,12 @@ namespace Xamarin.Forms
             Device.SetFlowDirection(FlowDirection.LeftToRight);
             DependencyService.Register<ResourcesProvider>();
             DependencyService.Register<Deserializer>();
+            // The app's assemblies are loaded at start, as Xamarin.Android's runtime loads those of
+            // the package, so the Registrar finds the renderers they export.
+            foreach (string path in ((string)AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES")).Split(Path.PathSeparator)
+                .Where(p => p.StartsWith(AppContext.BaseDirectory, StringComparison.Ordinal)))
+                Assembly.Load(AssemblyName.GetAssemblyName(path));
+            Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             IsInitialized = true;
         }
     }

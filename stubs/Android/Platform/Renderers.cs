@@ -1,13 +1,45 @@
 // Stand-in for the renderer bases of Xamarin.Forms.Platform.Android that part 008 builds on: a
-// renderer ties a Xamarin.Forms element to a native Android view.
+// renderer ties a Xamarin.Forms element to a native Android view. ExportRenderer registers one for an
+// element type (Forms.Init hands the registrations to Xamarin.Forms' Registrar), and Platform makes
+// the registered renderer of an element and keeps it with the element.
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Android.Content;
 using Xamarin.Forms.Internals;
 
+namespace Xamarin.Forms
+{
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : HandlerAttribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) : base(handler, target) { }
+    }
+}
+
 namespace Xamarin.Forms.Platform.Android
 {
+    public class Platform
+    {
+        private static readonly BindableProperty RendererProperty =
+            BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null);
+
+        /// <summary>
+        /// Makes the renderer registered for the element's type and sets the element on it (null when
+        /// none is registered: the screen shows the element itself).
+        /// </summary>
+        public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
+        {
+            IVisualElementRenderer renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, context);
+            renderer?.SetElement(element);
+            return renderer;
+        }
+
+        public static IVisualElementRenderer GetRenderer(VisualElement element) => (IVisualElementRenderer)element.GetValue(RendererProperty);
+
+        public static void SetRenderer(VisualElement element, IVisualElementRenderer renderer) => element.SetValue(RendererProperty, renderer);
+    }
+
     public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
     {
         public ElementChangedEventArgs(TElement oldElement, TElement newElement)
@@ -20,10 +52,22 @@ namespace Xamarin.Forms.Platform.Android
         public TElement NewElement { get; }
     }
 
-    public abstract class ViewRenderer<TView, TNativeView> : global::Android.Views.ViewGroup
+    /// <summary>A renderer as the platform makes it for an element (found through the Registrar).</summary>
+    public interface IVisualElementRenderer : IRegisterable
+    {
+        VisualElement Element { get; }
+        global::Android.Views.View View { get; }
+        void SetElement(VisualElement element);
+    }
+
+    public abstract class ViewRenderer<TView, TNativeView> : global::Android.Views.ViewGroup, IVisualElementRenderer
         where TView : View where TNativeView : global::Android.Views.View
     {
         protected ViewRenderer(Context context) : base(context) { }
+
+        VisualElement IVisualElementRenderer.Element => Element;
+        global::Android.Views.View IVisualElementRenderer.View => this;
+        void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TView)element);
 
         public TView Element { get; private set; }
         public TNativeView Control { get; private set; }

@@ -1,6 +1,7 @@
 // Stand-in for Android.Webkit of Mono.Android. There is no browser engine here: a page "loads" at
 // once (the client hears OnPageFinished on the main thread) and scripts give the result "null", as a
-// page without the called function does.
+// page without the called function does. The page and the scripts run on it are kept for the screen,
+// which reads what it shows from them.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -31,6 +32,7 @@ namespace Android.Webkit
     public class WebView : Android.Views.ViewGroup
     {
         private readonly Dictionary<string, Java.Lang.Object> interfaces = new Dictionary<string, Java.Lang.Object>();
+        private List<string> scripts = new List<string>();
 
         public WebView(Context context) : base(context) { }
 
@@ -42,26 +44,33 @@ namespace Android.Webkit
         public string Url { get; private set; }
         /// <summary>The objects page scripts can reach, by name.</summary>
         public IReadOnlyDictionary<string, Java.Lang.Object> JavascriptInterfaces => interfaces;
+        /// <summary>The HTML of the page loaded (null for a page loaded by its address).</summary>
+        public string Page { get; private set; }
+        /// <summary>The scripts run on the page loaded, in order (a new page starts a new list).</summary>
+        public IReadOnlyList<string> Scripts => scripts;
 
         public void SetWebViewClient(WebViewClient client) => WebViewClient = client;
 
         public void AddJavascriptInterface(Java.Lang.Object obj, string name) => interfaces[name] = obj;
 
-        public void LoadUrl(string url) => Finish(url);
+        public void LoadUrl(string url) => Finish(url, null);
 
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
-            Finish(baseUrl ?? "about:blank");
+            Finish(baseUrl ?? "about:blank", data);
         }
 
         public void EvaluateJavascript(string script, IValueCallback resultCallback)
         {
+            scripts.Add(script);
             new Handler(Looper.MainLooper).Post(() => resultCallback?.OnReceiveValue(new Java.Lang.String("null")));
         }
 
-        private void Finish(string url)
+        private void Finish(string url, string page)
         {
             Url = url;
+            Page = page;
+            scripts = new List<string>();
             new Handler(Looper.MainLooper).Post(() => WebViewClient?.OnPageFinished(this, url));
         }
     }

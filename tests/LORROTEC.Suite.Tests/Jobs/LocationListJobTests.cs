@@ -1,5 +1,5 @@
-// Jobs J11 (location list: gas stations only, sort, search) and J12 (location details: meters,
-// readings, back to the list and the dashboard) of the Location List plugin (021), run on the
+// Jobs J11 (location list: gas stations only, sort, search, map) and J12 (location details: meters,
+// readings, map, back to the list and the dashboard) of the Location List plugin (021), run on the
 // stand-in Android screen against the replacement DBCollector server and its seed (distributor 1:
 // gas stations Oliwa 72 %, Wrzeszcz 35 %, Sopot 88 %, and the depository, which is no gas station).
 using System;
@@ -54,7 +54,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         [Fact]
-        public void J11_list_shows_the_gas_stations_sorts_and_searches()
+        public void J11_list_shows_the_gas_stations_sorts_searches_and_opens_one_from_its_map()
         {
             using var app = LocationList();
             Assert.DoesNotContain("Depository", Shown(app));
@@ -73,6 +73,19 @@ namespace LORROTEC.Suite.Tests.Jobs
             WaitUntil(app, s => Rows(s).SequenceEqual(new[] { "Station Oliwa" }));
             app.Type("search", "Gdynia");
             WaitUntil(app, s => Rows(s).Length == 0 && s.Contains("No data to display"));
+
+            // An empty search shows all again; the map (bottom button 1) has a marker per station, a
+            // marker opens its popup, and the popup's link opens the station, whose map has its marker.
+            app.Type("search", "");
+            WaitUntil(app, s => Rows(s).Length == 3);
+            app.Tap("(none) #1");
+            WaitUntil(app, s => Regex.Matches(s, @"marker +Station \w+").Count == 3);
+            app.Tap("marker   Station Oliwa");
+            app.Tap("link     Station Oliwa");
+            app.WaitFor("Station Oliwa  [LocationDetails]");
+            app.WaitFor("T-1012");
+            app.Tap("(none) #1");
+            app.WaitFor("marker   Station Oliwa");
         }
 
         [Fact]
