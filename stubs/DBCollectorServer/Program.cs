@@ -154,6 +154,7 @@ namespace DBCollectorServer
                 { "ConnectionCheck", c => c.Session != null },
                 { "InitDBCollector", InitDBCollector },
                 { "Login", Login },
+                { "Logout", Logout },
                 { "InitDBCollectorProperties", InitDBCollectorProperties },
                 { "OpxGetLoggedOperator", c => OperatorJson(c.IdOperator) },
                 { "OpxGetOperatorDatabaseFileUrl", c => c.BaseUrl + "/files/" + Path.GetFileName(store.BuildOperatorDatabase(c.IdOperator, c.Session.Module, filesDir)) },
@@ -290,6 +291,13 @@ namespace DBCollectorServer
             };
             store.Db.Insert(s);
             return new JObject { ["session"] = SessionJson(s.Guid, OK, null, null) };
+        }
+
+        /// <summary>Ends the session, so ConnectionCheck no longer confirms it; the new session has no Guid.</summary>
+        private JToken Logout(Call c)
+        {
+            store.Db.Delete(c.Session);
+            return new JObject { ["session"] = SessionJson(null, OK, null, null) };
         }
 
         /// <summary>Keeps the device's time zone id, the one string among the parameters.</summary>

@@ -67,6 +67,18 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             }
         }
 
+        public void Logout()
+        {
+            // An unreachable server or an ended session must not stop the local logout.
+            try
+            {
+                DBCollectorClient.Logout(DBCollectorClient.Session);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         public OpOperator RegisterOperator(string dbCollectorURL, string contactString, string cultureName, object args)
         {
             DBCollectorClient.CreateConnection(dbCollectorURL, IdModule, CultureName,

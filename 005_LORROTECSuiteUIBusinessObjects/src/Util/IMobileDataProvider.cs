@@ -24,6 +24,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.Util
         //Login process
         bool Login(string dbCollectorURL, string login, string password, out OpOperator loggedOperator, out string errorMsg, bool initDBCollectorProperties = true);
 
+        //Ends the server session of the login
+        void Logout();
+
         //Registration
         OpOperator RegisterOperator(string dbCollectorURL, string contactString, string cultureName, object args);
  

@@ -63,7 +63,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         [Fact]
-        public void J8_log_out_returns_to_the_login_page_and_forgets_the_login()
+        public void J8_J1_log_out_ends_the_session_so_the_next_operator_logs_in_and_forgets_the_login()
         {
             string device = NewDevice();
             using (var app = new Screen(server, device))
@@ -76,6 +76,14 @@ namespace LORROTEC.Suite.Tests.Jobs
                 app.Send("back");
                 app.WaitFor("Log out");
                 app.Send("answer Yes");
+                app.WaitFor("[LoginPage]");
+                // anna (remembered too) gets her own dashboard, none, and is logged out by the app.
+                app.Type("(Username)", "anna.nowak");
+                app.Type("(Password)", "field456");
+                app.Tap("switch");
+                app.Tap("[Login]");
+                app.WaitFor("No items to display");
+                app.Send("answer OK");
                 app.WaitFor("[LoginPage]");
             }
             using var again = new Screen(server, device);

@@ -635,7 +635,7 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
         /// </summary>
         /// <param name="session"></param>
         /// <returns>Returns new session</returns>
-        private SESSION Logout(SESSION session)
+        public SESSION Logout(SESSION session)
         {
             return PerformRequest<SESSION>(nameof(Logout), new object[] { session });
         }

@@ -317,11 +317,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         }
 
         /// <summary>
-        /// Resets in-memory state and persists an empty session, so RestoreSession no longer
-        /// returns the previous login.
+        /// Ends the server session, resets in-memory state and persists an empty session, so
+        /// RestoreSession no longer returns the previous login.
         /// </summary>
         public void LogOut()
         {
+            MobileDataProvider.Logout();
             ActiveViewDefinitions = new Dictionary<ReferenceType, OpView>();
             OperatorSettings = new OperatorSettings();
             DataTypeFormatGroup = new Dictionary<long, OpDataFormatGroupDetails>();
