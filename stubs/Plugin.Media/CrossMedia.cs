@@ -2,7 +2,8 @@
 // 009 TakePhotoPage (Initialize, IsCameraAvailable, IsTakePhotoSupported, TakePhotoAsync) and
 // BarcodeScannerPage (IsCameraAvailable, IsTakePhotoSupported).
 // The camera "takes" the picture file named by the setting LORROTEC_CAMERA_PHOTO (a path): the file is
-// copied to <pictures folder>/<Directory>/<Name> and handed on as a MediaFile. Without the setting, or when
+// copied to ~/sdcard/Pictures/<Directory>/<Name> (the Android stand-in's external storage, in the user's
+// home, so runs with their own homes never share copies) and handed on as a MediaFile. Without the setting, or when
 // the file does not exist, no photo is taken (as when the user closes the camera) and the result is null.
 using System;
 using System.IO;
@@ -57,14 +58,11 @@ namespace Plugin.Media
             }
 
             /// <summary>
-            /// The user's pictures folder, or a folder in the temporary folder when there is none.
+            /// The pictures folder of the external storage, "sdcard" in the user's home.
             /// </summary>
             private static string PicturesFolder()
             {
-                string folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
-                if (string.IsNullOrEmpty(folder))
-                    folder = Path.Combine(Path.GetTempPath(), "Pictures");
-                return folder;
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "sdcard", "Pictures");
             }
         }
     }

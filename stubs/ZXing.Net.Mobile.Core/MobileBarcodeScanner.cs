@@ -1,7 +1,7 @@
 // Stand-in for the ZXing.Net.Mobile package (not served here): MobileBarcodeScanner, as used by 019
 // BarcodeScanner (static Initialize(application), new(), FlashButtonText, CancelButtonText, Torch(bool),
 // AutoFocus(), Scan() -> result with Text, Cancel()).
-// The camera's view is the picture file named by the setting LORROTEC_BARCODE_IMAGE (a PNG, PGM or PPM
+// The camera's view is the picture file named by the setting LORROTEC_BARCODE_IMAGE (a PNG or JPEG
 // path); ZXing.Net decodes it. Without the setting, without the file, or when no barcode is found in the
 // picture, the scan ends as if the user cancelled it: the result is null. An unreadable file throws.
 using System;

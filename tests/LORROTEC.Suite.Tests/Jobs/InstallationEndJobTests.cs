@@ -12,10 +12,12 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
+using System.Runtime.InteropServices;
 using System.Text;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.Services.Common.Utils;
 using Newtonsoft.Json.Linq;
+using SkiaSharp;
 using SQLite;
 using Xunit;
 using ZXing;
@@ -30,25 +32,33 @@ namespace LORROTEC.Suite.Tests.Jobs
 
         private static readonly string folder = Directory.CreateTempSubdirectory("lorrotec-installation-").FullName;
 
-        /// <summary>A PGM picture of a Code 128 barcode holding text.</summary>
-        private static string Barcode(string dir, string text)
+        /// <summary>A PNG file of 4-byte pixels (BGRA, alpha ignored).</summary>
+        private static string Png(string path, int width, int height, byte[] pixels)
         {
-            string path = Path.Combine(dir, "barcode.pgm");
-            var data = new BarcodeWriterPixelData { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 240, Height = 60, Margin = 10 } }.Write(text);
+            using var bitmap = new SKBitmap(new SKImageInfo(width, height, SKColorType.Bgra8888, SKAlphaType.Opaque));
+            Marshal.Copy(pixels, 0, bitmap.GetPixels(), pixels.Length);
             using var file = File.Create(path);
-            var header = Encoding.ASCII.GetBytes($"P5\n{data.Width} {data.Height}\n255\n");
-            file.Write(header, 0, header.Length);
-            for (int i = 0; i < data.Width * data.Height; i++)
-                file.WriteByte(data.Pixels[i * 4]);
+            bitmap.Encode(file, SKEncodedImageFormat.Png, 100);
             return path;
         }
 
-        /// <summary>Logs piotr in and opens the Installation tile: the first photo step.</summary>
-        public static Screen Start(string dbCollectorUrl)
+        /// <summary>A PNG picture of a Code 128 barcode holding text.</summary>
+        private static string Barcode(string dir, string text)
+        {
+            var data = new BarcodeWriterPixelData { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 240, Height = 60, Margin = 10 } }.Write(text);
+            return Png(Path.Combine(dir, "barcode.png"), data.Width, data.Height, data.Pixels);
+        }
+
+        /// <summary>
+        /// Logs piotr in and opens the Installation tile: the first photo step. The camera's photo is a
+        /// PNG of photoSide x photoSide noisy pixels (700 makes it over 1 MiB, which the page resizes).
+        /// </summary>
+        public static Screen Start(string dbCollectorUrl, int photoSide = 2)
         {
             string home = Directory.CreateTempSubdirectory("lorrotec-j22-").FullName;
-            string photo = Path.Combine(home, "photo.pgm");
-            File.WriteAllText(photo, "P2\n2 2\n255\n16 64 128 192\n");
+            var pixels = new byte[photoSide * photoSide * 4];
+            new Random(photoSide).NextBytes(pixels);
+            string photo = Png(Path.Combine(home, "photo.png"), photoSide, photoSide, pixels);
             var app = new Screen(dbCollectorUrl, home, ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", Barcode(home, Serial)));
             app.LogIn("piotr.wisniewski", "inst789");
             app.WaitFor("Installation");

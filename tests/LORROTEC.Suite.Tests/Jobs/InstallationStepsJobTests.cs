@@ -34,7 +34,8 @@ namespace LORROTEC.Suite.Tests.Jobs
         [Fact]
         public void J18_photo_step_asks_for_a_photo_first_then_the_camera_moves_on()
         {
-            using var app = AtFirstPhoto();
+            // A photo over 1 MiB: the page has it made smaller (019 ImageResizer) before it moves on.
+            using var app = Installer.Start(server.DBCollectorUrl, photoSide: 700);
             app.Tap("[Continue]");
             app.WaitFor("First take photo");
             app.Send("answer OK");
