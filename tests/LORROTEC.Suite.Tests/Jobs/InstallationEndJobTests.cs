@@ -3,7 +3,7 @@
 // example seed. Operator piotr.wisniewski has one work order (task 3, location 301 "Station
 // Bialystok", CID 500301, tank 3011 "T-3011") whose installation starts at the first photo (J13
 // auto-skip); his depository holds the ALEVEL probe 70039001 the barcode step scans. The camera
-// hands on a small picture, the scanner reads a barcode picture of the serial made with ZXing.Net
+// hands on a small PNG, the scanner reads a PNG barcode picture of the serial made with ZXing.Net
 // (the stand-ins' LORROTEC_CAMERA_PHOTO / LORROTEC_BARCODE_IMAGE), and the probe's readings
 // are posted to the server's POST /measurements. What the app sent is read back from the server
 // through the DBCollector protocol (the operator's database file, the attachment check).

@@ -2,7 +2,7 @@
 // and J21 (helper-image steps) of the installation work order (Jalsarel plugin 017), run on the
 // stand-in Android screen against the replacement DBCollector server (ServerFixture) and its seed:
 // piotr.wisniewski has one work order at one location with one tank without a probe, so the
-// Installation tile opens the first photo step (J13 auto-skip). The camera stand-in hands on a small
+// Installation tile opens the first photo step (J13 auto-skip). The camera stand-in hands on a PNG
 // picture file, the scanner stand-in decodes a barcode picture made with ZXing.Net (Installer).
 using Xunit;
 
