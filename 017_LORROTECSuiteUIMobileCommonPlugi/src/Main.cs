@@ -1795,6 +1795,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 intent.DeleteValue(FieldName.NavigationBarOptions);
                 intent.DeleteValue(FieldName.SavePhotoLocal);
                 intent.AddValue(FieldName.UpdateMeterData, meterDataToSave);
+                intent.AddValue(FieldName.TankDataEdited, meterDataToSave != null && meterDataToSave.Count > 0);
                 // The photos are flattened into a list for the summary. The step keys are not
                 // passed on, only their caption, description and bytes.
                 List<Tuple<string, string, byte[]>> temp = new();
@@ -2074,8 +2075,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 });
                 Core.Utils.Delegates.Save saveHandler = new Core.Utils.Delegates.Save(SaveAfterAddTank);
                 intent.AddValue(FieldName.GenericDataTypeDefaultForm_Save, saveHandler);
-                intent.AddValue(FieldName.ObjectLockConfigMessage, "IMREVAINSTALLATION_METER_PANEL_PARAMS_TO_EDIT");
-                intent.AddValue(FieldName.ObjectLockBlockMessage, "IMREVAINSTALLATION_METER_PARAMS_REQUIRED");
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupNameToEdit, "IMREVAINSTALLATION_METER_PANEL_PARAMS_TO_EDIT");
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupNameRequired, "IMREVAINSTALLATION_METER_PARAMS_REQUIRED");
                 var form = new GenericDataTypeDefultForm(intent);
 
                 // The add, edit and remove tank pages keep ActualStep on TankList, so leaving them
@@ -2111,8 +2112,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
 
                 Core.Utils.Delegates.Save saveHandler = new Core.Utils.Delegates.Save(SaveAfterEditTank);
                 intent.AddValue(FieldName.GenericDataTypeDefaultForm_Save, saveHandler);
-                intent.AddValue(FieldName.ObjectLockConfigMessage, "IMREVAINSTALLATION_METER_PANEL_PARAMS_TO_EDIT");
-                intent.AddValue(FieldName.ObjectLockBlockMessage, "IMREVA_INSTAL_METER_REQUIRED_PARAMS");
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupNameToEdit, "IMREVAINSTALLATION_METER_PANEL_PARAMS_TO_EDIT");
+                intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupNameRequired, "IMREVA_INSTAL_METER_REQUIRED_PARAMS");
                 intent.AddValue(FieldName.GenericDataTypeDefaultForm_DataTypeGroupReferenceType, new Dictionary<ReferenceType, long> { { ReferenceType.LORROTEC_METER_TYPE, selectedMeterToEdit.IdMeterType } });
                 var form = new GenericDataTypeDefultForm(intent);
 

@@ -50,6 +50,15 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("[EditOptionsMeterMenuPage]");
         }
 
+        /// <summary>Continue on the tank form with the serial empty: the form's alert, and the form stays.</summary>
+        private static void RefusedAsEmpty(Screen app)
+        {
+            app.Tap("[Continue]");
+            app.WaitFor("+-- alert");
+            app.Send("back");
+            app.WaitFor("[GenericDataTypeDefultForm]");
+        }
+
         [Fact]
         public void J13_two_work_orders_at_two_sites_start_on_the_location_selection()
         {
@@ -84,19 +93,23 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         [Fact]
-        public void J16_edit_tank_saves_to_the_list_and_add_tank_goes_on_with_the_new_tank()
+        public void J16_tank_forms_refuse_an_empty_serial_edit_saves_to_the_list_and_add_goes_on_with_the_new_tank()
         {
             using Screen app = AtTankList();
             TapEditIcon(app, "T-1112");
             app.Tap("[Edit tank]");
-            app.WaitFor("\"T-1112\" (METER_SERIAL_NBR)");
-            app.Type("(METER_SERIAL_NBR)", "T-1112-B");
+            // The field is labelled by its data type's description; the serial is required.
+            app.WaitFor("\"T-1112\" (Tank serial number)");
+            app.Type("(Tank serial number)", "");
+            RefusedAsEmpty(app);
+            app.Type("(Tank serial number)", "T-1112-B");
             app.Tap("[Continue]");
             app.WaitFor("[MeterListPage]");
             app.WaitFor("Tank: T-1112-B");
             app.Tap("[Add tank]");
-            app.WaitFor("\"\" (METER_SERIAL_NBR)");
-            app.Type("(METER_SERIAL_NBR)", "T-NEW-1");
+            app.WaitFor("\"\" (Tank serial number)");
+            RefusedAsEmpty(app);
+            app.Type("(Tank serial number)", "T-NEW-1");
             app.Tap("[Continue]");
             app.WaitFor("[TakePhotoPage]");
         }
