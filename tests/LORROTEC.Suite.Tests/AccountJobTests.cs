@@ -35,7 +35,7 @@ namespace LORROTEC.Suite.Tests
             using var app = new AppScreen(server);
             app.WaitFor("[LoginPage]");
             app.Tap("[About]");
-            Assert.Contains("About descr", app.WaitFor("alert:"));
+            Assert.Contains("LORROTEC Suite SITA2 Installation, version", app.WaitFor("alert:"));
             app.Answer("OK");
         }
     }

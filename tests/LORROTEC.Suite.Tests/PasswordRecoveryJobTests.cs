@@ -20,7 +20,7 @@ namespace LORROTEC.Suite.Tests
             app.WaitFor("[ChangePasswordPage]");
             app.Type("(Username)", "anna.nowak");
             app.Tap("[Reset password]");
-            Assert.Contains("Reset password email sent", app.WaitFor("alert:"));
+            Assert.Contains("An e-mail to reset your password has been sent.", app.WaitFor("alert:"));
             app.Answer("OK");
             Assert.NotNull(server.MailValue("anna.nowak", "Token"));
         }

@@ -48,7 +48,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Empty contact string.
+        ///   Looks up a localized string similar to Enter an e-mail or CID..
         /// </summary>
         internal static string EmptyContactString {
             get {
@@ -57,7 +57,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Empty serial nbr.
+        ///   Looks up a localized string similar to Enter a serial number..
         /// </summary>
         internal static string EmptySerialNbr {
             get {
@@ -75,7 +75,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Operator creating failed.
+        ///   Looks up a localized string similar to Creating the operator failed..
         /// </summary>
         internal static string OperatorCreatingFailed {
             get {

@@ -25,7 +25,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Tap("[Password recovery]");
             app.WaitFor("[ChangePasswordPage]");
             app.Tap("[Reset password]");
-            Assert.Contains("Reset login empty", app.WaitFor("alert:"));
+            Assert.Contains("Enter your login.", app.WaitFor("alert:"));
             app.Answer("OK");
         }
 
@@ -35,15 +35,15 @@ namespace LORROTEC.Suite.Tests.Jobs
             new MobileDataProvider("en-GB", Module.SITA2Installation).ResetOperatorPassword(server.DBCollectorUrl, "jan.kowalski", false);
             string token = server.MailValue("jan.kowalski", "Token");
             using var app = new AppScreen(server, ("ROUTE_TO", "RESET_PASSWORD"), ("NOTIFIED_TOKEN", token));
-            app.WaitFor("(Reenter password)");
+            app.WaitFor("(Re-enter password)");
             app.Type("(Enter password)", "Brand!New1");
-            app.Type("(Reenter password)", "Brand!New2");
+            app.Type("(Re-enter password)", "Brand!New2");
             app.Tap("[Reset password]");
-            Assert.Contains("Restart password not this same", app.WaitFor("alert:"));
+            Assert.Contains("The passwords do not match.", app.WaitFor("alert:"));
             app.Answer("OK");
-            app.Type("(Reenter password)", "Brand!New1");
+            app.Type("(Re-enter password)", "Brand!New1");
             app.Tap("[Reset password]");
-            Assert.Contains("Reset password changed", app.WaitFor("alert:"));
+            Assert.Contains("Your password has been changed.", app.WaitFor("alert:"));
             app.Answer("OK");
             Assert.True(LogsIn("jan.kowalski", "Brand!New1"));
         }
@@ -56,13 +56,13 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("[LoginPage]");
             app.Tap("[Register]");
             app.WaitFor("[RegisterPage]");
-            int contactLine = app.Line("(Email or cid)");
+            int contactLine = app.Line("(E-mail or CID)");
             app.Do($"type {contactLine + 1} 1001");          // the first row, under the contact
             app.Tap("[Register]");
-            Assert.Contains("Empty contact string", app.WaitFor("alert:"));
+            Assert.Contains("Enter an e-mail or CID.", app.WaitFor("alert:"));
             app.Answer("OK");
             app.Do("tap " + (app.Line("[Register]") - 1));   // the add-a-row button, above Register
-            app.Type("(Email or cid)", contact);
+            app.Type("(E-mail or CID)", contact);
             app.Do($"type {contactLine + 2} 1002");          // the second row
             app.Tap("[Register]");
             Assert.Contains("Operator created successfully", app.WaitFor("alert:"));

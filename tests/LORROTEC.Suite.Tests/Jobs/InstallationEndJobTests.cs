@@ -53,7 +53,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.LogIn("piotr.wisniewski", "inst789");
             app.WaitFor("Installation");
             app.Tap("Installation");
-            app.WaitFor("With tank surroundings");
+            app.WaitFor("Avec entourage de la cuve");
             return app;
         }
 
@@ -67,21 +67,21 @@ namespace LORROTEC.Suite.Tests.Jobs
         /// <summary>From the first photo to the signal detection (step 11) with the dial at 50 %.</summary>
         public static void WalkToSignalDetection(Screen app)
         {
-            TakePhoto(app, "Identification plate");
-            TakePhoto(app, "With out identification plate");
+            TakePhoto(app, "Plaque d'identification");
+            TakePhoto(app, "Sans plaque d'identification");
             TakePhoto(app, "[SingleDataTypeDeafultForm]");
-            app.Type("(Original dial placeholder)", "50");
+            app.Type("(Entrez le numéro d'origine )", "50");
             app.Tap("[Continue]");
             app.WaitFor("[BarcodeScannerPage]");
             app.Tap("image    (picture)");
             app.WaitFor(Serial);
             app.Tap("[Continue]");
-            app.WaitFor("Alevel mounting hint");
+            app.WaitFor("Alevel is NOT calibrated correctly");
             app.Tap("[Continue]");
-            app.WaitFor("Take alevel photo");
-            TakePhoto(app, "Keep magnet");
+            app.WaitFor("Prenez une photo du niveau dans la cuve");
+            TakePhoto(app, "Conservez cet aimant");
             app.Tap("[Continue]");
-            app.WaitFor("Swipe magnet");
+            app.WaitFor("Passez l'aimant par le symbole pour activer l'appareil de connexion.");
             app.Tap("[Continue]");
             app.WaitFor("[DetectionSignal]");
         }
@@ -134,9 +134,9 @@ namespace LORROTEC.Suite.Tests.Jobs
             using var app = Installer.Start(server.DBCollectorUrl);
             Installer.WalkToSignalDetection(app);
             // J22: no reading yet: the technician is asked to wait for the signal.
-            app.WaitFor("Waiting for packet");
+            app.WaitFor("A aguardar packets");
             app.Tap("[Continue]");
-            app.WaitFor("Wait for signal");
+            app.WaitFor("A aguardar Sinal");
             app.Send("answer Cancel");
             Installer.SendFrame(server.BaseUrl, 50);
             app.WaitFor("50%");
@@ -150,7 +150,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             // J23b/J23c: sent to the server, then the status of a successful installation.
             app.Tap("[Continue]");
             app.WaitFor("[SummaryInstallationStatus]");
-            app.WaitFor("Installation success");
+            app.WaitFor("L'appareil a été installé correctement");
             var wrapper = Installer.Connect(server.DBCollectorUrl);
             var (status, data) = Installer.Task3(wrapper);
             Assert.Equal(5, status);
@@ -182,9 +182,9 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("50%");
             app.Tap("[Continue]");
             app.WaitFor("[DeviceIoTConfigPage]");
-            app.WaitFor("No valid readouts");
+            app.WaitFor("Sem leituras válidas");
             app.Tap("[OK]");
-            app.WaitFor("Leave ALEVEL on location");
+            app.WaitFor("Deixe o A-Level no local onde fará a instalação durante a recolha do sinal.");
             app.Send("answer Yes");
             app.WaitFor("[SummaryIoTInstallation]");
         }
@@ -201,10 +201,10 @@ namespace LORROTEC.Suite.Tests.Jobs
         public void J24_abort_needs_a_reason_and_closes_the_task_on_the_server()
         {
             using var app = Installer.Start(server.DBCollectorUrl);
-            Installer.TakePhoto(app, "Identification plate");
+            Installer.TakePhoto(app, "Plaque d'identification");
             // The abort icon of the navigation bar: the picture that taps after the back arrow.
             app.Send("tap " + (app.Line("Take photo") + 1));
-            app.WaitFor("Do you want to abort task");
+            app.WaitFor("Do you want to abort the task?");
             app.Send("answer Yes");
             app.WaitFor("[TaskAbortPage]");
             app.WaitFor("Tank not accessible");
@@ -215,7 +215,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("☑");
             app.Tap("[Continue]");
             app.WaitFor("[SummaryInstallationStatus]");
-            app.WaitFor("Installation error");
+            app.WaitFor("Nous n'écoutons plus");
             var wrapper = Installer.Connect(server.DBCollectorUrl);
             var (status, data) = Installer.Task3(wrapper);
             Assert.Equal(12, status);
@@ -236,7 +236,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         public void J25_a_one_minute_limit_ends_the_task_at_the_dashboard()
         {
             using var app = Installer.Start(server.DBCollectorUrl);
-            app.WaitFor("Task time expired");
+            app.WaitFor("The time for this task has expired.");
             app.Send("answer OK");
             app.WaitFor("[MainView]");
         }

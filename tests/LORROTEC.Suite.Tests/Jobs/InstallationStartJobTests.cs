@@ -73,7 +73,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using Screen app = AtTankList();
             app.Tap("[Continue]");
-            app.WaitFor("Select item from list");
+            app.WaitFor("Select an item from the list.");
             app.Send("answer OK");
             app.WaitFor("[MeterListPage]");
             // Selecting a row changes nothing on the screen.
@@ -88,7 +88,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using Screen app = AtTankList();
             TapEditIcon(app, "T-1112");
-            app.Tap("[Edit tank]");
+            app.Tap("[Modifier la cuve]");
             app.WaitFor("\"T-1112\" (METER_SERIAL_NBR)");
             app.Type("(METER_SERIAL_NBR)", "T-1112-B");
             app.Tap("[Continue]");
@@ -106,10 +106,10 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using Screen app = AtTankList();
             TapEditIcon(app, "T-1111");
-            app.Tap("[Remove alevel]");
+            app.Tap("[Retirez le niveau avec le cadran]");
             app.WaitFor("[RemoveAlevelPage]");
             app.Tap("[Yes]");
-            app.WaitFor("Want continue installation");
+            app.WaitFor("Souhaitez-vous continuer l'installation?");
             app.Send("answer No");
             app.WaitFor("[TakePhotoPage]");
         }

@@ -22,10 +22,10 @@ namespace LORROTEC.Suite.Tests.Jobs
         private Screen AtBarcode()
         {
             var app = AtFirstPhoto();
-            TakePhoto(app, "label    Identification plate");
-            TakePhoto(app, "label    With out identification plate");
+            TakePhoto(app, "label    Plaque d'identification");
+            TakePhoto(app, "label    Sans plaque d'identification");
             TakePhoto(app, "[SingleDataTypeDeafultForm]");
-            app.Type("(Original dial placeholder)", "42");
+            app.Type("(Entrez le numéro d'origine )", "42");
             app.Tap("[Continue]");
             app.WaitFor("[BarcodeScannerPage]");
             return app;
@@ -36,25 +36,25 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using var app = AtFirstPhoto();
             app.Tap("[Continue]");
-            app.WaitFor("First take photo");
+            app.WaitFor("Take a photo first.");
             app.Send("answer OK");
-            TakePhoto(app, "label    Identification plate");
+            TakePhoto(app, "label    Plaque d'identification");
             // The timer started at step 2 shows in the navigation bar (remaining/limit, 30 min seeded).
             app.WaitFor("/30:00");
-            app.WaitFor("label    Task timeout");
+            app.WaitFor("label    Time left for the task");
         }
 
         [Fact]
         public void J19_original_dial_is_required_then_moves_to_the_scan()
         {
             using var app = AtFirstPhoto();
-            TakePhoto(app, "label    Identification plate");
-            TakePhoto(app, "label    With out identification plate");
+            TakePhoto(app, "label    Plaque d'identification");
+            TakePhoto(app, "label    Sans plaque d'identification");
             TakePhoto(app, "[SingleDataTypeDeafultForm]");
             app.Tap("[Continue]");
-            app.WaitFor("Value required");
+            app.WaitFor("A value is required.");
             app.Send("answer OK");
-            app.Type("(Original dial placeholder)", "42");
+            app.Type("(Entrez le numéro d'origine )", "42");
             app.Tap("[Continue]");
             app.WaitFor("[BarcodeScannerPage]");
         }
@@ -63,29 +63,29 @@ namespace LORROTEC.Suite.Tests.Jobs
         public void J20_unknown_serial_is_refused_and_the_scanned_probe_is_taken()
         {
             using var app = AtBarcode();
-            app.Type("(Serial nbr)", "70039999");
+            app.Type("(Serial number)", "70039999");
             app.Tap("[Continue]");
-            app.WaitFor("Device not exists");
+            app.WaitFor("This device does not exist.");
             app.Send("answer OK");
             app.Tap("image    (picture)");
             app.WaitFor("\"70039001\"");
             app.Tap("[Continue]");
-            app.WaitFor("label    Alevel installation");
+            app.WaitFor("label    Installer le niveau");
         }
 
         [Fact]
         public void J21_helper_steps_and_the_probe_photo_lead_to_signal_detection()
         {
             using var app = AtBarcode();
-            app.Type("(Serial nbr)", "70039001");
+            app.Type("(Serial number)", "70039001");
             app.Tap("[Continue]");
-            app.WaitFor("label    Alevel installation");
+            app.WaitFor("label    Installer le niveau");
             app.Tap("[Continue]");
-            app.WaitFor("label    Take alevel photo");
-            TakePhoto(app, "label    Remove magnet");
+            app.WaitFor("label    Prenez une photo du niveau dans la cuve");
+            TakePhoto(app, "label    Retirez cet aimant de la cuve");
             app.WaitFor("label    ALEVEL 70039001");
             app.Tap("[Continue]");
-            app.WaitFor("label    Trigger transmission");
+            app.WaitFor("label    Transmission");
             app.Tap("[Continue]");
             app.WaitFor("[DetectionSignal]");
             app.WaitFor("Device SN: 70039001");

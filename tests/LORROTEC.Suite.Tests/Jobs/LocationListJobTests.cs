@@ -61,18 +61,18 @@ namespace LORROTEC.Suite.Tests.Jobs
 
             // Fuel is sorted ascending by default: a tap reverses it, a second one drops it; then
             // the column sorts ascending on the first tap and reverses on the second.
-            app.Tap("Fuel status");
-            app.Tap("Fuel status");
-            app.Tap("Fuel status");
+            app.Tap("Fuel Status");
+            app.Tap("Fuel Status");
+            app.Tap("Fuel Status");
             WaitUntil(app, s => Rows(s).SequenceEqual(new[] { "Station Wrzeszcz", "Station Oliwa", "Station Sopot" }));
-            app.Tap("Fuel status");
+            app.Tap("Fuel Status");
             WaitUntil(app, s => Rows(s).SequenceEqual(new[] { "Station Sopot", "Station Oliwa", "Station Wrzeszcz" }));
 
             app.Tap("(none) #3");   // bottom button 3: the search bar
             app.Type("search", "Oliwa");
             WaitUntil(app, s => Rows(s).SequenceEqual(new[] { "Station Oliwa" }));
             app.Type("search", "Gdynia");
-            WaitUntil(app, s => Rows(s).Length == 0 && s.Contains("No data to display"));
+            WaitUntil(app, s => Rows(s).Length == 0 && s.Contains("No Data To Display"));
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using var app = new Screen(server, NewDevice());
             app.Tap("[Login]");
-            app.WaitFor("Login or password empty");
+            app.WaitFor("Enter your login and password.");
             app.Send("answer OK");
             app.Type("(Username)", "jan.kowalski");
             app.Type("(Password)", "wrong");
@@ -74,7 +74,7 @@ namespace LORROTEC.Suite.Tests.Jobs
                 app.Tap("[Login]");
                 app.WaitFor("[MainView]");
                 app.Send("back");
-                app.WaitFor("Log out");
+                app.WaitFor("Do you want to log out?");
                 app.Send("answer Yes");
                 app.WaitFor("[LoginPage]");
             }

@@ -96,7 +96,7 @@ namespace LORROTEC.Suite.Tests.Jobs
                 app.Type("(Username)", "ewa.zielinska");
                 app.Type("(Password)", "west789");
                 app.Tap("[Login]");
-                app.WaitFor("Unexpected error occurred during connecting to server");
+                app.WaitFor("An unexpected error occurred while connecting to the server.");
                 app.Send("answer OK");
                 app.WaitFor("[LoginPage]");
             }

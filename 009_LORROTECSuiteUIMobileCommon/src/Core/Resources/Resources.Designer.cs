@@ -57,7 +57,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Photo of installed alevel.
+        ///   Looks up a localized string similar to Photo of the installed ALEVEL.
         /// </summary>
         public static string PhotoOfInstalledAlevel {
             get {
@@ -66,7 +66,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Photo of nameplate.
+        ///   Looks up a localized string similar to Photo of the nameplate.
         /// </summary>
         public static string PhotoOfNameplate {
             get {
@@ -75,7 +75,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Photo of original dial.
+        ///   Looks up a localized string similar to Photo of the original dial.
         /// </summary>
         public static string PhotoOfOriginalDial {
             get {
@@ -84,7 +84,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Photo of tank surroundings.
+        ///   Looks up a localized string similar to Photo of the tank surroundings.
         /// </summary>
         public static string PhotoOfTankSurroundings {
             get {
@@ -93,7 +93,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of data arch DW.
+        ///   Looks up a localized string similar to Measurement data.
         /// </summary>
         public static string TypeOf_DataArchDW {
             get {
@@ -102,7 +102,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of location.
+        ///   Looks up a localized string similar to Location details.
         /// </summary>
         public static string TypeOf_Location {
             get {
@@ -111,7 +111,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of location equipment.
+        ///   Looks up a localized string similar to Equipment at the location.
         /// </summary>
         public static string TypeOf_LocationEquipment {
             get {
@@ -120,7 +120,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of meter.
+        ///   Looks up a localized string similar to Tank details.
         /// </summary>
         public static string TypeOf_Meter {
             get {
@@ -129,7 +129,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of task.
+        ///   Looks up a localized string similar to Work order.
         /// </summary>
         public static string TypeOf_Task {
             get {
@@ -138,7 +138,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of task attachment.
+        ///   Looks up a localized string similar to Work order photo.
         /// </summary>
         public static string TypeOf_TaskAttachment {
             get {
@@ -147,7 +147,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of task data latch.
+        ///   Looks up a localized string similar to Work order data.
         /// </summary>
         public static string TypeOf_TaskDataLatch {
             get {
@@ -156,7 +156,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Type of task status change.
+        ///   Looks up a localized string similar to Work order status change.
         /// </summary>
         public static string TypeOf_TaskStatusChange {
             get {
@@ -165,7 +165,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Workorder creation.
+        ///   Looks up a localized string similar to Work order creation.
         /// </summary>
         public static string WorkorderCreation {
             get {
@@ -174,7 +174,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Workorder parameters.
+        ///   Looks up a localized string similar to Work order parameters.
         /// </summary>
         public static string WorkorderParameters {
             get {
@@ -183,7 +183,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Workorder status change.
+        ///   Looks up a localized string similar to Work order status change.
         /// </summary>
         public static string WorkorderStatusChange {
             get {
