@@ -82,7 +82,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using Screen app = AtTankList();
             app.Tap("[Continue]");
-            app.WaitFor("Select item from list");
+            app.WaitFor("Select an item from the list.");
             app.Send("answer OK");
             app.WaitFor("[MeterListPage]");
             // Selecting a row changes nothing on the screen.
@@ -97,7 +97,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using Screen app = AtTankList();
             TapEditIcon(app, "T-1112");
-            app.Tap("[Edit tank]");
+            app.Tap("[Modifier la cuve]");
             // The field is labelled by its data type's description; the serial is required.
             app.WaitFor("\"T-1112\" (Tank serial number)");
             app.Type("(Tank serial number)", "");
@@ -119,10 +119,10 @@ namespace LORROTEC.Suite.Tests.Jobs
         {
             using Screen app = AtTankList();
             TapEditIcon(app, "T-1111");
-            app.Tap("[Remove alevel]");
+            app.Tap("[Retirez le niveau avec le cadran]");
             app.WaitFor("[RemoveAlevelPage]");
             app.Tap("[Yes]");
-            app.WaitFor("Want continue installation");
+            app.WaitFor("Souhaitez-vous continuer l'installation?");
             app.Send("answer No");
             app.WaitFor("[TakePhotoPage]");
         }
