@@ -249,6 +249,15 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
                 List<OpMeter> tanks = (TankDataEdited && TankDataToSave != null) ? new List<OpMeter>(TankDataToSave.Where(q => q != null)) : new List<OpMeter>();
                 if (tankToInstall != null)
                 {
+                    // A tank added on the device comes with IdMeter 0: the local save gives it a
+                    // negative id with its MAPPING row, which SaveMeter points at the server id
+                    // before the device's entry below is sent. Its data rows carry the id too, so
+                    // their local copies move to the server id with the tank.
+                    if (tankToInstall.IdMeter == 0)
+                    {
+                        tankToInstall.IdMeter = dataProvider.SaveMeter(tankToInstall);
+                        tankToInstall.DataList?.ForEach(q => q.IdMeter = tankToInstall.IdMeter);
+                    }
                     MobileLogger.Log(EventID.Forms.Installation.CheckIsNewTank, tankToInstall.IdMeter < 0);
                     MobileLogger.Log(EventID.Forms.Installation.TankInfo, tankToInstall.MeterSerialNbr);
                     if (tankToInstall.IdMeter < 0 && !tanks.Exists(q => q.IdMeter == tankToInstall.IdMeter))
@@ -259,7 +268,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
                 if (tanks.Count > 0)
                 {
                     MobileLogger.Log(EventID.Forms.Installation.TankDataStart);
-                    tanks.ForEach(q => objectToSend.Enqueue(new QueueElement(q, ServiceQueue.AssignDescriptionByType(q))));
+                    // Each tank is saved on the device too, with its data rows, so the tank list shows
+                    // what was sent.
+                    tanks.ForEach(q => { objectToSend.Enqueue(new QueueElement(q, ServiceQueue.AssignDescriptionByType(q))); SaveOnLocalDB.Save(UserSession, q); });
                     MobileLogger.Log(EventID.Forms.Installation.TankDataEnd);
                 }
 

@@ -50,16 +50,23 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         /// <summary>
-        /// Logs piotr in and opens the Installation tile: the first photo step. The camera's photo is a
-        /// PNG of photoSide x photoSide noisy pixels (700 makes it over 1 MiB, which the page resizes).
+        /// The stand-ins' settings, with their pictures in dir: the camera's photo, a PNG of photoSide x
+        /// photoSide noisy pixels (700 makes it over 1 MiB, which the page resizes), and the scanner's
+        /// barcode of the probe serial.
         /// </summary>
+        public static (string Name, string Value)[] Devices(string dir, string serial = Serial, int photoSide = 2)
+        {
+            var pixels = new byte[photoSide * photoSide * 4];
+            new Random(photoSide).NextBytes(pixels);
+            string photo = Png(Path.Combine(dir, "photo.png"), photoSide, photoSide, pixels);
+            return new[] { ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", Barcode(dir, serial)) };
+        }
+
+        /// <summary>Logs piotr in and opens the Installation tile: the first photo step.</summary>
         public static Screen Start(string dbCollectorUrl, int photoSide = 2)
         {
             string home = Directory.CreateTempSubdirectory("lorrotec-j22-").FullName;
-            var pixels = new byte[photoSide * photoSide * 4];
-            new Random(photoSide).NextBytes(pixels);
-            string photo = Png(Path.Combine(home, "photo.png"), photoSide, photoSide, pixels);
-            var app = new Screen(dbCollectorUrl, home, ("LORROTEC_CAMERA_PHOTO", photo), ("LORROTEC_BARCODE_IMAGE", Barcode(home, Serial)));
+            var app = new Screen(dbCollectorUrl, home, Devices(home, Serial, photoSide));
             app.LogIn("piotr.wisniewski", "inst789");
             app.WaitFor("Installation");
             app.Tap("Installation");
@@ -75,7 +82,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         /// <summary>From the first photo to the signal detection (step 11) with the dial at 50 %.</summary>
-        public static void WalkToSignalDetection(Screen app)
+        public static void WalkToSignalDetection(Screen app, string serial = Serial)
         {
             TakePhoto(app, "Identification plate");
             TakePhoto(app, "With out identification plate");
@@ -84,7 +91,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Tap("[Continue]");
             app.WaitFor("[BarcodeScannerPage]");
             app.Tap("image    (picture)");
-            app.WaitFor(Serial);
+            app.WaitFor(serial);
             app.Tap("[Continue]");
             app.WaitFor("Alevel mounting hint");
             app.Tap("[Continue]");
@@ -100,9 +107,9 @@ namespace LORROTEC.Suite.Tests.Jobs
         /// The probe's LoRa frame with a tank level of percent (and the installation error flag 104849
         /// when asked), as the radio network delivers it.
         /// </summary>
-        public static void SendFrame(string baseUrl, int percent, bool installationError = false)
+        public static void SendFrame(string baseUrl, int percent, bool installationError = false, string serial = Serial)
         {
-            string frame = $"[{{\"SerialNbr\":{Serial},\"IdDataType\":104697,\"Value\":1}},{{\"SerialNbr\":{Serial},\"IdDataType\":100102,\"Value\":{percent}}},{{\"SerialNbr\":{Serial},\"IdDataType\":{(installationError ? 104849 : 104162)},\"Value\":{(installationError ? 1 : 3)}}}]";
+            string frame = $"[{{\"SerialNbr\":{serial},\"IdDataType\":104697,\"Value\":1}},{{\"SerialNbr\":{serial},\"IdDataType\":100102,\"Value\":{percent}}},{{\"SerialNbr\":{serial},\"IdDataType\":{(installationError ? 104849 : 104162)},\"Value\":{(installationError ? 1 : 3)}}}]";
             using var http = new HttpClient();
             string reply = http.PostAsync(baseUrl + "/measurements", new StringContent(frame, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
             Assert.Contains("\"Saved\":3", reply);

@@ -2,6 +2,7 @@
 // list's additional steps), on the stand-in Android screen against the replacement DBCollector server:
 // jan.kowalski has two work orders at two installation sites (111 Station Zaspa with tanks T-1111,
 // which carries ALEVEL 70019011, and T-1112; 112 Station Przymorze), both near the GPS position given.
+// J16 goes on through the steps of Installer (InstallationEndJobTests) to send the added tank.
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -14,11 +15,14 @@ namespace LORROTEC.Suite.Tests.Jobs
 
         public InstallationStartJobTests(ServerFixture server) => this.server = server;
 
-        /// <summary>Logged in, the Installation tile tapped: the location selection with its markers.</summary>
-        private Screen AtLocationSelection()
+        /// <summary>
+        /// Logged in, the Installation tile tapped: the location selection with its markers (on the
+        /// class's server unless another is given, with the further settings given).
+        /// </summary>
+        private Screen AtLocationSelection(ServerFixture on = null, params (string Name, string Value)[] env)
         {
-            var app = new Screen(server, Directory.CreateTempSubdirectory("lorrotec-inst-").FullName,
-                ("LORROTEC_GPS_POSITION", "54.3910,18.5912"));
+            var app = new Screen(on ?? server, Directory.CreateTempSubdirectory("lorrotec-inst-").FullName,
+                env.Append(("LORROTEC_GPS_POSITION", "54.3910,18.5912")).ToArray());
             app.LogIn("jan.kowalski", "tech123");
             app.WaitFor("Installation");
             app.Tap("Installation");
@@ -26,9 +30,9 @@ namespace LORROTEC.Suite.Tests.Jobs
             return app;
         }
 
-        private Screen AtTankList()
+        private Screen AtTankList(ServerFixture on = null, params (string Name, string Value)[] env)
         {
-            Screen app = AtLocationSelection();
+            Screen app = AtLocationSelection(on, env);
             app.Tap("Station Zaspa");
             app.Tap("[Continue]");
             app.WaitFor("T-1112");
@@ -93,9 +97,12 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         [Fact]
-        public void J16_tank_forms_refuse_an_empty_serial_edit_saves_to_the_list_and_add_goes_on_with_the_new_tank()
+        public void J16_tank_forms_refuse_an_empty_serial_edit_saves_to_the_list_and_the_added_tank_is_installed_and_sent()
         {
-            using Screen app = AtTankList();
+            // Sending ends the work order, so this walk has a server of its own.
+            const string probe = "70019002";
+            using var own = new ServerFixture();
+            using Screen app = AtTankList(own, Installer.Devices(Directory.CreateTempSubdirectory("lorrotec-j16-").FullName, probe));
             TapEditIcon(app, "T-1112");
             app.Tap("[Edit tank]");
             // The field is labelled by its data type's description; the serial is required.
@@ -112,6 +119,23 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Type("(Tank serial number)", "T-NEW-1");
             app.Tap("[Continue]");
             app.WaitFor("[TakePhotoPage]");
+            // J18-J23: the new tank gets a probe of jan's depository and is sent with the edited one.
+            Installer.WalkToSignalDetection(app, probe);
+            Installer.SendFrame(own.BaseUrl, 50, serial: probe);
+            app.WaitFor("50%");
+            app.Tap("[Continue]");
+            app.WaitFor("[SummaryIoTInstallation]");
+            app.Tap("[Continue]");
+            app.WaitFor("Installation success");
+            // The probe's entry names the new tank by its server id.
+            long tank = (long)own.Get("rows/DATA").Single(d => (string)d["VALUE"] == "T-NEW-1")["ID_METER"];
+            Assert.Contains(own.Get("rows/LOCATION_EQUIPMENT"), e => (long?)e["ID_METER"] == tank && (long?)e["SERIAL_NBR"] == long.Parse(probe));
+            // J23d: the phone's tank list shows both tanks as they were sent.
+            app.Tap("[Confirm]");
+            app.WaitFor("[ConfigureNextMeter]");
+            app.Tap("[Yes]");
+            app.WaitFor("Tank: T-NEW-1 | Device: ALEVEL: " + probe);
+            Assert.Contains("Tank: T-1112-B |", app.Output.Substring(app.Output.LastIndexOf("=== ")));
         }
 
         [Fact]
