@@ -126,7 +126,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Tap("[Continue]");
             app.WaitFor("[SummaryIoTInstallation]");
             app.Tap("[Continue]");
-            app.WaitFor("Installation success");
+            app.WaitFor("L'appareil a été installé correctement");
             // The probe's entry names the new tank by its server id.
             long tank = (long)own.Get("rows/DATA").Single(d => (string)d["VALUE"] == "T-NEW-1")["ID_METER"];
             Assert.Contains(own.Get("rows/LOCATION_EQUIPMENT"), e => (long?)e["ID_METER"] == tank && (long?)e["SERIAL_NBR"] == long.Parse(probe));
