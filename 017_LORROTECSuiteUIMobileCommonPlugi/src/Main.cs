@@ -1730,6 +1730,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 DefaultNavigationBarOptions.IsInstallationProgressBarVisible = true;
                 DefaultNavigationBarOptions.Button01Options.IsEnable = true;
                 DefaultNavigationBarOptions.Button01Options.IsVisible = true;
+                // The answers of an earlier pass of this step are dropped; the summary reads how
+                // this pass ended.
+                WizardIntent.DeleteValue(FieldName.VolumeSent);
+                WizardIntent.DeleteValue(FieldName.DialErrorIgnored);
+                WizardIntent.DeleteValue(FieldName.DeviceCommunicates);
+                WizardIntent.DeleteValue(FieldName.LatchStair);
                 var page = new DetectionSignal(WizardIntent);
                 ActualStep = Utils.Constants.Step.DetectionIoT;
                 ActualAdditionalStep = null;

@@ -85,18 +85,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 
         protected override void OnAppearing()
         {
-            // A page created with IsLoaded set re-applies the style assembly and resources and
-            // rebuilds its XAML on first appearance; clearing the flag afterwards keeps later
-            // appearances, such as returning from the config page, from rebuilding it again.
+            // Later appearances, such as returning from the config page, re-apply the style
+            // assembly and resources; the page built in the constructor and loaded on its first
+            // appearance (BasePage sets IsLoaded then) is kept as it is.
             if (IsLoaded)
             {
                 StyleManager.CurrentDllAssembly = Assembly.GetExecutingAssembly();
                 TranslateExtension.LocalResourceManager = LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Resources.Resources.ResourceManager;
-
-                InitializeComponent();
             }
-
-            IsLoaded = false;
 
             base.OnAppearing();
         }
@@ -344,10 +340,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
         {
             MobileLogger.Log(EventID.Forms.Installation.EnterFunction, null);
             Intent intent = new Intent();
-            intent.AddValue(FieldName.IsInstallation, true);
-            // Asks the main app to switch to the dial control step instead of navigating from this
-            // page.
-            intent.AddValue(FieldName.InstallationStep, Constants.JalsarelAdditionalStep.DialControl);
+            intent.AddValue(FieldName.MoveAdditionalStep, true);
+            // Asks the main app to switch to the check-installed-dial step instead of navigating
+            // from this page.
+            intent.AddValue(FieldName.AdditionalStepValue, Constants.JalsarelAdditionalStep.CheckInstalledDial);
 
             this.SendMessage(MessageSource.StepChanged, intent, "MainApp");
             MobileLogger.Log(EventID.Forms.Installation.ExitFunction, null);

@@ -165,8 +165,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
         }
 
         /// <summary>
-        /// Closes the installation. The outcome is a success when the device sent readouts for at
-        /// least one protocol. Queued in order: the task (creation when it exists only on the
+        /// Closes the installation. The outcome is a success when the detection step moved on by
+        /// itself. Queued in order: the task (creation when it exists only on the
         /// device, then its status), the new or edited tanks, the device placed on the tank, the
         /// task data latches, the photos and the changed location. Fills objectToSend and
         /// InstallationEndWithSuccess for BNext_Clicked.
@@ -185,9 +185,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Views
                 }
                 IDataProvider dataProvider = (IDataProvider)UserSession.MobileDataProvider;
                 MobileLogger.Log(EventID.Forms.Installation.CheckInstallationStatus);
-                InstallationEndWithSuccess = _measures != null && _measures.Values.Any(q => q != null && q.Any(w => w.Measures != null && w.Measures.Count > 0));
-                // The detection step sends VolumeSent when the device is left on the tank.
-                bool leaveDeviceOnLocation = Intent.TryGetValue<bool>(Enums.FieldName.VolumeSent);
+                // The detection step moves on by itself (none of its answers in the intent) only
+                // when the device communicates within the dial's tolerance; an ignored dial error,
+                // no valid signal or the config page's answer (LatchStair) ends it without success.
+                InstallationEndWithSuccess = !Intent.HasValue(Enums.FieldName.DialErrorIgnored) && !Intent.HasValue(Enums.FieldName.DeviceCommunicates) && !Intent.HasValue(Enums.FieldName.LatchStair);
+                // The device is left on the tank when the technician chose to leave it there:
+                // VolumeSent from the detection step, LatchStair true from the config page.
+                bool leaveDeviceOnLocation = Intent.TryGetValue<bool>(Enums.FieldName.VolumeSent) || Intent.TryGetValue<bool>(Enums.FieldName.LatchStair);
                 MobileLogger.Log(EventID.Forms.Installation.InstallationStatus, InstallationEndWithSuccess ? "Success" : leaveDeviceOnLocation ? "DeviceLeftOnTank" : "Error");
 
                 // A location without coordinates takes the position found by the detection step.

@@ -128,7 +128,17 @@ namespace Android.OS
                 Enqueue(() =>
                 {
                     try { result = function(); }
-                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                    catch (Exception e)
+                    {
+                        // App code failing while the screen is drawn (a page's OnAppearing) fails
+                        // on the main thread: UnhandledExceptionRaiser has it, as on Android;
+                        // marked handled, the next frame is drawn, otherwise the process ends.
+                        if (!AndroidEnvironment.RaiseThrowable(e))
+                            error = ExceptionDispatchInfo.Capture(e);
+                        else
+                            try { result = function(); }
+                            catch (Exception again) { error = ExceptionDispatchInfo.Capture(again); }
+                    }
                     finally { done.Set(); }
                 }, 0, true);
                 done.Wait();
