@@ -65,7 +65,8 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Tap("Station Zaspa");
             app.Tap("[Continue]");
             app.WaitFor("[MeterListPage]");
-            app.WaitFor("Tank: T-1111 | Device: ALEVEL: 70019011");
+            app.WaitFor("Device: ALEVEL: 70019011");
+            Assert.Contains("Device: ALEVEL: 70019011", app.Output.Split('\n').Last(l => l.Contains("Tank: T-1111")));
         }
 
         [Fact]

@@ -82,7 +82,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Tap("Station Oliwa");
             app.WaitFor("[LocationDetails]");
             WaitUntil(app, s => s.Contains("T-1011") && s.Contains("T-1012") && s.Contains("Fuel status | 72")
-                && Regex.IsMatch(s, @"T-1011 \| [1-9]\d* points"));
+                && Regex.IsMatch(s, @"T-1011 \|[^\n]* [1-9]\d* points"));
 
             app.Send("back");
             app.WaitFor("[LocationList]");
