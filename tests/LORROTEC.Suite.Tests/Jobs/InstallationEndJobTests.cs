@@ -1,17 +1,20 @@
-// Jobs J22-J25 of the Jalsarel installation plugin (017), run as a user runs them: the app on the
-// stand-in Android screen (stubs/AndroidHost) against the replacement DBCollector server and its
-// example seed. Operator piotr.wisniewski has one work order (task 3, location 301 "Station
+// Jobs J21 (dial check)-J25 of the Jalsarel installation plugin (017), run as a user runs them: the
+// app on the stand-in Android screen (stubs/AndroidHost) against the replacement DBCollector server
+// and its example seed. Operator piotr.wisniewski has one work order (task 3, location 301 "Station
 // Bialystok", CID 500301, tank 3011 "T-3011") whose installation starts at the first photo (J13
 // auto-skip); his depository holds the ALEVEL probe 70039001 the barcode step scans. The camera
 // hands on a small picture, the scanner reads a barcode picture of the serial made with ZXing.Net
-// (the stand-ins' LORROTEC_CAMERA_PHOTO / LORROTEC_BARCODE_IMAGE), and the probe's readings
-// are posted to the server's POST /measurements. What the app sent is read back from the server
-// through the DBCollector protocol (the operator's database file, the attachment check).
+// (the stand-ins' LORROTEC_CAMERA_PHOTO / LORROTEC_BARCODE_IMAGE), and the probe's readings are
+// posted to the server's POST /measurements. What the app sent is read back from the server through
+// the DBCollector protocol (the operator's database file, the attachment check) or its GET /rows
+// endpoint.
 using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
+using System.Resources;
 using System.Text;
 using LORROTEC.Suite.Services.Common.Components.IMREVAComponent;
 using LORROTEC.Suite.Services.Common.Utils;
@@ -98,6 +101,20 @@ namespace LORROTEC.Suite.Tests.Jobs
             Assert.Contains("\"Saved\":3", reply);
         }
 
+        /// <summary>A text of a part as its resources give it (Resources.resx of the part's assembly).</summary>
+        public static string Text(string part, string key) => new ResourceManager(part + ".Resources.Resources", Assembly.Load(part)).GetString(key);
+
+        public const string SignalPart = "LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal";
+        public const string SummaryPart = "LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation";
+
+        /// <summary>Task 3's status and whether the probe is on tank 3011, as the server's rows hold them.</summary>
+        public static (int status, bool probeOnTank) Outcome(ServerFixture server)
+        {
+            int status = server.Get("rows/TASK").Single(t => (int)t["ID_TASK"] == 3).Value<int>("ID_TASK_STATUS");
+            bool onTank = server.Get("rows/LOCATION_EQUIPMENT").Any(e => e.Value<long?>("ID_METER") == 3011 && e.Value<long?>("SERIAL_NBR") == long.Parse(Serial) && e.Value<string>("END_TIME") == null);
+            return (status, onTank);
+        }
+
         /// <summary>Logs piotr in on the server as the app does.</summary>
         public static DBCollectorWrapper Connect(string dbCollectorUrl)
         {
@@ -140,6 +157,8 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.Send("answer Cancel");
             Installer.SendFrame(server.BaseUrl, 50);
             app.WaitFor("50%");
+            // The tank's capacity (data 2005 of the seed's tank).
+            app.WaitFor("10 m3");
             app.Tap("[Continue]");
             // J23a: the summary of the installation.
             app.WaitFor("[SummaryIoTInstallation]");
@@ -174,7 +193,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         public InstallationDeviceConfigJobTests(ServerFixture server) => this.server = server;
 
         [Fact]
-        public void J22b_no_valid_readouts_lets_the_probe_stay_and_ends_the_signal_step()
+        public void J22b_no_valid_readouts_cancel_returns_and_no_ends_without_the_probe()
         {
             using var app = Installer.Start(server.DBCollectorUrl);
             Installer.WalkToSignalDetection(app);
@@ -182,11 +201,57 @@ namespace LORROTEC.Suite.Tests.Jobs
             app.WaitFor("50%");
             app.Tap("[Continue]");
             app.WaitFor("[DeviceIoTConfigPage]");
-            app.WaitFor("No valid readouts");
+            app.WaitFor(Installer.Text(Installer.SignalPart, "NoValidReadouts"));
+            // Cancel: back to the signal step as it was (the page is not built again).
+            app.Tap("[Cancel]");
+            app.WaitFor("[DetectionSignal]");
+            app.WaitFor("50%");
+            Assert.DoesNotContain("NameScope", File.ReadAllText(Path.Combine(app.Home, "sdcard", "LORROTEC ELISE", "Logs", "Logger.log")));
+            app.Tap("[Continue]");
+            app.WaitFor("[DeviceIoTConfigPage]");
+            // OK, then No on leaving the probe: the installation ends without success, the probe
+            // stays in the depository.
             app.Tap("[OK]");
-            app.WaitFor("Leave ALEVEL on location");
+            app.Send("answer No");
+            app.WaitFor("[SummaryIoTInstallation]");
+            app.Tap("[Continue]");
+            app.WaitFor("[SummaryInstallationStatus]");
+            app.WaitFor(Installer.Text(Installer.SummaryPart, "InstallationError"));
+            Assert.Equal((12, false), Installer.Outcome(server));
+            Assert.Contains(server.Get("rows/TASK_DATA"), d => (int)d["ID_TASK"] == 3 && (int)d["ID_DATA_TYPE"] == 22822 && (string)d["VALUE"] == "LoRaWan");
+        }
+    }
+
+    public class InstallationDialErrorJobTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server;
+
+        public InstallationDialErrorJobTests(ServerFixture server) => this.server = server;
+
+        [Fact]
+        public void J21_J22_reading_out_of_the_dial_tolerance_checks_the_dial_and_ends_without_success()
+        {
+            using var app = Installer.Start(server.DBCollectorUrl);
+            Installer.WalkToSignalDetection(app);
+            // 45 % against the dial's 50: outside -5...+4, the dial-error mark shows under Continue.
+            Installer.SendFrame(server.BaseUrl, 45);
+            app.WaitFor("45%");
+            // J21: the mark opens the check of the installed dial; Back returns to the signal step.
+            app.Send("tap " + (app.Line("[Continue]") + 1));
+            app.WaitFor("[HelperImagePage]");
+            app.Tap("[Back]");
+            app.WaitFor("[DetectionSignal]");
+            app.WaitFor("45%");
+            // Continue: end without success (OK), leaving the probe on the tank (Yes).
+            app.Tap("[Continue]");
+            app.Send("answer OK");
             app.Send("answer Yes");
             app.WaitFor("[SummaryIoTInstallation]");
+            app.Tap("[Continue]");
+            app.WaitFor("[SummaryInstallationStatus]");
+            app.WaitFor(Installer.Text(Installer.SummaryPart, "InstallationError"));
+            Assert.Equal((12, true), Installer.Outcome(server));
+            Assert.Contains(server.Get("rows/TASK_DATA"), d => (int)d["ID_TASK"] == 3 && (int)d["ID_DATA_TYPE"] == 22827 && (string)d["VALUE"] == "45%");
         }
     }
 

@@ -25,6 +25,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         /// <summary>The app pointed at the DBCollector address given (a server a test starts and stops itself).</summary>
         public Screen(string dbCollectorUrl, string home, params (string Name, string Value)[] env)
         {
+            Home = home;
             string dll = typeof(Screen).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "AndroidHost").Value;
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
             {
@@ -48,6 +49,9 @@ namespace LORROTEC.Suite.Tests.Jobs
         }
 
         public string Output { get { lock (output) return output.ToString(); } }
+
+        /// <summary>The app's home folder (its local database, its log under sdcard/LORROTEC ELISE/Logs).</summary>
+        public string Home { get; }
 
         public void Send(string command)
         {
