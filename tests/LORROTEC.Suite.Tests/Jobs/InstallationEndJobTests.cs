@@ -122,7 +122,7 @@ namespace LORROTEC.Suite.Tests.Jobs
         public static string Text(string part, string key) => new ResourceManager(part + ".Resources.Resources", Assembly.Load(part)).GetString(key);
 
         public const string SignalPart = "LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal";
-        public const string SummaryPart = "LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation";
+        public const string SummaryPart = "LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel";
 
         /// <summary>Task 3's status and whether the probe is on tank 3011, as the server's rows hold them.</summary>
         public static (int status, bool probeOnTank) Outcome(ServerFixture server)
