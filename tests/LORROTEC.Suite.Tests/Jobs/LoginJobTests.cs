@@ -44,11 +44,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             string device = NewDevice();
             using (var app = new Screen(server, device))
             {
-                app.Type("(Username)", "jan.kowalski");
-                app.Type("(Password)", "tech123");
-                app.Tap("switch");
-                app.Tap("[Login]");
-                app.WaitFor("[MainView]");
+                app.LogIn("jan.kowalski", "tech123", remember: true);
             }
             using var again = new Screen(server, device);
             again.WaitFor("[MainView]");
@@ -68,20 +64,13 @@ namespace LORROTEC.Suite.Tests.Jobs
             string device = NewDevice();
             using (var app = new Screen(server, device))
             {
-                app.Type("(Username)", "jan.kowalski");
-                app.Type("(Password)", "tech123");
-                app.Tap("switch");
-                app.Tap("[Login]");
-                app.WaitFor("[MainView]");
+                app.LogIn("jan.kowalski", "tech123", remember: true);
                 app.Send("back");
                 app.WaitFor("Do you want to log out?");
                 app.Send("answer Yes");
                 app.WaitFor("[LoginPage]");
                 // anna (remembered too) gets her own dashboard, none, and is logged out by the app.
-                app.Type("(Username)", "anna.nowak");
-                app.Type("(Password)", "field456");
-                app.Tap("switch");
-                app.Tap("[Login]");
+                app.LogIn("anna.nowak", "field456", remember: true);
                 app.WaitFor("No items to display");
                 app.Send("answer OK");
                 app.WaitFor("[LoginPage]");

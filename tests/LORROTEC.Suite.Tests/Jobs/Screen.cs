@@ -85,11 +85,13 @@ namespace LORROTEC.Suite.Tests.Jobs
 
         public void Type(string text, string value) { Send("type " + Line(text) + " " + value); Settle(); }
 
-        /// <summary>Logs the operator in from the login page and waits for the dashboard.</summary>
-        public void LogIn(string login, string password)
+        /// <summary>Logs the operator in from the login page (remembered: the switch on) and waits for the dashboard.</summary>
+        public void LogIn(string login, string password, bool remember = false)
         {
             Type("(Username)", login);
             Type("(Password)", password);
+            if (remember)
+                Tap("switch");
             Tap("[Login]");
             WaitFor("[MainView]");
         }

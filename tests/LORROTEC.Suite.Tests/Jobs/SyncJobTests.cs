@@ -93,9 +93,7 @@ namespace LORROTEC.Suite.Tests.Jobs
             using var app = new Screen(server.DBCollectorUrl, home);
             for (int login = 0; login < 2; login++)
             {
-                app.Type("(Username)", "ewa.zielinska");
-                app.Type("(Password)", "west789");
-                app.Tap("[Login]");
+                app.LogIn("ewa.zielinska", "west789");
                 app.WaitFor("An unexpected error occurred while connecting to the server.");
                 app.Send("answer OK");
                 app.WaitFor("[LoginPage]");
