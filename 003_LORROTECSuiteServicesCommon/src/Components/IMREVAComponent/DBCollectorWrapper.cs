@@ -933,8 +933,8 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
         }
         public JObject GetLORROTECEvaDatabase(int idOperator, long[] settings, System.Type[] typeArray)
         {
-            // This sends the same remote operation as OpxGetOperatorSettings; the result is
-            // returned only if it is a JObject and is null otherwise.
+            // This sends the same remote operation as OpxGetOperatorSettings and returns the
+            // whole reply as a JObject.
             return PerformRequest<JObject>(nameof(OpxGetOperatorSettings), typeArray, true, new object[] { Session, idOperator, settings });
         }
         public void OpxSaveOperatorSettings(int idOperator, List<OpOperatorData> settings)
@@ -1463,7 +1463,7 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
                 var timeLast = DateTime.Now;
 
                 // Reconnects first if an earlier reply left the session in a non-OK state.
-                ValidateConnectionState();
+                ValidateConnectionState(args);
                 _ = DateTime.Now - timeLast;
 
                 timeLast = DateTime.Now;
@@ -1505,7 +1505,7 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
 
                 SESSION tempSession = null;
 
-                ValidateConnectionState();
+                ValidateConnectionState(args);
 
                 // A warning event is logged when the call takes longer than 10000 ms.
                 using (var ts = new TraceExecutionTime($"Method name: {nameof(PerformRequest)}", logHash, 10000, EventID.DBCollectorWrapper.PerformRequestT.ExecutionExceeded))
@@ -1550,12 +1550,17 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
 
                     SESSION tempSession = null;
 
-                    ValidateConnectionState();
+                    ValidateConnectionState(args);
 
                     String json = RestQuery(methodName, args);
                     ts.Add("After RestQuery");
 
                     T output = ParseResult<T>(methodName, json, arrayItemType, ref tempSession);
+                    if (returnJson && !String.IsNullOrEmpty(json))
+                    {
+                        var rawJson = JsonSerializer.Deserialize(json);
+                        output = rawJson is T ? (T)rawJson : default(T);
+                    }
                     ts.Add("After ParseResult");
 
                     if (tempSession != null)
@@ -1773,10 +1778,8 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
             var status = session.Status;
             var error = session.Error;
 
-            // Status and error are reset to OK before throwing. The same server error is raised
-            // once, and the check in the next call's finally block does not raise it again.
-            session.Status = SESSION_STATUS.OK;
-            session.Error = null;
+            // Status and error are kept, so ValidateConnectionState sees the non-OK status on the
+            // next call and reconnects.
 
             // Any status other than OK ends in an exception, so a method returning normally means
             // the session was OK after the call.
@@ -1869,9 +1872,10 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
 
         #endregion Exceptions
 
-        private void ValidateConnectionState()
+        private void ValidateConnectionState(object[] args)
         {
             String errorMsg;
+            SESSION before = Session;
             // Reconnection is attempted only after a successful connect and only when the stored
             // status is not OK. CreateConnection first sets IsWebServiceConnected to false, so the
             // requests it makes do not re-enter this reconnect. If reconnecting fails, the stored
@@ -1879,6 +1883,15 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
             if (IsWebServiceConnected && Session != null && Session.Status != SESSION_STATUS.OK && !CreateConnection(WebServiceAddress, WebServiceLogin, WebServicePassword, WebServiceDistributorFilter, out errorMsg, Module, Culture, WebServiceConnectionParams))
             {
                 CheckSessionState(Session);
+            }
+            // The call's arguments were made with the session that was just renewed; it is sent
+            // with the new one.
+            for (int i = 0; args != null && Session != before && i < args.Length; i++)
+            {
+                if (args[i] == before)
+                {
+                    args[i] = Session;
+                }
             }
         }
 
@@ -2849,11 +2862,11 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
                 }
             }
 
-            public List<LORROTEC.Suite.UI.Business.Objects.DW.OpData> OpxLatestMeasurementFilterResult
+            public List<LORROTEC.Suite.UI.Business.Objects.CORE.OpData> OpxLatestMeasurementFilterResult
             {
                 get
                 {
-                    return (List<LORROTEC.Suite.UI.Business.Objects.DW.OpData>)Result;
+                    return (List<LORROTEC.Suite.UI.Business.Objects.CORE.OpData>)Result;
                 }
                 set
                 {
