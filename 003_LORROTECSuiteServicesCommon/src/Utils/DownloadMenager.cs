@@ -130,6 +130,7 @@ namespace LORROTEC.Suite.Services.Common.Utils
             catch (Exception ex)
             {
                 var msg = ex.Message;
+                throw;
             }
         }
 
