@@ -122,10 +122,10 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 .Where(x => x.IdUnitOut.HasValue)
                 .ToDictionary(k => k.IdDataType, v => v.UnitOut == null ? dataProvider.GetUnit(v.IdUnitOut.Value) : v.UnitOut);
 
-            // When no custom unit exists, the result is empty, not the loaded types with their
-            // default units, so callers must handle a missing key.
+            // When no custom unit exists, the loaded types are returned with their
+            // default units.
             if (groupDetailsDic == null || groupDetailsDic.Count == 0)
-                return new Dictionary<long, OpDataType>();
+                return dataTypes.ToDictionary(d => d.IdDataType);
 
             // These are the provider's own objects, so setting Unit below changes the instances
             // that are returned.
