@@ -95,9 +95,9 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             else
                 result = dataProvider.GetDataTypeGroupFilter(includeParent: true).Where(w => w.Name == dataTypeGroupName && w.IdReferenceType == ReferenceType).ToList();
 
-            // ToList never returns null, so this fallback to the generic group never runs; an
-            // empty match list stays empty.
-            if (result == null)
+            // When no group matches the reference type, the search falls back to the generic
+            // group with this name.
+            if (result == null || result.Count == 0)
             {
                 //Caso não ache nenhum grupo para o valor de referência informado
                 //ele tenta pegar o grupo com esse nome e nenhum valor na referência
