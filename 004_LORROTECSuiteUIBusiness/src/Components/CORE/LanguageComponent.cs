@@ -60,13 +60,14 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 
         public static Language GetIdLanguage(string cultureCode)
         {
-            // Matching is exact and case-sensitive: "ru-RU" or "pl" map to English.
+            // Matching is exact and case-sensitive: "pl" or "PL-pl" map to English.
             switch (cultureCode)
             {
                 case "pl-PL":
                     {
                         return Language.Polish;
                     }
+                case "ru-RU":
                 case "rU-RU":
                     {
                         return Language.Russian;
