@@ -337,7 +337,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                                     // The device is paired with a meter being added in this same
                                     // edit, so one entry holds both and the meter branch later
                                     // finds it in changes and skips it.
-                                    if (deviceInStockWithoutMeter.CurrentMeters.Any(x => x.IdMeter.In(metersToAdd.ToArray())))
+                                    if (deviceInStockWithoutMeter.CurrentMeters != null && deviceInStockWithoutMeter.CurrentMeters.Any(x => x.IdMeter.In(metersToAdd.ToArray())))
                                     {
                                         // Throws if a device being paired to a newly added meter
                                         // lists more than one meter, because it could not be known
@@ -599,9 +599,9 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                             }
                             if (!changes.Exists(l => l.IdLocation == location.IdLocation && l.IdMeter == lItem && !l.EndTime.HasValue))
                             {
-                                // Assumes the added meter is in the location's meter list with a
-                                // non-null device list; otherwise this line throws.
-                                if (location.CurrentMeters.FirstOrDefault(f => f.IdMeter == lItem).CurrentDevices.Count() > 0)
+                                // Assumes the added meter is in the location's meter list; a null
+                                // device list is treated as having no device.
+                                if (location.CurrentMeters.FirstOrDefault(f => f.IdMeter == lItem).CurrentDevices?.Count() > 0)
                                 {
                                     var deviceSN = location.CurrentMeters.FirstOrDefault(f => f.IdMeter == lItem).CurrentDevices.FirstOrDefault().SerialNbr;
                                     leToInsert = new OpLocationEquipment { IdLocation = location.IdLocation, IdMeter = lItem, SerialNbr = deviceSN, StartTime = dataProvider.DateTimeNow };
