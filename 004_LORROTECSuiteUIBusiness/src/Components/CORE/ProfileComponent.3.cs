@@ -41,6 +41,8 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         //Set is visible to these child dtg
                         childDTG.ForEach(q => q.IsVisible = true);
 
+                        if (dtgItem.IdParentGroup.HasValue)
+                        {
                         //If parent dtg of current dtg is not in dict yet
                         if (!dataTypeInGroupDict.ContainsKey(dtgItem.IdParentGroup.Value))
                         {
@@ -55,6 +57,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         // When several children share one parent, the same entry can be added more
                         // than once; keeping one per IdOpDataTypeInGroup removes the repeats.
                         dataTypeInGroupDict[dtgItem.IdParentGroup.Value] = dataTypeInGroupDict[dtgItem.IdParentGroup.Value].Distinct(q => q.IdOpDataTypeInGroup).ToList();
+                        }
                     }
                     //Remove the dtg group that not belong to profile and the datatype in that group
                     List<int> tobeRemove = dataTypeGroupDict.Values.Where(q => q.IdProfile != null && q.IdProfile != operatorProfile.IdProfile).Select(q => q.IdDataTypeGroup).ToList();
