@@ -112,7 +112,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     // Emits one entry per merged index. For example, indices 0 and 2 give two
                     // entries with the same ids and data type. Modules is copied so the new
                     // entries do not share the source list.
-                    returnList.AddRange(mergedData.Select(r => new OpProfileComponentData(data.IdMeter, data.IdLocation, data.IdDistributor, data.IdDataType, r.Key, r.Value, null)
+                    returnList.AddRange(mergedData.Select(r => new OpProfileComponentData(data.IdMeter, data.IdLocation, data.IdDistributor, data.IdOperator, data.IdDataType, r.Key, r.Value, null)
                     {
                         Modules = data.Modules != null ? data.Modules.ToList() : null
                     }));
