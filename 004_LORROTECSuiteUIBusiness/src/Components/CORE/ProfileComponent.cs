@@ -241,14 +241,20 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     }
                 }
                 
-                // Any data type with differing values across all linked profiles is left unset. No
-                // check is made against entries already in the list.
+                // Any data type with differing values across all linked profiles is left unset. A
+                // data type already in the list is not added again.
                 foreach (var data in dataToAdd)
                 {
                     if (dataToAdd.Any(q => q.IdDataType == data.IdDataType && !OpDataUtil.ValueEquals(q.Value, data.Value)))
                     {
                         //El parámetro pesenta varios valores distintos entre los jerarquicos
                         //Por tanto, no se puede determinar su valor hierarquico
+                        continue;
+                    }
+
+                    if (distributor.DataList.Any(q => q.IdDataType == data.IdDataType))
+                    {
+                        //Ya existe información anterior
                         continue;
                     }
 
