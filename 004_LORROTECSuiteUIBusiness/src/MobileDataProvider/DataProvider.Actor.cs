@@ -263,7 +263,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             }
             else
             {
-                SaveAction(toBeSaved);
+                toBeSaved.IdAction = SaveAction(toBeSaved);
             }
 
             return toBeSaved;
