@@ -87,6 +87,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             // no condition.
             if (!string.IsNullOrEmpty(Name))
                 sqliteHelper.AddWhere(q => q.NAME.Like(Name));
+            if (IdDescr != null)
+                sqliteHelper.AddWhere(q => IdDescr.Contains((Int64)q.ID_DESCR));
             if (IdDataTypeClass != null)
                 sqliteHelper.AddWhere(q => IdDataTypeClass.Contains((int)q.ID_DATA_TYPE_CLASS));
             if (IdReferenceType != null)
