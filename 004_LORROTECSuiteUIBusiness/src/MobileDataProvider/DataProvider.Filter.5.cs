@@ -130,6 +130,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				// The nullable column is read through Value inside the filter expression.
 				command.AddWhere(q => IdDescr.Contains(q.ID_DESCR.Value));
 			}
+			if (TwoWayTransAvailable != null)
+			{
+				bool twoWayTransAvailable = TwoWayTransAvailable.Value;
+				command.AddWhere(q => q.TWO_WAY_TRANS_AVAILABLE == twoWayTransAvailable);
+			}
 			if (IdDeviceDriver != null)
 			{
 				command.AddWhere(q => IdDeviceDriver.Contains(q.ID_DEVICE_DRIVER.Value));
