@@ -60,7 +60,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 SQLiteHelper.AddArgs(SQLiteClient, id, 3, "ID_ISSUE", IdIssue?.Select(q => (long)q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 4, "ID_TASK_GROUP", IdTaskGroup?.Select(q => (long)q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 5, "ID_PLANNED_ROUTE", IdPlannedRoute?.Select(q => q).ToList());
-                SQLiteHelper.AddArgs(SQLiteClient, id, 6, "ID_OPERATOR_PERFORMER", IdOperatorPerformer?.Select(q => (long)q).ToList());
+                SQLiteHelper.AddArgs(SQLiteClient, id, 6, "ID_OPERATOR_REGISTERING", IdOperatorRegistering?.Select(q => (long)q).ToList());
+                SQLiteHelper.AddArgs(SQLiteClient, id, 7, "ID_OPERATOR_PERFORMER", IdOperatorPerformer?.Select(q => (long)q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 8, "ID_TASK_STATUS", IdTaskStatus?.Select(q => (long)q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 11, "ID_OPERATOR_ACCEPTED", IdOperatorAccepted?.Select(q => (long)q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 15, "ID_LOCATION", IdLocation?.Select(q => q).ToList());
