@@ -189,8 +189,12 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 SQLiteHelper.AddArgs(SQLiteClient, sessionId, 5, "ID_DISTRIBUTOR", IdDistributor?.Select(x => (long)x).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, sessionId, 6, "ID_CONSUMER", IdConsumer?.Select(x => (long)x).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, sessionId, 7, "ID_LOCATION_STATE_TYPE", IdLocationStateType?.Select(x => (long)x).ToList());
-                // Only customWhereClause and topCount are passed alongside the session key.
-                values = SQLiteHelper.ExecuteQuery<LOCATION>(this.SQLiteClient, sessionId, customWhereClause, topCount);
+                // Only customWhereClause and topCount are passed alongside the session key. The
+                // InKpi and AllowGrouping flags are applied to the returned rows, and topCount
+                // is then taken after them.
+                values = SQLiteHelper.ExecuteQuery<LOCATION>(this.SQLiteClient, sessionId, customWhereClause, InKpi == null && AllowGrouping == null ? topCount : null);
+                if (values != null && (InKpi != null || AllowGrouping != null))
+                    values = values.Where(q => (InKpi == null || q.IN_KPI == InKpi.Value) && (AllowGrouping == null || q.ALLOW_GROUPING == AllowGrouping.Value)).Take(topCount.HasValue ? (int)topCount.Value : int.MaxValue).ToList();
             }
             else
             {
@@ -201,6 +205,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 if (IdLocation != null) helper.AddWhere(q => IdLocation.Contains(q.ID_LOCATION));
                 if (IdLocationType != null) helper.AddWhere(q => IdLocationType.Contains(q.ID_LOCATION_TYPE));
                 if (IdLocationPattern != null) helper.AddWhere(q => IdLocationPattern.Contains(q.ID_LOCATION_PATTERN.Value));
+                if (IdDescrPattern != null) helper.AddWhere(q => IdDescrPattern.Contains(q.ID_DESCR_PATTERN.Value));
                 if (IdDistributor != null) helper.AddWhere(q => IdDistributor.Contains(q.ID_DISTRIBUTOR));
                 if (IdConsumer != null) helper.AddWhere(q => IdConsumer.Contains(q.ID_CONSUMER.Value));
                 if (IdLocationStateType != null) helper.AddWhere(q => IdLocationStateType.Contains(q.ID_LOCATION_STATE_TYPE));
