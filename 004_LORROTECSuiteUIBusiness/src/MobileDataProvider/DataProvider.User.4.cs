@@ -170,11 +170,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				long keyParam = BitConverter.ToInt64(Guid.NewGuid().ToByteArray(), 0);
 
 				// Add args
-				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 1, "ID_METER", IdMeter?.ToList());
+				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 1, "ID_METER", IdMeter?.ToList() ?? (this.MeterFilter.Length > 0 ? this.MeterFilter.ToList() : null));
 				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 2, "ID_METER_TYPE", IdMeterType?.Select(q => (long)q).ToList());
 				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 3, "ID_METER_PATTERN", IdMeterPattern?.ToList());
 				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 4, "ID_DESCR_PATTERN", IdDescrPattern?.ToList());
-				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 5, "ID_DISTRIBUTOR", IdDistributor?.Select(q => (long)q).ToList());
+				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 5, "ID_DISTRIBUTOR", IdDistributor?.Select(q => (long)q).ToList() ?? (this.DistributorFilter.Length > 0 ? this.DistributorFilter.Select(q => (long)q).ToList() : null));
 				rawData = SQLiteHelper.ExecuteQuery<METER>(SQLiteClient, keyParam, customWhereClause, topCount);
 			}
 			else
