@@ -302,8 +302,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
             if (Ids != null && Ids.Length != 0)
             {
-                // Only ViewDict is consulted here. When caching is off or queryDatabase is true,
-                // nothing is added and the list comes back empty.
+                // ViewDict is consulted first when caching is on and queryDatabase is false.
+                // Otherwise the views are read straight from the local database.
                 if (ViewCacheEnabled && !queryDatabase) // this is the main usage of this method, the database should not be touched
                 {
                     List<int> missingIds = new List<int>(); // to store the ids which are not available in cache
@@ -319,11 +319,24 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                         }
                         else // if this ID is not in cache add it to ids which are not in cache yet
                         {
-                            // Keys not in the cache are collected here but are not read from
-                            // anywhere, so they are missing from the result.
+                            // Keys not in the cache are collected here and read from the local
+                            // database below.
                             missingIds.Add(Ids[i]);
                         }
                     }
+
+                    if (missingIds.Count > 0) // if there are ids missing, get from database and cache them
+                    {
+                        foreach (Objects.CORE.OpView opView in GetView(missingIds.ToArray()))
+                        {
+                            ViewDict[opView.IdView] = opView; // cache entity
+                            result.Add(opView);
+                        }
+                    }
+                }
+                else // the application wants a refresh or the cache is off, so read directly from database
+                {
+                    return GetView(Ids);
                 }
             }
 
