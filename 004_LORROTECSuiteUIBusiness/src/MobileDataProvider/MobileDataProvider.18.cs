@@ -164,7 +164,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             var query = SQLiteClient.Database.Table<LORROTEC.Suite.Services.Common.Utils.SQLiteDB.LOCATION_HIERARCHY>()
             .Where(q => (
                 IdLocationHierarchy != null ? IdLocationHierarchy.Contains(q.ID_LOCATION_HIERARCHY) : true)
-                && (IdLocationHierarchyParent != null && q.ID_LOCATION_HIERARCHY_PARENT.HasValue ? IdLocationHierarchyParent.Contains(q.ID_LOCATION_HIERARCHY_PARENT.Value) : true)
+                && (IdLocationHierarchyParent != null ? (q.ID_LOCATION_HIERARCHY_PARENT.HasValue && IdLocationHierarchyParent.Contains(q.ID_LOCATION_HIERARCHY_PARENT.Value)) : true)
                 && (IdLocation != null ? IdLocation.Contains(q.ID_LOCATION) : true)
                 && (!string.IsNullOrEmpty(Hierarchy) && !string.IsNullOrEmpty(q.HIERARCHY) ? q.HIERARCHY.Contains(Hierarchy) : true));
 
