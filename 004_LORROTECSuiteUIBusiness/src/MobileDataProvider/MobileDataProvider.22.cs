@@ -80,6 +80,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 try
                 {
                     result = GetDistributorFilter(true, true, false, Ids, null, null, null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout);
+                    if (DistributorCacheEnabled && result != null && DistributorDict == null)
+                        DistributorDict = new Dictionary<int, OpDistributor>();
                     if (DistributorCacheEnabled && result != null)
                         result.ForEach(f =>
                         {
