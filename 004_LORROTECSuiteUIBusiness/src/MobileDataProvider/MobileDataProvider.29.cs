@@ -587,7 +587,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                         meter.DataList.ForEach(q => q.IdMeter = 0);
                     }
                 }
-                meter.DataList.ForEach(q => q.IdData = q.IdData <= 0 ? 0 : q.IdData);
+                meter.DataList?.ForEach(q => q.IdData = q.IdData <= 0 ? 0 : q.IdData);
                 return DBCollectorClient.OpxSaveMeter(meter);
             }
             else
