@@ -138,10 +138,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         {
             try
             {
-                // Only the first Id is passed on, so the result depends on Ids[0] alone. An empty
-                // array throws InvalidOperationException from First(), and a null array throws
-                // before the call is made.
-                return DBCollectorClient.OpxGetLocationEquipment(Ids.First(), true);
+                // Each Id is queried in turn and the results are joined in the order of Ids. A null
+                // array throws before the call is made.
+                return Ids.SelectMany(id => DBCollectorClient.OpxGetLocationEquipment(id, true) ?? new List<OpLocationEquipment>()).ToList();
             }
             catch (Exception ex)
             {
