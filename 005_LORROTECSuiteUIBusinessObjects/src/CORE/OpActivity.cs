@@ -238,7 +238,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
             if (dataProvider != null)
             {
-                newObj = ConvertList(new DB_ACTIVITY[] { newObj }, dataProvider)[0];
+                OpActivity converted = ConvertList(new DB_ACTIVITY[] { newObj }, dataProvider)[0];
+                converted.ReferenceValue = newObj.ReferenceValue;
+                converted.Deny = newObj.Deny;
+                newObj = converted;
             }
 
             return newObj;
