@@ -59,9 +59,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public OpDescr Descr
         {
             get { return this._Descr; }
-            // Narrows ID_DESCR to int and then widens it back to long?, so a descriptor id beyond
-            // the int range would overflow here.
-            set { this._Descr = value; base.ID_DESCR = (value == null ? (int?)null : (int)value.ID_DESCR); }
+            // Stores ID_DESCR as long? without narrowing it.
+            set { this._Descr = value; base.ID_DESCR = (value == null ? (long?)null : value.ID_DESCR); }
         }
 
         [DataMember()]
