@@ -134,7 +134,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         #region ICloneable Members
 
         /// <summary>
-        /// Copies ids, index and value; Operator and IdOperator are not copied. With a provider the
+        /// Copies ids, index, value and IdOperator; the Operator object is not copied. With a provider the
         /// copy is rebuilt through ConvertList, so its navigation properties are freshly loaded
         /// objects.
         /// </summary>
@@ -148,6 +148,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
+            clone.IdOperator = this.IdOperator;
             if (dataProvider != null)
                 clone = OpConsumerNotificationTypeData.ConvertList(new LORROTEC.Suite.Data.DB.DB_CONSUMER_NOTIFICATION_TYPE_DATA[] { clone }, dataProvider)[0];
             // OpState is set after the ConvertList call because that call returns a new instance
