@@ -377,10 +377,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             get
             {
-                // The EC balance is added as an absolute value, so its sign never lowers the
-                // total. Example: prepaid 30 and EC -12 give 42, and prepaid 30 and EC 12 also
+                // The EC balance is added with its stored sign, so an EC debt lowers the
+                // total. Example: prepaid 30 and EC -12 give 18, and prepaid 30 and EC 12
                 // give 42.
-                return BalancePrepaid + Math.Abs(BalanceEc);
+                return BalancePrepaid + BalanceEc;
             }
         }
 
