@@ -328,16 +328,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             // The cast selects this type's == operator, which handles null by reference.
             if (other == (OpDataFormatGroupDetails)null) return false;
-            // Equality and the hash use only IdDataFormatGroup. Two details of the same group with
-            // different data types count as equal, so a HashSet or Distinct keeps only one of
-            // them.
-            return IdDataFormatGroup.Equals(other.IdDataFormatGroup);
+            // Equality and the hash use both IdDataFormatGroup and IdDataType, so details of the
+            // same group with different data types stay distinct.
+            return IdDataFormatGroup.Equals(other.IdDataFormatGroup) && IdDataType.Equals(other.IdDataType);
         }
 
         public override bool Equals(object obj)
         {
             if (obj is OpDataFormatGroupDetails)
-                return IdDataFormatGroup == ((OpDataFormatGroupDetails)obj).IdDataFormatGroup;
+                return Equals((OpDataFormatGroupDetails)obj);
             // Objects of other types fall back to the base comparison.
             return base.Equals(obj);
         }
@@ -358,8 +357,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public override int GetHashCode()
         {
-            // Must match Equals, which compares only IdDataFormatGroup.
-            return this.IdDataFormatGroup.GetHashCode();
+            // Must match Equals, which compares IdDataFormatGroup and IdDataType.
+            return unchecked((this.IdDataFormatGroup.GetHashCode() * 397) ^ this.IdDataType.GetHashCode());
         }
 
         #endregion //Comparer
