@@ -575,8 +575,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     this.Distributor.Copy(toCopy.Distributor, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
                 }
                 // The pattern is copied recursively with the same flags. A template's pattern is
-                // itself, so the copy depth follows the source's pattern chain.
-                if (toCopy.PatternDevice != null)
+                // itself, so the copy of a template points to the copy itself.
+                if (toCopy.PatternDevice != null && ReferenceEquals(toCopy.PatternDevice, toCopy))
+                    this.PatternDevice = this;
+                else if (toCopy.PatternDevice != null)
                 {
                     this.PatternDevice = new OpDevice();
                     this.PatternDevice.Copy(toCopy.PatternDevice, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
