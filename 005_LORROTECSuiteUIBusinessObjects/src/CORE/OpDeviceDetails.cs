@@ -275,9 +275,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 _DistributorOwner = value;
                 // The owner key is taken from the distributor's ID_DISTRIBUTOR; a null owner
-                // stores 0, not null, so after clearing, IdDistributorOwner.HasValue is true with
-                // value 0.
-                ID_DISTRIBUTOR_OWNER = (value == null) ? default(int) : value.ID_DISTRIBUTOR;
+                // stores null, so after clearing, IdDistributorOwner.HasValue is false.
+                ID_DISTRIBUTOR_OWNER = (value == null) ? new int?() : value.ID_DISTRIBUTOR;
             }
         }
 
