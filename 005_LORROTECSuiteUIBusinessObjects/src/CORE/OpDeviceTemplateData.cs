@@ -169,6 +169,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             // Set after ConvertList because conversion marks the copy Loaded; this keeps the
             // source's change state instead.
             dt.OpState = this.OpState;
+            dt.DataStatus = this.DataStatus;
             return dt;
         }
 
