@@ -381,18 +381,20 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public OpDiagnosticAction Copy()
         {
             // Navigation objects are shared with the source, not cloned. DataList starts empty and
-            // OpState, AllLanguagesDescription and IdDistributor are not copied, although
-            // IdDistributor comes back when Distributor is assigned.
+            // OpState and AllLanguagesDescription are not copied. Ids are set after the navigation
+            // properties, so null references do not clear them.
             return new OpDiagnosticAction
             {
                 IdDiagnosticAction = this.IdDiagnosticAction,
-                IdDeviceOrderNumber = this.IdDeviceOrderNumber,
                 Name = this.Name,
                 DeviceOrderNumber = this.DeviceOrderNumber,
+                IdDeviceOrderNumber = this.IdDeviceOrderNumber,
                 StartDate = this.StartDate,
                 EndDate = this.EndDate,
                 Distributor = this.Distributor,
-                Descr = this.Descr
+                Descr = this.Descr,
+                IdDistributor = this.IdDistributor,
+                IdDescr = this.IdDescr
             };
         }
         #endregion
