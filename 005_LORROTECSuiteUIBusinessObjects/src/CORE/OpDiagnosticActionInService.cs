@@ -219,14 +219,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public Boolean Equals(OpDiagnosticActionInService other)
         {
             if (other == null) return false;
-            // Equality uses IdService only: two rows linking the same service to different
-            // diagnostic actions count as equal, and a HashSet keeps only one of them.
-            return this.IdService.Equals(other.IdService);
+            // Equality uses IdService and IdDiagnosticAction: two rows linking the same service
+            // to different diagnostic actions are distinct.
+            return this.IdService.Equals(other.IdService) && this.IdDiagnosticAction.Equals(other.IdDiagnosticAction);
         }
 
         public override Boolean Equals(Object obj)
         {
-            if (obj is OpDiagnosticActionInService) return this.IdService == ((OpDiagnosticActionInService)obj).IdService;
+            if (obj is OpDiagnosticActionInService) return this.Equals((OpDiagnosticActionInService)obj);
             else return base.Equals(obj);
         }
 
@@ -246,7 +246,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             // Matches Equals; changing Service or IdService while the object is in a hashed
             // collection breaks lookups.
-            return this.IdService.GetHashCode();
+            unchecked { return (this.IdService.GetHashCode() * 397) ^ this.IdDiagnosticAction.GetHashCode(); }
         }
 
         #endregion
