@@ -346,13 +346,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // that step and this one are both skipped.
                 Dictionary<int, OpLorrotecServer> lorrotecServer = dataProvider.GetLorrotecServer(list.Where(d => d.IdLORROTECServer.HasValue).Select(d => d.IdLORROTECServer.Value).Distinct().ToArray(), loadNavigationProperties: false, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout).ToDictionary(d => d.IdLorrotecServer);
 
-                // Assigning through the setters writes each id back into DataList, so the entries
-                // stay in step with the loaded objects.
+                // The loaded objects are assigned to the backing fields, so the ids stored in
+                // DataList stay as loaded even when a record is not returned.
                 foreach (OpDistributor data in list)
                 {
-                    if (data.IdServiceMagazine.HasValue) data.ServiceMagazine = magazini.TryGetValue(data.IdServiceMagazine.Value);
-                    if (data.IdDepositoryMagazine.HasValue) data.DepositoryMagazine = magazini.TryGetValue(data.IdDepositoryMagazine.Value);
-                    if (data.IdLORROTECServer.HasValue) data.LorrotecServer = lorrotecServer.TryGetValue(data.IdLORROTECServer.Value);
+                    if (data.IdServiceMagazine.HasValue) data._ServiceMagazine = magazini.TryGetValue(data.IdServiceMagazine.Value);
+                    if (data.IdDepositoryMagazine.HasValue) data._DepositoryMagazine = magazini.TryGetValue(data.IdDepositoryMagazine.Value);
+                    if (data.IdLORROTECServer.HasValue) data._LorrotecServer = lorrotecServer.TryGetValue(data.IdLORROTECServer.Value);
                 }
             }
         }
@@ -379,14 +379,16 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
                 if (toCopy.ServiceMagazine != null)
                 {
-                    this.ServiceMagazine = new OpLocation();
-                    this.ServiceMagazine.Copy(toCopy.ServiceMagazine, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
+                    OpLocation serviceMagazine = new OpLocation();
+                    serviceMagazine.Copy(toCopy.ServiceMagazine, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
+                    this.ServiceMagazine = serviceMagazine;
                 }
 
                 if (toCopy.DepositoryMagazine != null)
                 {
-                    this.DepositoryMagazine = new OpLocation();
-                    this.DepositoryMagazine.Copy(toCopy.DepositoryMagazine, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
+                    OpLocation depositoryMagazine = new OpLocation();
+                    depositoryMagazine.Copy(toCopy.DepositoryMagazine, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
+                    this.DepositoryMagazine = depositoryMagazine;
                 }
             }
 
@@ -399,8 +401,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     {
                         OpDistributorData newData = new OpDistributorData();
                         newData.Copy(data, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
-                        // Copies are appended to what DataList already holds. That includes
+                        // Each copy replaces any entry with the same data type and index, including
                         // entries the custom-property setters above may have just created.
+                        this.DataList.RemoveAll(d => d.IdDataType == data.IdDataType && d.Index == data.Index);
                         this.DataList.Add(newData);
                     }
                 }
