@@ -839,9 +839,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 			{
 				// ConvertList is given the clone as its DB_LOCATION, so it builds a fresh
 				// OpLocation from the base fields and loads navigation properties and custom data;
-				// the DataList cloned above is not carried into that new object, and OpState is
-				// set afterwards so it survives the replacement.
+				// the DataList cloned above is put back on that new object afterwards so in-memory
+				// values are kept, and OpState is set afterwards so it survives the replacement.
+				var clonedDataList = ret.DataList;
 				ret = ConvertList(new List<DB_LOCATION>() { ret }.ToArray(), dataProvider)[0];
+				ret.DataList = clonedDataList;
 			}
 			// Set last because the constructor and ConvertList both reset the state, and the
 			// setters above may have marked the object as changed.
