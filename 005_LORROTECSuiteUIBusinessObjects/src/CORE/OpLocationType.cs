@@ -156,6 +156,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 			IdLocationType = toCopy.IdLocationType;
 			Name = toCopy.Name;
 			IdDescr = toCopy.IdDescr;
+			if (_Descr != null && _Descr.ID_DESCR != IdDescr)
+				_Descr = null;
 			// Descr itself is not copied, only IdDescr, so ToString shows Name until Descr is
 			// loaded again. The include flags other than dynamic values have no effect here.
 			OpState = toCopy.OpState;
