@@ -338,6 +338,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             if (DataList == null)
                 DataList = new OpDataList<OpData>();
 
+            if (includeNavigationProperties && toCopy.MeterType != null)
+                MeterType = toCopy.MeterType;
+
             if (includeNavigationProperties && toCopy.Distributor != null)
             {
                 Distributor = new OpDistributor();
