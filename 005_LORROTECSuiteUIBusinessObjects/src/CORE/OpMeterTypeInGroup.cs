@@ -27,7 +27,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         #region Identificators
 
         /// <summary>
-        /// Part of the link key. Equality and hashing use only this id and not IdMeterType.
+        /// Part of the link key. Equality uses this id together with IdMeterType; hashing uses only this id.
         /// </summary>
         public int IdMeterTypeGroup
         {
@@ -205,8 +205,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         #region Equatable
 
         /// <summary>
-        /// Compares only IdMeterTypeGroup. Links to different meter types in the same group are
-        /// treated as equal, so a HashSet or Distinct keeps only one of them per group.
+        /// Compares IdMeterTypeGroup and IdMeterType. Links to different meter types in the same
+        /// group are treated as distinct.
         /// </summary>
         public bool Equals(OpMeterTypeInGroup other)
         {
@@ -214,14 +214,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 return false;
             }
-            return this.IdMeterTypeGroup.Equals(other.IdMeterTypeGroup);
+            return this.IdMeterTypeGroup.Equals(other.IdMeterTypeGroup) && this.IdMeterType.Equals(other.IdMeterType);
         }
 
         public override bool Equals(object obj)
         {
             if (obj is OpMeterTypeInGroup)
             {
-                return this.IdMeterTypeGroup == (obj as OpMeterTypeInGroup).IdMeterTypeGroup;
+                return this.IdMeterTypeGroup == (obj as OpMeterTypeInGroup).IdMeterTypeGroup && this.IdMeterType == (obj as OpMeterTypeInGroup).IdMeterType;
             }
 
             return base.Equals(obj);
