@@ -315,14 +315,18 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// This typed overload compares ids even when both are 0, so it can call two distinct
-        /// unsaved items equal where Equals(object) would not.
+        /// This typed overload follows Equals(object): two unsaved items (both ids 0) are equal
+        /// only when they are the same instance.
         /// </summary>
         public bool Equals(OpModuleData other)
         {
             if (object.ReferenceEquals(other, null))
             {
                 return false;
+            }
+            if (this.IdModuleData == 0 && other.IdModuleData == 0)
+            {
+                return object.ReferenceEquals(this, other);
             }
             return this.IdModuleData.Equals(other.IdModuleData);
         }
