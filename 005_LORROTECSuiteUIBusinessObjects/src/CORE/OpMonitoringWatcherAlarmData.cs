@@ -208,9 +208,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         #region IOpData
         /// <summary>
-        /// Copies the row fields but not IdMonitoringWatcherAlarm or the navigation objects. With a
-        /// provider, the copy is rebuilt through ConvertList so DataType is resolved; because
-        /// IdMonitoringWatcherAlarm is not copied, that link is looked up with id 0.
+        /// Copies the row fields but not the navigation objects. With a provider, the copy is
+        /// rebuilt through ConvertList so DataType and MonitoringWatcherAlarm are resolved.
         /// </summary>
         public object Clone(IDataProvider dataProvider)
         {
@@ -220,6 +219,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             data.IdData = IdData;
             
             data.IdMonitoringWatcherAlarmData = IdMonitoringWatcherAlarmData;
+            data.IdMonitoringWatcherAlarm = IdMonitoringWatcherAlarm;
             data.IdDataType = IdDataType;
             data.Index = Index;
             data.Value = Value;
