@@ -339,6 +339,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             // line writes the same value again.
             ret.IdData = this.IdData;
             ret.IdMonitoringWatcherAlarmHistoryData = this.IdMonitoringWatcherAlarmHistoryData;
+            ret.IdMonitoringWatcherAlarmHistory = this.IdMonitoringWatcherAlarmHistory;
             ret.IdDataType = this.IdDataType;
             ret.Index = this.Index;
             // Value is copied by reference, so the clone shares a mutable value object with the
