@@ -336,6 +336,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             OpMonitoringWatcherData ret = new OpMonitoringWatcherData();
             ret.IdData = this.IdData;
             ret.IdMonitoringWatcherData = this.IdMonitoringWatcherData;
+            ret.IdMonitoringWatcher = this.IdMonitoringWatcher;
             ret.IdDataType = this.IdDataType;
             ret.Index = this.Index;
             // Value is copied by reference, not deep-copied.
