@@ -144,6 +144,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE {
             get { return Password; }
             set {
                 if (value != null) {
+                    Password = value;
                     _NewPasswordSet = true;
                 }
             }
@@ -313,11 +314,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE {
         public OpOperator Clone(IDataProvider dataProvider) {
             OpOperator opClone = new OpOperator(this);
             opClone.IdOperator = 0;
-            opClone.Actor = this.Actor;
+            OpActor actor = new OpActor();
+            actor.Copy(this.Actor, true, true, true, true);
+            opClone.Actor = actor;
             opClone.Actor.IdActor = 0;
             opClone.Distributor = this.Distributor;
 
-            foreach (var opOperatorData in DataList) {
+            foreach (var opOperatorData in opClone.DataList) {
                 opOperatorData.IdData = 0;
             }
 
