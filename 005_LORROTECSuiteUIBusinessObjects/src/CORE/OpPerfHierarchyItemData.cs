@@ -230,11 +230,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// <returns>The cloned object.</returns>
         public Object Clone(IDataProvider dataProvider)
         {
-            // Copies only the scalar columns; IdPerfHierarchyItem is not copied here, so the clone
-            // keeps its default of 0.
+            // Copies only the scalar columns, including IdPerfHierarchyItem.
             OpPerfHierarchyItemData clone = new OpPerfHierarchyItemData();
             clone.IdData = this.IdData;
             clone.IdPerfHierarchyItemData = this.IdPerfHierarchyItemData;
+            clone.IdPerfHierarchyItem = this.IdPerfHierarchyItem;
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
             clone.Value = this.Value;
