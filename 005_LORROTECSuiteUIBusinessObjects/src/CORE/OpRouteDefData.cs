@@ -171,6 +171,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             clone.IdRouteDef = this.IdRouteDef;
             clone.IdDataType = this.IdDataType;
             clone.Index = this.Index;
+            clone.IndexNbr = this.IndexNbr;
             clone.Value = this.Value;
 
             // With a provider, the copy is rebuilt through ConvertList to load DataType. Without
@@ -184,6 +185,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             // This is set last because ConvertList builds a fresh object marked Loaded, which
             // would otherwise replace the source state.
             clone.OpState = this.OpState;
+            clone.Index = this.Index;
 
             return clone;
         }
