@@ -150,9 +150,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
       set
       {
         _OperatorServicer = value;
-        // Clearing the servicer stores 0, not null, so afterwards HasValue is true with a value of
-        // 0.
-        IdOperatorServicer = value == null ? 0 : value.ID_OPERATOR;
+        // Clearing the servicer stores null, so afterwards HasValue is false.
+        IdOperatorServicer = value == null ? (int?)null : value.ID_OPERATOR;
       }
     }
 
@@ -262,7 +261,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         var Device_dict = dataProvider.GetDevice(list.Select(l => l.SERIAL_NBR).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout, true, false).ToDictionary(l => l.SERIAL_NBR);
         foreach (OpServiceListDevice item in list) {
           // A device without a servicer id keeps its OperatorServicer unset. Assigning null here
-          // would write 0 into IdOperatorServicer through the setter.
+          // would only store null again through the setter.
           if (item.ID_OPERATOR_SERVICER.HasValue)
             item.OperatorServicer = OperatorServicer_dict.TryGetValue(item.ID_OPERATOR_SERVICER.Value);
           // Assigning through the navigation setters also rewrites the id columns. An id with no
@@ -340,15 +339,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
     {
       if (other == null)
         return false;
-      // Identity rests only on IdServiceList. Two different devices on the same list therefore
-      // compare equal and share a hash code.
-      return this.IdServiceList.Equals(other.IdServiceList);
+      // Identity rests on IdServiceList together with SerialNbr, so different devices on the same
+      // list stay distinct.
+      return this.IdServiceList.Equals(other.IdServiceList) && this.SerialNbr.Equals(other.SerialNbr);
     }
 
     public override bool Equals(object obj)
     {
       if (obj is OpServiceListDevice)
-        return this.IdServiceList == (obj as OpServiceListDevice).IdServiceList;
+        return this.Equals(obj as OpServiceListDevice);
       else
         return base.Equals(obj);
     }
@@ -373,7 +372,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
     {
       // The hash uses the same key as Equals, which keeps dictionaries and sets consistent with
       // it.
-      return IdServiceList.GetHashCode();
+      return unchecked((IdServiceList.GetHashCode() * 397) ^ SerialNbr.GetHashCode());
     }
   }
 }
