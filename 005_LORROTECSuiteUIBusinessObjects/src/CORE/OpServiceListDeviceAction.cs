@@ -61,8 +61,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             }
         }
         /// <summary>
-        /// Clearing this with null stores 0 in the nullable ID_SERVICE_CUSTOM, not null, so a later
-        /// load still sees HasValue and tries to look up id 0.
+        /// Clearing this with null stores null in the nullable ID_SERVICE_CUSTOM, so a later
+        /// load sees no value and skips the lookup.
         /// </summary>
         public OpServiceCustom ServiceCustom
         {
@@ -70,7 +70,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             set
             {
                 _ServiceCustom = value;
-                ID_SERVICE_CUSTOM = (value == null ? 0 : value.ID_SERVICE_CUSTOM);
+                ID_SERVICE_CUSTOM = (value == null ? (Int64?)null : value.ID_SERVICE_CUSTOM);
             }
         }
 
@@ -134,7 +134,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     var indexServiceCustom = dataProvider.GetServiceCustom(list.Where(l => l.ID_SERVICE_CUSTOM.HasValue).Select(l => l.ID_SERVICE_CUSTOM.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_SERVICE_CUSTOM);
 
                     // Each assignment goes through the property setter, so an ID with no match in
-                    // the lookup is replaced by 0 (by the setter's null rule).
+                    // the lookup is replaced by 0, or by null for the custom service (by the setter's null rule).
                     foreach (OpServiceListDeviceAction i in list)
                     {
                         i.ServiceList = indexServiceList.TryGetValue(i.ID_SERVICE_LIST);
