@@ -150,10 +150,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             get
             {
-                // The branch is chosen by the id, not by the loaded reference; if navigation
-                // properties were not loaded, DiagnosticActionResult is null here and the access
-                // throws.
-                if (IdDiagnosticActionResult.HasValue)
+                // The branch needs both the id and the loaded reference; if navigation
+                // properties were not loaded, DiagnosticActionResult is null and only the free
+                // text is shown.
+                if (IdDiagnosticActionResult.HasValue && DiagnosticActionResult != null)
                 {
                     // With AllowInputText the description and the free text are joined, e.g.
                     // description "Cracked" and input "left hinge" give "Cracked : left hinge".
