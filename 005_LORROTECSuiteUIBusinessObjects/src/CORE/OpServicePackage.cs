@@ -82,9 +82,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             set
             {
                 this._Contract = value;
-                // A null contract sets ID_CONTRACT to 0, not null, so IdContract then reports
-                // HasValue with 0.
-                this.ID_CONTRACT = (value == null ? 0 : value.ID_CONTRACT);
+                // A null contract clears ID_CONTRACT, so IdContract then has no value.
+                this.ID_CONTRACT = (value == null ? (int?)null : value.ID_CONTRACT);
             }
         }
 
@@ -193,13 +192,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
 		private static void LoadCustomData(ref List<OpServicePackage> list, IDataProvider dataProvider, bool autoTransaction = false, System.Data.IsolationLevel transactionLevel = System.Data.IsolationLevel.ReadUncommitted, int commandTimeout = 0)
 		{
-			// Loading is skipped when the provider exposes no contract data types at all.
-			if (list == null || list.Count == 0 || dataProvider.IContractDataTypes == null)
+			// Loading is skipped when the provider exposes no service package data types at all.
+			if (list == null || list.Count == 0 || dataProvider.IServicePackageDataTypes == null)
 				return;
 
 			var idList = list.Select(l => l.IdServicePackage).ToList();
 
-			if (dataProvider.IContractDataTypes.Count > 0)
+			if (dataProvider.IServicePackageDataTypes.Count > 0)
 			{
 				dataProvider.GetServicePackageDataFilter(true, false, null, null, null, null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout);
 				dataProvider.GetServicePackageData(1);
