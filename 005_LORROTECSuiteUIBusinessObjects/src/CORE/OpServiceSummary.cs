@@ -125,8 +125,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// Reads only the first row's service list and assigns it to every row, so the input is
-        /// expected to hold a single list. A null list throws in the foreach, since only the fetch
+        /// Reads only the first row's service list and assigns it to the rows of that list, so the
+        /// input is expected to hold a single list. A null list throws in the foreach, since only the fetch
         /// step checks for null.
         /// </summary>
         private static void LoadCustomData(ref List<OpServiceSummary> list, IDataProvider dataProvider, bool autoTransaction = false,
@@ -155,9 +155,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // Without a service list the name prefix is dropped and the text becomes just "35
                 // PLN". The total is formatted with the current culture.
                 serviceSumary.ServiceListSummary = (serviceList == null ? "" : serviceList.ServiceName + " - ") + sum + " PLN";
-                // This runs after the summary text is built, and it overwrites IdServiceList with
-                // the fetched list's id, or with 0 if none was found.
-                serviceSumary.ServiceList = serviceList;
+                // This runs after the summary text is built, and it sets the list only on rows whose
+                // IdServiceList matches the fetched list, so IdServiceList keeps its value.
+                if (serviceList != null && serviceList.ID_SERVICE_LIST == serviceSumary.IdServiceList)
+                    serviceSumary.ServiceList = serviceList;
             }
 
         }
