@@ -151,6 +151,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             // This must run after the reconversion. Otherwise the clone would report Loaded
             // instead of the source's state.
             clone.OpState = OpState;
+            clone.Index = this.Index;
 
             return clone;
         }
