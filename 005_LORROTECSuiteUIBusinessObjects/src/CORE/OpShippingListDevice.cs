@@ -188,7 +188,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     if (shiplistiobj.ID_METER.HasValue) { shiplistiobj.Meter = dict2.TryGetValue(shiplistiobj.ID_METER.Value); }
                     if (shiplistiobj.ID_ARTICLE.HasValue) { shiplistiobj.Article = dict3.TryGetValue(shiplistiobj.ID_ARTICLE.Value); }
 
-                    shiplistiobj.Device = dict4.TryGetValue(shiplistiobj.SERIAL_NBR);
+                    shiplistiobj._Device = dict4.TryGetValue(shiplistiobj.SERIAL_NBR);
                 }
             }
         }
@@ -255,8 +255,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 return true;
             }
 
-            // This compares ids even when both are 0, unlike Equals(object).
-            return this.IdShippingListDevice.Equals(other.IdShippingListDevice);
+            // Unsaved rows (id 0) fall back to base equality, as in Equals(object).
+            if (this.IdShippingListDevice != 0 && other.IdShippingListDevice != 0)
+                return this.IdShippingListDevice.Equals(other.IdShippingListDevice);
+            return base.Equals(other);
         }
 
         public override bool Equals(object obj)
