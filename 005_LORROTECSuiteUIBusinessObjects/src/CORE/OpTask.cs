@@ -278,9 +278,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
                             TimeSpan ts = et - th.START_DATE;
 
-                            deadline.AddDays(ts.Days);
-                            deadline.AddHours(ts.Hours);
-                            deadline.AddMinutes(ts.Minutes);
+                            deadline = deadline.AddDays(ts.Days);
+                            deadline = deadline.AddHours(ts.Hours);
+                            deadline = deadline.AddMinutes(ts.Minutes);
                         }
 
                         return deadline;
@@ -979,12 +979,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             c.IdTask = 0;
             c.CreationDate = dataProvider.DateTimeNow;
             c.Deadline = null;
+            // The copy's data list is an independent clone of the source list, so the resets
+            // below do not touch the source task's data. It is kept across ConvertList.
+            var dataList = this.DataList.Clone(dataProvider);
+            c.DataList = dataList;
             c.FitterVisitDate = null;
             c.FitterPaymentDone = false;
             c.ClientPaymentDone = false;
-            // The copy's data list is pointed at the source list before ConvertList. It is
-            // replaced with an independent clone afterwards.
-            c.DataList = this.DataList;
             c.TaskStatus = dataProvider.GetTaskStatus((int)TaskStatuses.ToRegister);
             c.TaskGroup = null;
             c.Issue = null;
@@ -998,7 +999,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
             // Set after ConvertList because the DB_TASK constructor marks the object Loaded.
             c.OpState = OpChangeState.New;
-            c.DataList = this.DataList.Clone(dataProvider);
+            c.DataList = dataList;
             foreach (var data in c.DataList)
             {
                 // Every data row gets id 0 and state New, so saving inserts new rows instead of
