@@ -111,9 +111,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             set 
             { 
                 _WorkData = value; 
-                // A null value writes 0, not null, into the nullable ID_WORK_DATA, so clearing
-                // WorkData leaves the id at 0 and HasValue still true.
-                ID_WORK_DATA = (value==null)? 0: value.ID_WORK_DATA;
+                // A null value clears the nullable ID_WORK_DATA to null, so HasValue becomes false.
+                ID_WORK_DATA = (value==null)? (long?)null: value.ID_WORK_DATA;
             }
         }
 
