@@ -268,35 +268,35 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         #region Converters
 
         /// <summary>
-        /// Values are inserted as is, without HTML encoding, so markup characters in the fields
-        /// reach the mail body unchanged.
+        /// Text values are HTML encoded before they are inserted, so markup characters in the
+        /// fields appear as literal text in the mail body.
         /// </summary>
         public string GetHTMLEmailString()
         {
             try
             {
                 StringBuilder html = new StringBuilder();
-                html.AppendFormat(@"<b>WONUM</b>: {0}<br>", this.WONUM);
+                html.AppendFormat(@"<b>WONUM</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.WONUM));
                 // Dates are formatted with the current culture, so the text changes with the
                 // thread's culture.
                 html.AppendFormat(@"<b>SENTDATETIME</b>: {0}<br>", this.SENTDATETIME);
-                html.AppendFormat(@"<b>WODESC</b>: {0}<br>", this.WODESC);
-                html.AppendFormat(@"<b>IVRCODE</b>: {0}<br>", this.IVRCODE);
-                html.AppendFormat(@"<b>SUBCASDESC</b>: {0}<br>", this.SUBCASDESC);
-                html.AppendFormat(@"<b>PROBLEMDESC</b>: {0}<br>", this.PROBLEMDESC);
+                html.AppendFormat(@"<b>WODESC</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.WODESC));
+                html.AppendFormat(@"<b>IVRCODE</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.IVRCODE));
+                html.AppendFormat(@"<b>SUBCASDESC</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.SUBCASDESC));
+                html.AppendFormat(@"<b>PROBLEMDESC</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.PROBLEMDESC));
                 html.AppendFormat(@"<b>PRIORITY</b>: {0}<br>", this.PRIORITY);
-                html.AppendFormat(@"<b>TYPEDESC</b>: {0}<br>", this.TYPEDESC);
+                html.AppendFormat(@"<b>TYPEDESC</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.TYPEDESC));
                 // Uses the raw LUMPSUM and DOWNTIME codes, not the Yes/No text of the properties.
-                html.AppendFormat(@"<b>LUMPSUM</b>: {0}<br>", this.LUMPSUM);
+                html.AppendFormat(@"<b>LUMPSUM</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.LUMPSUM));
                 html.AppendFormat(@"<b>REPORTDATETIME</b>: {0}<br>", this.REPORTDATETIME);
                 html.AppendFormat(@"<b>RFDATETIME</b>: {0}<br>", this.RFDATETIME);
-                html.AppendFormat(@"<b>SITEID</b>: {0}<br>", this.SITEID);
-                html.AppendFormat(@"<b>SITENAME</b>: {0}<br>", this.SITENAME);
-                html.AppendFormat(@"<b>SITEPHONE</b>: {0}<br>", this.SITEPHONE);
-                html.AppendFormat(@"<b>EQUIPID</b>: {0}<br>", this.EQUIPID);
-                html.AppendFormat(@"<b>EQUIPDESC</b>: {0}<br>", this.EQUIPDESC);
-                html.AppendFormat(@"<b>DOWNTIME</b>: {0}<br>", this.DOWNTIME);
-                html.AppendFormat(@"<b>DISCLAIMER_TEXT</b>: {0}<br>", this.DISCLAIMER_TEXT);
+                html.AppendFormat(@"<b>SITEID</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.SITEID));
+                html.AppendFormat(@"<b>SITENAME</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.SITENAME));
+                html.AppendFormat(@"<b>SITEPHONE</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.SITEPHONE));
+                html.AppendFormat(@"<b>EQUIPID</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.EQUIPID));
+                html.AppendFormat(@"<b>EQUIPDESC</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.EQUIPDESC));
+                html.AppendFormat(@"<b>DOWNTIME</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.DOWNTIME));
+                html.AppendFormat(@"<b>DISCLAIMER_TEXT</b>: {0}<br>", System.Net.WebUtility.HtmlEncode(this.DISCLAIMER_TEXT));
                 return html.ToString();
             }
             catch (Exception)
