@@ -73,7 +73,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
 				if (EnumValue != null)
 				{
 					// Any failure leaves EnumKey null, and the object is still built.
-					EnumKey = Convert.ChangeType(EnumValue, EnumType);
+					EnumKey = Convert.ChangeType(EnumValue, Enum.GetUnderlyingType(EnumType));
 				}
 			}
 			catch { }
