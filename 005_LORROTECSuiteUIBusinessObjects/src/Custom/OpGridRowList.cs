@@ -104,7 +104,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
 		}
 
 		/// <summary>
-		/// The setter does not remove the replaced row's key, and it can overwrite another row's
+		/// The setter removes the replaced row's key, and it can overwrite another row's
 		/// dictionary entry that has the same key.
 		/// </summary>
 		public new OpGridRow this[int index]
@@ -115,6 +115,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom
 			}
 			set
 			{
+				itemsDict.Remove(base[index].Key);
 				base[index] = value;
 				itemsDict[value.Key] = value;
 			}
