@@ -235,6 +235,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DAQ
 			}
 			// clone any custom properties
 			cloned.OpState = this.OpState;
+			cloned.ReferencedObject = this.ReferencedObject;
 			// return clone
 			return cloned;
 		}
