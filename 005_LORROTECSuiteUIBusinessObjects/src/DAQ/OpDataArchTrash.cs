@@ -288,6 +288,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DAQ
             // Set after the ConvertList round trip, because that call returns a new instance and
             // any earlier value would be lost.
             tb.OpState = this.OpState;
+            tb.ReferencedObject = this.ReferencedObject;
             return tb;
         }
     }
