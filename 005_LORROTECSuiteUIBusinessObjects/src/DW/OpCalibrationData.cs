@@ -185,8 +185,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
         public override string ToString()
         {
-            // Builds "type: value", e.g. 5 and 12.3 give "5: 12.3"; throws when Value is null.
-            return this.IdDataType.ToString() + ": " + this.Value.ToString();
+            // Builds "type: value", e.g. 5 and 12.3 give "5: 12.3"; a null Value gives "5: ".
+            return this.IdDataType.ToString() + ": " + Convert.ToString(this.Value);
         }
 
         /// <summary>
