@@ -279,6 +279,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             ret.IdData = IdData;
             
             ret.IdMonitoringAlarmTypeData = IdMonitoringAlarmTypeData;
+            ret.IdMonitoringAlarmType = IdMonitoringAlarmType;
             ret.IdDataType = IdDataType;
             ret.Index = Index;
             ret.Value = Value;
