@@ -274,7 +274,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
         /// <summary>
         /// Copies the scalar fields, then, with a provider, rebuilds the copy through ConvertList
-        /// so the navigation properties are reloaded. IdMonitoringWatcherAlarm is not copied before
+        /// so the navigation properties are reloaded. IdMonitoringWatcherAlarm is copied before
         /// that reload.
         /// </summary>
         public object Clone(IDataProvider dataProvider)
@@ -283,6 +283,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
             o.IdData = this.IdData;
             o.IdMonitoringWatcherAlarmData = this.IdMonitoringWatcherAlarmData;
+            o.IdMonitoringWatcherAlarm = this.IdMonitoringWatcherAlarm;
             o.IdDataType = this.IdDataType;
             o.Index = this.Index;
             o.Value = this.Value;
