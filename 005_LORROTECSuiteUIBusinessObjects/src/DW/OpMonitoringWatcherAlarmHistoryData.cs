@@ -270,8 +270,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
         /// <summary>
         /// Copies scalar fields, then with a provider rebuilds through ConvertList to reload
-        /// DataType and the parent history. IdMonitoringWatcherAlarmHistory is not copied before
-        /// that reload, so the parent lookup uses 0.
+        /// DataType and the parent history. IdMonitoringWatcherAlarmHistory is copied before
+        /// that reload, so the parent lookup uses the original id.
         /// </summary>
         public object Clone(IDataProvider dataProvider)
         {
@@ -279,6 +279,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
 
             o.IdData = this.IdData;
             o.IdMonitoringWatcherAlarmHistoryData = this.IdMonitoringWatcherAlarmHistoryData;
+            o.IdMonitoringWatcherAlarmHistory = this.IdMonitoringWatcherAlarmHistory;
             o.IdDataType = this.IdDataType;
             o.Index = this.Index;
             o.Value = this.Value;
