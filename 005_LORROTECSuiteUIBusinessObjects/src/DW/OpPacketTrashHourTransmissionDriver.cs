@@ -29,16 +29,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         [DataMember]
         private OpTransmissionDriver _TransmissionDriver;
         /// <summary>
-        /// Null writes 0 rather than null, so after a failed lookup the id reads as 0 and HasValue
-        /// stays true.
+        /// Null clears the driver id, so after a failed lookup HasValue is false.
         /// </summary>
-        public OpTransmissionDriver TransmissionDriver { get { return _TransmissionDriver; } set { _TransmissionDriver = value; this.ID_TRANSMISSION_DRIVER = value == null ? 0 : value.ID_TRANSMISSION_DRIVER; } }
+        public OpTransmissionDriver TransmissionDriver { get { return _TransmissionDriver; } set { _TransmissionDriver = value; this.ID_TRANSMISSION_DRIVER = value == null ? (int?)null : value.ID_TRANSMISSION_DRIVER; } }
         [DataMember]
         private OpTransmissionDriverType _TransmissionDriverType;
         /// <summary>
-        /// Null writes 0 to the type id, as the driver setter does.
+        /// Null clears the type id, as the driver setter does.
         /// </summary>
-        public OpTransmissionDriverType TransmissionDriverType { get { return _TransmissionDriverType; } set { _TransmissionDriverType = value; this.ID_TRANSMISSION_TYPE = value == null ? 0 : value.ID_TRANSMISSION_DRIVER_TYPE; } }
+        public OpTransmissionDriverType TransmissionDriverType { get { return _TransmissionDriverType; } set { _TransmissionDriverType = value; this.ID_TRANSMISSION_TYPE = value == null ? (int?)null : value.ID_TRANSMISSION_DRIVER_TYPE; } }
 
         #endregion Properties
 
@@ -110,8 +109,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
                 foreach (OpPacketTrashHourTransmissionDriver item in list)
                 {
                     if (item.ID_TRANSMISSION_DRIVER.HasValue) { item.TransmissionDriver = dict_transmissiondriver.TryGetValue(item.ID_TRANSMISSION_DRIVER.Value); }
-                    // Sets the type after the driver; a missing type entry nulls the type and sets
-                    // its id to 0.
+                    // Sets the type after the driver; a missing type entry nulls the type and clears
+                    // its id.
                     if (item.ID_TRANSMISSION_TYPE.HasValue) { item.TransmissionDriverType = dict_transmissiondrivertype.TryGetValue(item.ID_TRANSMISSION_TYPE.Value); }
                 }
             }
