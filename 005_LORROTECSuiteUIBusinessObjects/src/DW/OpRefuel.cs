@@ -57,8 +57,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             set
             {
                 START_TIME = value;
-                // Keeps the column value and the DataList entry in step. With no DataProvider,
-                // null here throws in the setter.
+                // Keeps the column value and the DataList entry in step.
                 StartTimeDataList = value;
             }
         }
@@ -128,13 +127,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 // DataList holds UTC. With a provider, the time is converted to that provider's
                 // time zone. Without one, the machine's local zone is used, and a missing value
-                // throws because .Value is read.
+                // gives null.
                 if (OpRefuel.DataProvider != null)
                 {
                     return OpRefuel.DataProvider.ConvertUtcTimeToTimeZone(DataList.TryGetNullableValue<DateTime>((int)DataListType.RefuelStartTime));
                 }
                 else
-                    return DataList.TryGetNullableValue<DateTime>((int)DataListType.RefuelStartTime).Value.ToLocalTime();
+                    return DataList.TryGetNullableValue<DateTime>((int)DataListType.RefuelStartTime)?.ToLocalTime();
             }
 
             set
@@ -144,7 +143,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
                 if (OpRefuel.DataProvider != null)
                     DataList.SetValue((int)DataListType.RefuelStartTime, OpRefuel.DataProvider.ConvertTimeZoneToUtcTime(value));
                 else
-                    DataList.SetValue((int)DataListType.RefuelStartTime, value.Value.ToUniversalTime());
+                    DataList.SetValue((int)DataListType.RefuelStartTime, value?.ToUniversalTime());
             }
         }
 
@@ -157,7 +156,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
                     return OpRefuel.DataProvider.ConvertUtcTimeToTimeZone(DataList.TryGetNullableValue<DateTime>((int)DataListType.RefuelEndTime));
                 }
                 else
-                    return DataList.TryGetNullableValue<DateTime>((int)DataListType.RefuelEndTime).Value.ToLocalTime();
+                    return DataList.TryGetNullableValue<DateTime>((int)DataListType.RefuelEndTime)?.ToLocalTime();
             }
 
             set
@@ -165,7 +164,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
                 if (OpRefuel.DataProvider != null)
                     DataList.SetValue((int)DataListType.RefuelEndTime, OpRefuel.DataProvider.ConvertTimeZoneToUtcTime(value));
                 else
-                    DataList.SetValue((int)DataListType.RefuelEndTime, value.Value.ToUniversalTime());
+                    DataList.SetValue((int)DataListType.RefuelEndTime, value?.ToUniversalTime());
             }
         }
 
