@@ -124,7 +124,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         }
 
         /// <summary>
-        /// Copies id, type, index and value only; the driver id and the loaded navigation objects
+        /// Copies id, driver id, type, index and value only; the loaded navigation objects
         /// are not copied directly.
         /// </summary>
         public object Clone(IDataProvider dataProvider)
@@ -133,6 +133,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             // Set before the re-conversion below so the result keeps the same identity and
             // compares Equal to the source.
             ret.IdData = this.IdData;
+            ret.IdTransmissionDriver = this.IdTransmissionDriver;
             ret.IdDataType = this.IdDataType;
             ret.Index = this.Index;
             ret.Value = this.Value;
