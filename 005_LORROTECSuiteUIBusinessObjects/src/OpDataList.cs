@@ -310,14 +310,14 @@ namespace LORROTEC.Suite.UI.Business.Objects
         public void SetValue(long idDataType, int index, object value)
         {
             // The first match by type and index is updated. A Delete-marked item is still found,
-            // so its value is overwritten, it keeps the Delete state, and no new item is added.
+            // so its value is overwritten, it is marked Modified again, and no new item is added.
             var data = this.Find(d => d.IdDataType == idDataType && d.Index == index);
             if (data != null)
             {
-                if (!OpDataUtil.ValueEquals(data.Value, value))
+                if (!OpDataUtil.ValueEquals(data.Value, value) || data.OpState == OpChangeState.Delete)
                 {
                     data.Value = value;
-                    if (data.OpState != OpChangeState.New && data.OpState != OpChangeState.Delete)
+                    if (data.OpState != OpChangeState.New)
                     {
                         data.OpState = OpChangeState.Modified;
 
