@@ -184,8 +184,14 @@ namespace LORROTEC.Suite.UI.Business.Objects
                         }
                         else if (type1 == typeof(decimal))
                         {
-                            // A decimal on the left is always converted to the right-hand type. A
+                            // Integral and bool values on the right are converted up to decimal.
+                            // Otherwise the decimal is converted to the right-hand type. A
                             // double on the right can lose decimal digits in that step.
+                            if (new[] { typeof(bool), typeof(byte), typeof(sbyte), typeof(ushort), typeof(short), typeof(uint), typeof(int), typeof(ulong), typeof(long) }.Contains(type2))
+                            {
+                                return (bool)type1.InvokeMember("Equals", BindingFlags.InvokeMethod, null,
+                                firstPrimitive, new[] { Convert.ChangeType(secondPrimitive, type1) });
+                            }
                             return (bool)type2.InvokeMember("Equals", BindingFlags.InvokeMethod, null,
                             secondPrimitive, new[] { Convert.ChangeType(firstPrimitive, type2) });
                         }
