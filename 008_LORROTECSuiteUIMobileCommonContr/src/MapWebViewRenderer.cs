@@ -46,6 +46,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map.Droid
                 // reuse existing Native Control:
 
                 mapWebView = e.NewElement as MapWebView;
+                if (mapWebView == null)
+                    return;
                 // Evaluates script on the UI thread and waits on a pool thread for the callback,
                 // so the caller never blocks the UI thread.
                 mapWebView.EvaluateJavascript = async (js) =>
