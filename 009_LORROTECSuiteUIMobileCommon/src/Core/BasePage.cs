@@ -279,6 +279,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
         {
             // Subscriptions are keyed by the concrete type's name, so senders must use that exact
             // name as the message. Two instances of the same page type share the key.
+            MessagingCenter.Unsubscribe<IMessagingCenter, object[]>(MessagingCenter.Instance, GetType().Name);
             MessagingCenter.Subscribe(MessagingCenter.Instance, GetType().Name, actionToExecute);
         }
 
@@ -385,7 +386,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
 
         protected void UpdateBottomButton(int buttonIndex, string buttonImage, Action<View, object> buttonClick)
         {
-            Grid bottomButtonGrid = (Grid)((Content as Layout<View>).Children.FirstOrDefault(q => !string.IsNullOrEmpty(q.StyleId) && q.StyleId.Equals("BottomButtonGrid")));
+            Grid bottomButtonGrid = (Grid)((Content as Layout<View>)?.Children.FirstOrDefault(q => !string.IsNullOrEmpty(q.StyleId) && q.StyleId.Equals("BottomButtonGrid")));
 
             if (bottomButtonGrid == null)
             {
@@ -450,7 +451,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
 
         protected void HideBottomButton(int buttonIndex)
         {
-            Grid bottomButtonGrid = (Grid)((Content as Layout<View>).Children.FirstOrDefault(q => !string.IsNullOrEmpty(q.StyleId) && q.StyleId.Equals("BottomButtonGrid")));
+            Grid bottomButtonGrid = (Grid)((Content as Layout<View>)?.Children.FirstOrDefault(q => !string.IsNullOrEmpty(q.StyleId) && q.StyleId.Equals("BottomButtonGrid")));
 
             if (bottomButtonGrid == null)
             {
@@ -519,7 +520,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
 
         protected void ShowBottomMenu()
         {
-            Grid bottomButtonGrid = (Grid)((Content as Layout<View>).Children.FirstOrDefault(q => !string.IsNullOrEmpty(q.StyleId) && q.StyleId.Equals("BottomButtonGrid")));
+            Grid bottomButtonGrid = (Grid)((Content as Layout<View>)?.Children.FirstOrDefault(q => !string.IsNullOrEmpty(q.StyleId) && q.StyleId.Equals("BottomButtonGrid")));
 
 
             if (bottomButtonGrid != null)
