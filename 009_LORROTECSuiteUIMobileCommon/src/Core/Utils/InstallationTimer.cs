@@ -92,20 +92,20 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
         {
             // Elapsed fires on a pool thread, so the controls are only touched on the UI thread.
             Device.BeginInvokeOnMainThread(() => {
-                TimerLayoutContainer.ProgressInfo.Text = TranslateExtension.GetString("TaskTimeout");
+                timerLayoutContainer.ProgressInfo.Text = TranslateExtension.GetString("TaskTimeout");
                 if(Progress <= 0)
                 {
                     // Once progress is used up the text shows 0:00 instead of a negative remaining
                     // time.
-                    TimerLayoutContainer.ProgressText.Text = string.Format("{0}/{1}", TimeSpan.Zero.ToString(@"m\:ss"), MaxInstallationTime.ToString(@"m\:ss"));
+                    timerLayoutContainer.ProgressText.Text = string.Format("{0}/{1}", TimeSpan.Zero.ToString(@"m\:ss"), MaxInstallationTime.ToString(@"m\:ss"));
                 }
                 else
                 {
-                    TimerLayoutContainer.ProgressText.Text = string.Format("{0}/{1}", CurrentInstallationTime.ToString(@"m\:ss"), MaxInstallationTime.ToString(@"m\:ss"));
+                    timerLayoutContainer.ProgressText.Text = string.Format("{0}/{1}", CurrentInstallationTime.ToString(@"m\:ss"), MaxInstallationTime.ToString(@"m\:ss"));
                 }
-                TimerLayoutContainer.ProgressBar.Maximum = MaxValue;
-                TimerLayoutContainer.ProgressBar.Minimum = 0;
-                TimerLayoutContainer.ProgressBar.Progress = Progress;
+                timerLayoutContainer.ProgressBar.Maximum = MaxValue;
+                timerLayoutContainer.ProgressBar.Minimum = 0;
+                timerLayoutContainer.ProgressBar.Progress = Progress;
             });
         }
 
