@@ -197,16 +197,21 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             try
             {
                 // Each reading goes through SaveOpData, which logs and returns false on its own
-                // failure without throwing. Individual results are not checked, so this returns
-                // true unless iterating the list throws.
+                // failure without throwing. Every reading is attempted, and this returns false
+                // if any of them failed or if iterating the list throws.
+                bool allSaved = true;
                 foreach (var item in data.DataList)
                 {
-                    SaveOpData(userSession, item);
+                    if (!SaveOpData(userSession, item))
+                        allSaved = false;
                 }
 
-                MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithSucces);
+                if (allSaved)
+                    MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithSucces);
+                else
+                    MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithoutSucces);
 
-                return true;
+                return allSaved;
             }
             catch (Exception ex)
             {
