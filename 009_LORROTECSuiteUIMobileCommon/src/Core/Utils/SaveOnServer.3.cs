@@ -203,8 +203,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 
                 int idIssue = userSession.MobileDataProvider.SaveIssue(opIssue);
 
-                // Unlike the attachment methods, an id of 0 counts as success here.
-                if (idIssue >= 0)
+                // As in the attachment methods, an id of 0 or less means nothing was stored.
+                if (idIssue > 0)
                 {
                     opIssue.IdIssue = idIssue;
                     OpFile opFile = null;
