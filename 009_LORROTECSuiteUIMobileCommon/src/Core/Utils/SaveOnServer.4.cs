@@ -236,7 +236,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     item.IdLocation = oldID;
                     ((IDataProvider)UserSession.MobileDataProvider).DeleteLocation(item);
                     //Update Mapping
-                    MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, locationIdNew, ReferenceType.TASK);
+                    MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, locationIdNew, ReferenceType.LOCATION);
                     item.IdLocation = locationIdNew;
                     ((IDataProvider)UserSession.MobileDataProvider).SaveLocation(item, false);
                 }
@@ -297,7 +297,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     long meterIdNew = UserSession.MobileDataProvider.SaveMeter(item);
 
                     //Update Mapping
-                    MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, (int)meterIdNew, ReferenceType.TASK);
+                    MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, (int)meterIdNew, ReferenceType.METER);
 
                     MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithSucces, "SaveTask");
 
