@@ -94,10 +94,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
                     {
                         Queue = new Queue<QueueElement>();
                     }
-                    // ID_OBJECT is the queue length before enqueuing: with 3 elements waiting, the
-                    // new one gets 3. When addToQueue is false, the ID is not touched before the
+                    // ID_OBJECT is one more than the highest ID waiting in the queue, or 0 when it
+                    // is empty. When addToQueue is false, the ID is not touched before the
                     // database write.
-                    int id = Queue.Count;
+                    long id = Queue.Count > 0 ? Queue.Max(e => e.ID_OBJECT) + 1 : 0;
                     element.ID_OBJECT = id;
                     // An existing CREATION_DATE is kept, so elements restored from an older store
                     // keep their original time.
@@ -133,7 +133,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
                 {
                     Queue = new Queue<QueueElement>();
                 }
-                int id = Queue.Count;
+                long id = Queue.Count > 0 ? Queue.Max(e => e.ID_OBJECT) + 1 : 0;
                 queueElement.ID_OBJECT = id;
                 queueElement.ID_OPERATOR = idOperator;
                 object j = queueElement.GetObject();
