@@ -59,12 +59,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             // A bare file name ("sortAsc.png", as the one-argument callers pass it) is taken from the
             // Images folder of the current style; a name built by Get*Path is used as it is.
             if (!resourceName.Contains(".Resources.")) resourceName = GetImagePath(resourceName, useDefultResource);
-            string resultResourceName = $"{ (useDefultResource ? MainProjectNamespace : CurrentDllAssembly.GetName().Name)}.{resourceName}";
+            string resultResourceName = $"{ (useDefultResource ? MainProjectNamespace : CurrentDllAssembly != null ? CurrentDllAssembly.GetName().Name : MainProjectNamespace)}.{resourceName}";
             if (ImageSourceDict.ContainsKey(resultResourceName))
             {
                 return ImageSourceDict[resultResourceName];
             }
-            var result = ImageSource.FromResource(resourceName, useDefultResource ? MainProjectAssembly : CurrentDllAssembly);
+            var result = ImageSource.FromResource(resourceName, useDefultResource ? MainProjectAssembly : CurrentDllAssembly ?? MainProjectAssembly);
             ImageSourceDict.Add(resultResourceName, result);
             // The recursive call always finds the entry just stored and returns it from the cache.
             return GetImageSource(resourceName, useDefultResource);
