@@ -29,7 +29,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             if (Text == null)
                 return null;
 
-            return ResourceManager?.GetString(Text, CultureInfo.CurrentCulture) ?? string.Empty;
+            return ResourceManager?.GetString(Text, CultureInfo.CurrentUICulture) ?? string.Empty;
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             if (string.IsNullOrWhiteSpace(name))
                 throw new ArgumentNullException(nameof(name));
 
-            // The business-layer culture is used here, not CultureInfo.CurrentCulture as in
+            // The business-layer culture is used here, not CultureInfo.CurrentUICulture as in
             // ProvideValue.
             var culture = BaseComponent.CultureInfo;
 
