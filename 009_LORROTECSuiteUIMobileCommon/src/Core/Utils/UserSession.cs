@@ -285,9 +285,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                         {configCollectorUnitIndexDataTypeId, (ReferenceType.CollectorUnitIndex, evaluateConfigCollectorUnitIndexDataTypeId) },
                     };
 
-                    foreach (var customFormat in GetCustomFormatString(customMarkerFormatStringDataTypesDict))
-                        CustomString.AddBusinessObjectCustomFormatString(customFormat.Key, customFormat.Value.Format, customFormat.Value.Evaluate);
                     foreach (var customFormat in GetCustomFormatString(customFormatStringDataTypesDict))
+                        CustomString.AddBusinessObjectCustomFormatString(customFormat.Key, customFormat.Value.Format, customFormat.Value.Evaluate);
+                    foreach (var customFormat in GetCustomFormatString(customMarkerFormatStringDataTypesDict))
                         CustomString.AddMarkerCustomFormatString(customFormat.Key, customFormat.Value.Format, customFormat.Value.Evaluate);
                 }
                 catch (Exception e)
@@ -342,7 +342,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             // Picks only profile parameters whose data type is one of the dictionary keys.
             var resultList = Profile?.Parameters?.FindAll(q => q.IdDataType.In(customFormatStringDataTypesDict.Keys.ToArray()));
             var resultDict = new Dictionary<ReferenceType, CustomFormatConfiguration>();
-            resultList.ForEach((q) =>
+            resultList?.ForEach((q) =>
             {
                 var customFormatConfig = customFormatStringDataTypesDict[q.IdDataType];
                 // Two config ids mapped to the same reference type overwrite each other; the last
