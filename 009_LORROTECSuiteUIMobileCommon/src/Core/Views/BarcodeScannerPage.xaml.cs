@@ -180,6 +180,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             }
             else
             {
+                ScannedElement = eDeviceSn.Text;
                 MobileLogger.Log(EventID.Core.BarcodeScaner.ScanBarcodeEnd, new object[] { ScannedElement });
             }
 
@@ -192,9 +193,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             {
                 OpDevice device = null;
 
-                // ScannedElement is refreshed from the entry here only, so for other reference
-                // types it keeps the value from before, which may be null or empty, and that is
-                // what gets logged and sent.
+                // ScannedElement already holds the entry text for every reference type; it is
+                // read from the entry again here before the lookup.
                 ScannedElement = eDeviceSn.Text;
                 if (!DeviceExist(ScannedElement, out device))
                 {
