@@ -253,9 +253,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     if (!needCreateNewData)
                     {
                         // The value is matched by both data type and index, so each control writes
-                        // to its own indexed value. This throws if no value has that index, e.g. a
-                        // type that has values but none at the displayed index.
-                        DataToChange = ElementDataList.First(q => q.IdDataType == idDataType && q.Index == data.Item2);
+                        // to its own indexed value. If no value has that index, e.g. a single
+                        // value shown at index 0, the type's first value is used.
+                        DataToChange = ElementDataList.FirstOrDefault(q => q.IdDataType == idDataType && q.Index == data.Item2) ?? ElementDataList.First(q => q.IdDataType == idDataType);
                         DataToChange.Value = newValue;
                         // A negative IdData is a local id. If a mapping to a stored id exists, it
                         // replaces the local one before the state is chosen below.
@@ -281,8 +281,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     }
                     else
                     {
-                        // This data type has no value on the record yet, so a new enabled OpData
-                        // is created at the control's index with IdData 0.
+                        // This data type has no value on the record yet, so a new enabled OpData,
+                        // or an OpTaskData for task-data records, is created at the control's
+                        // index with IdData 0.
                         DataToChange = new OpData()
                         {
                             IdData = 0,
@@ -292,6 +293,16 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                             Value = newValue,
                             OpState = OpChangeState.New,
                         };
+                        if (ReferenceValue is IOpObject<OpTaskData>)
+                        {
+                            IOpData taskData = new OpTaskData();
+                            taskData.IdData = 0;
+                            taskData.IdDataType = idDataType;
+                            taskData.Index = data.Item2;
+                            taskData.Value = newValue;
+                            taskData.OpState = OpChangeState.New;
+                            DataToChange = taskData;
+                        }
 
                         DataToSave.Add(DataToChange);
                     }
@@ -623,6 +634,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                                         // row holding it, so Continue can read IsToggled.
                                         listElementToDisplay.Add(data, switch1);
                                         break;
+                                }
+                                if (viewToAdd == null)
+                                {
+                                    continue;
                                 }
                                 MobileLogger.Log(EventID.Core.GenericDataTypeDefultForm.AddNewElement, new object[] { fieldName, typeDisplayed.ToUpper() });
                                 stackLayout.Children.Add(viewToAdd);
