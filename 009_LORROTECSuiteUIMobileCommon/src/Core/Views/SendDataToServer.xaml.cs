@@ -255,8 +255,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
 
         private void SaveToQueue(QueueElement queueElement, object mainType)
         {
-            Type t = queueElement.GetObject().GetType();
-            MobileLogger.Log(EventID.Forms.Installation.SaveOnServer.SaveToQueue, t.Name, queueElement.GetObject().ToString());
+            Type t = queueElement.GetObject()?.GetType();
+            MobileLogger.Log(EventID.Forms.Installation.SaveOnServer.SaveToQueue, t?.Name, queueElement.GetObject()?.ToString());
             // Queued records are stored with the logged-in operator's id and the page's location,
             // so they can be delivered later.
             ServiceQueue.Add(queueElement, UserSession.LoggedOperator.IdOperator, mainType);
