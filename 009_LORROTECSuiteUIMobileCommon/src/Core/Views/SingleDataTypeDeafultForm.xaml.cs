@@ -65,7 +65,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
 
             // PrepareData runs on a worker thread, so opDataType and dataFormatGroupDetails stay
             // null until it finishes; until then typing is not filtered and Continue skips the
-            // format check. It also sets the keyboard and the default text from that thread.
+            // format check. It passes the keyboard and the default text to the main thread.
             Task.Run(() => { PrepareData(); });
 
 
@@ -243,6 +243,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                 // awaits; the page stays open with an unfiltered, unchecked entry.
                 throw new Exception("DataType not exsit");
             }
+            Device.BeginInvokeOnMainThread(() =>
+            {
             switch (opDataType.IdDataTypeClass)
             {
                 case 3:
@@ -265,6 +267,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             {
                 eEntry.Text = DefaultValue;
             }
+            });
             Logger.MobileLogger.Log(EventID.Core.ExitFunction);
         }
     }
