@@ -61,7 +61,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
                         {
                             if (task.Result)
                             {
-                                Logout();
+                                Device.BeginInvokeOnMainThread(() => Logout());
                             }
                         });
                     }
@@ -96,7 +96,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
             {
                 if (task.Result == true)
                 {
-                    this.Logout();
+                    Device.BeginInvokeOnMainThread(() => this.Logout());
                 }
             });
 
