@@ -128,8 +128,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Models
                 if(tankLvl == null || tankLvl.Count == 0) return $"-%";               
 
                 // When several level collections exist, only the one with IndexNbr 0 is read. If
-                // none has that index, FirstOrDefault yields null and the access throws.
-                var lvl = tankLvl.Count > 1 ? Convert.ToDouble(tankLvl.Where(q => q.IndexNbr == 0).FirstOrDefault().Measures.FirstOrDefault().Value) : Convert.ToDouble(tankLvl.FirstOrDefault().Measures.FirstOrDefault().Value);
+                // none has that index, no level is shown.
+                var lvlSource = tankLvl.Count > 1 ? tankLvl.Where(q => q.IndexNbr == 0).FirstOrDefault() : tankLvl.FirstOrDefault();
+                if (lvlSource == null) return $"-%";
+                var lvl = Convert.ToDouble(lvlSource.Measures.FirstOrDefault().Value);
 
                 // Unlike GasLevelPercentageValue, this does not rescale fractions, so 0.45 is
                 // shown as 0.45%.
