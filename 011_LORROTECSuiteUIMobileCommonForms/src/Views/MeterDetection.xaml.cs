@@ -165,10 +165,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                         foreach (var taskData in UserSession.MobileDataProvider.GetTaskDataFilter(@fillDataType: false, idTask: new int[] { opTask.IdTask }, idParentDataType: new int[] { Check.FirstOrDefault().INDEX_NBR }))
                         {
                             UserSession.MobileDataProvider.DeleteTaskData(taskData);
-                            // This removes every local entry of that data type, not only the one
-                            // deleted from the provider, so the in-memory list stays in step with
-                            // storage.
-                            opTask.DataList.RemoveAll(q => q.IdDataType == taskData.IdDataType);
+                            // This removes only the local entry deleted from the provider, so the
+                            // in-memory list stays in step with storage.
+                            opTask.DataList.RemoveAll(q => q.IdDataType == taskData.IdDataType && q.INDEX_NBR == taskData.INDEX_NBR);
                         }
                     }
 
@@ -238,8 +237,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                     }
                 }
 
-                // The waiting side is released and the page is popped even when the message
-                // belongs to another instance.
+                // The waiting side is released and the page is popped for every message, also
+                // the empty one that Cancel and Back send (DeviceIoTConfigPage.GoBack).
                 resetEvent.Set();
 
                 // return back
