@@ -247,8 +247,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Models
             }
             // A group with neither order 3 nor order 4 is dropped entirely, so all four columns
             // fall back to their built-in data type IDs. A null result from the fallback call
-            // would throw here.
-            if (!paramsDataType.Exists(q => q.OrderNbr == 3 || q.OrderNbr == 4))
+            // is treated the same way.
+            if (paramsDataType == null || !paramsDataType.Exists(q => q.OrderNbr == 3 || q.OrderNbr == 4))
             {
                 paramsDataType = null;
             }
