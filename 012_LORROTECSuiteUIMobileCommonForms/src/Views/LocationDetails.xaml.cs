@@ -205,9 +205,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         if (Intent.HasValue(FieldName.ID_LOCATION))
                         {
                             // Resolves the location id from the first location of type 1 returned
-                            // by the filter, or 0 when the filter result is null. A non-null
+                            // by the filter, or 0 when the filter result is null or empty. A non-null
                             // idLocation marks this id-based path for the rest of the method.
-                            idLocation = ((IDataProvider)UserSession.MobileDataProvider).GetLocationFilter(true, true, false, null, null, null, null, null, null, null, null, null, null, string.Format("ID_LOCATION_TYPE IN ({0})", string.Join(",", new object[] { 1 })), null, true, System.Data.IsolationLevel.Serializable, 0, false)?.FirstOrDefault().IdLocation ?? 0;
+                            idLocation = ((IDataProvider)UserSession.MobileDataProvider).GetLocationFilter(true, true, false, null, null, null, null, null, null, null, null, null, null, string.Format("ID_LOCATION_TYPE IN ({0})", string.Join(",", new object[] { 1 })), null, true, System.Data.IsolationLevel.Serializable, 0, false)?.FirstOrDefault()?.IdLocation ?? 0;
                             selectedLocation = UserSession.MobileDataProvider.GetLocationOnline(idLocation.Value);
                         }
                         else
