@@ -69,15 +69,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         List<UI.Business.Objects.CORE.OpLocation> locationList = UserSession.MobileDataProvider.GetLocationFilter(columnsToQuery, 1, int.MaxValue - 1, null) as List<UI.Business.Objects.CORE.OpLocation>;
                         if (locationList != null)
                             locationList = locationList.Where(q => q.IdLocationType == (int)LocationType.GasStation).ToList();
+                        else
+                            locationList = new List<UI.Business.Objects.CORE.OpLocation>();
 
-                        // Checked after the gas-station filter. With 100 or fewer stations, the
-                        // list is refreshed and the markers from the first pass are left as they
-                        // are. Only larger sets rebuild the map.
-                        if (locationList.Count <= 100)
-                        {
-                            ViewModel.AddAllLocations(locationList);
-                            return;
-                        }
+                        // The map, the list and the counters are rebuilt from the full set,
+                        // whatever its size.
 
                         // The activity indicator is shown and hidden only on UWP and WinPhone. On
                         // other platforms the full load runs without it.
@@ -155,16 +151,19 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         // currently chosen, before it replaces the list contents.
                         ObservableCollection<LocationModel> all = new ObservableCollection<LocationModel>(locationList.Select(q => new LocationModel(UserSession, q)));
 
-                        all = ViewModel.SortLocations(all);
-
-                        ViewModel.AddAllLocations(all);
-
-                        // Runs the search text again against the newly loaded full list, so the
-                        // visible rows stay filtered.
-                        if (SearchView?.Text != null && SearchView.Text.Length > 0)
+                        Device.BeginInvokeOnMainThread(() =>
                         {
-                            SearchButtonPressed(SearchView, null);
-                        }
+                            all = ViewModel.SortLocations(all);
+
+                            ViewModel.AddAllLocations(all);
+
+                            // Runs the search text again against the newly loaded full list, so the
+                            // visible rows stay filtered.
+                            if (SearchView?.Text != null && SearchView.Text.Length > 0)
+                            {
+                                SearchButtonPressed(SearchView, null);
+                            }
+                        });
 
 
                         // The problem counters are filled here from the full set. The first pass
@@ -421,6 +420,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     if (count.HasValue && count.Value >= 100)
                     {
                         getAllLocationsTask.Start();
+                        await getAllLocationsTask;
                     }
                 });
             }
