@@ -338,6 +338,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         {
             // Filtering, sorting and building the pins run in the background. Every control change
             // inside goes back through BeginInvokeOnMainThread.
+            bool ownsSearch = false;
             Task.Run(() =>
             { 
                 try
@@ -362,6 +363,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 else
                 {
                     SearchButtonPressedTaskStatus = TaskStatus.Running;
+                    ownsSearch = true;
                 }
 
                 DateTime time1 = DateTime.Now;
@@ -427,7 +429,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 }
                 finally
                 {
-                    SearchButtonPressedTaskStatus = TaskStatus.RanToCompletion;
+                    if (ownsSearch)
+                    {
+                        SearchButtonPressedTaskStatus = TaskStatus.RanToCompletion;
+                    }
                 }
             });
         }
