@@ -78,11 +78,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Models
                     return "-%";
                 }
 
-                // With several level series, only the one with IndexNbr 0 is read; if none has
-                // that index, FirstOrDefault yields null and this throws. A single series is read
+                // With several level series, the one with IndexNbr 0 is read; if none has
+                // that index, the first series is read. A single series is read
                 // whatever its index.
                 var aux = values.Count > 1 ?
-                    Convert.ToDouble(values.Where(q => q.IndexNbr == 0).FirstOrDefault().Measures.FirstOrDefault().Value)
+                    Convert.ToDouble((values.Where(q => q.IndexNbr == 0).FirstOrDefault() ?? values.FirstOrDefault()).Measures.FirstOrDefault().Value)
                     : Convert.ToDouble(values.FirstOrDefault().Measures.FirstOrDefault().Value);
 
                 // Zero, negative and above-100 readings are all shown as unknown, so an empty tank
