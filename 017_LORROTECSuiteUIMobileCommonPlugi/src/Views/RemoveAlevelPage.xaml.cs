@@ -112,10 +112,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel.Views
                 objectToSend = new Queue<QueueElement>();
             }
 
-            DeinstallationProcess();
-            // The meter's device list is emptied only after DeinstallationProcess has run, which
-            // may still need the current devices.
-            opMeter.CurrentDevices = new List<OpDevice>();
+            if (opMeter != null)
+            {
+                DeinstallationProcess();
+                // The meter's device list is emptied only after DeinstallationProcess has run, which
+                // may still need the current devices.
+                opMeter.CurrentDevices = new List<OpDevice>();
+            }
 
             Intent sendIntent = new Intent();
             sendIntent.AddValue(FieldName.ShowLoading, true);
