@@ -210,6 +210,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                 bool sessionNotValid = false;
                 bool noneInternet = false;
                 bool otherOperatorElemet = false;
+                QueueElement firstOtherOperatorElement = null;
                 (bool, Exception, object) result = (false, null, null);
 
                 do
@@ -241,6 +242,11 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                     if(queueElement.ID_OPERATOR.HasValue && queueElement.ID_OPERATOR != UserSession.LoggedOperator.ID_OPERATOR)
                     {
                         MobileLogger.Log(EventID.Forms.ServiceEVA.WrongOperator, MobileLogger.Params(UserSession.LoggedOperator.ID_OPERATOR, queueElement.ID_OPERATOR));
+                        if (firstOtherOperatorElement != null && firstOtherOperatorElement.JOBJECT == queueElement.JOBJECT)
+                        {
+                            break;
+                        }
+                        firstOtherOperatorElement = firstOtherOperatorElement ?? queueElement;
                         if (firstRunService)
                         {
                             ServiceQueue.Add(queueElement, true, issueCreater);
@@ -374,7 +380,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                     // element is then filed as a problem report with its raw JOBJECT attached as
                     // ASCII bytes. Failures from a lost connection are excluded, so going offline
                     // never leads to a report.
-                    if (queueElement.SENT_ATTEMPT_COUNT > MaxSendError && !noneInternet)
+                    if (!result.Item1 && queueElement.SENT_ATTEMPT_COUNT > MaxSendError && !noneInternet)
                     {
                         // kreiranje issuea u bazi
                         OpIssue issue = new OpIssue
