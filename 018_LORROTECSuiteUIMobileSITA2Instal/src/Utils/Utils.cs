@@ -43,11 +43,11 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Utils
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // Every failure, including a corrupt archive, is swallowed, so the caller cannot
-                // tell a partial unpack from a complete one.
-                _ = ex.Message;
+                // Every failure, including a corrupt archive, is passed on to the caller, so a
+                // partial unpack is not mistaken for a complete one.
+                throw;
             }
         }
 
