@@ -31,8 +31,9 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
                 }
 
                 byte[] bitmapData = null;
+                var captured = new TaskCompletionSource<bool>();
                 // RunOnUiThread returns without waiting when called off the UI thread, so the
-                // returned bytes can still be null.
+                // capture is awaited below before the bytes are returned.
                 Activity.RunOnUiThread(() =>
                 {
                     try
@@ -51,10 +52,12 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
 
                     }
                     catch { }
+                    captured.TrySetResult(true);
 
 
                 });
 
+                await captured.Task;
                 return bitmapData;
             }
             catch (Exception)
