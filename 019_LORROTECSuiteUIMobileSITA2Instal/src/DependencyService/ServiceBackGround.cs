@@ -121,9 +121,9 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
             backGroundThread = new Thread(
                 new ThreadStart(() =>
                 {
-                    // The loop has no exit; it ends only when the process ends. Exceptions are
+                    // The loop runs until StopService clears backGroundThread. Exceptions are
                     // swallowed so one failed save does not end it.
-                    while (true)
+                    while (backGroundThread == Thread.CurrentThread)
                     {
                         try
                         {
@@ -138,6 +138,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
                         }
                         catch (Exception)
                         {
+                            resetEvent.WaitOne(ApplicationParams.ServiceSleepTime);
+                            resetEvent.Reset();
                         }
                     }
                 }));
@@ -181,6 +183,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
         {
             if (isStarted == true)
             {
+                backGroundThread = null;
+                resetEvent?.Set();
                 OnDestroy();
             }
         }
