@@ -58,9 +58,10 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
 
         public T GetInstance<T>()
         {
-            // Cached instances are matched by simple type name only, so two types with the same
-            // name in different namespaces count as one.
-            var instance = _instanceList?.FirstOrDefault(q => q.GetType().Name == typeof(T).Name);
+            // Cached instances are matched as the lookup below finds types, by an interface with
+            // T's simple name, so two interfaces with the same name in different namespaces count
+            // as one.
+            var instance = _instanceList?.FirstOrDefault(q => q.GetType().GetInterface(typeof(T).Name) != null);
 
             if (_instanceList == null || _instanceList.Count == 0 || instance == null)
             {
