@@ -170,7 +170,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
           if (WizardIntent.HasValue(FieldName.ParamNextPage))
           {
             var temp = WizardIntent.TryGetValue(FieldName.PreSelectedLocation);
-            if (temp.GetType() == typeof(OpLocation))
+            if (temp != null && temp.GetType() == typeof(OpLocation))
             {
               WizardIntent.DeleteValue(FieldName.PreSelectedLocation);
               WizardIntent.AddValue(FieldName.PreSelectedLocation, (OpLocation)(temp));
