@@ -1000,7 +1000,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
                 /// <summary>
                 /// LOGID: 1601
                 /// </summary>
-                public static readonly LogData TaskDataLatchSave = new LogData(1601, LogLevel.Trace, "Creat task data latch ID_TASK{0} TYPE{1} Paramterts{3}");
+                public static readonly LogData TaskDataLatchSave = new LogData(1601, LogLevel.Trace, "Creat task data latch ID_TASK{0} TYPE{1} Paramterts{2}");
             }
 
             /// <summary>
