@@ -99,18 +99,15 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
         public static void Log<TException>(LogData logData, TException exceptionToSave, [System.Runtime.CompilerServices.CallerFilePath]string file = null,
                    [System.Runtime.CompilerServices.CallerMemberName]string method = null, [System.Runtime.CompilerServices.CallerLineNumber]int line = 0) where TException : Exception
         {
-            // No overload takes a string in the Exception position, so this call binds to
-            // AddToLog(LogData, params object[]). The exception text, file, method and line become
-            // format arguments, and FileName is used as the source file.
-            Instance.AddToLog(logData, exceptionToSave.ToString(), file, method, line);
+            // The exception and the caller's file, method and line are passed on to the entry.
+            Instance.AddToLog(logData, exceptionToSave, null, file, method, line);
         }
 
         public static void Log(LogData logData, Exception exceptionToSave, object[] args, [System.Runtime.CompilerServices.CallerFilePath]string file = null,
                    [System.Runtime.CompilerServices.CallerMemberName]string method = null, [System.Runtime.CompilerServices.CallerLineNumber]int line = 0)
         {
-            // Here args is the third argument, so this call too binds to the params overload, and
-            // everything after logData becomes format arguments.
-            Instance.AddToLog(logData, exceptionToSave.ToString(), args, file, method, line);
+            // The exception, the format arguments and the caller's location are passed on to the entry.
+            Instance.AddToLog(logData, exceptionToSave, args, file, method, line);
         }
 
         public static void Log(LogData logData, object[] args = null, [System.Runtime.CompilerServices.CallerFilePath]string file = null,
@@ -159,6 +156,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Logger
                 // "12;op1;Android;1.2;Page.cs;Save;Saved". A null OperatorLogin leaves an empty
                 // field, so later fields keep their positions.
                 string logMessage = $"{logData.EventID};{OperatorLogin};{PlatformName};{VersionNbr};{fileName};{method};{logData.Message}";
+
+                // The exception text is the format argument after args, the one the message keeps
+                // for it, e.g. {0} in "Exception: {0}" or {1} in "[{0}] - Exception occured: {1}".
+                if (exceptionToSave != null)
+                {
+                    args = (args ?? new object[0]).Concat(new object[] { exceptionToSave.ToString() }).ToArray();
+                }
 
                 switch (logData.LogLevel)
                 {
