@@ -592,7 +592,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             }
             else
             {
-                SaveMeter(meter);
+                meter.IdMeter = SaveMeter(meter);
                 return meter;
             }
         }
