@@ -152,12 +152,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
         
         /// <summary>
-        /// Copies only IdData, IdDataType, Index and Value.
+        /// Copies only IdData, IdDeviceType, IdDataType, Index and Value.
         /// </summary>
         public object Clone(IDataProvider dataProvider)
         {
             OpDeviceTypeData obj = new OpDeviceTypeData();
             obj.IdData = this.IdData;
+            obj.IdDeviceType = this.IdDeviceType;
             obj.IdDataType = this.IdDataType;
             obj.Index = this.Index;
             obj.Value = this.Value;
