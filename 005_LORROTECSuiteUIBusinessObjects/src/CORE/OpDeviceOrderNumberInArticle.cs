@@ -8,9 +8,9 @@ using LORROTEC.Suite.Data.DB;
 namespace LORROTEC.Suite.UI.Business.Objects.CORE
 {
     /// <summary>
-    /// Link row between a device order number and an article; equality, operators and hash code use
-    /// IdDeviceOrderNumber only, so two links of the same order number to different articles count
-    /// as equal.
+    /// Link row between a device order number and an article; equality and operators use
+    /// IdDeviceOrderNumber and IdArticle, so two links of the same order number to different
+    /// articles are distinct. The hash code uses IdDeviceOrderNumber only.
     /// </summary>
     [Serializable]
     [DataContract]
@@ -169,7 +169,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 return false;
             }
-            return IdDeviceOrderNumber.Equals(other.IdDeviceOrderNumber);
+            return IdDeviceOrderNumber.Equals(other.IdDeviceOrderNumber) && IdArticle.Equals(other.IdArticle);
         }
 
         #endregion
@@ -180,7 +180,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (obj is OpDeviceOrderNumberInArticle)
             {
-                return this.IdDeviceOrderNumber == (obj as OpDeviceOrderNumberInArticle).IdDeviceOrderNumber;
+                return this.IdDeviceOrderNumber == (obj as OpDeviceOrderNumberInArticle).IdDeviceOrderNumber && this.IdArticle == (obj as OpDeviceOrderNumberInArticle).IdArticle;
             }
             else
             {
