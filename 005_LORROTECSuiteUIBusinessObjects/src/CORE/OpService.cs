@@ -212,17 +212,17 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// <summary>
         /// This is a shallow copy with a subset of the fields. IdDescr, Descr, DiagnosticActions,
         /// AllLanguagesDescription, OpState and the data entries are not carried over, and
-        /// DeviceOrderNumber is shared with the original. Because DeviceOrderNumber is assigned
-        /// after IdDeviceOrderNumber, a null object resets the id to null.
+        /// DeviceOrderNumber is shared with the original. IdDeviceOrderNumber is assigned after
+        /// DeviceOrderNumber, so a null object does not clear the copied id.
         /// </summary>
         public OpService Copy()
         {
             return new OpService()
             {
                 IdService = this.IdService,
-                IdDeviceOrderNumber = this.IdDeviceOrderNumber,
                 Name = this.Name,
                 DeviceOrderNumber = this.DeviceOrderNumber,
+                IdDeviceOrderNumber = this.IdDeviceOrderNumber,
                 DeleteDate = this.DeleteDate
             };
         }
