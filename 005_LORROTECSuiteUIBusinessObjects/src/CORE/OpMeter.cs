@@ -422,8 +422,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         /// <summary>
         /// Without a provider the clone holds only ids and cloned data; with one it is rebuilt
-        /// through ConvertList, which reloads references and custom data. OpState is restored at
-        /// the end because the rebuild sets Loaded.
+        /// through ConvertList, which reloads references, and the cloned data is put back on it
+        /// afterwards. OpState is restored at the end because the rebuild sets Loaded.
         /// </summary>
         public OpMeter Clone(IDataProvider dataProvider)
         {
@@ -435,7 +435,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             ret.IdDistributor = IdDistributor;
             ret.DataList = DataList.Clone(dataProvider);
             if (dataProvider != null)
+            {
+                var clonedDataList = ret.DataList;
                 ret = OpMeter.ConvertList(new DB_METER[] { ret }, dataProvider)[0];
+                ret.DataList = clonedDataList;
+            }
             ret.OpState = OpState;
             return ret;
         }
