@@ -691,13 +691,16 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             ret.IdDeviceOrderNumber = this.IdDeviceOrderNumber;
             ret.IdDistributor = this.IdDistributor;
             ret.IdDeviceStateType = this.IdDeviceStateType;
-            // When a provider is given, ConvertList below builds a new object from the row, so
-            // this copied DataList is replaced by the row's inline data and the reloaded custom
-            // data.
+            // When a provider is given, ConvertList below builds a new object from the row; this
+            // copied DataList is put back on it afterwards, so in-memory values are kept.
             ret.DataList = this.DataList.Clone(dataProvider);
 
             if (dataProvider != null)
+            {
+                var clonedDataList = ret.DataList;
                 ret = OpDevice.ConvertList(new DB_DEVICE[] { ret }, dataProvider)[0];
+                ret.DataList = clonedDataList;
+            }
 
             // The state is restored after ConvertList, because ConvertList always marks the result
             // as Loaded.
