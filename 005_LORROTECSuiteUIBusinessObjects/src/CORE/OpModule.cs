@@ -241,8 +241,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         /// <summary>
         /// Copies the ids and a clone of DataList. With a provider, the copy is then rebuilt
-        /// through ConvertList, which replaces it with a fresh object holding reloaded Descr and
-        /// data rather than the cloned DataList.
+        /// through ConvertList, which replaces it with a fresh object holding reloaded Descr; the
+        /// cloned DataList is put back on it afterwards.
         /// </summary>
         public OpModule Clone(IDataProvider dataProvider)
         {
@@ -254,7 +254,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
             if (dataProvider != null)
             {
+                var clonedDataList = ret.DataList;
                 ret = ConvertList(new DB_MODULE[] { ret }, dataProvider)[0];
+                ret.DataList = clonedDataList;
             }
 
             return ret;
