@@ -174,6 +174,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             IdViewColumnType = toCopy.IdViewColumnType;
             Name = toCopy.Name;
             IdDescr = toCopy.IdDescr;
+            if (_Descr != null && _Descr.ID_DESCR != IdDescr)
+                _Descr = null;
             OpState = toCopy.OpState;
 
         }
