@@ -179,6 +179,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             IdViewColumnSource = toCopy.IdViewColumnSource;
             Name = toCopy.Name;
             IdDescr = toCopy.IdDescr;
+            if (_Descr != null && _Descr.ID_DESCR != IdDescr)
+                _Descr = null;
             OpState = toCopy.OpState;
 
         }
