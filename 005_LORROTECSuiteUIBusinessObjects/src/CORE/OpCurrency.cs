@@ -123,6 +123,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             Symbol = toCopy.Symbol;
             Name = toCopy.Name;
             IdDescr = toCopy.IdDescr;
+            if (_Descr != null && _Descr.ID_DESCR != IdDescr)
+                _Descr = null;
             OpState = toCopy.OpState;
         }
 
