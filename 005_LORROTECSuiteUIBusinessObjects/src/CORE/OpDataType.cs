@@ -271,11 +271,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 DefaultValue = toCopy.DefaultValue;
             }
 
-            // Only ids and flags are copied, not the navigation objects, so Descr, Unit and the
-            // others keep their previous instances.
+            // Only ids and flags are copied, not the navigation objects, so Unit and the others
+            // keep their previous instances; a Descr for another description id is dropped.
             IdDataType = toCopy.IdDataType;
             Name = toCopy.Name;
             IdDescr = toCopy.IdDescr;
+            if (_Descr != null && _Descr.ID_DESCR != IdDescr)
+                _Descr = null;
             IdDataTypeClass = toCopy.IdDataTypeClass;
             IdReferenceType = toCopy.IdReferenceType;
             IdDataTypeFormat = toCopy.IdDataTypeFormat;
