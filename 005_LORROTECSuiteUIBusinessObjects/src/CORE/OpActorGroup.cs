@@ -151,6 +151,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             this.BuiltIn = toCopy.BuiltIn;
             this.IdDistributor = toCopy.IdDistributor;
             this.IdDescr = toCopy.IdDescr;
+            if (this._Descr != null && this._Descr.ID_DESCR != this.IdDescr)
+                this._Descr = null;
             this.OpState = toCopy.OpState;
         }
         #endregion
