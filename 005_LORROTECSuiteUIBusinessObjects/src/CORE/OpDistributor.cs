@@ -426,6 +426,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             this.City = toCopy.City;
             this.Address = toCopy.Address;
             this.IdDescr = toCopy.IdDescr;
+            if (this._Descr != null && this._Descr.ID_DESCR != this.IdDescr)
+                this._Descr = null;
             this.OpState = toCopy.OpState;
         }
 
