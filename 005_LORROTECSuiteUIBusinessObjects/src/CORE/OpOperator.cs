@@ -429,9 +429,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE {
                        operatorObject.SmsNotificationOptions = new SmsNotificationOptions(operatorObject);
                         if (loadNavigationPropeerties) {
                             // Ids of zero or below are not looked up, so DepositoryLocation keeps
-                            // its previous value for them.
+                            // its previous value for them. The backing field is set, so the id
+                            // stored in DataList stays as loaded even when no location is returned.
                             if (operatorObject.IdDepositoryLocation != null && operatorObject.IdDepositoryLocation > 0)
-                                operatorObject.DepositoryLocation = locations.TryGetValue(operatorObject.IdDepositoryLocation.Value);
+                                operatorObject._DepositoryLocation = locations.TryGetValue(operatorObject.IdDepositoryLocation.Value);
                         }
 
                     }
