@@ -893,7 +893,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 {
                     if (issue.IdWorkOrderJALBERIO != null)
                     {
-                        issue.WorkOrderJALBERIO = dicIdJalberio.TryGetValue(issue.IdWorkOrderJALBERIO.Value);
+                        // The backing field is set, so the id stored in DataList stays as loaded
+                        // even when no work order is returned.
+                        issue._WorkOrderJALBERIO = dicIdJalberio.TryGetValue(issue.IdWorkOrderJALBERIO.Value);
                     }
                 }
 
