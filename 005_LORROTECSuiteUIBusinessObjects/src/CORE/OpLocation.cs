@@ -758,14 +758,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 					}).ToList();
 				}
 			}
-			// Entries are appended, not replaced, so copying into a non-empty list can give
-			// duplicates of the values set above.
+			// Each copy replaces any entry with the same data type and index, including the
+			// values set above.
 			if (includeDataList && toCopy.DataList != null)
 			{
 				foreach (OpData data in toCopy.DataList)
 				{
 					OpData copiedData = new OpData();
 					copiedData.Copy(data, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
+					DataList.RemoveAll(d => d.IdDataType == data.IdDataType && d.Index == data.Index);
 					DataList.Add(copiedData);
 				}
 			}
