@@ -614,13 +614,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                         .ToList();
                 }
             }
-            // Copied data is added to any entries already in this DataList. Existing entries are
-            // not cleared.
+            // Each copied entry replaces any entry with the same data type and index, including
+            // those the custom-property setters above may have just created.
             if (includeDataList && toCopy.DataList != null)
                 foreach (OpData data in toCopy.DataList)
                 {
                     OpData tmp = new OpData();
                     tmp.Copy(data, includeNavigationProperties, includeCustomProperties, includeDataList, includeDynamicValues);
+                    this.DataList.RemoveAll(d => d.IdDataType == data.IdDataType && d.Index == data.Index);
                     this.DataList.Add(tmp);
                 }
             if (includeDynamicValues && toCopy.DynamicValues != null)
