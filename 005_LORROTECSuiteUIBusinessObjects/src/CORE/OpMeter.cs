@@ -363,14 +363,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             }
 
 
-            // Copied items are added to the existing DataList rather than replacing it, so
-            // repeated copies accumulate entries.
+            // Each copied item replaces any entry with the same data type and index, including
+            // those the custom-property setters above may have just created.
             if (includeDataList && toCopy.DataList != null)
             {
                 foreach (OpData opData in toCopy.DataList)
                 {
                     OpData copiedOpData = new OpData();
                     copiedOpData.Copy(opData, includeNavigationProperties, includeCustomProperties,includeDataList, includeDynamicValues);
+                    DataList.RemoveAll(d => d.IdDataType == opData.IdDataType && d.Index == opData.Index);
                     DataList.Add(copiedOpData);
                 }
             }
