@@ -269,8 +269,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
           item.ServiceStatus = ServiceStatus_dict.TryGetValue(item.ID_SERVICE_STATUS);
           item.DiagnosticStatus = DiagnosticStatus_dict.TryGetValue(item.ID_DIAGNOSTIC_STATUS);
           item.ServiceList = ServiceList_dict.TryGetValue(item.ID_SERVICE_LIST);
-          // A serial number with no device record sets SERIAL_NBR to 0 through the Device setter.
-          item.Device = Device_dict.TryGetValue(item.SERIAL_NBR);
+          // The key is checked first so that a serial number with no device record keeps its
+          // SERIAL_NBR. Going through the setter with null would reset it to 0.
+          if (Device_dict.ContainsKey(item.SERIAL_NBR))
+            item.Device = Device_dict.TryGetValue(item.SERIAL_NBR);
         }
       }
     }
