@@ -138,13 +138,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
                             UpdateBottomButton(0, (string)null, (sender, e) =>
                             {
                                 // DisplayAlert completes with true when the first ("Yes") button
-                                // is chosen. The continuation runs after the dialog closes, and
-                                // Logout only posts a message.
+                                // is chosen. The continuation runs on a thread-pool thread after
+                                // the dialog closes, so Logout is handed to the main thread.
                                 this.DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), TranslateExtension.ResourceManager.GetString("LogOut"), TranslateExtension.ResourceManager.GetString("Yes"), TranslateExtension.ResourceManager.GetString("No")).ContinueWith(task =>
                                 {
                                     if (task.Result)
                                     {
-                                        Logout();
+                                        Device.BeginInvokeOnMainThread(() => Logout());
                                     }
                                 });
                             });
