@@ -565,7 +565,7 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
                     }
                 }
                 
-                MobileLogger.Log(EventID.DBCollectorWrapper.CreateConnection.ConnectionInfo, Params(logHash, lorrotecServerAddress, module, userCulture, connectionParams == null ? "<null>" : connectionParams.Length.ToString()));
+                MobileLogger.Log(EventID.DBCollectorWrapper.CreateConnection.ConnectionInfo, Params(logHash, lorrotecServerAddress, null, "***", null, module, userCulture, connectionParams == null ? "<null>" : connectionParams.Length.ToString()));
 
                 if (Session != null && Session.Status == SESSION_STATUS.OK)
                 {
