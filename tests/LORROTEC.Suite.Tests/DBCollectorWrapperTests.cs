@@ -49,6 +49,17 @@ namespace LORROTEC.Suite.Tests
         }
 
         [Fact]
+        public void A_session_the_server_ended_is_renewed_on_the_next_call()
+        {
+            var wrapper = Connect("jan.kowalski", "tech123", out bool connected, out string error);
+            Assert.True(connected, error);
+            Connect("anna.nowak", "field456", out connected, out error).Logout(wrapper.Session);
+
+            Assert.Throws<DBCollectorWrapper.SessionNotValidException>(() => wrapper.OpxGetLoggedOperator());
+            Assert.Equal("jan.kowalski", wrapper.OpxGetLoggedOperator().LOGIN);
+        }
+
+        [Fact]
         public void Operator_database_zip_opens_with_the_apps_table_classes()
         {
             var wrapper = Connect("anna.nowak", "field456", out bool connected, out string error);

@@ -35,6 +35,10 @@ namespace LORROTEC.Suite.Tests
             Assert.Equal(OpChangeState.Delete, list.Find(d => d.IdDataType == 2).OpState);
             Assert.Null(list.Find(d => d.IdDataType == 3));
             Assert.True(list.HasChanged);
+
+            list.SetValue(2, "c");                      // deleted, then given a value again: stored
+            Assert.Equal(OpChangeState.Modified, list.Find(d => d.IdDataType == 2).OpState);
+            Assert.Equal("c", list.TryGetValue<string>(2));
         }
 
         [Fact]
