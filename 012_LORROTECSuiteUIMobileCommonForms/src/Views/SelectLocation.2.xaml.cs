@@ -76,7 +76,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     return;
                 }
 
-                if (!UserSession.LoggedOperator.HasPermission((int)LORROTEC.Suite.UI.Business.Objects.CORE.Activity9090.Enum.ManageTask))
+                if (!UserSession.LoggedOperator.HasPermission((int)LORROTEC.Suite.UI.Business.Objects.CORE.TaskActivity.Enum.ManageTask))
                 {
                     MobileLogger.Log(EventID.NoPermissionTaskAdd, (object[])null);
                     DisplayAlert(TranslateExtension.ResourceManager.GetString(@"Alert")
@@ -91,7 +91,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
             if (selectedTask != null)
             {
-                var allowedStatus = GetTaskStatusFromOperator(UserSession.LoggedOperator, (int)LORROTEC.Suite.UI.Business.Objects.CORE.Activity9090.Enum.CreateEditTask);
+                var allowedStatus = GetTaskStatusFromOperator(UserSession.LoggedOperator, (int)LORROTEC.Suite.UI.Business.Objects.CORE.TaskActivity.Enum.CreateEditTask);
                 MobileLogger.Log(EventID.AllowedTaskStatusToEdit, new object[] { allowedStatus == null ? "<null>" : string.Join(",", allowedStatus.Select(q => ((OpTaskStatus.Enum)q).ToString())) });
                 // A null list lets any status through, while an empty list (operator has no
                 // matching permission) blocks every task.
@@ -275,7 +275,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                 // Status permissions come from the ViewTask activity, unlike Continue which checks
                 // CreateEditTask.
-                var allowedStatus = GetTaskStatusFromOperator(loggedOperator, (int)LORROTEC.Suite.UI.Business.Objects.CORE.Activity9090.Enum.ViewTask);
+                var allowedStatus = GetTaskStatusFromOperator(loggedOperator, (int)LORROTEC.Suite.UI.Business.Objects.CORE.TaskActivity.Enum.ViewTask);
 
                 MobileLogger.Log(EventID.AllowedTaskStatusToView, new object[] { allowedStatus == null ? "<null>" : string.Join(",", allowedStatus.Select(q => ((OpTaskStatus.Enum)q).ToString())) });
 
