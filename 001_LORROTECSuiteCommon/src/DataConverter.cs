@@ -273,7 +273,7 @@ namespace LORROTEC.Suite.Common
         /// in host byte order. Decoding divides by the same factor. With Short100, 12.34 is stored
         /// as 1234 and read back as 12.34.
         /// </summary>
-        public static class DoubleToBytes
+        public static class FixedPointConverter
         {
             public static byte[] Short10(object v) => Short(v, 10);
             public static byte[] Short100(object v) => Short(v, 100);
