@@ -372,7 +372,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
         /// Use this method to properly parse the Value. This method requires the DataType to be populated
         /// to determine the data type class of the Value; numeric values are scaled with the Unit Scale and Bias when a unit is given.
         /// </summary>
-        public void ParseValue(object value, CORE.OpUnit U)
+        public void ParseValue(object value, CORE.OpUnit unit)
         {
             // DataType must be loaded before calling, because its class picks the parser. A null
             // DataType or a null value throws.
@@ -390,21 +390,21 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 // Scaling is raw * Scale + Bias. For example, "125" with Scale 0.1 and Bias 2
                 // gives 125 * 0.1 + 2 = 14.5.
-                value = U == null ? double.Parse(strValue, numberStyle) : double.Parse(strValue, numberStyle) * U.Scale + U.Bias;
+                value = unit == null ? double.Parse(strValue, numberStyle) : double.Parse(strValue, numberStyle) * unit.Scale + unit.Bias;
             }
             // Decimal
             else if (dataType.IdDataTypeClass == (long)CommonEnums.DataTypeClass.AnalogDecimal)
             {
                 // Decimal class values are scaled in decimal arithmetic, with Scale and Bias cast
                 // to decimal first.
-                value = U == null ? decimal.Parse(strValue, numberStyle) : decimal.Parse(strValue, numberStyle) * (decimal)U.Scale + (decimal)U.Bias;
+                value = unit == null ? decimal.Parse(strValue, numberStyle) : decimal.Parse(strValue, numberStyle) * (decimal)unit.Scale + (decimal)unit.Bias;
             }
             // Digital
             else if (dataType.IdDataTypeClass == (long)CommonEnums.DataTypeClass.Digital)
             {
                 // With a unit, the stored value takes the type of the scaled expression rather
                 // than staying an int.
-                value = U == null ? int.Parse(strValue, numberStyle) : int.Parse(strValue, numberStyle) * U.Scale + U.Bias;
+                value = unit == null ? int.Parse(strValue, numberStyle) : int.Parse(strValue, numberStyle) * unit.Scale + unit.Bias;
             }
             // State
             else if (dataType.IdDataTypeClass == (long)CommonEnums.DataTypeClass.State)
