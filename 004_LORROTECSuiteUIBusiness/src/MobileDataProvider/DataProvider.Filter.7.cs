@@ -96,28 +96,28 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
             // Unlike the other readers, this one builds the filter into the SQL command, so only
             // matching rows are read from the database.
-            SQLiteHelper<PROFILE_DATA> solr = new SQLiteHelper<PROFILE_DATA>(SQLiteClient.Database);
+            SQLiteHelper<PROFILE_DATA> dbQuery = new SQLiteHelper<PROFILE_DATA>(SQLiteClient.Database);
 
             // Each filter is added only when its array is non-null, so a null array leaves that
             // column unfiltered. A non-null empty array adds a condition that no row can meet.
             if (IdProfileData != null)
-                solr.AddWhere(q => IdProfileData.Contains(q.ID_PROFILE_DATA));
+                dbQuery.AddWhere(q => IdProfileData.Contains(q.ID_PROFILE_DATA));
             if (IdProfile != null)
-                solr.AddWhere(q => IdProfile.Contains(q.ID_PROFILE));
+                dbQuery.AddWhere(q => IdProfile.Contains(q.ID_PROFILE));
             if (IdDataType != null)
-                solr.AddWhere(q => IdDataType.Contains(q.ID_DATA_TYPE));
+                dbQuery.AddWhere(q => IdDataType.Contains(q.ID_DATA_TYPE));
             if (IndexNbr != null)
-                solr.AddWhere(q => IndexNbr.Contains(q.INDEX_NBR));
+                dbQuery.AddWhere(q => IndexNbr.Contains(q.INDEX_NBR));
             // The custom condition is passed to the helper as given, and an empty string adds
             // nothing.
             if (!string.IsNullOrEmpty(customWhereClause))
-                solr.AddCustomWhere(customWhereClause);
+                dbQuery.AddCustomWhere(customWhereClause);
 
             // topCount is cast to int, so values above int.MaxValue do not keep their value.
             if (topCount != null)
-                solr.AddTake((int)topCount);
+                dbQuery.AddTake((int)topCount);
 
-            List<PROFILE_DATA> queryResult = solr.GenerateCommand("*")
+            List<PROFILE_DATA> queryResult = dbQuery.GenerateCommand("*")
                 .ExecuteQuery<PROFILE_DATA>();
 
             // An empty query result gives an empty list rather than null.
