@@ -70,9 +70,9 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
         {
             // This path is built with PathEVA, not GetPathIMREVA, so it matches the real database
             // folder only if the two point to the same base.
-            var pathToIMRELISE = new PathEVA().GetPath();
+            var evaFolderPath = new PathEVA().GetPath();
 
-            return Path.Combine(pathToIMRELISE, "DB");
+            return Path.Combine(evaFolderPath, "DB");
         }
     }
 }
