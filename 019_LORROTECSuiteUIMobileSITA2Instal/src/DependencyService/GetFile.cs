@@ -52,9 +52,9 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
 
                 return new List<string>();
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                exception = exe;
+                exception = ex;
                 return new List<string>();
             }
         }

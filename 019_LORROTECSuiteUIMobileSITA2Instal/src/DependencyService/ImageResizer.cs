@@ -45,9 +45,9 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
                 var bitMap = Android.Graphics.BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length);
                 return new System.Drawing.Size(bitMap.Width, bitMap.Height);
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                Console.WriteLine("Image load failed: " + exe.Message);
+                Console.WriteLine("Image load failed: " + ex.Message);
                 return System.Drawing.Size.Empty;
             }
         }

@@ -94,7 +94,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
                 }
                 notificationManager.Notify(0, notification);
             }
-            catch (Exception exe) { var excep = exe.Message; }
+            catch (Exception ex) { var excep = ex.Message; }
         }
         private void StartServiceInForeground()
         {
