@@ -51,18 +51,18 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             {
                 // The first 8 bytes of a new Guid form a random 64-bit key, so calls running at
                 // the same time stage their arguments under different keys.
-                long tvp = BitConverter.ToInt64(Guid.NewGuid().ToByteArray(), 0);
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 1, "ID_DATA", IdData?.ToList());
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 2, "SERIAL_NBR", SerialNbr?.ToList());
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 3, "ID_METER", IdMeter?.ToList());
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 4, "ID_LOCATION", IdLocation?.ToList());
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 5, "ID_DATA_TYPE", IdDataType?.ToList());
+                long argsKey = BitConverter.ToInt64(Guid.NewGuid().ToByteArray(), 0);
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 1, "ID_DATA", IdData?.ToList());
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 2, "SERIAL_NBR", SerialNbr?.ToList());
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 3, "ID_METER", IdMeter?.ToList());
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 4, "ID_LOCATION", IdLocation?.ToList());
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 5, "ID_DATA_TYPE", IdDataType?.ToList());
                 // The int filters are widened to long because the argument staging takes long
                 // lists.
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 6, "INDEX_NBR", IndexNbr?.Select(v => (long)v).ToList());
-                SQLiteHelper.AddArgs(this.SQLiteClient, tvp, 8, "STATUS", Status?.Select(v => (long)v).ToList());
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 6, "INDEX_NBR", IndexNbr?.Select(v => (long)v).ToList());
+                SQLiteHelper.AddArgs(this.SQLiteClient, argsKey, 8, "STATUS", Status?.Select(v => (long)v).ToList());
 
-                data = SQLiteHelper.ExecuteQuery<DATA>(this.SQLiteClient, tvp, customWhereClause, topCount);
+                data = SQLiteHelper.ExecuteQuery<DATA>(this.SQLiteClient, argsKey, customWhereClause, topCount);
             }
             else
             {
