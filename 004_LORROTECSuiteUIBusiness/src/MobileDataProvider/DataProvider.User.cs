@@ -68,27 +68,27 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             {
                 // A filter that is null adds no condition, while an empty array adds a Contains
                 // over nothing, which matches no rows.
-                var qb = new SQLiteHelper<DATA>(this.SQLiteClient.Database);
+                var dbQuery = new SQLiteHelper<DATA>(this.SQLiteClient.Database);
                 if (IdData != null)
-                    qb.AddWhere(q => IdData.Contains(q.ID_DATA));
+                    dbQuery.AddWhere(q => IdData.Contains(q.ID_DATA));
                 if (SerialNbr != null)
-                    qb.AddWhere(q => SerialNbr.Contains(q.SERIAL_NBR.Value));
+                    dbQuery.AddWhere(q => SerialNbr.Contains(q.SERIAL_NBR.Value));
                 if (IdMeter != null)
-                    qb.AddWhere(q => IdMeter.Contains(q.ID_METER.Value));
+                    dbQuery.AddWhere(q => IdMeter.Contains(q.ID_METER.Value));
                 if (IdLocation != null)
-                    qb.AddWhere(q => IdLocation.Contains(q.ID_LOCATION.Value));
+                    dbQuery.AddWhere(q => IdLocation.Contains(q.ID_LOCATION.Value));
                 if (IdDataType != null)
-                    qb.AddWhere(q => IdDataType.Contains(q.ID_DATA_TYPE));
+                    dbQuery.AddWhere(q => IdDataType.Contains(q.ID_DATA_TYPE));
                 if (IndexNbr != null)
-                    qb.AddWhere(q => IndexNbr.Contains(q.INDEX_NBR));
+                    dbQuery.AddWhere(q => IndexNbr.Contains(q.INDEX_NBR));
                 if (Status != null)
-                    qb.AddWhere(q => Status.Contains(q.STATUS));
+                    dbQuery.AddWhere(q => Status.Contains(q.STATUS));
                 if (!string.IsNullOrEmpty(customWhereClause))
-                    qb.AddCustomWhere(customWhereClause);
+                    dbQuery.AddCustomWhere(customWhereClause);
                 // topCount is cast to int, so values above int.MaxValue do not survive the cast.
                 if (topCount.HasValue)
-                    qb.AddTake((int)topCount);
-                data = qb.GenerateCommand().ExecuteQuery<DATA>();
+                    dbQuery.AddTake((int)topCount);
+                data = dbQuery.GenerateCommand().ExecuteQuery<DATA>();
             }
 
             // Both query paths can yield null, and either null or no rows gives an empty list.
