@@ -165,14 +165,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // with no null filter.
                 var dict_Distributor = dataProvider.GetDistributor((list.Select(t => t.IdDistributor).Distinct().ToArray()), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.IdDistributor);
                 
-                foreach (OpConsumerType loop in list)
+                foreach (OpConsumerType consumerType in list)
                 {
-                    if (loop.ID_DESCR != null)
-                        loop.Descr = dict_Descr.TryGetValue((Int64)loop.ID_DESCR);
+                    if (consumerType.ID_DESCR != null)
+                        consumerType.Descr = dict_Descr.TryGetValue((Int64)consumerType.ID_DESCR);
                     
                     // The setter rewrites the id, so a distributor missing from the lookup resets
                     // IdDistributor to 1.
-                    loop.Distributor = dict_Distributor.TryGetValue(loop.IdDistributor);
+                    consumerType.Distributor = dict_Distributor.TryGetValue(consumerType.IdDistributor);
                 }
             }
         }
@@ -184,14 +184,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             if (list != null && list.Count > 0 && dataProvider.IConsumerTypeDataTypes != null)
             {
                 List<int> ct_ids = list.Select(l => l.IdConsumerType).ToList();
-                List<OpConsumerTypeData> dapos = dataProvider.GetConsumerTypeDataFilter(true, false, null, ct_ids.ToArray(),
+                List<OpConsumerTypeData> consumerTypeData = dataProvider.GetConsumerTypeDataFilter(true, false, null, ct_ids.ToArray(),
                     dataProvider.IConsumerTypeDataTypes.ToArray(), null, null, null, autoTransaction, transactionLevel, commandTimeout);
 
                 // Rows are matched to consumer types by id and appended; calling this again on the
                 // same list would add the same rows twice.
-                if (dapos != null && dapos.Count > 0)
-                    foreach (OpConsumerType loop in list)
-                        loop.DataList.AddRange(dapos.Where(d => d.IdConsumerType == loop.IdConsumerType));
+                if (consumerTypeData != null && consumerTypeData.Count > 0)
+                    foreach (OpConsumerType consumerType in list)
+                        consumerType.DataList.AddRange(consumerTypeData.Where(d => d.IdConsumerType == consumerType.IdConsumerType));
             }
         }
 
