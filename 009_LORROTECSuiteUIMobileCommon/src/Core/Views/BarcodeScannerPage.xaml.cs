@@ -285,7 +285,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
         {
             device = null;
 
-            if (long.TryParse(serialNbr, out long sn))
+            if (long.TryParse(serialNbr, out long serial))
             {
                 OpLocation fitterDepository = DepositoryComponent.GetFitterDepository(UserSession.MobileDataProvider, UserSession.LoggedOperator);
                 if (fitterDepository != null)
@@ -293,36 +293,36 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     // The data type list is set on the shared data provider before the query, so
                     // it stays set after this call returns.
                     UserSession.MobileDataProvider.IDeviceDataTypes = new List<long>() { 1091 };
-                    var ole = UserSession.MobileDataProvider.GetLocationEquipmentFilter(
+                    var depositoryEquipment = UserSession.MobileDataProvider.GetLocationEquipmentFilter(
                         true,
                         false,
                         false,
                         null,
                         new long[] { fitterDepository.IdLocation },
                         null,
-                        new long[] { sn },
+                        new long[] { serial },
                         null,
                         new TypeDateTimeCode() { Mode = TypeDateTimeCode.ModeType.Interval }
                         );
 
                     // Only the first matching equipment entry is used; if several match, the rest
                     // are ignored.
-                    if (ole == null || ole.Count == 0)
+                    if (depositoryEquipment == null || depositoryEquipment.Count == 0)
                     {
                         return false;
                     }
 
-                    device = ole.First().Device;
+                    device = depositoryEquipment.First().Device;
                     return true;
                 }
 
                 // Reached only when the operator has no depository, so any device with this serial
                 // is accepted regardless of location.
-                var ds = UserSession.MobileDataProvider.GetDeviceFilter(
+                var devices = UserSession.MobileDataProvider.GetDeviceFilter(
                     true,
                     true,
                     false,
-                    new long[] { sn },
+                    new long[] { serial },
                     null,
                     null,
                     null,
@@ -334,12 +334,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     new List<long>() { 1091 }
                     );
 
-                if (ds == null || ds.Count == 0)
+                if (devices == null || devices.Count == 0)
                 {
                     return false;
                 }
 
-                device = ds.First();
+                device = devices.First();
 
                 return true;
             }
