@@ -212,7 +212,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 				customWhereClauseList = customWhereClauseList.Where((object c) => c != null).ToList<object>();
 				// Only the first value decides quoting, so the values are expected to share one
 				// type; numbers stay unquoted.
-				bool flag = customWhereClauseList[0].GetType() == typeof(string);
+				bool quoteValues = customWhereClauseList[0].GetType() == typeof(string);
 				fieldName = fieldName.Trim();
 				// Adds brackets unless already present, so "Id" becomes "[Id]".
 				if (!fieldName.StartsWith("["))
@@ -223,32 +223,32 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 				{
 					fieldName += "]";
 				}
-				string text = fieldName + " IN (";
+				string clause = fieldName + " IN (";
 				foreach (object current in customWhereClauseList)
 				{
-					string text2 = current.ToString();
-					if (flag)
+					string literal = current.ToString();
+					if (quoteValues)
 					{
 						// Doubling single quotes keeps a value like O'Neil inside one SQL literal.
-						text2 = "'" + text2.Replace("'", "''") + "'";
+						literal = "'" + literal.Replace("'", "''") + "'";
 					}
-					text2 += ",";
+					literal += ",";
 					// Splits into clauses of at most 3500 characters. Each clause holds at least
 					// one value, but a single value longer than the limit still makes a longer
 					// clause.
-					if ((text + text2).Length > 3500)
+					if ((clause + literal).Length > 3500)
 					{
 						// Drops the trailing comma before closing the clause.
-						text = text.Substring(0, text.Length - 1);
-						text += ")";
-						list.Add(text);
-						text = fieldName + " IN (";
+						clause = clause.Substring(0, clause.Length - 1);
+						clause += ")";
+						list.Add(clause);
+						clause = fieldName + " IN (";
 					}
-					text += text2;
+					clause += literal;
 				}
-				text = text.Substring(0, text.Length - 1);
-				text += ")";
-				list.Add(text);
+				clause = clause.Substring(0, clause.Length - 1);
+				clause += ")";
+				list.Add(clause);
 			}
 			return list;
 		}
