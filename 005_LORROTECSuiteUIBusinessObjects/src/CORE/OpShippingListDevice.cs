@@ -171,24 +171,24 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // One batched query per related table instead of one per row; Distinct keeps each
                 // id requested once. ToDictionary throws if the provider returns two records with
                 // the same id.
-                Dictionary<int, OpShippingList> dict1 = dataProvider.GetShippingList(list.Select(l => l.ID_SHIPPING_LIST).Distinct().ToArray()).ToDictionary(l => l.ID_SHIPPING_LIST, l => l);
+                Dictionary<int, OpShippingList> shippingListsById = dataProvider.GetShippingList(list.Select(l => l.ID_SHIPPING_LIST).Distinct().ToArray()).ToDictionary(l => l.ID_SHIPPING_LIST, l => l);
                 // Only rows with a meter id join the query, so an all-null list asks the provider
                 // for an empty id array.
-                Dictionary<long, OpMeter> dict2 = dataProvider.GetMeter(list.Where(l => l.ID_METER.HasValue).Select(l => l.ID_METER.Value).Distinct().ToArray()).ToDictionary(l => l.ID_METER, l => l);
-                Dictionary<long, OpArticle> dict3 = dataProvider.GetArticle(list.Where(l => l.ID_ARTICLE.HasValue).Select(l => l.ID_ARTICLE.Value).Distinct().ToArray()).ToDictionary(l => l.ID_ARTICLE, l => l);
+                Dictionary<long, OpMeter> metersById = dataProvider.GetMeter(list.Where(l => l.ID_METER.HasValue).Select(l => l.ID_METER.Value).Distinct().ToArray()).ToDictionary(l => l.ID_METER, l => l);
+                Dictionary<long, OpArticle> articlesById = dataProvider.GetArticle(list.Where(l => l.ID_ARTICLE.HasValue).Select(l => l.ID_ARTICLE.Value).Distinct().ToArray()).ToDictionary(l => l.ID_ARTICLE, l => l);
 
-                Dictionary<long, OpDevice> dict4 = dataProvider.GetDevice(list.Select(l => l.SERIAL_NBR).Distinct().ToArray()).ToDictionary(l => l.SERIAL_NBR, l => l);
+                Dictionary<long, OpDevice> devicesBySerial = dataProvider.GetDevice(list.Select(l => l.SERIAL_NBR).Distinct().ToArray()).ToDictionary(l => l.SERIAL_NBR, l => l);
 
-                foreach (OpShippingListDevice shiplistiobj in list)
+                foreach (OpShippingListDevice shippingListDevice in list)
                 {
                     // Assigning through the navigation property also rewrites the id field from
                     // whatever the lookup returns, so the id and the loaded object stay in step.
-                    shiplistiobj.ShippingList = dict1.TryGetValue(shiplistiobj.ID_SHIPPING_LIST);
+                    shippingListDevice.ShippingList = shippingListsById.TryGetValue(shippingListDevice.ID_SHIPPING_LIST);
                     // Rows without a meter id are left as they are, with Meter still null.
-                    if (shiplistiobj.ID_METER.HasValue) { shiplistiobj.Meter = dict2.TryGetValue(shiplistiobj.ID_METER.Value); }
-                    if (shiplistiobj.ID_ARTICLE.HasValue) { shiplistiobj.Article = dict3.TryGetValue(shiplistiobj.ID_ARTICLE.Value); }
+                    if (shippingListDevice.ID_METER.HasValue) { shippingListDevice.Meter = metersById.TryGetValue(shippingListDevice.ID_METER.Value); }
+                    if (shippingListDevice.ID_ARTICLE.HasValue) { shippingListDevice.Article = articlesById.TryGetValue(shippingListDevice.ID_ARTICLE.Value); }
 
-                    shiplistiobj._Device = dict4.TryGetValue(shiplistiobj.SERIAL_NBR);
+                    shippingListDevice._Device = devicesBySerial.TryGetValue(shippingListDevice.SERIAL_NBR);
                 }
             }
         }
@@ -200,24 +200,24 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (list != null && list.Count > 0)
             {
-                Dictionary<int, OpShippingList> dict1 = dataProvider.GetShippingList(list.Select(l => l.ID_SHIPPING_LIST).Distinct().ToArray()).ToDictionary(l => l.ID_SHIPPING_LIST, l => l);
-                Dictionary<long, OpMeter> dict2 = dataProvider.GetMeter(list.Where(l => l.ID_METER.HasValue).Select(l => l.ID_METER.Value).Distinct().ToArray()).ToDictionary(l => l.ID_METER, l => l);
-                Dictionary<long, OpArticle> dict3 = dataProvider.GetArticle(list.Where(l => l.ID_ARTICLE.HasValue).Select(l => l.ID_ARTICLE.Value).Distinct().ToArray()).ToDictionary(l => l.ID_ARTICLE, l => l);
+                Dictionary<int, OpShippingList> shippingListsById = dataProvider.GetShippingList(list.Select(l => l.ID_SHIPPING_LIST).Distinct().ToArray()).ToDictionary(l => l.ID_SHIPPING_LIST, l => l);
+                Dictionary<long, OpMeter> metersById = dataProvider.GetMeter(list.Where(l => l.ID_METER.HasValue).Select(l => l.ID_METER.Value).Distinct().ToArray()).ToDictionary(l => l.ID_METER, l => l);
+                Dictionary<long, OpArticle> articlesById = dataProvider.GetArticle(list.Where(l => l.ID_ARTICLE.HasValue).Select(l => l.ID_ARTICLE.Value).Distinct().ToArray()).ToDictionary(l => l.ID_ARTICLE, l => l);
 
                 // This variant loads device details instead of devices, with ReadUncommitted reads
                 // and a 120 timeout. Details without a serial number are dropped because they
                 // cannot be a dictionary key.
-                Dictionary<long, OpDeviceDetails> dict9 = dataProvider.GetDeviceDetailsCustom(list.Select(l => l.SERIAL_NBR).Distinct().ToArray(), false, false, System.Data.IsolationLevel.ReadUncommitted, 120).Where(l => l.SERIAL_NBR.HasValue).ToDictionary(l => l.SERIAL_NBR.Value, l => l);
+                Dictionary<long, OpDeviceDetails> deviceDetailsBySerial = dataProvider.GetDeviceDetailsCustom(list.Select(l => l.SERIAL_NBR).Distinct().ToArray(), false, false, System.Data.IsolationLevel.ReadUncommitted, 120).Where(l => l.SERIAL_NBR.HasValue).ToDictionary(l => l.SERIAL_NBR.Value, l => l);
 
-                foreach (OpShippingListDevice shiplistiobj in list)
+                foreach (OpShippingListDevice shippingListDevice in list)
                 {
-                    shiplistiobj.ShippingList = dict1.TryGetValue(shiplistiobj.ID_SHIPPING_LIST);
-                    if (shiplistiobj.ID_METER.HasValue) { shiplistiobj.Meter = dict2.TryGetValue(shiplistiobj.ID_METER.Value); }
-                    if (shiplistiobj.ID_ARTICLE.HasValue) { shiplistiobj.Article = dict3.TryGetValue(shiplistiobj.ID_ARTICLE.Value); }
+                    shippingListDevice.ShippingList = shippingListsById.TryGetValue(shippingListDevice.ID_SHIPPING_LIST);
+                    if (shippingListDevice.ID_METER.HasValue) { shippingListDevice.Meter = metersById.TryGetValue(shippingListDevice.ID_METER.Value); }
+                    if (shippingListDevice.ID_ARTICLE.HasValue) { shippingListDevice.Article = articlesById.TryGetValue(shippingListDevice.ID_ARTICLE.Value); }
 
                     // DeviceDetails has a plain setter, so unlike Device it never touches
                     // SERIAL_NBR.
-                    shiplistiobj.DeviceDetails = dict9.TryGetValue(shiplistiobj.SERIAL_NBR);
+                    shippingListDevice.DeviceDetails = deviceDetailsBySerial.TryGetValue(shippingListDevice.SERIAL_NBR);
                 }
             }
         }
