@@ -112,9 +112,9 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 
             retVal.Location.Equipment = new List<OpLocationEquipment>();
 
-            foreach (KeyValuePair<OpLocation, List<OpLocationEquipment>> ll in byLocation)
+            foreach (KeyValuePair<OpLocation, List<OpLocationEquipment>> locationGroup in byLocation)
             {
-                foreach (OpLocationEquipment e in ll.Value)
+                foreach (OpLocationEquipment e in locationGroup.Value)
                 {
                     // An entry with both a meter and a serial number is added twice: as a meter
                     // holding the device, and as a device holding the meter. Each side then lists
@@ -131,7 +131,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                             m.CurrentDevices.Add(d);
                         }
                         m.OpState = e.OpState;
-                        ll.Key.CurrentMeters.Add(m);
+                        locationGroup.Key.CurrentMeters.Add(m);
                     }
                     if (e.SerialNbr != null)
                     {
@@ -145,15 +145,15 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                             d.CurrentMeters.Add(m);
                         }
                         d.OpState = e.OpState;
-                        ll.Key.CurrentDevices.Add(d);
+                        locationGroup.Key.CurrentDevices.Add(d);
                     }
                 }
 
                 // The change result is collected only for the task's own location. Equipment
                 // returned for other locations is saved but not kept on retVal.
-                List<OpLocationEquipment> e2 = LocationEquipmentComponent.ChangeLocationEquipmentForLocation(dataProvider, ll.Key, loggedOperator);
-                if (e2 != null)
-                    retVal.Location.Equipment.AddRange(e2.Where(x => x.IdLocation == retVal.IdLocation));
+                List<OpLocationEquipment> changedEquipment = LocationEquipmentComponent.ChangeLocationEquipmentForLocation(dataProvider, locationGroup.Key, loggedOperator);
+                if (changedEquipment != null)
+                    retVal.Location.Equipment.AddRange(changedEquipment.Where(x => x.IdLocation == retVal.IdLocation));
             }
 
             if (!skipDepositoryElement)
