@@ -93,8 +93,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 
             foreach (OpLocationEquipment e in equipment)
             {
-                LORROTEC.Suite.UI.Mobile.Common.Logger.LogData l = EventID.Forms.LocationEquipment;
-                Log(l, e.IdLocationEquipment, e.IdLocation.HasValue ? e.IdLocation.ToString() : "<null>", e.IdMeter.HasValue ? e.IdMeter.ToString() : "<null>", e.SerialNbr.HasValue ? e.SerialNbr.ToString() : "<null>", e.StartTime.ToString("yyyy-MM-dd HH:mm:ss"), e.EndTime.HasValue ? e.EndTime.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>");
+                Log(EventID.Forms.LocationEquipment, e.IdLocationEquipment, e.IdLocation.HasValue ? e.IdLocation.ToString() : "<null>", e.IdMeter.HasValue ? e.IdMeter.ToString() : "<null>", e.SerialNbr.HasValue ? e.SerialNbr.ToString() : "<null>", e.StartTime.ToString("yyyy-MM-dd HH:mm:ss"), e.EndTime.HasValue ? e.EndTime.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>");
             }
 
             Dictionary<int, OpDeviceType> deviceTypes = dataProvider.GetAllDeviceType(false, IsolationLevel.ReadUncommitted, 0).ToDictionary(k => k.IdDeviceType);
@@ -229,15 +228,13 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         de.StartDate = dataProvider.DateTimeNow;
                         de.Ordered = false;
 
-                        LORROTEC.Suite.UI.Mobile.Common.Logger.LogData l = EventID.Forms.DepositoryElement;
-                        Log(l, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", ((DB_DEPOSITORY_ELEMENT)de).REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
+                        Log(EventID.Forms.DepositoryElement, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", ((DB_DEPOSITORY_ELEMENT)de).REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
 
                         // The first log shows the element before it is saved, with no id yet. The
                         // second log, after the save, shows the id that was assigned.
                         de.IdDepositoryElement = dataProvider.SaveDepositoryElement(de);
 
-                        LORROTEC.Suite.UI.Mobile.Common.Logger.LogData ll = EventID.Forms.DepositoryElement;
-                        Log(ll, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", ((DB_DEPOSITORY_ELEMENT)de).REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
+                        Log(EventID.Forms.DepositoryElement, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", ((DB_DEPOSITORY_ELEMENT)de).REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
 
                         retVal.UsedEquipment.Add(de);
 
