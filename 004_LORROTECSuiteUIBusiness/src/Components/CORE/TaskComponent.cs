@@ -993,7 +993,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
         {
             OpTaskData taskData = TaskDataLatch(dataProvider, task, 22559, timeStamp.HasValue ? timeStamp.Value : dataProvider.DateTimeUtcNow);
             TaskDataLatch(dataProvider, task, 22820, deviceSerialNbr, taskData.Index);
-            TaskDataLatch(dataProvider, task, 22822, comunnicationType, taskData.Index);
+            TaskDataLatch(dataProvider, task, (long)LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Helpers.Helper.DataType.TaskData.BreakSeal_Remain, comunnicationType, taskData.Index);
             TaskDataLatch(dataProvider, task, 22821, signalLVL, taskData.Index);
         }
 
@@ -1005,7 +1005,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
         {
             OpTaskData taskData = TaskDataLatch(dataProvider, task, 22559, timeStamp.HasValue ? timeStamp.Value : dataProvider.DateTimeUtcNow);
             TaskDataLatch(dataProvider, task, 22820, deviceSerialNbr, taskData.Index);
-            TaskDataLatch(dataProvider, task, 22822, comunnicationType, taskData.Index);
+            TaskDataLatch(dataProvider, task, (long)LORROTEC.Suite.Services.Common.Components.IMREVAComponent.Helpers.Helper.DataType.TaskData.BreakSeal_Remain, comunnicationType, taskData.Index);
             TaskDataLatch(dataProvider, task, 22821, signalLVL, taskData.Index);
             TaskDataLatch(dataProvider, task, 22828, batteryLVL, taskData.Index);
             TaskDataLatch(dataProvider, task, 22827, tankLVL, taskData.Index);
