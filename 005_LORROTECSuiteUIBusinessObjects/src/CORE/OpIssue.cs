@@ -299,7 +299,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     if (IssueHistory.Exists(th => th.IdIssueStatus == (int)OpIssueStatus.TYPE.PROCRASTINATED))
                     {
                         /// Sistemo il deadline
-                        DateTime rew = new DateTime(DEADLINE.Value.Year, DEADLINE.Value.Month, DEADLINE.Value.Day, DEADLINE.Value.Hour, DEADLINE.Value.Minute, 0);
+                        DateTime adjustedDeadline = new DateTime(DEADLINE.Value.Year, DEADLINE.Value.Month, DEADLINE.Value.Day, DEADLINE.Value.Hour, DEADLINE.Value.Minute, 0);
                         // Every postponed period in the history is added back onto the stored
                         // deadline, so several postponements accumulate. Example: a 17:30 deadline
                         // with one closed postponement of 2 days 3 hours 40 minutes becomes 19:10
@@ -321,12 +321,12 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                             // Days, hours and minutes are added separately, and the seconds of the
                             // span are dropped, matching the seconds already cut from the base
                             // deadline.
-                            rew = rew.AddDays(span.Days);
-                            rew = rew.AddHours(span.Hours);
+                            adjustedDeadline = adjustedDeadline.AddDays(span.Days);
+                            adjustedDeadline = adjustedDeadline.AddHours(span.Hours);
 
-                            rew = rew.AddMinutes(span.Minutes);
+                            adjustedDeadline = adjustedDeadline.AddMinutes(span.Minutes);
                         }
-                        return rew;
+                        return adjustedDeadline;
                     }
                     else
                     {
