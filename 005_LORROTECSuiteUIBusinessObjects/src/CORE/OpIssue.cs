@@ -673,20 +673,20 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
                     int hoursCnt = 0;
 
-                    foreach (OpIssueHistory osh in this.IssueHistory)
+                    foreach (OpIssueHistory historyEntry in this.IssueHistory)
                     {
-                        if (osh.IdIssueStatus == (int)OpIssueStatus.TYPE.PROCRASTINATED)
+                        if (historyEntry.IdIssueStatus == (int)OpIssueStatus.TYPE.PROCRASTINATED)
                         {
-                            DateTime from = osh.StartDate;
-                            DateTime to = osh.EndDate == null ? DataProvider.DateTimeNow : osh.EndDate.Value;
+                            DateTime from = historyEntry.StartDate;
+                            DateTime periodEnd = historyEntry.EndDate == null ? DataProvider.DateTimeNow : historyEntry.EndDate.Value;
 
                             // Whole days and the hour part are counted separately for each
                             // postponement, and the total is taken at the end. Example: two
                             // periods of 1 day 10 hours and 0 days 20 hours give 1 day, then 30
                             // hours rounds up to 2, so 3 days.
-                            suspendedDays = suspendedDays + (int)(to - from).TotalDays;
+                            suspendedDays = suspendedDays + (int)(periodEnd - from).TotalDays;
 
-                            hoursCnt = hoursCnt + (to - from).Hours;
+                            hoursCnt = hoursCnt + (periodEnd - from).Hours;
                         }
                     }
 
