@@ -113,8 +113,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             var ret = new List<OpDeviceOrderNumber>(list.Length);
             foreach (var l in list)
             {
-                var opL = new OpDeviceOrderNumber(l);
-                ret.Add(opL);
+                var orderNumber = new OpDeviceOrderNumber(l);
+                ret.Add(orderNumber);
             }
 
             if (loadCustomData)
@@ -148,13 +148,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     {
                         // ToDictionary throws if the list holds the same order number id twice, so
                         // the input rows must have distinct ids.
-                        var atT = list.ToDictionary(l => l.IdDeviceOrderNumber);
+                        var orderNumbersById = list.ToDictionary(l => l.IdDeviceOrderNumber);
                         foreach (var t in temp)
                         {
                             // A returned value whose order number id is not in the list throws
                             // KeyNotFoundException; the filter by idDeviceOrderNumbers is what
                             // keeps every id present.
-                            atT[t.IdDeviceOrderNumber].DataList.Add(t);
+                            orderNumbersById[t.IdDeviceOrderNumber].DataList.Add(t);
                         }
                     }
                 }
