@@ -1128,9 +1128,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     // with the same IdTask. Every returned row must belong to one of the list's
                     // ids.
                     var listDict = list.ToDictionary(l => l.IdTask);
-                    foreach (OpTaskData dpv in obj)
+                    foreach (OpTaskData taskData in obj)
                     {
-                        listDict[dpv.IdTask].DataList.Add(dpv);
+                        listDict[taskData.IdTask].DataList.Add(taskData);
                     }
                 }
             }
