@@ -220,17 +220,17 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // without descriptions passes an empty array.
                 Dictionary<long, OpDescr> idDescr2Descr = dataProvider.GetDescr(list.Where(l => l.ID_DESCR.HasValue).Select(l => l.ID_DESCR.Value).Distinct().ToArray()).ToDictionary(l => l.ID_DESCR);
                 Dictionary<int, OpOperator> idOperator2Operator = dataProvider.GetOperator(list.Select(l => l.ID_OPERATOR_CREATED).Distinct().ToArray()).ToDictionary(l => l.ID_OPERATOR);
-                foreach (OpConfigurationProfile me in list)
+                foreach (OpConfigurationProfile profile in list)
                 {
                     // Assigning through the navigation setters rewrites each foreign key from the
                     // found object; an id the provider did not return yields null and the key
                     // becomes 0.
-                    me.ConfigurationProfileType = idConfigurationProfileType2ConfigurationProfileType.TryGetValue(me.ID_CONFIGURATION_PROFILE_TYPE);
-                    me.Distributor = idDistributor2Distributor.TryGetValue(me.ID_DISTRIBUTOR);
-                    me.OperatorCreated = idOperator2Operator.TryGetValue(me.IdOperatorCreated);
+                    profile.ConfigurationProfileType = idConfigurationProfileType2ConfigurationProfileType.TryGetValue(profile.ID_CONFIGURATION_PROFILE_TYPE);
+                    profile.Distributor = idDistributor2Distributor.TryGetValue(profile.ID_DISTRIBUTOR);
+                    profile.OperatorCreated = idOperator2Operator.TryGetValue(profile.IdOperatorCreated);
                     // The guard leaves Descr untouched when there is no id, so the nullable key is
                     // not rewritten.
-                    if (me.ID_DESCR.HasValue) me.Descr = idDescr2Descr.TryGetValue(me.ID_DESCR.Value);
+                    if (profile.ID_DESCR.HasValue) profile.Descr = idDescr2Descr.TryGetValue(profile.ID_DESCR.Value);
                 }
 
 
