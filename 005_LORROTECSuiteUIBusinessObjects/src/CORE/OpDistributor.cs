@@ -340,7 +340,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
                 
                 // Load reference data
-                Dictionary<long, OpLocation> magazini = dataProvider.GetLocation(list.Where(d => d.IdServiceMagazine.HasValue).Select(d => d.IdServiceMagazine.Value).Distinct().ToArray().Union(list.Where(d => d.IdDepositoryMagazine.HasValue).Select(d => d.IdDepositoryMagazine.Value).Distinct().ToArray()).ToArray(), loadCustomData: false, loadReferencesData: false, loadNavigationProperties: true, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout).ToDictionary(d => d.IdLocation);
+                Dictionary<long, OpLocation> magazinesById = dataProvider.GetLocation(list.Where(d => d.IdServiceMagazine.HasValue).Select(d => d.IdServiceMagazine.Value).Distinct().ToArray().Union(list.Where(d => d.IdDepositoryMagazine.HasValue).Select(d => d.IdDepositoryMagazine.Value).Distinct().ToArray()).ToArray(), loadCustomData: false, loadReferencesData: false, loadNavigationProperties: true, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout).ToDictionary(d => d.IdLocation);
                 // Warehouse and server ids are read from DataList, so this lookup only sees values
                 // that the custom-data step above has merged in. If IDistributorDataTypes is null,
                 // that step and this one are both skipped.
@@ -350,8 +350,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // DataList stay as loaded even when a record is not returned.
                 foreach (OpDistributor data in list)
                 {
-                    if (data.IdServiceMagazine.HasValue) data._ServiceMagazine = magazini.TryGetValue(data.IdServiceMagazine.Value);
-                    if (data.IdDepositoryMagazine.HasValue) data._DepositoryMagazine = magazini.TryGetValue(data.IdDepositoryMagazine.Value);
+                    if (data.IdServiceMagazine.HasValue) data._ServiceMagazine = magazinesById.TryGetValue(data.IdServiceMagazine.Value);
+                    if (data.IdDepositoryMagazine.HasValue) data._DepositoryMagazine = magazinesById.TryGetValue(data.IdDepositoryMagazine.Value);
                     if (data.IdLORROTECServer.HasValue) data._LorrotecServer = lorrotecServer.TryGetValue(data.IdLORROTECServer.Value);
                 }
             }
