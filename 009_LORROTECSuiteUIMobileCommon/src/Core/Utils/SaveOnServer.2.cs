@@ -97,9 +97,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             // queued list goes through the overload that also takes the caller type.
             if (elementType == typeof(OpTaskDataLatch))
             {
-                List<OpTaskDataLatch> otdls = new List<OpTaskDataLatch>();
-                otdls.Add(element);
-                return await SaveOpTaskDataLatch(userSession, otdls);
+                List<OpTaskDataLatch> latches = new List<OpTaskDataLatch>();
+                latches.Add(element);
+                return await SaveOpTaskDataLatch(userSession, latches);
             }
             if (elementType == typeof(List<OpTaskDataLatch>))
             {
