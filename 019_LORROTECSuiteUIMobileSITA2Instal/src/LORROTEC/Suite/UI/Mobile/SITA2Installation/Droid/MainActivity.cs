@@ -141,14 +141,14 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid
 
         protected void SendMessage(MessageSource messageSource, params object[] args)
         {
-            List<object> argz = new List<object>();
-            argz.Add(messageSource);
-            argz.AddRange(args);
+            List<object> messageArgs = new List<object>();
+            messageArgs.Add(messageSource);
+            messageArgs.AddRange(args);
             // An empty or null argument list is logged as "<NULL>".
             MobileLogger.Log(EventID.Core.SendingMessage, MobileLogger.Params(messageSource, args != null && args.Length > 0 ? String.Join(", ", args) : "<NULL>"));
             // Subscribers receive one array whose first element is the message source and whose
             // remaining elements are the arguments, e.g. [ROUTE_TO_RESET_PASSWORD_VIEW, bundle].
-            MessagingCenter.Send(MessagingCenter.Instance, "MainApp", argz.ToArray());
+            MessagingCenter.Send(MessagingCenter.Instance, "MainApp", messageArgs.ToArray());
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults)
