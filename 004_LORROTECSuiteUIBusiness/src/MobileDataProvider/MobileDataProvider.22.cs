@@ -262,13 +262,13 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
         public virtual int SaveIssue(Exception exception)
         {
-            OpIssue iss = new OpIssue();
-            iss.ShortDescr = exception.Message.Replace('\'', '"');
-            iss.LongDescr = exception.StackTrace?.Replace('\'', '"');
+            OpIssue issue = new OpIssue();
+            issue.ShortDescr = exception.Message.Replace('\'', '"');
+            issue.LongDescr = exception.StackTrace?.Replace('\'', '"');
 
-            iss.CreationDate = DateTime.Now;
+            issue.CreationDate = DateTime.Now;
 
-            return this.SaveIssue(iss, true);
+            return this.SaveIssue(issue, true);
         }
 
         public virtual long SaveLocation(OpLocation toBeSaved, bool useDBCollector = false)
