@@ -60,10 +60,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 					List<int> toFetch = new List<int>();
 					for (int i = 0; i < Ids.Length; i++)
 					{
-						OpLorrotecServer im;
-						if (LorrotecServerDict.TryGetValue(Ids[i], out im))
+						OpLorrotecServer cached;
+						if (LorrotecServerDict.TryGetValue(Ids[i], out cached))
 						{
-							fetched.Add(im);
+							fetched.Add(cached);
 							continue;
 						}
 						toFetch.Add(Ids[i]);
@@ -177,10 +177,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     List<int> toFetch = new List<int>();
                     for (int i = 0; i < Ids.Length; i++)
                     {
-                        OpIssue im;
-                        if (IssueDict.TryGetValue(Ids[i], out im))
+                        OpIssue cached;
+                        if (IssueDict.TryGetValue(Ids[i], out cached))
                         {
-                            fetched.Add(im);
+                            fetched.Add(cached);
                             continue;
                         }
                         toFetch.Add(Ids[i]);
@@ -347,10 +347,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     List<int> toFetch = new List<int>();
                     for (int i = 0; i < Ids.Length; i++)
                     {
-                        OpLanguage im;
-                        if (LanguageDict.TryGetValue(Ids[i], out im))
+                        OpLanguage cached;
+                        if (LanguageDict.TryGetValue(Ids[i], out cached))
                         {
-                            fetched.Add(im);
+                            fetched.Add(cached);
                             continue;
                         }
                         toFetch.Add(Ids[i]);
