@@ -14,12 +14,12 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
         {
             // Every logger writes at Trace level and above to both the console and a rolling file.
             LoggingConfiguration config = new LoggingConfiguration();
-            var target = new ConsoleTarget();
+            var consoleTarget = new ConsoleTarget();
 
-            target.Layout = "${longdate};${level};${message}";
-            config.AddTarget("console", target);
-            var rule = new LoggingRule("*", LogLevel.Trace, target);
-            config.LoggingRules.Add(rule);
+            consoleTarget.Layout = "${longdate};${level};${message}";
+            config.AddTarget("console", consoleTarget);
+            var consoleRule = new LoggingRule("*", LogLevel.Trace, consoleTarget);
+            config.LoggingRules.Add(consoleRule);
 
             var fileTarget = new FileTarget();
             string dataFolder = Android.OS.Environment.ExternalStorageDirectory.Path;
@@ -32,8 +32,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
             // GetFile reads "Logger*.log" from this same folder.
             fileTarget.FileName = Path.Combine(dataFolder, "LORROTEC ELISE", "Logs/Logger.log");
             config.AddTarget("file", fileTarget);
-            var rule2 = new LoggingRule("*", LogLevel.Trace, fileTarget);
-            config.LoggingRules.Add(rule2);
+            var fileRule = new LoggingRule("*", LogLevel.Trace, fileTarget);
+            config.LoggingRules.Add(fileRule);
 
             LogManager.Configuration = config;
         }
