@@ -92,11 +92,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 return new List<OpDistributor>();
             }
 
-            var resultIDL = result.Select(q => { return q; }).ToArray();
-
             // mergeIntoCache is accepted but not passed on; the remaining load and transaction
             // options go to ConvertList unchanged.
-            return OpDistributor.ConvertList(list: resultIDL, dataProvider: this, loadNavigationProperties: loadNavigationProperties, loadCustomData: loadCustomData, customDataTypes: customDataTypes, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
+            return OpDistributor.ConvertList(list: result.ToArray(), dataProvider: this, loadNavigationProperties: loadNavigationProperties, loadCustomData: loadCustomData, customDataTypes: customDataTypes, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
         }
 
 
@@ -114,11 +112,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 return new List<OpDistributorData>();
             }
 
-            var resultIDA = query.Select(q => q).ToArray();
-
             // Conversion is called with false, so navigation properties are not loaded whatever
             // loadNavigationProperties says.
-            var result = OpDistributorData.ConvertList(resultIDA, this, false);
+            var result = OpDistributorData.ConvertList(query.ToArray(), this, false);
 
             // A null array means "no restriction" on that column; an empty array matches nothing,
             // so passing new long[0] returns an empty list rather than all rows.

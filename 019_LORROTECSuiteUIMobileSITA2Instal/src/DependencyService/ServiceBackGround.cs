@@ -94,7 +94,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
                 }
                 notificationManager.Notify(0, notification);
             }
-            catch (Exception ex) { var excep = ex.Message; }
+            catch (Exception) { }
         }
         private void StartServiceInForeground()
         {
