@@ -288,7 +288,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             int indexNbr = 1;
             switch (idViewDataType)
             {
-                case 4796:
+                case DataType.ACTIVE_LOCATION_VIEW:
                     retVal.Name = ViewComponent.DefaultLocationView;
                     retVal.IdReferenceType = 8;
                     // Imposto le chiavi primarie
@@ -301,7 +301,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4797:
+                case DataType.ACTIVE_DEVICE_VIEW:
                     retVal.Name = ViewComponent.DefaultDeviceView;
                     retVal.IdReferenceType = 6;
                     // Imposto le chiavi primarie
@@ -314,7 +314,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4798:
+                case DataType.ACTIVE_METER_VIEW:
                     retVal.Name = ViewComponent.DefaultMeterView;
                     retVal.IdReferenceType = 7;
                     // Imposto le chiavi primarie
@@ -327,7 +327,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4799:
+                case DataType.ACTIVE_OPERATOR_VIEW:
                     retVal.Name = ViewComponent.DefaultOperatorView;
                     retVal.IdReferenceType = 1;
                     // Imposto le chiavi primarie
@@ -340,7 +340,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4800:
+                case DataType.ACTIVE_ISSUE_VIEW:
                     retVal.Name = ViewComponent.DefaultIssueView;
                     retVal.IdReferenceType = 65;
                     // Imposto le chiavi primarie
@@ -353,7 +353,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4801:
+                case DataType.ACTIVE_TASK_VIEW:
                     retVal.Name = ViewComponent.DefaultTaskView;
                     retVal.IdReferenceType = 66;
                     // Imposto le chiavi primarie
@@ -366,7 +366,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4802:
+                case DataType.ACTIVE_DISTRIBUTOR_VIEW:
                     retVal.Name = ViewComponent.DefaultDistributorView;
                     retVal.IdReferenceType = 11;
                     // Imposto le chiavi primarie
@@ -379,7 +379,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4803:
+                case DataType.ACTIVE_ALARM_VIEW:
                     retVal.Name = ViewComponent.DefaultAlarmView;
                     retVal.IdReferenceType = 88;
                     // Imposto le chiavi primarie
@@ -392,7 +392,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4804:
+                case DataType.ACTIVE_ACTOR_VIEW:
                     retVal.Name = ViewComponent.DefaultActorView;
                     retVal.IdReferenceType = 73;
                     // Imposto le chiavi primarie
@@ -405,7 +405,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4805:
+                case DataType.ACTIVE_ROUTE_VIEW:
                     retVal.Name = ViewComponent.DefaultRouteView;
                     retVal.IdReferenceType = 20;
                     // Imposto le chiavi primarie
@@ -418,7 +418,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4806:
+                case DataType.ACTIVE_ACTION_VIEW:
                     retVal.Name = ViewComponent.DefaultActionView;
                     retVal.IdReferenceType = 102;
                     // Imposto le chiavi primarie
@@ -431,7 +431,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4807:
+                case DataType.ACTIVE_SIM_CARD_VIEW:
                     retVal.Name = ViewComponent.DefaultSimCardView;
                     retVal.IdReferenceType = 70;
                     // Imposto le chiavi primarie
@@ -444,7 +444,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4808:
+                case DataType.ACTIVE_REPORT_VIEW:
                     retVal.Name = ViewComponent.DefaultReportView;
                     retVal.IdReferenceType = 3;
                     // Imposto le chiavi primarie
@@ -457,7 +457,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4809:
+                case DataType.ACTIVE_ALARM_EVENT_VIEW:
                     retVal.Name = ViewComponent.DefaultAlarmEventView;
                     retVal.IdReferenceType = 114;
                     // Imposto le chiavi primarie
@@ -470,7 +470,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         IdViewColumnType = 2
                     });
                     break;
-                case 4810:
+                case DataType.ACTIVE_DEVICE_CONNECTION_VIEW:
                     retVal.Name = ViewComponent.DefaultDeviceConnectionView;
                     retVal.IdReferenceType = 112;
                     // Imposto le chiavi primarie
@@ -486,7 +486,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 // 4814 reuses the alarm-event view name of 4809 but with a different reference
                 // type and key column, so the two defaults can only be told apart by
                 // IdReferenceType.
-                case 4814:
+                case DataType.ACTIVE_METER_ALARM_EVENT_VIEW:
                     retVal.Name = ViewComponent.DefaultAlarmEventView;
                     retVal.IdReferenceType = 89;
                     // Imposto le chiavi primarie
@@ -530,21 +530,21 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
         /// </summary>
         public static long GetActiveViewDataTypeByReferenceType(ReferenceType referenceType)
         {
-            if (referenceType == ReferenceType.Actor) return 4804;
-            else if (referenceType == ReferenceType.Action) return 4806;
-            else if (referenceType == ReferenceType.Alarm) return 4803;
-            else if (referenceType == ReferenceType.AlarmEvent) return 4809;
-            else if (referenceType == ReferenceType.Distributor) return 4802;
-            else if (referenceType == ReferenceType.DeviceConnection) return 4810;
-            else if (referenceType == ReferenceType.Issue) return 4800;
-            else if (referenceType == ReferenceType.Location) return 4796;
-            else if (referenceType == ReferenceType.Device) return 4797;
-            else if (referenceType == ReferenceType.Meter) return 4798;
-            else if (referenceType == ReferenceType.Operator) return 4799;
-            else if (referenceType == ReferenceType.Task) return 4801;
-            else if (referenceType == ReferenceType.Route) return 4805;
-            else if (referenceType == ReferenceType.Report) return 4808;
-            else if (referenceType == ReferenceType.SimCard) return 4807;
+            if (referenceType == ReferenceType.Actor) return DataType.ACTIVE_ACTOR_VIEW;
+            else if (referenceType == ReferenceType.Action) return DataType.ACTIVE_ACTION_VIEW;
+            else if (referenceType == ReferenceType.Alarm) return DataType.ACTIVE_ALARM_VIEW;
+            else if (referenceType == ReferenceType.AlarmEvent) return DataType.ACTIVE_ALARM_EVENT_VIEW;
+            else if (referenceType == ReferenceType.Distributor) return DataType.ACTIVE_DISTRIBUTOR_VIEW;
+            else if (referenceType == ReferenceType.DeviceConnection) return DataType.ACTIVE_DEVICE_CONNECTION_VIEW;
+            else if (referenceType == ReferenceType.Issue) return DataType.ACTIVE_ISSUE_VIEW;
+            else if (referenceType == ReferenceType.Location) return DataType.ACTIVE_LOCATION_VIEW;
+            else if (referenceType == ReferenceType.Device) return DataType.ACTIVE_DEVICE_VIEW;
+            else if (referenceType == ReferenceType.Meter) return DataType.ACTIVE_METER_VIEW;
+            else if (referenceType == ReferenceType.Operator) return DataType.ACTIVE_OPERATOR_VIEW;
+            else if (referenceType == ReferenceType.Task) return DataType.ACTIVE_TASK_VIEW;
+            else if (referenceType == ReferenceType.Route) return DataType.ACTIVE_ROUTE_VIEW;
+            else if (referenceType == ReferenceType.Report) return DataType.ACTIVE_REPORT_VIEW;
+            else if (referenceType == ReferenceType.SimCard) return DataType.ACTIVE_SIM_CARD_VIEW;
             else throw new Exception(string.Format("{0} ({1})", ResourcesText.UnsupportedReferenceType, referenceType));
         }
 
