@@ -290,7 +290,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             {
                 case DataType.ACTIVE_LOCATION_VIEW:
                     retVal.Name = ViewComponent.DefaultLocationView;
-                    retVal.IdReferenceType = 8;
+                    retVal.IdReferenceType = (int)ReferenceType.Location;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -303,7 +303,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_DEVICE_VIEW:
                     retVal.Name = ViewComponent.DefaultDeviceView;
-                    retVal.IdReferenceType = 6;
+                    retVal.IdReferenceType = (int)ReferenceType.Device;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -316,7 +316,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_METER_VIEW:
                     retVal.Name = ViewComponent.DefaultMeterView;
-                    retVal.IdReferenceType = 7;
+                    retVal.IdReferenceType = (int)ReferenceType.Meter;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -329,7 +329,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_OPERATOR_VIEW:
                     retVal.Name = ViewComponent.DefaultOperatorView;
-                    retVal.IdReferenceType = 1;
+                    retVal.IdReferenceType = (int)ReferenceType.Operator;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -342,7 +342,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_ISSUE_VIEW:
                     retVal.Name = ViewComponent.DefaultIssueView;
-                    retVal.IdReferenceType = 65;
+                    retVal.IdReferenceType = (int)ReferenceType.Issue;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -355,7 +355,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_TASK_VIEW:
                     retVal.Name = ViewComponent.DefaultTaskView;
-                    retVal.IdReferenceType = 66;
+                    retVal.IdReferenceType = (int)ReferenceType.Task;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -368,7 +368,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_DISTRIBUTOR_VIEW:
                     retVal.Name = ViewComponent.DefaultDistributorView;
-                    retVal.IdReferenceType = 11;
+                    retVal.IdReferenceType = (int)ReferenceType.Distributor;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -381,7 +381,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_ALARM_VIEW:
                     retVal.Name = ViewComponent.DefaultAlarmView;
-                    retVal.IdReferenceType = 88;
+                    retVal.IdReferenceType = (int)ReferenceType.Alarm;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -394,7 +394,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_ACTOR_VIEW:
                     retVal.Name = ViewComponent.DefaultActorView;
-                    retVal.IdReferenceType = 73;
+                    retVal.IdReferenceType = (int)ReferenceType.Actor;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -407,7 +407,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_ROUTE_VIEW:
                     retVal.Name = ViewComponent.DefaultRouteView;
-                    retVal.IdReferenceType = 20;
+                    retVal.IdReferenceType = (int)ReferenceType.Route;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -420,7 +420,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_ACTION_VIEW:
                     retVal.Name = ViewComponent.DefaultActionView;
-                    retVal.IdReferenceType = 102;
+                    retVal.IdReferenceType = (int)ReferenceType.Action;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -433,7 +433,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_SIM_CARD_VIEW:
                     retVal.Name = ViewComponent.DefaultSimCardView;
-                    retVal.IdReferenceType = 70;
+                    retVal.IdReferenceType = (int)ReferenceType.SimCard;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -446,7 +446,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_REPORT_VIEW:
                     retVal.Name = ViewComponent.DefaultReportView;
-                    retVal.IdReferenceType = 3;
+                    retVal.IdReferenceType = (int)ReferenceType.Report;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -459,7 +459,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_ALARM_EVENT_VIEW:
                     retVal.Name = ViewComponent.DefaultAlarmEventView;
-                    retVal.IdReferenceType = 114;
+                    retVal.IdReferenceType = (int)ReferenceType.AlarmEvent;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
@@ -472,7 +472,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                     break;
                 case DataType.ACTIVE_DEVICE_CONNECTION_VIEW:
                     retVal.Name = ViewComponent.DefaultDeviceConnectionView;
-                    retVal.IdReferenceType = 112;
+                    retVal.IdReferenceType = (int)ReferenceType.DeviceConnection;
                     // Imposto le chiavi primarie
                     retVal.Columns.Add(new OpViewColumn()
                     {
