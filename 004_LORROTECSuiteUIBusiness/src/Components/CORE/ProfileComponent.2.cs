@@ -30,13 +30,13 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                                                                 false,
                                                                 null,
                                                                 new int[] { opOperator.IdOperator },
-                                                                new long[] { 10020 });
+                                                                new long[] { IdDataTypeProfile });
 
             List<OpDistributorData> distributorDatas = dataProvider.GetDistributorDataFilter(false,
                                                                 false,
                                                                 null,
                                                                 new int[] { opOperator.IdDistributor },
-                                                                new long[] { 10020 });
+                                                                new long[] { IdDataTypeProfile });
             List<OpModuleData> moduleDatas = new List<OpModuleData>();
 
             // Without a module, no module-level assignments are read, and the module step below is
@@ -47,7 +47,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                                                                 false,
                                                                 null,
                                                                 new int[] { (int)module },
-                                                                new long[] { 10020 });
+                                                                new long[] { IdDataTypeProfile });
             }
 
 			if (operatorDtas != null && operatorDtas.Count > 0)

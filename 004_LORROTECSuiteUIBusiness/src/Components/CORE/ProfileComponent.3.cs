@@ -144,7 +144,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
 
             // Each value is an id array read by position: [0] device serial, [1] meter, [2]
             // location, [3] distributor. A value above zero means that level is set.
-            var profileBySource = dataProvider.GetHierarchicalProfiles(deviceIds, meterIds, locationIds, distributorIds, idProfiles, 10020L);
+            var profileBySource = dataProvider.GetHierarchicalProfiles(deviceIds, meterIds, locationIds, distributorIds, idProfiles, IdDataTypeProfile);
 
             // Only profiles found by the hierarchy query are loaded, keyed by the profile ids it
             // returned.
@@ -305,7 +305,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 var devicesDict = addedDevices.Union(removedDevices).ToDictionary(q => q.SerialNbr);
 
                 //Get data for added and removed devices
-                dataProvider.GetDataFilter(loadmodule: false, loadnavigationproperies: false, serialnbr: devicesDict.Keys.ToArray(), iddatatype: new long[] { 10020L })
+                dataProvider.GetDataFilter(loadmodule: false, loadnavigationproperies: false, serialnbr: devicesDict.Keys.ToArray(), iddatatype: new long[] { IdDataTypeProfile })
                             .ForEach(q =>
                                      {
                                          // Stored entries are added to the matching device
@@ -325,16 +325,16 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 {
                     // A device that already has an entry for this profile is skipped, so saving
                     // twice makes no duplicate.
-                    if (!deviceItem.DataList.Exists(q => (q.IdDataType == 10020L && q.TryGetNullableValue<int>() == profile.IdProfile)))
+                    if (!deviceItem.DataList.Exists(q => (q.IdDataType == IdDataTypeProfile && q.TryGetNullableValue<int>() == profile.IdProfile)))
                     {
                         // The entry takes the first free index for this data type, so it does not
                         // clash with entries the device has for other profiles.
                         var data = new OpData
                         {
                             SerialNbr = deviceItem.SerialNbr,
-                            IdDataType = 10020L,
+                            IdDataType = IdDataTypeProfile,
                             Value = profile.IdProfile,
-                            Index = deviceItem.DataList.GetFirstFreeIndex(10020L)
+                            Index = deviceItem.DataList.GetFirstFreeIndex(IdDataTypeProfile)
                         };
                         // The entry is saved first and then added to the local list, so later
                         // checks on this device object see it without reloading.
@@ -347,7 +347,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 {
                     // Only the first entry matching this profile is deleted; others with the same
                     // value stay.
-                    var toRemove = deviceItem.DataList.Find(q => (q.IdDataType == 10020L && q.TryGetNullableValue<int>() == profile.IdProfile));
+                    var toRemove = deviceItem.DataList.Find(q => (q.IdDataType == IdDataTypeProfile && q.TryGetNullableValue<int>() == profile.IdProfile));
                     if(toRemove != null)
                     {
                         dataProvider.DeleteData(toRemove);

@@ -67,7 +67,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 // four kinds of object. Rows with a null value are dropped. When one index has
                 // several rows, only the first one's value is kept.
                 tempDict = dataProvider.GetDataFilter(false, false, null, null,
-                    ids, null, new[] { 10020L }, null,
+                    ids, null, new[] { IdDataTypeProfile }, null,
                     null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout, false)
                     .Where(d => d.Value != null)
                     .GroupBy(d => d.IdMeter.Value)
@@ -84,7 +84,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             if (idsLocations.Any())
             {
                 tempDictLocation = dataProvider.GetDataFilter(false, false, null, null,
-                    null, idsLocations.ToArray(), new[] { 10020L }, null,
+                    null, idsLocations.ToArray(), new[] { IdDataTypeProfile }, null,
                     null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout, false)
                     .Where(d => d.Value != null)
                     .GroupBy(d => d.IdLocation.Value)
@@ -99,7 +99,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             if (idsDistributors.Any())
             {
                 tempDictDistributor = dataProvider.GetDistributorDataFilter(false, false, null,
-                    idsDistributors.ToArray(), new[] { 10020L }, null,
+                    idsDistributors.ToArray(), new[] { IdDataTypeProfile }, null,
                     null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout)
                     .Where(d => d.Value != null)
                     .GroupBy(d => d.IdDistributor)
@@ -114,7 +114,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             if (idsOperators.Any())
             {
                 tempDictOperator = dataProvider.GetOperatorDataFilter(false, false, null,
-                    idsOperators.ToArray(), new[] { 10020L }, null,
+                    idsOperators.ToArray(), new[] { IdDataTypeProfile }, null,
                     null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout)
                     .Where(d => d.Value != null)
                     .GroupBy(d => d.IdOperator)
