@@ -42,7 +42,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 case 10010:
                     fieldName = idDataTypeName.Replace("HELPER_LOCATION_", "");
                     break;
-                case 28036:
+                case LORROTEC.Suite.Common.DataType.HELPER_SIM_CARD_SERIAL_NBR:
                     fieldName = idDataTypeName.Replace("HELPER_SIM_CARD_", "");
                     break;
                 default:
@@ -78,7 +78,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             {
                 case "SIM_CARD":
                     if (columnName.ToUpper() == "SERIAL_NBR")
-                        return 28036;
+                        return LORROTEC.Suite.Common.DataType.HELPER_SIM_CARD_SERIAL_NBR;
                     else
                         return LORROTEC.Suite.Common.DataType.GetId(string.Format("HELPER_{0}", columnName));
                 default:
