@@ -230,7 +230,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 // The item template is loaded lazily by a separate loader. It receives the
                 // enclosing elements ahead of this loader's own parentValues, innermost first, so
                 // the order of this array must follow the nesting built above.
-                var valueTemplateLoader = new u
+                var valueTemplateLoader = new ValueRowTemplateLoader
                 {
                     parentValues = new object[] { valueTemplate, valuesList, scrollContent, scrollView, backgroundLayout, contentGrid, rootLayout }
                         .Concat(parentValues).ToArray(),

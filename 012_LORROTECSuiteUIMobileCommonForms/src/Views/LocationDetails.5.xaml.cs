@@ -18,7 +18,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         /// Loads one row of a meter's values list (bindings Descr and Value) for the carousel item
         /// template of CarouselTemplateLoader; parentValues holds the enclosing elements, innermost first.
         /// </summary>
-        private sealed class u
+        private sealed class ValueRowTemplateLoader
         {
             internal object[] parentValues;
             internal LocationDetails root;
