@@ -83,7 +83,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 
                 // The data types are read once and shared by every row, instead of being read
                 // again for each protocol.
-                List<OpDataType> dataProvider = UserSession.MobileDataProvider.GetDataTypeFilter(true, true, new long[] { 2005L });
+                List<OpDataType> volumeDataTypes = UserSession.MobileDataProvider.GetDataTypeFilter(true, true, new long[] { 2005L });
 
                 foreach (LORROTEC.Suite.Common.Enums.Protocol protocol in protocols)
                 {
@@ -98,7 +98,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                             device: protocol,
                             rawstringAnswer: null,
                             addTimeStamp: null,
-                            dataTypes: dataProvider);
+                            dataTypes: volumeDataTypes);
                     }
 
                     else
@@ -111,7 +111,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                                 device: protocol,
                                 rawstringAnswer: null,
                                 addTimeStamp: null,
-                                dataTypes: dataProvider));
+                                dataTypes: volumeDataTypes));
                     }
                 }
 
