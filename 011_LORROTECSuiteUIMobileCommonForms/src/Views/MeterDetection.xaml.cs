@@ -218,22 +218,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select End installation without success");
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select to leave ALEVEL in location");
 
-                        Intent va = new Intent();
+                        Intent nextIntent = new Intent();
                         // define that leaev on location
-                        va.AddValue(Enums.FieldName.LatchStair, true);
+                        nextIntent.AddValue(Enums.FieldName.LatchStair, true);
 
                         // LatchStair set to true passes on the choice to leave the device on
                         // location.
-                        GoNext(va);
+                        GoNext(nextIntent);
                     }
                     else
                     {
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select End installation without success");
 
-                        Intent va = new Intent();
-                        va.AddValue(Enums.FieldName.LatchStair, false);
+                        Intent nextIntent = new Intent();
+                        nextIntent.AddValue(Enums.FieldName.LatchStair, false);
 
-                        GoNext(va);
+                        GoNext(nextIntent);
                     }
                 }
 
