@@ -22,7 +22,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
     {
         private void SortDowloadMeasuer(List<DBCollectorWrapper.MeasureCollection> collections)
         {
-            var dico = new Dictionary<DateTime, List<DBCollectorWrapper.MeasureCollection>>();
+            var measuresByTime = new Dictionary<DateTime, List<DBCollectorWrapper.MeasureCollection>>();
             MobileLogger.Log(EventID.Forms.Installation.DetectionIoT.StartSortByData);
             if (collections != null && collections.Count > 0)
             {
@@ -32,13 +32,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                     {
                         // A single-measure collection is filed under its only timestamp, and
                         // collections with the same timestamp share one entry.
-                        if (!dico.ContainsKey(col.Measures.FirstOrDefault().Time))
+                        if (!measuresByTime.ContainsKey(col.Measures.FirstOrDefault().Time))
                         {
-                            dico.Add(col.Measures.FirstOrDefault().Time, new List<DBCollectorWrapper.MeasureCollection> { col });
+                            measuresByTime.Add(col.Measures.FirstOrDefault().Time, new List<DBCollectorWrapper.MeasureCollection> { col });
                         }
                         else
                         {
-                            dico[col.Measures.FirstOrDefault().Time].Add(col);
+                            measuresByTime[col.Measures.FirstOrDefault().Time].Add(col);
                         }
                     }
                     else if (col.Measures != null && col.Measures.Count > 1)
@@ -48,9 +48,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                         // time, and the first measure of any entry gives that entry's time.
                         foreach (var measure in col.Measures)
                         {
-                            if (!dico.ContainsKey(measure.Time))
+                            if (!measuresByTime.ContainsKey(measure.Time))
                             {
-                                dico.Add(measure.Time, new List<DBCollectorWrapper.MeasureCollection>()
+                                measuresByTime.Add(measure.Time, new List<DBCollectorWrapper.MeasureCollection>()
                                 {
                                     new DBCollectorWrapper.MeasureCollection()
                                     {
@@ -71,7 +71,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                             }
                             else
                             {
-                                dico[measure.Time].Add(new DBCollectorWrapper.MeasureCollection()
+                                measuresByTime[measure.Time].Add(new DBCollectorWrapper.MeasureCollection()
                                 {
                                     SerialNbr = col.SerialNbr,
                                     IdDataType = col.IdDataType,
@@ -92,13 +92,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                 }
             }
 
-            MobileLogger.Log(EventID.Forms.Installation.DetectionIoT.DictionaryCount, MobileLogger.Params(dico.Count));
+            MobileLogger.Log(EventID.Forms.Installation.DetectionIoT.DictionaryCount, MobileLogger.Params(measuresByTime.Count));
             MobileLogger.Log(EventID.Forms.Installation.DetectionIoT.CheckProtocolType);
-            if (dico != null && dico.Count > 0)
+            if (measuresByTime != null && measuresByTime.Count > 0)
             {
                 // The data type filter is loaded once and reused for every row built below.
                 var dataTypes = UserSession.MobileDataProvider.GetDataTypeFilter(true, true, new long[] { 2005 });
-                foreach (var measures in dico)
+                foreach (var measures in measuresByTime)
                 {
                     // A time group holding any LoRa marker id is taken as LoRa before Sigfox is
                     // checked, so a group that also carries the Sigfox id is never counted as
