@@ -152,9 +152,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                      }
                  });
             }
-            catch (SessionNotValidException en)
+            catch (SessionNotValidException ex)
             {
-                MobileLogger.Log(EventID.Forms.Installation.Exception, en);
+                MobileLogger.Log(EventID.Forms.Installation.Exception, ex);
                 // The alert and Logout touch the UI, so they are posted to the main thread after
                 // the exception is logged.
                 Device.BeginInvokeOnMainThread(async () =>
