@@ -343,10 +343,10 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                     // intent.
                                     if (_dllLoadedList == null || !_dllLoadedList.ContainsKey(MobilePlugin.eSitaInstallationSwaap))
                                     {
-                                        var eva = new Common.PluginProject.Jalsarel.Main();
-                                        eva.IsRunning = true;
+                                        var jalsarelPlugin = new Common.PluginProject.Jalsarel.Main();
+                                        jalsarelPlugin.IsRunning = true;
                                       
-                                        _dllLoadedList.Add(MobilePlugin.eSitaInstallationSwaap, eva);
+                                        _dllLoadedList.Add(MobilePlugin.eSitaInstallationSwaap, jalsarelPlugin);
                                     }
 
                                     var plugin = _dllLoadedList[MobilePlugin.eSitaInstallationSwaap];
