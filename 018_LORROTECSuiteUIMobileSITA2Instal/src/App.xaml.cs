@@ -440,8 +440,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                     if (runningPlugin != MobilePlugin.Empty)
                                         _dllLoadedList[runningPlugin].Finish();
 
-                                    var test = new Intent();
-                                    test.AddIntent(DefaultIntent, false);
+                                    var dashboardIntent = new Intent();
+                                    dashboardIntent.AddIntent(DefaultIntent, false);
                                     await MainPage.Navigation.PopAsync(true);
 
                                     // On s'assure de bien revenir au Dashboard
@@ -466,8 +466,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                             else if (intent != null && intent.HasValue(Enums.FieldName.GoBackMenu) &&
                                     intent.TryGetValue<bool>(Enums.FieldName.GoBackMenu, false))
                             {
-                                var test = new Intent();
-                                test.AddIntent(DefaultIntent, false);
+                                var dashboardIntent = new Intent();
+                                dashboardIntent.AddIntent(DefaultIntent, false);
                                 await MainPage.Navigation.PopAsync(true);
 
                                 // On s'assure de bien revenir au Dashboard
