@@ -427,7 +427,6 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                 var goMenu = false;
                                 var runningPlugin = _dllLoadedList.FirstOrDefault(q => q.Value.IsRunning).Key;
 
-                                var retour = intent;
                                 if (intent.HasValue(Enums.FieldName.GoMenu))
                                 {
                                     // The cast throws if GoMenu holds something other than a bool.
@@ -458,8 +457,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                 {
                                     // When GoMenu is not set, the running plugin continues with
                                     // the received intent, tagged with the message source.
-                                    retour.AddValue(Enums.FieldName.MessageSource, messageSource);
-                                    _dllLoadedList[runningPlugin].SetIntent(retour, false);
+                                    intent.AddValue(Enums.FieldName.MessageSource, messageSource);
+                                    _dllLoadedList[runningPlugin].SetIntent(intent, false);
                                     _dllLoadedList[runningPlugin].Start();
                                 }
                             }
