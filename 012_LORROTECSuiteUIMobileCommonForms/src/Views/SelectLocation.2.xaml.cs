@@ -230,13 +230,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                "CSharp.MarkerClick(id); } });";
 
             // Other platforms get no script, so marker clicks there are not reported.
-            var resultOSJS = Device.OnPlatform<string>(iOS: iosPath,
+            var markerClickScript = Device.OnPlatform<string>(iOS: iosPath,
                                         Android: androidPath,
                                         WinPhone: string.Empty);
 
             this.webView2.Source = new HtmlWebViewSource
             {
-                Html = MapProvider.GenerateMap(new string[] { resultOSJS }),
+                Html = MapProvider.GenerateMap(new string[] { markerClickScript }),
             };
         }
         #endregion
