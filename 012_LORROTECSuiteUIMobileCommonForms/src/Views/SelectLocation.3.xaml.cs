@@ -341,17 +341,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     {
                         try
                         {
-                            Position ask = await geolocator.GetPositionAsync(cancelToken: cancelLookGPS.Token);
-                            if (ask != null)
+                            Position retriedPosition = await geolocator.GetPositionAsync(cancelToken: cancelLookGPS.Token);
+                            if (retriedPosition != null)
                             {
-                                if (ask.IsFromMockProvider)
+                                if (retriedPosition.IsFromMockProvider)
                                 {
                                     await DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), TranslateExtension.ResourceManager.GetString("DetectedMockLocation"), TranslateExtension.ResourceManager.GetString("OK"));
                                     MobileLogger.Log(EventID.Forms.Location.SelectLocation.DetectedMockLocation);
                                     return;
                                 }
 
-                                SetCurrentCoordinates(ask);
+                                SetCurrentCoordinates(retriedPosition);
                                 Device.BeginInvokeOnMainThread(new Action(() =>
                                 {
                                     pPicker.IsEnabled = true;
