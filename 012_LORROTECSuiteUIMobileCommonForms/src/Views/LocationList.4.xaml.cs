@@ -18,9 +18,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
     using Core.Interfaces;
     using DependencyServiceInterfaces;
     using Data.DB;
-    using FPDF = Common.Constants.FPDF;
     using Log = Common.Logs.Log;
-    using MED = Common.Constants.MED;
     using Color = Xamarin.Forms.Color;
     using DeviceOrientation = DependencyServiceInterfaces.Enums.DeviceOrientation;
 
