@@ -334,7 +334,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         // location came from ID_LOCATION. In every other case the second
                         // background step below runs and calls it from its own finally. This keeps
                         // the base refresh to one call per path.
-                        if ((ViewModel.MeterCount > 1 && ViewModel.HasInstallationTank && UserSession.LoggedOperator.HasPermission(3301)) ||
+                        if ((ViewModel.MeterCount > 1 && ViewModel.HasInstallationTank && UserSession.LoggedOperator.HasPermission((int)LORROTEC.Suite.Common.Enums.Operation.WEBSITA_OPERATION_AVG)) ||
                             ViewModel.MeterCount == 1 ||
                             idLocation.HasValue)
 
