@@ -85,7 +85,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             }
             if(UserSession.LoggedOperator != null)
             {
-                bAddTank.IsVisible = UserSession.LoggedOperator.HasPermission(22);
+                bAddTank.IsVisible = UserSession.LoggedOperator.HasPermission(OpPermission.Permission.InstallationNewMeters);
             }
             
             NavigationBar.Title = Intent.TryGetValue<string>(FieldName.Title);
