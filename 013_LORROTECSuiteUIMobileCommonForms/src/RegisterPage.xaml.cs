@@ -152,10 +152,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                 {
                     // The hub server's web service address takes priority; TargetDBCollector is
                     // used only when no hub server is set.
-                    string qq = UserSession.HubLORROTECServer != null ? UserSession.HubLORROTECServer.LORROTECEliseWebServiceAddress : UserSession.TargetDBCollector;
+                    string registrationServiceAddress = UserSession.HubLORROTECServer != null ? UserSession.HubLORROTECServer.LORROTECEliseWebServiceAddress : UserSession.TargetDBCollector;
                     // A null response counts as a failed registration. An exception thrown here
                     // surfaces through the awaited task into the catch block below.
-                    OpOperator response = UserSession.MobileDataProvider.RegisterOperator(qq, contactString, null, args);
+                    OpOperator response = UserSession.MobileDataProvider.RegisterOperator(registrationServiceAddress, contactString, null, args);
                     Device.BeginInvokeOnMainThread(() => { HideActivityIndicator(); });
                     if (response != null)
                     {
