@@ -106,19 +106,19 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                 // Each child of fieldList is expected to be a StackLayout whose first "NEW_ENTRY"
                 // child is an Entry; a child of another type would throw here. Rows left blank are
                 // skipped, so two filled rows out of three give a list of two values.
-                List<string> s = ((fieldList.Children.Select(p => p as StackLayout)
+                List<string> enteredValues = ((fieldList.Children.Select(p => p as StackLayout)
                     .Select(q => q.Children).Select(q => q.FirstOrDefault(w => w.ClassId == "NEW_ENTRY"))).Select(q => (Entry)q).Where(q => !string.IsNullOrEmpty(q.Text)).Select(q => q.Text)).ToList();
 
                 // The shown query never yields null, so in practice this branch catches only the
                 // case where every row is empty.
-                if (s == null || s.Count == 0)
+                if (enteredValues == null || enteredValues.Count == 0)
                 {
                     Device.BeginInvokeOnMainThread(() => { DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Resources.Resources.EmptySerialNbr, TranslateExtension.ResourceManager.GetString("OK")); });
                     MobileLogger.Log(EventID.Forms.Login.RegisterParams, MobileLogger.Params(contactString, "<NULL>"));
                     return;
                 }
 
-                MobileLogger.Log(EventID.Forms.Login.RegisterParams, MobileLogger.Params(contactString, string.Join("; ", s)));
+                MobileLogger.Log(EventID.Forms.Login.RegisterParams, MobileLogger.Params(contactString, string.Join("; ", enteredValues)));
 
                 // Input is checked before connectivity, so an offline user still sees the
                 // empty-field alerts first.
@@ -134,15 +134,15 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
                 // value. With a reference type that is neither Device nor Location, only the
                 // module parameter is sent.
                 args.Add(new OpRegisterOperatorParam("HELPER_ID_MODULE", 61));
-                foreach (string q in s)
+                foreach (string value in enteredValues)
                 {
                     if (RegisterReferenceType == ReferenceType.Device)
                     {
-                        args.Add(new OpRegisterOperatorParam("HELPER_SERIAL_NBR", q));
+                        args.Add(new OpRegisterOperatorParam("HELPER_SERIAL_NBR", value));
                     }
                     else if (RegisterReferenceType == ReferenceType.Location)
                     {
-                        args.Add(new OpRegisterOperatorParam("LOCATION_CID", q));
+                        args.Add(new OpRegisterOperatorParam("LOCATION_CID", value));
                     }
                 }
                 DisplayActivityIndicator();
