@@ -308,7 +308,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			{
 				MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
 				MobileLogger.Log(EventID.Forms.Installation.CheckTaskHaveMaping, null);
-				bool flag = false;
+				bool taskKnown = false;
 				// A negative IdTask marks a task created on the device. If a mapping exists, the
 				// task takes the mapped server id. Convert.ToInt32 throws OverflowException if
 				// that id exceeds int range; the catch below logs it, and the status change is
@@ -320,19 +320,19 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					{
 						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, num));
 						this.opTask.IdTask = Convert.ToInt32(num);
-						flag = true;
+						taskKnown = true;
 					}
 					else if (((IDataProvider)base.UserSession.MobileDataProvider).GetTask(this.opTask.IdTask) != null)
 					{
 						MobileLogger.Log(EventID.Forms.Installation.TaskExistLocal, null);
-						flag = true;
+						taskKnown = true;
 					}
 				}
 				MobileLogger.Log(EventID.Forms.Installation.CheckTaskExist, null);
 				// Only a local-only task not yet stored or mapped gets a mapping with
 				// IdDestination 0, plus a creation element. The creation element is enqueued
 				// before the status change, so the FIFO queue sends the creation first.
-				if (this.opTask != null && this.opTask.IdTask < 0 && !flag)
+				if (this.opTask != null && this.opTask.IdTask < 0 && !taskKnown)
 				{
 					MobileLogger.Log(EventID.Forms.Installation.CreateNewTask, null);
 					OpMapping mapping = new OpMapping
