@@ -315,11 +315,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				// then skipped.
 				if (this.opTask != null && this.opTask.IdTask < 0)
 				{
-					long num;
-					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, (long)this.opTask.IdTask, ReferenceType.Task, out num))
+					long mappedTaskId;
+					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, (long)this.opTask.IdTask, ReferenceType.Task, out mappedTaskId))
 					{
-						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, num));
-						this.opTask.IdTask = Convert.ToInt32(num);
+						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, mappedTaskId));
+						this.opTask.IdTask = Convert.ToInt32(mappedTaskId);
 						taskKnown = true;
 					}
 					else if (((IDataProvider)base.UserSession.MobileDataProvider).GetTask(this.opTask.IdTask) != null)
