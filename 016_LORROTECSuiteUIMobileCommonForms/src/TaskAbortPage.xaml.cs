@@ -382,40 +382,40 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				if (this.opTask != null)
 				{
 					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchStart, null);
-					List<OpTaskDataLatch> list = base.UserSession.MobileDataProvider.GetTaskDataLatchesAll(this.opTask.IdTask);
-					int num = 0;
-					List<OpTaskDataLatch> list2 = new List<OpTaskDataLatch>();
-					foreach (OpTaskDataLatch opTaskDataLatch in list)
+					List<OpTaskDataLatch> latches = base.UserSession.MobileDataProvider.GetTaskDataLatchesAll(this.opTask.IdTask);
+					int lastLatchIndex = 0;
+					List<OpTaskDataLatch> unsentLatches = new List<OpTaskDataLatch>();
+					foreach (OpTaskDataLatch opTaskDataLatch in latches)
 					{
 						if (opTaskDataLatch != null && opTaskDataLatch.DataList != null && opTaskDataLatch.DataList.Count > 0)
 						{
 							// Only task data with a negative ID_TASK_DATA is kept, which the code
 							// treats as not yet on the server. Each kept entry is deleted from
 							// local storage as it is collected.
-							list2.Add(new OpTaskDataLatch(opTaskDataLatch.IdTask, opTaskDataLatch.IndexNbr, opTaskDataLatch.DataList, new DateTime?(opTaskDataLatch.Timestamp)));
-							list2[num].DataList.Clear();
+							unsentLatches.Add(new OpTaskDataLatch(opTaskDataLatch.IdTask, opTaskDataLatch.IndexNbr, opTaskDataLatch.DataList, new DateTime?(opTaskDataLatch.Timestamp)));
+							unsentLatches[lastLatchIndex].DataList.Clear();
 							foreach (OpTaskData opTaskData in opTaskDataLatch.DataList)
 							{
 								if (opTaskData.ID_TASK_DATA < 0L)
 								{
-									list2[num].DataList.Add(opTaskData);
+									unsentLatches[lastLatchIndex].DataList.Add(opTaskData);
 									((IDataProvider)base.UserSession.MobileDataProvider).DeleteTaskData(opTaskData);
 								}
 							}
-							// num always points at the slot of the latch just added. An entry left
+							// lastLatchIndex always points at the slot of the latch just added. An entry left
 							// with no data is removed, so the next latch reuses the same index.
-							if (list2[num].DataList == null || list2[num].DataList.Count < 1)
+							if (unsentLatches[lastLatchIndex].DataList == null || unsentLatches[lastLatchIndex].DataList.Count < 1)
 							{
-								list2.RemoveAt(num);
+								unsentLatches.RemoveAt(lastLatchIndex);
 							}
 							else
 							{
-								num++;
+								lastLatchIndex++;
 							}
 						}
 					}
-					list = list2;
-					foreach (OpTaskDataLatch opTaskDataLatch2 in list)
+					latches = unsentLatches;
+					foreach (OpTaskDataLatch opTaskDataLatch2 in latches)
 					{
 						foreach (OpTaskData opTaskData2 in opTaskDataLatch2.DataList)
 						{
@@ -437,12 +437,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 							}
 						}
 					}
-					if (list != null && list.Count > 0)
+					if (latches != null && latches.Count > 0)
 					{
 						MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchAddToQueue, null);
 						// All remaining latches travel as one queue element with an empty
 						// description.
-						this.objectToSend.Enqueue(new QueueElement(list, string.Empty));
+						this.objectToSend.Enqueue(new QueueElement(latches, string.Empty));
 					}
 					((IDataProvider)base.UserSession.MobileDataProvider).ClearTaskDataCache();
 					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchEnd, null);
