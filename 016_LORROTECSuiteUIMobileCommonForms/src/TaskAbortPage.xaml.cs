@@ -447,22 +447,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					((IDataProvider)base.UserSession.MobileDataProvider).ClearTaskDataCache();
 					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchEnd, null);
 				}
-				List<TaskAttachment> list3 = new List<TaskAttachment>();
-				List<Tuple<string, string, byte[]>> list4;
-				list4 = base.Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(FieldName.ListOfAttachments, false);
-				if (list4 != null && list4.Count > 0)
+				List<TaskAttachment> attachments = new List<TaskAttachment>();
+				List<Tuple<string, string, byte[]>> attachmentFiles;
+				attachmentFiles = base.Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(FieldName.ListOfAttachments, false);
+				if (attachmentFiles != null && attachmentFiles.Count > 0)
 				{
 					MobileLogger.Log(EventID.Forms.Installation.AddTaskAttachmentToQueue, null);
-					list4.ForEach(delegate(Tuple<string, string, byte[]> q)
+					attachmentFiles.ForEach(delegate(Tuple<string, string, byte[]> q)
 					{
 						// Every attachment is sent as png whatever its content. Item1, Item3 and
 						// Item2 fill the name, bytes and description positions of the constructor
 						// in that order.
-						list3.Add(new TaskAttachment(this.opTask.IdTask, q.Item1, q.Item3, FileExtension.png, q.Item2));
+						attachments.Add(new TaskAttachment(this.opTask.IdTask, q.Item1, q.Item3, FileExtension.png, q.Item2));
 					});
-					if (list3 != null && list3.Count > 0)
+					if (attachments != null && attachments.Count > 0)
 					{
-						foreach (TaskAttachment taskAttachment in list3)
+						foreach (TaskAttachment taskAttachment in attachments)
 						{
 							taskAttachment.IdTask = this.opTask.IdTask;
 							this.objectToSend.Enqueue(new QueueElement(taskAttachment, taskAttachment.Description));
