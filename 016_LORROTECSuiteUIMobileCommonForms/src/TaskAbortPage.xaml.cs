@@ -234,9 +234,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			this.listElementToDisplay.Add(0L, checkBox);
 			StackLayout stackLayout = new StackLayout();
 			stackLayout.BackgroundColor = Color.White;
-			StackLayout stackLayout2 = new StackLayout();
-			stackLayout2.BackgroundColor = Color.Gray;
-			stackLayout2.Padding = new Thickness(1.0);
+			StackLayout editorBorder = new StackLayout();
+			editorBorder.BackgroundColor = Color.Gray;
+			editorBorder.Padding = new Thickness(1.0);
 			this.otherEditor = new Editor();
 			this.otherEditor.BackgroundColor = Color.White;
 			this.otherEditor.Keyboard = Keyboard.Chat;
@@ -244,8 +244,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			this.otherEditor.HorizontalOptions = LayoutOptions.FillAndExpand;
 			this.otherEditor.HeightRequest = 100;
 			this.otherEditor.IsEnabled = false;
-			stackLayout2.Children.Add(this.otherEditor);
-			stackLayout.Children.Add(stackLayout2);
+			editorBorder.Children.Add(this.otherEditor);
+			stackLayout.Children.Add(editorBorder);
 			ValueTuple<FormsControls.CheckBox, Label, StackLayout> result = new ValueTuple<FormsControls.CheckBox, Label, StackLayout>(checkBox, label, stackLayout);
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
 			return result;
@@ -273,10 +273,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					// validation.
 					if (this.listElementToDisplay[0L].IsChecked)
 					{
-						string text = this.otherEditor.Text;
+						string otherText = this.otherEditor.Text;
 						// Text made only of whitespace counts as empty.
-						string text2 = ((text != null) ? text.Trim() : null);
-						if (string.IsNullOrEmpty(text2))
+						string otherReason = ((otherText != null) ? otherText.Trim() : null);
+						if (string.IsNullOrEmpty(otherReason))
 						{
 							MobileLogger.Log(EventID.Forms.Task.OtherTextMustBeFilled, null);
 							Page owner2 = this;
