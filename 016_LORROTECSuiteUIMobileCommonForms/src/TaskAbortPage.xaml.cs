@@ -357,8 +357,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusAddToQueue, null);
 				// The status change uses IdTask after any remapping above. The in-memory status is
 				// set only after the element is queued.
-				this.objectToSend.Enqueue(new QueueElement(new TaskStatusChange(this.opTask.IdTask, 12), LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderStatusChange));
-				this.opTask.IdTaskStatus = 12;
+				this.objectToSend.Enqueue(new QueueElement(new TaskStatusChange(this.opTask.IdTask, (int)OpTaskStatus.Enum.TaskStatus_Closed), LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderStatusChange));
+				this.opTask.IdTaskStatus = (int)OpTaskStatus.Enum.TaskStatus_Closed;
 				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusSaveLocal, null);
 				((IDataProvider)base.UserSession.MobileDataProvider).SaveTask(this.opTask);
 				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusEnd, null);
