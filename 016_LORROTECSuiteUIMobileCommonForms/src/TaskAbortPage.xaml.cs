@@ -120,7 +120,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				this.ShowBusyIndicator();
 				long[] idDescrs = (base.UserSession?.Profile?.Parameters == null) ? new long[0] : Enumerable.ToArray<long>(Enumerable.Distinct<long>(
 					Enumerable.Select(Enumerable.OrderBy(Enumerable.Where(base.UserSession.Profile.Parameters, (OpProfileData q) => q.IdDataType == 22632L && q.Value != null), (OpProfileData q) => q.Index), (OpProfileData q) => Convert.ToInt64(q.Value))));
-				List<OpDescr> list = (idDescrs.Length > 0) ? ((IDataProvider)base.UserSession.MobileDataProvider).GetDescr(idDescrs) : null;
+				List<OpDescr> list = (idDescrs.Length > 0) ? base.UserSession.MobileDataProvider.GetDescr(idDescrs) : null;
 				this.opDescrs = (list == null) ? new List<OpDescr>() : Enumerable.ToList<OpDescr>(Enumerable.OrderBy(list, (OpDescr q) => Array.IndexOf(idDescrs, q.IdDescr)));
 				this.listElementToDisplay.Clear();
 				this.scrolViewContiner.Children.Clear();
@@ -322,7 +322,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 						this.opTask.IdTask = Convert.ToInt32(mappedTaskId);
 						taskKnown = true;
 					}
-					else if (((IDataProvider)base.UserSession.MobileDataProvider).GetTask(this.opTask.IdTask) != null)
+					else if (base.UserSession.MobileDataProvider.GetTask(this.opTask.IdTask) != null)
 					{
 						MobileLogger.Log(EventID.Forms.Installation.TaskExistLocal, null);
 						taskKnown = true;
@@ -345,7 +345,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 						Timestamp = DateTime.Now
 					};
 					MobileLogger.Log(EventID.Forms.Installation.SaveNewTaskLocal, null);
-					((IDataProvider)base.UserSession.MobileDataProvider).SaveMapping(mapping);
+					base.UserSession.MobileDataProvider.SaveMapping(mapping);
 					((IDataProvider)base.UserSession.MobileDataProvider).SaveTask(this.opTask);
 					MobileLogger.Log(EventID.Forms.Installation.AddNewTaskToQueue, null);
 					this.objectToSend.Enqueue(new QueueElement(this.opTask, LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderCreation));
@@ -399,7 +399,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 								if (opTaskData.ID_TASK_DATA < 0L)
 								{
 									unsentLatches[lastLatchIndex].DataList.Add(opTaskData);
-									((IDataProvider)base.UserSession.MobileDataProvider).DeleteTaskData(opTaskData);
+									base.UserSession.MobileDataProvider.DeleteTaskData(opTaskData);
 								}
 							}
 							// lastLatchIndex always points at the slot of the latch just added. An entry left
@@ -444,7 +444,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 						// description.
 						this.objectToSend.Enqueue(new QueueElement(latches, string.Empty));
 					}
-					((IDataProvider)base.UserSession.MobileDataProvider).ClearTaskDataCache();
+					base.UserSession.MobileDataProvider.ClearTaskDataCache();
 					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchEnd, null);
 				}
 				List<TaskAttachment> attachments = new List<TaskAttachment>();
@@ -497,13 +497,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					DateTime now = DateTime.Now;
 					DateTime.TryParse(text, out now);
 					List<OpTaskData> list = new List<OpTaskData>();
-					OpTaskData opTaskData = TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22559L, text, null, null);
+					OpTaskData opTaskData = TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22559L, text, null, null);
 					list.Add(opTaskData);
 					// The reason id and text take the index of the timestamp entry, so the three
 					// entries form one latch. The reason id is cast to int, which truncates values
 					// above int range.
-					list.Add(TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
-					list.Add(TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
+					list.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
+					list.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
 					OpTaskDataLatch taskDataLatch = new OpTaskDataLatch
 					{
 						DataList = list,
