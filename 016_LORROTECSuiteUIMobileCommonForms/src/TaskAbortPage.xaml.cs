@@ -316,7 +316,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				if (this.opTask != null && this.opTask.IdTask < 0)
 				{
 					long mappedTaskId;
-					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, (long)this.opTask.IdTask, ReferenceType.Task, out mappedTaskId))
+					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, this.opTask.IdTask, ReferenceType.Task, out mappedTaskId))
 					{
 						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, mappedTaskId));
 						this.opTask.IdTask = Convert.ToInt32(mappedTaskId);
@@ -337,7 +337,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					MobileLogger.Log(EventID.Forms.Installation.CreateNewTask, null);
 					OpMapping mapping = new OpMapping
 					{
-						IdSource = (long)this.opTask.IdTask,
+						IdSource = this.opTask.IdTask,
 						IdDestination = 0L,
 						IdLorrotecServer = 0,
 						IdMapping = 0L,
