@@ -154,20 +154,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			// A null description returns a pair of nulls.
 			if (descr == null)
 			{
-				ValueTuple<FormsControls.CheckBox, Label> result = default(ValueTuple<FormsControls.CheckBox, Label>);
-				result.Item1 = null;
-				result.Item2 = null;
-				return result;
+				return (null, null);
 			}
 			// Duplicate description ids return a pair of nulls instead of a second checkbox.
 			// Callers must skip null items.
 			if (this.listElementToDisplay.ContainsKey(descr.IdDescr))
 			{
 				MobileLogger.Log(EventID.Forms.Task.ItemAlreadyBeenAdded, new object[] { descr?.ToString() ?? "<null>" });
-				ValueTuple<FormsControls.CheckBox, Label> result2 = default(ValueTuple<FormsControls.CheckBox, Label>);
-				result2.Item1 = null;
-				result2.Item2 = null;
-				return result2;
+				return (null, null);
 			}
 			FormsControls.CheckBox checkBox = new FormsControls.CheckBox();
 			checkBox.IsChecked = false;
@@ -191,9 +185,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			label.HorizontalOptions = LayoutOptions.StartAndExpand;
 			label.VerticalOptions = LayoutOptions.CenterAndExpand;
 			this.listElementToDisplay.Add(descr.IdDescr, checkBox);
-			ValueTuple<FormsControls.CheckBox, Label> result3 = new ValueTuple<FormsControls.CheckBox, Label>(checkBox, label);
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
-			return result3;
+			return (checkBox, label);
 		}
 
 		private ValueTuple<FormsControls.CheckBox, Label, StackLayout> GetOtherEditor()
