@@ -253,10 +253,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				if (!Enumerable.Any<FormsControls.CheckBox>(this.listElementToDisplay.Values, (FormsControls.CheckBox q) => q.IsChecked))
 				{
 					MobileLogger.Log(EventID.Forms.Task.AtLeastOneOptionMustBeSelected, null);
-					Page owner = this;
-					string @string = TranslateExtension.ResourceManager.GetString("Alert");
-					string string2 = TranslateExtension.LocalResourceManager.GetString("AtLeastOneOptionMustBeSelected");
-					owner.DisplayAlert(@string, string2, TranslateExtension.ResourceManager.GetString("OK"));
+					base.DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), TranslateExtension.LocalResourceManager.GetString("AtLeastOneOptionMustBeSelected"), TranslateExtension.ResourceManager.GetString("OK"));
 					result = false;
 				}
 				else
@@ -272,10 +269,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 						if (string.IsNullOrEmpty(otherReason))
 						{
 							MobileLogger.Log(EventID.Forms.Task.OtherTextMustBeFilled, null);
-							Page owner2 = this;
-							string string3 = TranslateExtension.ResourceManager.GetString("Alert");
-							string string4 = TranslateExtension.LocalResourceManager.GetString("OtherTextMustBeFilled");
-							owner2.DisplayAlert(string3, string4, TranslateExtension.ResourceManager.GetString("OK"));
+							base.DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), TranslateExtension.LocalResourceManager.GetString("OtherTextMustBeFilled"), TranslateExtension.ResourceManager.GetString("OK"));
 							return false;
 						}
 					}
