@@ -120,7 +120,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				this.ShowBusyIndicator();
 				long[] idDescrs = (base.UserSession?.Profile?.Parameters == null) ? new long[0] : Enumerable.ToArray<long>(Enumerable.Distinct<long>(
 					Enumerable.Select(Enumerable.OrderBy(Enumerable.Where(base.UserSession.Profile.Parameters, (OpProfileData q) => q.IdDataType == 22632L && q.Value != null), (OpProfileData q) => q.Index), (OpProfileData q) => Convert.ToInt64(q.Value))));
-				List<OpDescr> list = (idDescrs.Length > 0) ? ((IDataProvider)base.UserSession.MobileDataProvider).GetDescr(idDescrs) : null;
+				List<OpDescr> list = (idDescrs.Length > 0) ? base.UserSession.MobileDataProvider.GetDescr(idDescrs) : null;
 				this.opDescrs = (list == null) ? new List<OpDescr>() : Enumerable.ToList<OpDescr>(Enumerable.OrderBy(list, (OpDescr q) => Array.IndexOf(idDescrs, q.IdDescr)));
 				this.listElementToDisplay.Clear();
 				this.scrolViewContiner.Children.Clear();
@@ -154,20 +154,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			// A null description returns a pair of nulls.
 			if (descr == null)
 			{
-				ValueTuple<FormsControls.CheckBox, Label> result = default(ValueTuple<FormsControls.CheckBox, Label>);
-				result.Item1 = null;
-				result.Item2 = null;
-				return result;
+				return (null, null);
 			}
 			// Duplicate description ids return a pair of nulls instead of a second checkbox.
 			// Callers must skip null items.
 			if (this.listElementToDisplay.ContainsKey(descr.IdDescr))
 			{
 				MobileLogger.Log(EventID.Forms.Task.ItemAlreadyBeenAdded, new object[] { descr?.ToString() ?? "<null>" });
-				ValueTuple<FormsControls.CheckBox, Label> result2 = default(ValueTuple<FormsControls.CheckBox, Label>);
-				result2.Item1 = null;
-				result2.Item2 = null;
-				return result2;
+				return (null, null);
 			}
 			FormsControls.CheckBox checkBox = new FormsControls.CheckBox();
 			checkBox.IsChecked = false;
@@ -191,9 +185,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			label.HorizontalOptions = LayoutOptions.StartAndExpand;
 			label.VerticalOptions = LayoutOptions.CenterAndExpand;
 			this.listElementToDisplay.Add(descr.IdDescr, checkBox);
-			ValueTuple<FormsControls.CheckBox, Label> result3 = new ValueTuple<FormsControls.CheckBox, Label>(checkBox, label);
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
-			return result3;
+			return (checkBox, label);
 		}
 
 		private ValueTuple<FormsControls.CheckBox, Label, StackLayout> GetOtherEditor()
@@ -234,9 +227,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			this.listElementToDisplay.Add(0L, checkBox);
 			StackLayout stackLayout = new StackLayout();
 			stackLayout.BackgroundColor = Color.White;
-			StackLayout stackLayout2 = new StackLayout();
-			stackLayout2.BackgroundColor = Color.Gray;
-			stackLayout2.Padding = new Thickness(1.0);
+			StackLayout editorBorder = new StackLayout();
+			editorBorder.BackgroundColor = Color.Gray;
+			editorBorder.Padding = new Thickness(1.0);
 			this.otherEditor = new Editor();
 			this.otherEditor.BackgroundColor = Color.White;
 			this.otherEditor.Keyboard = Keyboard.Chat;
@@ -244,8 +237,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			this.otherEditor.HorizontalOptions = LayoutOptions.FillAndExpand;
 			this.otherEditor.HeightRequest = 100;
 			this.otherEditor.IsEnabled = false;
-			stackLayout2.Children.Add(this.otherEditor);
-			stackLayout.Children.Add(stackLayout2);
+			editorBorder.Children.Add(this.otherEditor);
+			stackLayout.Children.Add(editorBorder);
 			ValueTuple<FormsControls.CheckBox, Label, StackLayout> result = new ValueTuple<FormsControls.CheckBox, Label, StackLayout>(checkBox, label, stackLayout);
 			MobileLogger.Log(EventID.Forms.Task.ExitFunction, null);
 			return result;
@@ -260,10 +253,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				if (!Enumerable.Any<FormsControls.CheckBox>(this.listElementToDisplay.Values, (FormsControls.CheckBox q) => q.IsChecked))
 				{
 					MobileLogger.Log(EventID.Forms.Task.AtLeastOneOptionMustBeSelected, null);
-					Page owner = this;
-					string @string = TranslateExtension.ResourceManager.GetString("Alert");
-					string string2 = TranslateExtension.LocalResourceManager.GetString("AtLeastOneOptionMustBeSelected");
-					owner.DisplayAlert(@string, string2, TranslateExtension.ResourceManager.GetString("OK"));
+					base.DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), TranslateExtension.LocalResourceManager.GetString("AtLeastOneOptionMustBeSelected"), TranslateExtension.ResourceManager.GetString("OK"));
 					result = false;
 				}
 				else
@@ -273,16 +263,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					// validation.
 					if (this.listElementToDisplay[0L].IsChecked)
 					{
-						string text = this.otherEditor.Text;
+						string otherText = this.otherEditor.Text;
 						// Text made only of whitespace counts as empty.
-						string text2 = ((text != null) ? text.Trim() : null);
-						if (string.IsNullOrEmpty(text2))
+						string otherReason = ((otherText != null) ? otherText.Trim() : null);
+						if (string.IsNullOrEmpty(otherReason))
 						{
 							MobileLogger.Log(EventID.Forms.Task.OtherTextMustBeFilled, null);
-							Page owner2 = this;
-							string string3 = TranslateExtension.ResourceManager.GetString("Alert");
-							string string4 = TranslateExtension.LocalResourceManager.GetString("OtherTextMustBeFilled");
-							owner2.DisplayAlert(string3, string4, TranslateExtension.ResourceManager.GetString("OK"));
+							base.DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"), TranslateExtension.LocalResourceManager.GetString("OtherTextMustBeFilled"), TranslateExtension.ResourceManager.GetString("OK"));
 							return false;
 						}
 					}
@@ -308,36 +295,36 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 			{
 				MobileLogger.Log(EventID.Forms.Task.EnterFunction, null);
 				MobileLogger.Log(EventID.Forms.Installation.CheckTaskHaveMaping, null);
-				bool flag = false;
+				bool taskKnown = false;
 				// A negative IdTask marks a task created on the device. If a mapping exists, the
 				// task takes the mapped server id. Convert.ToInt32 throws OverflowException if
 				// that id exceeds int range; the catch below logs it, and the status change is
 				// then skipped.
 				if (this.opTask != null && this.opTask.IdTask < 0)
 				{
-					long num;
-					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, (long)this.opTask.IdTask, ReferenceType.Task, out num))
+					long mappedTaskId;
+					if (MappingComponent.CheckIfMappingExsists(base.UserSession.MobileDataProvider, this.opTask.IdTask, ReferenceType.Task, out mappedTaskId))
 					{
-						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, num));
-						this.opTask.IdTask = Convert.ToInt32(num);
-						flag = true;
+						MobileLogger.Log(EventID.Forms.Installation.TaskHaveMaping, MobileLogger.Params(this.opTask.IdTask, mappedTaskId));
+						this.opTask.IdTask = Convert.ToInt32(mappedTaskId);
+						taskKnown = true;
 					}
-					else if (((IDataProvider)base.UserSession.MobileDataProvider).GetTask(this.opTask.IdTask) != null)
+					else if (base.UserSession.MobileDataProvider.GetTask(this.opTask.IdTask) != null)
 					{
 						MobileLogger.Log(EventID.Forms.Installation.TaskExistLocal, null);
-						flag = true;
+						taskKnown = true;
 					}
 				}
 				MobileLogger.Log(EventID.Forms.Installation.CheckTaskExist, null);
 				// Only a local-only task not yet stored or mapped gets a mapping with
 				// IdDestination 0, plus a creation element. The creation element is enqueued
 				// before the status change, so the FIFO queue sends the creation first.
-				if (this.opTask != null && this.opTask.IdTask < 0 && !flag)
+				if (this.opTask != null && this.opTask.IdTask < 0 && !taskKnown)
 				{
 					MobileLogger.Log(EventID.Forms.Installation.CreateNewTask, null);
 					OpMapping mapping = new OpMapping
 					{
-						IdSource = (long)this.opTask.IdTask,
+						IdSource = this.opTask.IdTask,
 						IdDestination = 0L,
 						IdLorrotecServer = 0,
 						IdMapping = 0L,
@@ -345,7 +332,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 						Timestamp = DateTime.Now
 					};
 					MobileLogger.Log(EventID.Forms.Installation.SaveNewTaskLocal, null);
-					((IDataProvider)base.UserSession.MobileDataProvider).SaveMapping(mapping);
+					base.UserSession.MobileDataProvider.SaveMapping(mapping);
 					((IDataProvider)base.UserSession.MobileDataProvider).SaveTask(this.opTask);
 					MobileLogger.Log(EventID.Forms.Installation.AddNewTaskToQueue, null);
 					this.objectToSend.Enqueue(new QueueElement(this.opTask, LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderCreation));
@@ -357,8 +344,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusAddToQueue, null);
 				// The status change uses IdTask after any remapping above. The in-memory status is
 				// set only after the element is queued.
-				this.objectToSend.Enqueue(new QueueElement(new TaskStatusChange(this.opTask.IdTask, 12), LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderStatusChange));
-				this.opTask.IdTaskStatus = 12;
+				this.objectToSend.Enqueue(new QueueElement(new TaskStatusChange(this.opTask.IdTask, (int)OpTaskStatus.Enum.TaskStatus_Closed), LORROTEC.Suite.UI.Mobile.Common.Core.Resources.Resources.WorkorderStatusChange));
+				this.opTask.IdTaskStatus = (int)OpTaskStatus.Enum.TaskStatus_Closed;
 				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusSaveLocal, null);
 				((IDataProvider)base.UserSession.MobileDataProvider).SaveTask(this.opTask);
 				MobileLogger.Log(EventID.Forms.Installation.ChangeTaskStatusEnd, null);
@@ -382,40 +369,40 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				if (this.opTask != null)
 				{
 					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchStart, null);
-					List<OpTaskDataLatch> list = base.UserSession.MobileDataProvider.GetTaskDataLatchesAll(this.opTask.IdTask);
-					int num = 0;
-					List<OpTaskDataLatch> list2 = new List<OpTaskDataLatch>();
-					foreach (OpTaskDataLatch opTaskDataLatch in list)
+					List<OpTaskDataLatch> latches = base.UserSession.MobileDataProvider.GetTaskDataLatchesAll(this.opTask.IdTask);
+					int lastLatchIndex = 0;
+					List<OpTaskDataLatch> unsentLatches = new List<OpTaskDataLatch>();
+					foreach (OpTaskDataLatch opTaskDataLatch in latches)
 					{
 						if (opTaskDataLatch != null && opTaskDataLatch.DataList != null && opTaskDataLatch.DataList.Count > 0)
 						{
 							// Only task data with a negative ID_TASK_DATA is kept, which the code
 							// treats as not yet on the server. Each kept entry is deleted from
 							// local storage as it is collected.
-							list2.Add(new OpTaskDataLatch(opTaskDataLatch.IdTask, opTaskDataLatch.IndexNbr, opTaskDataLatch.DataList, new DateTime?(opTaskDataLatch.Timestamp)));
-							list2[num].DataList.Clear();
+							unsentLatches.Add(new OpTaskDataLatch(opTaskDataLatch.IdTask, opTaskDataLatch.IndexNbr, opTaskDataLatch.DataList, new DateTime?(opTaskDataLatch.Timestamp)));
+							unsentLatches[lastLatchIndex].DataList.Clear();
 							foreach (OpTaskData opTaskData in opTaskDataLatch.DataList)
 							{
 								if (opTaskData.ID_TASK_DATA < 0L)
 								{
-									list2[num].DataList.Add(opTaskData);
-									((IDataProvider)base.UserSession.MobileDataProvider).DeleteTaskData(opTaskData);
+									unsentLatches[lastLatchIndex].DataList.Add(opTaskData);
+									base.UserSession.MobileDataProvider.DeleteTaskData(opTaskData);
 								}
 							}
-							// num always points at the slot of the latch just added. An entry left
+							// lastLatchIndex always points at the slot of the latch just added. An entry left
 							// with no data is removed, so the next latch reuses the same index.
-							if (list2[num].DataList == null || list2[num].DataList.Count < 1)
+							if (unsentLatches[lastLatchIndex].DataList == null || unsentLatches[lastLatchIndex].DataList.Count < 1)
 							{
-								list2.RemoveAt(num);
+								unsentLatches.RemoveAt(lastLatchIndex);
 							}
 							else
 							{
-								num++;
+								lastLatchIndex++;
 							}
 						}
 					}
-					list = list2;
-					foreach (OpTaskDataLatch opTaskDataLatch2 in list)
+					latches = unsentLatches;
+					foreach (OpTaskDataLatch opTaskDataLatch2 in latches)
 					{
 						foreach (OpTaskData opTaskData2 in opTaskDataLatch2.DataList)
 						{
@@ -437,32 +424,32 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 							}
 						}
 					}
-					if (list != null && list.Count > 0)
+					if (latches != null && latches.Count > 0)
 					{
 						MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchAddToQueue, null);
 						// All remaining latches travel as one queue element with an empty
 						// description.
-						this.objectToSend.Enqueue(new QueueElement(list, string.Empty));
+						this.objectToSend.Enqueue(new QueueElement(latches, string.Empty));
 					}
-					((IDataProvider)base.UserSession.MobileDataProvider).ClearTaskDataCache();
+					base.UserSession.MobileDataProvider.ClearTaskDataCache();
 					MobileLogger.Log(EventID.Forms.Installation.SaveTaskDataLatchEnd, null);
 				}
-				List<TaskAttachment> list3 = new List<TaskAttachment>();
-				List<Tuple<string, string, byte[]>> list4;
-				list4 = base.Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(FieldName.ListOfAttachments, false);
-				if (list4 != null && list4.Count > 0)
+				List<TaskAttachment> attachments = new List<TaskAttachment>();
+				List<Tuple<string, string, byte[]>> attachmentFiles;
+				attachmentFiles = base.Intent.TryGetValue<List<Tuple<string, string, byte[]>>>(FieldName.ListOfAttachments, false);
+				if (attachmentFiles != null && attachmentFiles.Count > 0)
 				{
 					MobileLogger.Log(EventID.Forms.Installation.AddTaskAttachmentToQueue, null);
-					list4.ForEach(delegate(Tuple<string, string, byte[]> q)
+					attachmentFiles.ForEach(delegate(Tuple<string, string, byte[]> q)
 					{
 						// Every attachment is sent as png whatever its content. Item1, Item3 and
 						// Item2 fill the name, bytes and description positions of the constructor
 						// in that order.
-						list3.Add(new TaskAttachment(this.opTask.IdTask, q.Item1, q.Item3, FileExtension.png, q.Item2));
+						attachments.Add(new TaskAttachment(this.opTask.IdTask, q.Item1, q.Item3, FileExtension.png, q.Item2));
 					});
-					if (list3 != null && list3.Count > 0)
+					if (attachments != null && attachments.Count > 0)
 					{
-						foreach (TaskAttachment taskAttachment in list3)
+						foreach (TaskAttachment taskAttachment in attachments)
 						{
 							taskAttachment.IdTask = this.opTask.IdTask;
 							this.objectToSend.Enqueue(new QueueElement(taskAttachment, taskAttachment.Description));
@@ -497,13 +484,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					DateTime now = DateTime.Now;
 					DateTime.TryParse(text, out now);
 					List<OpTaskData> list = new List<OpTaskData>();
-					OpTaskData opTaskData = TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22559L, text, null, null);
+					OpTaskData opTaskData = TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22559L, text, null, null);
 					list.Add(opTaskData);
 					// The reason id and text take the index of the timestamp entry, so the three
 					// entries form one latch. The reason id is cast to int, which truncates values
 					// above int range.
-					list.Add(TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
-					list.Add(TaskComponent.TaskDataLatch((IDataProvider)base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
+					list.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
+					list.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
 					OpTaskDataLatch taskDataLatch = new OpTaskDataLatch
 					{
 						DataList = list,

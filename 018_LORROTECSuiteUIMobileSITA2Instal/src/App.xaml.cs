@@ -343,10 +343,10 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                     // intent.
                                     if (_dllLoadedList == null || !_dllLoadedList.ContainsKey(MobilePlugin.eSitaInstallationSwaap))
                                     {
-                                        var eva = new Common.PluginProject.Jalsarel.Main();
-                                        eva.IsRunning = true;
+                                        var jalsarelPlugin = new Common.PluginProject.Jalsarel.Main();
+                                        jalsarelPlugin.IsRunning = true;
                                       
-                                        _dllLoadedList.Add(MobilePlugin.eSitaInstallationSwaap, eva);
+                                        _dllLoadedList.Add(MobilePlugin.eSitaInstallationSwaap, jalsarelPlugin);
                                     }
 
                                     var plugin = _dllLoadedList[MobilePlugin.eSitaInstallationSwaap];
@@ -427,7 +427,6 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                 var goMenu = false;
                                 var runningPlugin = _dllLoadedList.FirstOrDefault(q => q.Value.IsRunning).Key;
 
-                                var retour = intent;
                                 if (intent.HasValue(Enums.FieldName.GoMenu))
                                 {
                                     // The cast throws if GoMenu holds something other than a bool.
@@ -440,8 +439,8 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                     if (runningPlugin != MobilePlugin.Empty)
                                         _dllLoadedList[runningPlugin].Finish();
 
-                                    var test = new Intent();
-                                    test.AddIntent(DefaultIntent, false);
+                                    var dashboardIntent = new Intent();
+                                    dashboardIntent.AddIntent(DefaultIntent, false);
                                     await MainPage.Navigation.PopAsync(true);
 
                                     // On s'assure de bien revenir au Dashboard
@@ -458,16 +457,16 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                 {
                                     // When GoMenu is not set, the running plugin continues with
                                     // the received intent, tagged with the message source.
-                                    retour.AddValue(Enums.FieldName.MessageSource, messageSource);
-                                    _dllLoadedList[runningPlugin].SetIntent(retour, false);
+                                    intent.AddValue(Enums.FieldName.MessageSource, messageSource);
+                                    _dllLoadedList[runningPlugin].SetIntent(intent, false);
                                     _dllLoadedList[runningPlugin].Start();
                                 }
                             }
                             else if (intent != null && intent.HasValue(Enums.FieldName.GoBackMenu) &&
                                     intent.TryGetValue<bool>(Enums.FieldName.GoBackMenu, false))
                             {
-                                var test = new Intent();
-                                test.AddIntent(DefaultIntent, false);
+                                var dashboardIntent = new Intent();
+                                dashboardIntent.AddIntent(DefaultIntent, false);
                                 await MainPage.Navigation.PopAsync(true);
 
                                 // On s'assure de bien revenir au Dashboard

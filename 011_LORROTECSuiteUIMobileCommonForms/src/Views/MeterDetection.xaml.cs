@@ -83,7 +83,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
 
                 // The data types are read once and shared by every row, instead of being read
                 // again for each protocol.
-                List<OpDataType> dataProvider = UserSession.MobileDataProvider.GetDataTypeFilter(true, true, new long[] { 2005L });
+                List<OpDataType> volumeDataTypes = UserSession.MobileDataProvider.GetDataTypeFilter(true, true, new long[] { 2005L });
 
                 foreach (LORROTEC.Suite.Common.Enums.Protocol protocol in protocols)
                 {
@@ -98,7 +98,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                             device: protocol,
                             rawstringAnswer: null,
                             addTimeStamp: null,
-                            dataTypes: dataProvider);
+                            dataTypes: volumeDataTypes);
                     }
 
                     else
@@ -111,7 +111,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                                 device: protocol,
                                 rawstringAnswer: null,
                                 addTimeStamp: null,
-                                dataTypes: dataProvider));
+                                dataTypes: volumeDataTypes));
                     }
                 }
 
@@ -218,22 +218,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select End installation without success");
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select to leave ALEVEL in location");
 
-                        Intent va = new Intent();
+                        Intent nextIntent = new Intent();
                         // define that leaev on location
-                        va.AddValue(Enums.FieldName.LatchStair, true);
+                        nextIntent.AddValue(Enums.FieldName.LatchStair, true);
 
                         // LatchStair set to true passes on the choice to leave the device on
                         // location.
-                        GoNext(va);
+                        GoNext(nextIntent);
                     }
                     else
                     {
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select End installation without success");
 
-                        Intent va = new Intent();
-                        va.AddValue(Enums.FieldName.LatchStair, false);
+                        Intent nextIntent = new Intent();
+                        nextIntent.AddValue(Enums.FieldName.LatchStair, false);
 
-                        GoNext(va);
+                        GoNext(nextIntent);
                     }
                 }
 
