@@ -1,5 +1,5 @@
 // Stand-in for the Xam.Plugin.Connectivity package (not served here): CrossConnectivity.Current.IsConnected,
-// read by 009 BasePage.IsOnline, 011 DetectionSignalPage.2 and 018 EVAService.
+// read by 009 BasePage.IsOnline, 011 DetectionSignalPage.Scanning and 018 EVAService.
 // It asks this machine's network interfaces. The setting LORROTEC_CONNECTIVITY=online|offline
 // overrides the answer (e.g. to run the offline jobs on a connected machine).
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Xam.Plugin.Geolocator package (not served here): IGeolocator.GetPositionAsync,
-// called by 012 SelectLocation.3 as GetPositionAsync(timeout: ...) and GetPositionAsync(cancelToken: ...).
+// called by 012 SelectLocation.DataLoading as GetPositionAsync(timeout: ...) and GetPositionAsync(cancelToken: ...).
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,6 +1,6 @@
 // Stand-in for the Rg.Plugins.Popup package (not served here): PopupNavigation, the popup stack behind
 // the NavigationExtension methods (009 ProgressPopUp, TakePhotoPage, 013 ChangePasswordPage;
-// `using Rg.Plugins.Popup.Services` in 009 SaveOnServer.2).
+// `using Rg.Plugins.Popup.Services` in 009 SaveOnServer.Dispatch).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -8,7 +8,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
     public partial class LocationDetails : BasePage, IBasePage
     {
-        // Views built by InitializeComponent (LocationDetails.2) and registered there under these names.
+        // Views built by InitializeComponent (LocationDetails.PageEvents) and registered there under these names.
         private ControlsCommon.NavigationBar NavigationBar;
         private CarouselView.FormsPlugin.Abstractions.CarouselViewControl CarouselMeter;
         private ControlsCommon.ActivityIndicator ActivityIndicatorGrid;
