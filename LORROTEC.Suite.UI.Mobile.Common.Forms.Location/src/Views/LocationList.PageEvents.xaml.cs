@@ -233,7 +233,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     return;
                 }
 
-                MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction, (object[])null, "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemAppearing");
+                MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction, (object[])null);
                 DateTime time1 = DateTime.Now;
 
                 switch (Device.RuntimePlatform)
@@ -255,7 +255,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             // current count. For example, with 50 of 120 shown, the row at index
                             // 40 triggers GetRange(50, 50); at 100 of 120 it takes the last 20.
                             List<LocationModel> newLocationList = ViewModel.AllItems.ToList().GetRange(ViewModel.ListViewItems.Count, Math.Min(50, ViewModel.AllItems.Count - ViewModel.ListViewItems.Count));
-                            MobileLogger.Log(EventID.Forms.Location.LocationList.Info, (object[])MobileLogger.Params(string.Format("newLocationList.Count: {0}", (object)newLocationList.Count)), "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemAppearing");
+                            MobileLogger.Log(EventID.Forms.Location.LocationList.Info, MobileLogger.Params(string.Format("newLocationList.Count: {0}", newLocationList.Count)));
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 // The shared list may only be changed on the main thread, because
@@ -274,7 +274,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                                 return;
                             }
                             List<LocationModel> newLocationList = ViewModel.AllItems.ToList().GetRange(ViewModel.ListViewItems.Count, 1);
-                            MobileLogger.Log(EventID.Forms.Location.LocationList.Info, (object[])MobileLogger.Params(string.Format("newLocationList.Count: {0}", (object)newLocationList.Count)), "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemAppearing");
+                            MobileLogger.Log(EventID.Forms.Location.LocationList.Info, MobileLogger.Params(string.Format("newLocationList.Count: {0}", newLocationList.Count)));
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 ViewModel.ListViewItems.AddRange(newLocationList);
@@ -296,7 +296,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             ItemsListView.IsEnabled = false;
             try
             {
-                MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction, (object[])null, "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemSelected");
+                MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction, (object[])null);
 
                 LocationModel selection = e.SelectedItem as LocationModel;
                 // A null selection happens when SelectedItem is reset to null below. It is not a
@@ -320,12 +320,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 ItemsListView.SelectedItem = null;
 
 
-                MobileLogger.Log(EventID.Forms.Location.LocationList.ExitFunction, (object[])null, "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemSelected");
+                MobileLogger.Log(EventID.Forms.Location.LocationList.ExitFunction, (object[])null);
             }
             catch (Exception exception)
             {
-                ServiceQueue.Add(exception, "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemSelected", 848);
-                MobileLogger.Log(EventID.Forms.Location.LocationList.Exception, exception, "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "ItemsListView_ItemSelected", 849);
+                ServiceQueue.Add(exception);
+                MobileLogger.Log(EventID.Forms.Location.LocationList.Exception, exception);
             }
         }
 
@@ -418,13 +418,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     }
                     });
 
-                    MobileLogger.Log(EventID.Forms.Location.LocationList.Filter, (object[])MobileLogger.Params(SearchView.Text), "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "SearchButtonPressedTask");
+                    MobileLogger.Log(EventID.Forms.Location.LocationList.Filter, MobileLogger.Params(SearchView.Text));
                     TimeSpan time2 = DateTime.Now - time1;
-                    MobileLogger.Log(EventID.Forms.Location.LocationList.TotalTime, (object[])MobileLogger.Params((object)time2.TotalSeconds), "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "SearchButtonPressedTask");
+                    MobileLogger.Log(EventID.Forms.Location.LocationList.TotalTime, MobileLogger.Params(time2.TotalSeconds));
                 }
                 catch (Exception ex)
                 {
-                    MobileLogger.Log(EventID.Forms.Location.LocationList.Exception, ex, "E:\\Net\\Branch\\Jalsarel\\Presentation\\Mobile\\Common\\Forms\\Location\\Views\\LocationList.xaml.cs", "SearchButtonPressedTask", 910);
+                    MobileLogger.Log(EventID.Forms.Location.LocationList.Exception, ex);
                     SearchButtonPressedTaskStatus = TaskStatus.Canceled;
                 }
                 finally
