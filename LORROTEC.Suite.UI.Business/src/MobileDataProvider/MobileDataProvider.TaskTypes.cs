@@ -53,12 +53,12 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                         // Cached hits are added first and fetched items after them, so the result
                         // does not keep the order of Ids. Ids the source does not return are
                         // simply absent, with no placeholder.
-                        foreach (OpTaskData obj2 in this.GetTaskDataFilter(true, false, missingIds.ToArray(), null, null, null, null, null, true, System.Data.IsolationLevel.ReadUncommitted, 0))
+                        foreach (OpTaskData fetched in this.GetTaskDataFilter(true, false, missingIds.ToArray(), null, null, null, null, null, true, System.Data.IsolationLevel.ReadUncommitted, 0))
                         {
                             // Fetched items are written into the dictionary, so later calls for
                             // the same id are served from the cache without re-reading.
-                            TaskDataDict[obj2.IdTaskData] = obj2;
-                            result.Add(obj2);
+                            TaskDataDict[fetched.IdTaskData] = fetched;
+                            result.Add(fetched);
                         }
                     }
                     catch (Exception err)
@@ -109,10 +109,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     // data source, which are taken to be non-negative. The lowest id in the table
                     // decides the next one: if it is 5 or the table is empty, the new id is -1; if
                     // it is -7, the new id is -8.
-                    List<SQLiteDB.TASK_DATA> list1 = SQLiteClient.Database.CreateCommand("Select * FROM TASK_DATA where ID_TASK_DATA = (SELECT MIN(ID_TASK_DATA) FROM TASK_DATA);").ExecuteQuery<SQLiteDB.TASK_DATA>();
-                    if (list1 != null && list1.Count > 0)
+                    List<SQLiteDB.TASK_DATA> minRows = SQLiteClient.Database.CreateCommand("Select * FROM TASK_DATA where ID_TASK_DATA = (SELECT MIN(ID_TASK_DATA) FROM TASK_DATA);").ExecuteQuery<SQLiteDB.TASK_DATA>();
+                    if (minRows != null && minRows.Count > 0)
                     {
-                        SQLiteDB.TASK_DATA td = list1.FirstOrDefault();
+                        SQLiteDB.TASK_DATA td = minRows.FirstOrDefault();
                         // A non-negative minimum means no local record exists yet, so numbering
                         // starts again at -1.
                         if (td.ID_TASK_DATA >= 0)
@@ -201,10 +201,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     {
                         // The transaction and timeout options reach the data source only for the
                         // missing ids, since cache hits need no query.
-                        foreach (OpTaskGroup obj2 in this.GetTaskGroupFilter(true, false, missingIds.ToArray(), null, null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
+                        foreach (OpTaskGroup fetched in this.GetTaskGroupFilter(true, false, missingIds.ToArray(), null, null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
                         {
-                            TaskGroupDict[obj2.IdTaskGroup] = obj2;
-                            result.Add(obj2);
+                            TaskGroupDict[fetched.IdTaskGroup] = fetched;
+                            result.Add(fetched);
                         }
                     }
                     catch (Exception err)
@@ -283,10 +283,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     try
                     {
-                        foreach (OpTaskStatus obj2 in this.GetTaskStatusFilter(true, false, missingIds.ToArray(), null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
+                        foreach (OpTaskStatus fetched in this.GetTaskStatusFilter(true, false, missingIds.ToArray(), null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
                         {
-                            TaskStatusDict[obj2.IdTaskStatus] = obj2;
-                            result.Add(obj2);
+                            TaskStatusDict[fetched.IdTaskStatus] = fetched;
+                            result.Add(fetched);
                         }
                     }
                     catch (Exception err)
@@ -352,10 +352,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     try
                     {
-                        foreach (OpTaskType obj2 in this.GetTaskTypeFilter(true, false, missingIds.ToArray(), null, null, null, null, null, null, null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
+                        foreach (OpTaskType fetched in this.GetTaskTypeFilter(true, false, missingIds.ToArray(), null, null, null, null, null, null, null, null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
                         {
-                            TaskTypeDict[obj2.IdTaskType] = obj2;
-                            result.Add(obj2);
+                            TaskTypeDict[fetched.IdTaskType] = fetched;
+                            result.Add(fetched);
                         }
                     }
                     catch (Exception err)
@@ -451,10 +451,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     try
                     {
-                        foreach (OpUniqueType obj2 in this.GetUniqueTypeFilter(true, false, missingIds.ToArray(), null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
+                        foreach (OpUniqueType fetched in this.GetUniqueTypeFilter(true, false, missingIds.ToArray(), null, null, null, null, autoTransaction, transactionLevel, commandTimeout))
                         {
-                            UniqueTypeDict[obj2.IdUniqueType] = obj2;
-                            result.Add(obj2);
+                            UniqueTypeDict[fetched.IdUniqueType] = fetched;
+                            result.Add(fetched);
                         }
                     }
                     catch (Exception err)
