@@ -86,15 +86,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // Consumers and payment modules are each fetched in one batch over the distinct
                 // ids in the list.
-                Dictionary<int, OpConsumer> l001 = dataProvider.GetConsumer(list.Select(l => l.ID_CONSUMER).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_CONSUMER);
-                Dictionary<int, OpPaymentModule> l002 = dataProvider.GetPaymentModule(list.Select(l => l.ID_PAYMENT_MODULE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_PAYMENT_MODULE);
+                Dictionary<int, OpConsumer> consumers = dataProvider.GetConsumer(list.Select(l => l.ID_CONSUMER).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_CONSUMER);
+                Dictionary<int, OpPaymentModule> paymentModules = dataProvider.GetPaymentModule(list.Select(l => l.ID_PAYMENT_MODULE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_PAYMENT_MODULE);
 
                 foreach (OpConsumerPaymentModule l in list)
                 {
                     // An id with no match yields null, and the setter then resets the id field to
                     // 0.
-                    l.Consumer = l001.TryGetValue(l.ID_CONSUMER);
-                    l.PaymentModule = l002.TryGetValue(l.ID_PAYMENT_MODULE);
+                    l.Consumer = consumers.TryGetValue(l.ID_CONSUMER);
+                    l.PaymentModule = paymentModules.TryGetValue(l.ID_PAYMENT_MODULE);
                 }
             }
         }
