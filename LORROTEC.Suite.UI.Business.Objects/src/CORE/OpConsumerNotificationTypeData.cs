@@ -96,24 +96,24 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // Each related kind is fetched once for the distinct ids in the whole list, so N
                 // records cost four queries instead of 4N.
-                Dictionary<int, OpConsumer> l002 = dataProvider.GetConsumer(list.Select(l => l.ID_CONSUMER).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_CONSUMER);
-                Dictionary<int, OpNotificationType> l003 = dataProvider.GetNotificationType(list.Select(l => l.ID_NOTIFICATION_TYPE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_NOTIFICATION_TYPE);
-                Dictionary<long, OpDataType> l004 = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DATA_TYPE);
+                Dictionary<int, OpConsumer> consumers = dataProvider.GetConsumer(list.Select(l => l.ID_CONSUMER).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_CONSUMER);
+                Dictionary<int, OpNotificationType> notificationTypes = dataProvider.GetNotificationType(list.Select(l => l.ID_NOTIFICATION_TYPE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_NOTIFICATION_TYPE);
+                Dictionary<long, OpDataType> dataTypes = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DATA_TYPE);
                 // Records with no operator are left out of the id set; if none has one, an empty
                 // array is passed.
-                Dictionary<int, OpOperator> l005 = dataProvider.GetOperator(list.Where(l => l.ID_OPERATOR != null).Select(l => l.ID_OPERATOR.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout, true, true).ToDictionary(l => l.ID_OPERATOR);
+                Dictionary<int, OpOperator> operators = dataProvider.GetOperator(list.Where(l => l.ID_OPERATOR != null).Select(l => l.ID_OPERATOR.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout, true, true).ToDictionary(l => l.ID_OPERATOR);
 
                 foreach (OpConsumerNotificationTypeData l in list)
                 {
                     // A missing key gives null here, and the Consumer setter then writes 0 back
                     // into ID_CONSUMER, so an id with no matching consumer is lost.
-                    l.Consumer = l002.TryGetValue(l.ID_CONSUMER);
-                    l.NotificationType = l003.TryGetValue(l.ID_NOTIFICATION_TYPE);
-                    l.DataType = l004.TryGetValue(l.ID_DATA_TYPE);
+                    l.Consumer = consumers.TryGetValue(l.ID_CONSUMER);
+                    l.NotificationType = notificationTypes.TryGetValue(l.ID_NOTIFICATION_TYPE);
+                    l.DataType = dataTypes.TryGetValue(l.ID_DATA_TYPE);
                     // Only records that hold an operator id are looked up, so a null ID_OPERATOR
                     // stays null instead of being set through the Operator setter.
                     if (l.IdOperator.HasValue)
-                        l.Operator = l005.TryGetValue((int)l.ID_OPERATOR);
+                        l.Operator = operators.TryGetValue((int)l.ID_OPERATOR);
                 }
             }
         }
