@@ -314,17 +314,17 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             if (list != null && list.Count > 0)
             {
                 // ToDictionary throws if the provider returns two rows with the same key.
-                var l0 = dataProvider.GetView(list.Select(l => l.ID_VIEW).Distinct().ToArray()).ToDictionary(l => l.ID_VIEW);
-                var l1 = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray()).ToDictionary(l => l.ID_DATA_TYPE);
-                var l2 = dataProvider.GetViewColumnSource(list.Select(l => l.ID_VIEW_COLUMN_SOURCE).Distinct().ToArray()).ToDictionary(l => l.ID_VIEW_COLUMN_SOURCE);
-                var l3 = dataProvider.GetViewColumnType(list.Select(l => l.ID_VIEW_COLUMN_TYPE).Distinct().ToArray()).ToDictionary(l => l.ID_VIEW_COLUMN_TYPE);
+                var views = dataProvider.GetView(list.Select(l => l.ID_VIEW).Distinct().ToArray()).ToDictionary(l => l.ID_VIEW);
+                var dataTypes = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray()).ToDictionary(l => l.ID_DATA_TYPE);
+                var viewColumnSources = dataProvider.GetViewColumnSource(list.Select(l => l.ID_VIEW_COLUMN_SOURCE).Distinct().ToArray()).ToDictionary(l => l.ID_VIEW_COLUMN_SOURCE);
+                var viewColumnTypes = dataProvider.GetViewColumnType(list.Select(l => l.ID_VIEW_COLUMN_TYPE).Distinct().ToArray()).ToDictionary(l => l.ID_VIEW_COLUMN_TYPE);
 
                 foreach (var viewColumn in list)
                 {
-                    viewColumn.View = l0.TryGetValue(viewColumn.ID_VIEW);
-                    viewColumn.DataType = l1.TryGetValue(viewColumn.ID_DATA_TYPE);
-                    viewColumn.ViewColumnSource = l2.TryGetValue(viewColumn.ID_VIEW_COLUMN_SOURCE);
-                    viewColumn.ViewColumnType = l3.TryGetValue(viewColumn.ID_VIEW_COLUMN_TYPE);
+                    viewColumn.View = views.TryGetValue(viewColumn.ID_VIEW);
+                    viewColumn.DataType = dataTypes.TryGetValue(viewColumn.ID_DATA_TYPE);
+                    viewColumn.ViewColumnSource = viewColumnSources.TryGetValue(viewColumn.ID_VIEW_COLUMN_SOURCE);
+                    viewColumn.ViewColumnType = viewColumnTypes.TryGetValue(viewColumn.ID_VIEW_COLUMN_TYPE);
 
 
                 }
