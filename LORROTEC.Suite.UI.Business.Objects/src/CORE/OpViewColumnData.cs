@@ -114,13 +114,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             if (list != null && list.Count > 0)
             {
-                var l0 = dataProvider.GetViewColumn(list.Select(l => l.ID_VIEW_COLUMN).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_VIEW_COLUMN);
-                var l1 = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DATA_TYPE);
+                var viewColumns = dataProvider.GetViewColumn(list.Select(l => l.ID_VIEW_COLUMN).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_VIEW_COLUMN);
+                var dataTypes = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DATA_TYPE);
 
                 foreach (var viewColumnUserAttribute in list)
                 {
-                    viewColumnUserAttribute.ViewColumn = l0.TryGetValue(viewColumnUserAttribute.ID_VIEW_COLUMN);
-                    viewColumnUserAttribute.DataType = l1.TryGetValue(viewColumnUserAttribute.ID_DATA_TYPE);
+                    viewColumnUserAttribute.ViewColumn = viewColumns.TryGetValue(viewColumnUserAttribute.ID_VIEW_COLUMN);
+                    viewColumnUserAttribute.DataType = dataTypes.TryGetValue(viewColumnUserAttribute.ID_DATA_TYPE);
                 }
             }
         }
