@@ -244,22 +244,22 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // ToDictionary throws on duplicate keys in a provider result. WorkData is not
                 // loaded here, so it stays as it was.
-                Dictionary<long, OpWorkType> dict1 = dataProvider.GetWorkType(list.Select(l => l.ID_WORK_TYPE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_WORK_TYPE);
-                Dictionary<int, OpWorkStatus> dict2 = dataProvider.GetWorkStatus(list.Select(l => l.ID_WORK_STATUS).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_WORK_STATUS);
-                Dictionary<int, OpModule> dict3 = dataProvider.GetModule(list.Where(l => l.ID_MODULE.HasValue).Select(l => l.ID_MODULE.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_MODULE);
-                Dictionary<int, OpOperator> dict4 = dataProvider.GetOperator(list.Where(l => l.ID_OPERATOR.HasValue).Select(l => l.ID_OPERATOR.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout, true, true).ToDictionary(l => l.ID_OPERATOR);
+                Dictionary<long, OpWorkType> workTypes = dataProvider.GetWorkType(list.Select(l => l.ID_WORK_TYPE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_WORK_TYPE);
+                Dictionary<int, OpWorkStatus> workStatuses = dataProvider.GetWorkStatus(list.Select(l => l.ID_WORK_STATUS).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_WORK_STATUS);
+                Dictionary<int, OpModule> modules = dataProvider.GetModule(list.Where(l => l.ID_MODULE.HasValue).Select(l => l.ID_MODULE.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_MODULE);
+                Dictionary<int, OpOperator> operators = dataProvider.GetOperator(list.Where(l => l.ID_OPERATOR.HasValue).Select(l => l.ID_OPERATOR.Value).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout, true, true).ToDictionary(l => l.ID_OPERATOR);
                 foreach (var item in list)
                 {
                     // Type and status are assigned for every item. If the provider returned no
                     // match, the setter writes 0 back into ID_WORK_TYPE or ID_WORK_STATUS.
-                    item.WorkType = dict1.TryGetValue(item.ID_WORK_TYPE);
-                    item.WorkStatus = dict2.TryGetValue(item.ID_WORK_STATUS);
+                    item.WorkType = workTypes.TryGetValue(item.ID_WORK_TYPE);
+                    item.WorkStatus = workStatuses.TryGetValue(item.ID_WORK_STATUS);
                     // Optional links are only touched when the id has a value, so a null id leaves
                     // the existing Module or Operator in place.
                     if (item.ID_MODULE.HasValue)
-                        item.Module = dict3.TryGetValue(item.ID_MODULE.Value);
+                        item.Module = modules.TryGetValue(item.ID_MODULE.Value);
                     if (item.ID_OPERATOR.HasValue)
-                        item.Operator = dict4.TryGetValue(item.ID_OPERATOR.Value);
+                        item.Operator = operators.TryGetValue(item.ID_OPERATOR.Value);
                 }
             }
         }
