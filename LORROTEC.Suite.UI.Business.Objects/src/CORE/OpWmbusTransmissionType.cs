@@ -108,13 +108,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // Distinct() keeps repeated ids from reaching the provider twice. ToDictionary
                 // throws if the provider returns two descriptions with the same ID_DESCR.
-                Dictionary<long, OpDescr> dict1 = dataProvider.GetDescr(list.Where(l => l.ID_DESCR.HasValue).Select(l => l.ID_DESCR.Value).Distinct().ToArray()).ToDictionary(l => l.ID_DESCR);
+                Dictionary<long, OpDescr> descriptions = dataProvider.GetDescr(list.Where(l => l.ID_DESCR.HasValue).Select(l => l.ID_DESCR.Value).Distinct().ToArray()).ToDictionary(l => l.ID_DESCR);
                 foreach (var item in list)
                 {
                     // Items without ID_DESCR keep whatever Descr they already had. An id that is
                     // not in the dictionary goes through the setter with the TryGetValue result.
                     if (item.ID_DESCR.HasValue)
-                        item.Descr = dict1.TryGetValue(item.ID_DESCR.Value);
+                        item.Descr = descriptions.TryGetValue(item.ID_DESCR.Value);
                 }
             }
         }
