@@ -86,13 +86,13 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // Descriptions are fetched in the provider's user language in one batch, using
                 // only types that have a description id.
-                Dictionary<long, OpDescr> dict5 = dataProvider.GetDescr(list.Where(l => l.ID_DESCR.HasValue).Select(l => l.ID_DESCR.Value).Distinct().ToArray(), false, dataProvider.UserLanguage, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DESCR, l => l);
+                Dictionary<long, OpDescr> descriptions = dataProvider.GetDescr(list.Where(l => l.ID_DESCR.HasValue).Select(l => l.ID_DESCR.Value).Distinct().ToArray(), false, dataProvider.UserLanguage, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DESCR, l => l);
 
                 foreach (OpShippingListType shiptypeobj in list)
                 {
                     // Types without a description id keep Descr null, so ToString falls back to
                     // NAME.
-                    if (shiptypeobj.ID_DESCR.HasValue) { shiptypeobj.Descr = dict5.TryGetValue(shiptypeobj.ID_DESCR.Value); }
+                    if (shiptypeobj.ID_DESCR.HasValue) { shiptypeobj.Descr = descriptions.TryGetValue(shiptypeobj.ID_DESCR.Value); }
                 }
             }
         }
