@@ -111,10 +111,10 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // Loads all data types in one call over the distinct ids; a repeated key in the
                 // result makes ToDictionary throw.
-                Dictionary<long, OpDataType> dict1 = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DATA_TYPE);
+                Dictionary<long, OpDataType> dataTypes = dataProvider.GetDataType(list.Select(l => l.ID_DATA_TYPE).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_DATA_TYPE);
                 foreach (var item in list)
                 {
-                    item.DataType = dict1.TryGetValue(item.ID_DATA_TYPE);
+                    item.DataType = dataTypes.TryGetValue(item.ID_DATA_TYPE);
                 }
             }
         }
