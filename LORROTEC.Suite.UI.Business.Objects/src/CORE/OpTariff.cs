@@ -98,7 +98,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// missing entry returns whatever TryGetValue yields for the type, such as 0, false or
         /// null.
         /// </summary>
-        public string DT_CONSUMER_TAG_NO { get { return DataList.TryGetValue<string>((long)DataTypes.DT_CONSUMER_TAG_NO); } set { DataList.SetValue((long)DataTypes.DT_CONSUMER_TAG_NO, value); } }
+        public string DT_CONSUMER_TAG_NO { get { return DataList.TryGetValue<string>(DataTypes.DT_CONSUMER_TAG_NO); } set { DataList.SetValue(DataTypes.DT_CONSUMER_TAG_NO, value); } }
 
         /// <summary>
         /// Multi-valued data type: every entry of this type is returned, ordered by Index, so the
@@ -108,7 +108,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             get
             {
-                return DataList.Where(dt => dt.IdDataType == (long)DataTypes.DT_TARIFF_BILLING_PLUGIN_PREPAID_FREQ_RECEIVED)
+                return DataList.Where(dt => dt.IdDataType == DataTypes.DT_TARIFF_BILLING_PLUGIN_PREPAID_FREQ_RECEIVED)
                            .OrderBy(dt => dt.Index)
                            .Select(dt => dt.TryGetValue<string>())
                            .ToList();
@@ -119,28 +119,28 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             get
             {
-                return DataList.Where(dt => dt.IdDataType == (long)DataTypes.DT_TARIFF_BILLING_PLUGIN_TOPUP_ACTION_FINISHED)
+                return DataList.Where(dt => dt.IdDataType == DataTypes.DT_TARIFF_BILLING_PLUGIN_TOPUP_ACTION_FINISHED)
                            .OrderBy(dt => dt.Index)
                            .Select(dt => dt.TryGetValue<string>())
                            .ToList();
             }
         }
 
-        public int DT_ID_PRODUCT_CODE { get { return DataList.TryGetValue<int>((long)DataTypes.DT_ID_PRODUCT_CODE); } set { DataList.SetValue((long)DataTypes.DT_ID_PRODUCT_CODE, value); } }
-        public double DT_CALORIFIC_VALUE { get { return DataList.TryGetValue<double>((long)DataTypes.DT_CALORIFIC_VALUE); } set { DataList.SetValue((long)DataTypes.DT_CALORIFIC_VALUE, value); } }
-        public double DT_STANDING_CHARGE { get { return DataList.TryGetValue<double>((long)DataTypes.DT_STANDING_CHARGE); } set { DataList.SetValue((long)DataTypes.DT_STANDING_CHARGE, value); } }
-        public double DT_STANDING_CHARGE_VAT { get { return DataList.TryGetValue<double>((long)DataTypes.DT_STANDING_CHARGE_VAT); } set { DataList.SetValue((long)DataTypes.DT_STANDING_CHARGE_VAT, value); } }
-        public double DT_CARBON_TAX { get { return DataList.TryGetValue<double>((long)DataTypes.DT_CARBON_TAX); } set { DataList.SetValue((long)DataTypes.DT_CARBON_TAX, value); } }
-        public double DT_CARBON_TAX_VAT { get { return DataList.TryGetValue<double>((long)DataTypes.DT_CARBON_TAX_VAT); } set { DataList.SetValue((long)DataTypes.DT_CARBON_TAX_VAT, value); } }
-        public double DT_PRODUCT_CHARGE { get { return DataList.TryGetValue<double>((long)DataTypes.DT_PRODUCT_CHARGE); } set { DataList.SetValue((long)DataTypes.DT_PRODUCT_CHARGE, value); } }
-        public double DT_PRODUCT_CHARGE_VAT { get { return DataList.TryGetValue<double>((long)DataTypes.DT_PRODUCT_CHARGE_VAT); } set { DataList.SetValue((long)DataTypes.DT_PRODUCT_CHARGE_VAT, value); } }
-        public string DT_NOTES { get { return DataList.TryGetValue<string>((long)DataTypes.DT_NOTES); } set { DataList.SetValue((long)DataTypes.DT_NOTES, value); } }
-        public string DT_TARIFF_CODE { get { return DataList.TryGetValue<string>((long)DataTypes.DT_TARIFF_CODE); } set { DataList.SetValue((long)DataTypes.DT_TARIFF_CODE, value); } }
-        public bool DT_TARIFF_IS_ACTIVE { get { return DataList.TryGetValue<bool>((long)DataTypes.DT_TARIFF_IS_ACTIVE); } set { DataList.SetValue((long)DataTypes.DT_TARIFF_IS_ACTIVE, value); } }
-        public double DT_PRICE_PREPAID_VARIABLE { get { return DataList.TryGetValue<double>((long)DataTypes.DT_PRICE_PREPAID_VARIABLE); } set { DataList.SetValue((long)DataTypes.DT_PRICE_PREPAID_VARIABLE, value); } }
-        public double DT_PRICE_POSTPAID_FIXED_DAILY { get { return DataList.TryGetValue<double>((long)DataTypes.DT_PRICE_POSTPAID_FIXED_DAILY); } set { DataList.SetValue((long)DataTypes.DT_PRICE_POSTPAID_FIXED_DAILY, value); } }
+        public int DT_ID_PRODUCT_CODE { get { return DataList.TryGetValue<int>(DataTypes.DT_ID_PRODUCT_CODE); } set { DataList.SetValue(DataTypes.DT_ID_PRODUCT_CODE, value); } }
+        public double DT_CALORIFIC_VALUE { get { return DataList.TryGetValue<double>(DataTypes.DT_CALORIFIC_VALUE); } set { DataList.SetValue(DataTypes.DT_CALORIFIC_VALUE, value); } }
+        public double DT_STANDING_CHARGE { get { return DataList.TryGetValue<double>(DataTypes.DT_STANDING_CHARGE); } set { DataList.SetValue(DataTypes.DT_STANDING_CHARGE, value); } }
+        public double DT_STANDING_CHARGE_VAT { get { return DataList.TryGetValue<double>(DataTypes.DT_STANDING_CHARGE_VAT); } set { DataList.SetValue(DataTypes.DT_STANDING_CHARGE_VAT, value); } }
+        public double DT_CARBON_TAX { get { return DataList.TryGetValue<double>(DataTypes.DT_CARBON_TAX); } set { DataList.SetValue(DataTypes.DT_CARBON_TAX, value); } }
+        public double DT_CARBON_TAX_VAT { get { return DataList.TryGetValue<double>(DataTypes.DT_CARBON_TAX_VAT); } set { DataList.SetValue(DataTypes.DT_CARBON_TAX_VAT, value); } }
+        public double DT_PRODUCT_CHARGE { get { return DataList.TryGetValue<double>(DataTypes.DT_PRODUCT_CHARGE); } set { DataList.SetValue(DataTypes.DT_PRODUCT_CHARGE, value); } }
+        public double DT_PRODUCT_CHARGE_VAT { get { return DataList.TryGetValue<double>(DataTypes.DT_PRODUCT_CHARGE_VAT); } set { DataList.SetValue(DataTypes.DT_PRODUCT_CHARGE_VAT, value); } }
+        public string DT_NOTES { get { return DataList.TryGetValue<string>(DataTypes.DT_NOTES); } set { DataList.SetValue(DataTypes.DT_NOTES, value); } }
+        public string DT_TARIFF_CODE { get { return DataList.TryGetValue<string>(DataTypes.DT_TARIFF_CODE); } set { DataList.SetValue(DataTypes.DT_TARIFF_CODE, value); } }
+        public bool DT_TARIFF_IS_ACTIVE { get { return DataList.TryGetValue<bool>(DataTypes.DT_TARIFF_IS_ACTIVE); } set { DataList.SetValue(DataTypes.DT_TARIFF_IS_ACTIVE, value); } }
+        public double DT_PRICE_PREPAID_VARIABLE { get { return DataList.TryGetValue<double>(DataTypes.DT_PRICE_PREPAID_VARIABLE); } set { DataList.SetValue(DataTypes.DT_PRICE_PREPAID_VARIABLE, value); } }
+        public double DT_PRICE_POSTPAID_FIXED_DAILY { get { return DataList.TryGetValue<double>(DataTypes.DT_PRICE_POSTPAID_FIXED_DAILY); } set { DataList.SetValue(DataTypes.DT_PRICE_POSTPAID_FIXED_DAILY, value); } }
 
-        public DateTime ActivationDate { get { return DataList.TryGetValue<DateTime>((long)DataTypes.DT_ACTIVATION_DATE); } set { DataList.SetValue((long)DataTypes.DT_ACTIVATION_DATE, value); } }
+        public DateTime ActivationDate { get { return DataList.TryGetValue<DateTime>(DataTypes.DT_ACTIVATION_DATE); } set { DataList.SetValue(DataTypes.DT_ACTIVATION_DATE, value); } }
 
         /// <summary>
         /// Gross unit price: product charge and carbon tax each raised by their own VAT percentage.
