@@ -164,13 +164,13 @@ namespace LORROTEC.Suite.UI.Business.Objects
             owner = newOp;
             // A missing stored value reads as 0, meaning no issue alerts. The same rule applies to
             // tasks, work orders, packages and locations below.
-            issueOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsIssues) ?? 0);
-            taskOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsTasks) ?? 0);
+            issueOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsIssues) ?? 0;
+            taskOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsTasks) ?? 0;
             // Work order flags are stored under the routes key, and SetNotify and ResetNotify for
             // WorkOrderOptions use the same key.
-            workOrderOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsRoutes) ?? 0);
-            packageOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsPackages) ?? 0);
-            locationOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsLocations) ?? 0);
+            workOrderOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsRoutes) ?? 0;
+            packageOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsPackages) ?? 0;
+            locationOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsLocations) ?? 0;
 
             // Distributor lists are stored as comma-separated ids, for example "3, 7,,12". Empty
             // entries are dropped by the split, and entries that do not parse as int are skipped
@@ -183,7 +183,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 LocationDistributorsString = LocationDistributorsString.Trim();
                 foreach (var item in LocationDistributorsString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    var tmp = (int)-1;
+                    var tmp = -1;
                     if (int.TryParse(item, out tmp))
                     {
                         locationIdDistributorOptions.Add(tmp);
@@ -198,7 +198,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 TaskDistributorsString = TaskDistributorsString.Trim();
                 foreach (var item in TaskDistributorsString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    var tmp = (int)-1;
+                    var tmp = -1;
                     if (int.TryParse(item, out tmp))
                     {
                         taskIdDistributorOptions.Add(tmp);
@@ -213,7 +213,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 IssueDistributorsString = IssueDistributorsString.Trim();
                 foreach (var item in IssueDistributorsString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    var tmp = (int)-1;
+                    var tmp = -1;
                     if (int.TryParse(item, out tmp))
                     {
                         issueIdDistributorOptions.Add(tmp);
@@ -231,7 +231,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 tmpConfOpt = tmpConfOpt.Trim();
                 foreach (var item in tmpConfOpt.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    var tmp = (int)-1;
+                    var tmp = -1;
                     if (int.TryParse(item, out tmp))
                     {
                         shippingListCloseOptions.Add(tmp);
@@ -248,7 +248,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 issueTypeTmpConfOpt = issueTypeTmpConfOpt.Trim();
                 foreach (var item in issueTypeTmpConfOpt.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    var tmp = (int)-1;
+                    var tmp = -1;
                     if (int.TryParse(item, out tmp))
                     {
                         issueIdIssueTypeOptions.Add(tmp);
@@ -483,7 +483,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 {
                     // Ids are joined without spaces, for example [3, 7] becomes "3,7", which the
                     // constructor reads back. Duplicates are kept as given.
-                    owner.DataList.SetValue((long)logicKey, string.Join(",", distributor.Select(d => d.IdDistributor).ToArray()));
+                    owner.DataList.SetValue(logicKey, string.Join(",", distributor.Select(d => d.IdDistributor).ToArray()));
                 }
                 else if (owner.DataList.Exists(d => d.IdDataType == logicKey))
                 {
@@ -516,7 +516,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
             {
                 if (issueType != null && issueType.Count > 0)
                 {
-                    owner.DataList.SetValue((long)logicKey, string.Join(",", issueType.Select(d => d.IdIssueType).ToArray()));
+                    owner.DataList.SetValue(logicKey, string.Join(",", issueType.Select(d => d.IdIssueType).ToArray()));
                 }
                 else if (owner.DataList.Exists(d => d.IdDataType == logicKey))
                 {

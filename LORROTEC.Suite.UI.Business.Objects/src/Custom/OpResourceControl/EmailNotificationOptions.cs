@@ -39,11 +39,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.Custom.OpResourceControl
             newOp.EmailNotificationOptions = null;
 
             owner = newOp;
-            issueOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsIssues) ?? 0);
-            taskOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsTasks) ?? 0);
-            workOrderOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsRoutes) ?? 0);
-            packageOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsPackages) ?? 0);
-            locationOptions = (int)(owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsLocations) ?? 0);
+            issueOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsIssues) ?? 0;
+            taskOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsTasks) ?? 0;
+            workOrderOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsRoutes) ?? 0;
+            packageOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsPackages) ?? 0;
+            locationOptions = owner.DataList.TryGetNullableValue<int>((long)MODS.UI.BaseData.SmsEmailNotificationsLocations) ?? 0;
         }
     }
 }
