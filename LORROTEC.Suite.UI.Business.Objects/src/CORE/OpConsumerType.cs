@@ -64,7 +64,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             get { return _Distributor; }
             // Clearing Distributor does not clear the id: it is set back to 1, so a consumer type
             // always keeps a distributor id.
-            set { _Distributor = value; ID_DISTRIBUTOR = value == null ? (int)(int)1 : (int)value.ID_DISTRIBUTOR; }
+            set { _Distributor = value; ID_DISTRIBUTOR = value == null ? 1 : value.ID_DISTRIBUTOR; }
         }
 
         [DataMember]

@@ -59,7 +59,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             get { return _ConsumerType; }
             // Clearing ConsumerType or DataType sets the matching id to 0 and not null.
-            set { _ConsumerType = value; ID_CONSUMER_TYPE = value == null ? (int)0 : value.ID_CONSUMER_TYPE; }
+            set { _ConsumerType = value; ID_CONSUMER_TYPE = value == null ? 0 : value.ID_CONSUMER_TYPE; }
         }
 
         [System.Runtime.Serialization.DataMember]

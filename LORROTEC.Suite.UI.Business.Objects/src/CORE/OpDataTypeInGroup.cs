@@ -58,7 +58,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             get { return _DataTypeGroup; }
             // A null group writes id 0 rather than leaving the old id, and through IdDataTypeGroup
             // this marks the object Modified if it was not already 0.
-            set { _DataTypeGroup = value; IdDataTypeGroup = (value == null) ? (Int32)0 : value.ID_DATA_TYPE_GROUP; }
+            set { _DataTypeGroup = value; IdDataTypeGroup = (value == null) ? 0 : value.ID_DATA_TYPE_GROUP; }
         }
         public OpDataType DataType
         {

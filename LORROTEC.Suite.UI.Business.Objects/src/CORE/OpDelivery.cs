@@ -61,7 +61,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         {
             get { return _Operator; }
             // Assigning the operator also overwrites ID_OPERATOR, with null giving 0.
-            set { _Operator = value; ID_OPERATOR = (value == null) ? (Int32)0 : value.ID_OPERATOR; }
+            set { _Operator = value; ID_OPERATOR = (value == null) ? 0 : value.ID_OPERATOR; }
         }
 
         //Oggetti di stato

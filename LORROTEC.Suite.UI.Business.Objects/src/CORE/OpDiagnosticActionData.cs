@@ -109,7 +109,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // Setting the navigation object also rewrites the foreign key, so the id and the
                 // object stay in step; assigning null resets the id to 0 rather than leaving the
                 // old value.
-                this.ID_DIAGNOSTIC_ACTION = value == null ? (Int32) 0 : value.ID_DIAGNOSTIC_ACTION;
+                this.ID_DIAGNOSTIC_ACTION = value == null ? 0 : value.ID_DIAGNOSTIC_ACTION;
             }
         }
 

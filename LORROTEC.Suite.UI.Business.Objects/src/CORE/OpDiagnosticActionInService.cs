@@ -88,7 +88,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 this._Service = value;
                 // Keeps ID_SERVICE matched to the assigned service; null resets it to 0, which
                 // also changes this object's equality and hash code.
-                this.ID_SERVICE = value == null ? (Int32) 0 : value.ID_SERVICE;
+                this.ID_SERVICE = value == null ? 0 : value.ID_SERVICE;
             }
         }
 
@@ -108,7 +108,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 this._DiagnosticAction = value;
                 // Keeps ID_DIAGNOSTIC_ACTION matched to the assigned action; null resets it to 0.
-                this.ID_DIAGNOSTIC_ACTION = value == null ? (Int32) 0 : value.ID_DIAGNOSTIC_ACTION;
+                this.ID_DIAGNOSTIC_ACTION = value == null ? 0 : value.ID_DIAGNOSTIC_ACTION;
             }
         }
 

@@ -155,7 +155,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 this._DiagnosticAction = value;
                 // Keeps ID_DIAGNOSTIC_ACTION matched to the object; null resets it to 0.
-                this.ID_DIAGNOSTIC_ACTION = value == null ? (Int32) 0 : value.ID_DIAGNOSTIC_ACTION;
+                this.ID_DIAGNOSTIC_ACTION = value == null ? 0 : value.ID_DIAGNOSTIC_ACTION;
             }
         }
 

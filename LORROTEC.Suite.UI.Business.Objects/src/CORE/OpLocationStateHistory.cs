@@ -92,7 +92,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 		{
 			get { return _LocationStateType; }
 			// A null state type sets the id to 0 and, if it was nonzero, marks the row Modified.
-			set { _LocationStateType = value; IdLocationStateType = value == null ? (int)0 : value.ID_LOCATION_STATE_TYPE; }
+			set { _LocationStateType = value; IdLocationStateType = value == null ? 0 : value.ID_LOCATION_STATE_TYPE; }
 		}
 
 		[XmlIgnore]

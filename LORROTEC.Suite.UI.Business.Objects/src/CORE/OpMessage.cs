@@ -38,7 +38,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 this._Operator = value;
                 // Keeps ID_OPERATOR in step with the navigation object; assigning null resets the
                 // id to 0, so clearing Operator also clears the stored reference.
-                this.ID_OPERATOR = (value == null) ? (Int32)0 : value.ID_OPERATOR;
+                this.ID_OPERATOR = (value == null) ? 0 : value.ID_OPERATOR;
             }
         }
 

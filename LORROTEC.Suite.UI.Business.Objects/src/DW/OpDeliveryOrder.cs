@@ -53,7 +53,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
                 _DeliveryBatch = value;
                 // Keeps the key column in step with the linked object; clearing the link writes 0,
                 // not a null key, so a cleared batch cannot be told from id 0.
-                this.ID_DELIVERY_BATCH = value == null ? (int)0 : value.ID_DELIVERY_BATCH;
+                this.ID_DELIVERY_BATCH = value == null ? 0 : value.ID_DELIVERY_BATCH;
             }
         }
 
@@ -96,7 +96,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 _Operator = value;
                 // A null operator sets ID_OPERATOR to 0.
-                this.ID_OPERATOR = value == null ? (int)0 : value.ID_OPERATOR;
+                this.ID_OPERATOR = value == null ? 0 : value.ID_OPERATOR;
             }
         }
 
@@ -110,7 +110,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 _DeliveryAdvice = value;
                 // A null advice sets ID_DELIVERY_ADVICE to 0.
-                this.ID_DELIVERY_ADVICE = value == null ? (int)0 : value.ID_DELIVERY_ADVICE;
+                this.ID_DELIVERY_ADVICE = value == null ? 0 : value.ID_DELIVERY_ADVICE;
             }
         }
 

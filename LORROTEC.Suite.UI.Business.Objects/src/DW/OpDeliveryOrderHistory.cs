@@ -43,7 +43,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 _DeliveryOrder = value;
                 // A null order writes 0 into ID_DELIVERY_ORDER.
-                this.ID_DELIVERY_ORDER = value == null ? (int)0 : value.ID_DELIVERY_ORDER;
+                this.ID_DELIVERY_ORDER = value == null ? 0 : value.ID_DELIVERY_ORDER;
             }
         }
 
@@ -57,7 +57,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             {
                 _Operator = value;
                 // A null operator writes 0 into ID_OPERATOR.
-                this.ID_OPERATOR = value == null ? (int)0 : value.ID_OPERATOR;
+                this.ID_OPERATOR = value == null ? 0 : value.ID_OPERATOR;
             }
         }
 
