@@ -200,11 +200,11 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                     // The navigation setters mark the row Modified, so its state is saved first
                     // and restored afterwards to keep loaded rows Loaded.
                     OpChangeState val = alarmDefGroup.OpState;
-                     alarmDefGroup.AlarmDef = alarmDefs.TryGetValue((long)alarmDefGroup.IdAlarmDef);
-                     alarmDefGroup.AlarmGroup = alarmGroups.TryGetValue((int)alarmDefGroup.ID_ALARM_GROUP);
+                     alarmDefGroup.AlarmDef = alarmDefs.TryGetValue(alarmDefGroup.IdAlarmDef);
+                     alarmDefGroup.AlarmGroup = alarmGroups.TryGetValue(alarmDefGroup.ID_ALARM_GROUP);
                      // A missing transmission type stores 0 and records the real id as
                      // OldIdTransmissionType.
-                     alarmDefGroup.TransmissionType = transmissionTypes.TryGetValue((int)alarmDefGroup.ID_TRANSMISSION_TYPE);
+                     alarmDefGroup.TransmissionType = transmissionTypes.TryGetValue(alarmDefGroup.ID_TRANSMISSION_TYPE);
                     alarmDefGroup.OpState = val;
                 }
             }

@@ -23,9 +23,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         
         public int IdConsumerTransactionType
         {
-            // The cast means the row id must hold a value that fits an int when read through this
-            // property.
-            get { return (int)this.ID_CONSUMER_TRANSACTION_TYPE; }
+            get { return this.ID_CONSUMER_TRANSACTION_TYPE; }
             set { this.ID_CONSUMER_TRANSACTION_TYPE = value; }
         }
 

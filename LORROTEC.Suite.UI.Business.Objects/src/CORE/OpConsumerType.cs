@@ -24,7 +24,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         [XmlIgnore]
         public int IdConsumerType
         {
-            get { return (int)this.ID_CONSUMER_TYPE; }
+            get { return this.ID_CONSUMER_TYPE; }
             set { this.ID_CONSUMER_TYPE = value; }
         }
 
@@ -53,7 +53,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         [XmlIgnore]
         public Int32 IdDistributor
         {
-            get { return (int)ID_DISTRIBUTOR; }
+            get { return ID_DISTRIBUTOR; }
             set { ID_DISTRIBUTOR = value; }
         }
 

@@ -14,14 +14,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public long IdRouteDefLocation
         {
-            get { return (long)ID_ROUTE_DEF_LOCATION; }
+            get { return ID_ROUTE_DEF_LOCATION; }
             set { ID_ROUTE_DEF_LOCATION = value; }
         }
 
         public long IdDataType
         {
-            get { return (long)ID_DATA_TYPE; }
-            set { ID_DATA_TYPE = (long)value; }
+            get { return ID_DATA_TYPE; }
+            set { ID_DATA_TYPE = value; }
         }
 
         public Int32 IndexNbr

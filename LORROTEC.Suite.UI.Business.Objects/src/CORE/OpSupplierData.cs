@@ -25,9 +25,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public long IdSupplierData { get { return this.ID_SUPPLIER_DATA; } set { this.ID_SUPPLIER_DATA = value; } }
         public int IdSupplier { get { return this.ID_SUPPLIER; } set { this.ID_SUPPLIER = value; } }
         /// <summary>
-        /// The cast treats ID_DATA_TYPE as convertible to long. Setting DataType to null writes 0.
+        /// Setting DataType to null writes 0.
         /// </summary>
-        public long IdDataType { get { return (long)this.ID_DATA_TYPE; } set { this.ID_DATA_TYPE = value; } }
+        public long IdDataType { get { return this.ID_DATA_TYPE; } set { this.ID_DATA_TYPE = value; } }
         public Object Value { get { return this.VALUE; } set { this.VALUE = value; } }
         public int Index { get { return this.INDEX_NBR; } set { this.INDEX_NBR = value; } }
         /// <summary>
