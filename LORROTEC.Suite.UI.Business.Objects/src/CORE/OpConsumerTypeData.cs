@@ -49,7 +49,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public Object Value
         {
             get { return VALUE; }
-            set { VALUE = OpDataUtil.SetNewValue((Object)VALUE, value, this); }
+            set { VALUE = OpDataUtil.SetNewValue(VALUE, value, this); }
         }
 
         [System.Runtime.Serialization.DataMember]

@@ -62,7 +62,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             get { return VALUE; }
             set
             {
-                VALUE = OpDataUtil.SetNewValue<object, OpOperatorData>(((object)VALUE), value, this);
+                VALUE = OpDataUtil.SetNewValue<object, OpOperatorData>(VALUE, value, this);
             }
         }
 

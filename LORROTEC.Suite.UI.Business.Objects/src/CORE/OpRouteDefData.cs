@@ -35,7 +35,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public object Value
         {
             get { return VALUE; }
-            set { VALUE = OpDataUtil.SetNewValue((object)VALUE, value, this); }
+            set { VALUE = OpDataUtil.SetNewValue(VALUE, value, this); }
         }
 
         public int IndexNbr

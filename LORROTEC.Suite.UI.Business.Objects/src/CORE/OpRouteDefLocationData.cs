@@ -33,7 +33,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         public Object Value
         {
             get { return VALUE; }
-            set { VALUE = OpDataUtil.SetNewValue<Object, OpRouteDefLocationData>(VALUE, (Object)value, this); }
+            set { VALUE = OpDataUtil.SetNewValue<Object, OpRouteDefLocationData>(VALUE, value, this); }
         }
 
         [DataMember]
