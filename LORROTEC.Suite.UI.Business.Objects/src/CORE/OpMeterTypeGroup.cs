@@ -223,7 +223,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// </summary>
         public object GetReferenceKey()
         {
-            return (object)IdMeterTypeGroup;
+            return IdMeterTypeGroup;
         }
 
         public object GetReferenceValue()

@@ -170,7 +170,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public object GetReferenceKey()
         {
-            return (Object)Code;
+            return Code;
         }
 
         public object GetReferenceValue()

@@ -315,7 +315,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 
         public object GetReferenceKey()
         {
-            return (Object)IdModule;
+            return IdModule;
         }
 
         public object GetReferenceValue()
