@@ -224,8 +224,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             {
                 // Unlike OpLorrotecServer, a non-matching type or a null string compares as 0
                 // (equal).
-                if (((OpLorrotecServerData)this).ToString() != null)
-                    return ((OpLorrotecServerData)this).ToString().CompareTo((obj as OpLorrotecServerData).ToString());
+                if (this.ToString() != null)
+                    return this.ToString().CompareTo((obj as OpLorrotecServerData).ToString());
                 else
                     return 0;
             }
