@@ -383,14 +383,14 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// not copied.
         /// </summary>
         public OpDevice(OpDevice clone)
-            : base((DB_DEVICE)clone)
+            : base(clone)
         {
             this.OpState = clone.OpState;
             this.DataList = new OpDataList<OpData>();
             if (clone.DataList != null)
                 foreach (OpData data in clone.DataList)
                 {
-                    OpData tmp = new OpData((DB_DATA)data);
+                    OpData tmp = new OpData(data);
                     tmp.OpState = data.OpState;
                     this.DataList.Add(tmp);
                 }

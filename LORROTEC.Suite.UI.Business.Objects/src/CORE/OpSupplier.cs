@@ -60,7 +60,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         /// Deep-copies the attribute list, so edits to the copy's data items do not reach the
         /// source. The OpState is carried over unchanged.
         /// </summary>
-        public OpSupplier(OpSupplier clone): base((DB_SUPPLIER)clone)
+        public OpSupplier(OpSupplier clone): base(clone)
         {
             this.OpState = clone.OpState;
             this.DataList = new OpDataList<OpSupplierData>();
