@@ -708,7 +708,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // Re-running the clone through ConvertList replaces it with a new object whose
                 // MonitoringAlarmType and DataType are loaded from the provider. OpState is copied
                 // only after this step, so the replacement keeps the source's change state.
-                clone = OpMonitoringAlarmTypeData.ConvertList(new DB_MONITORING_ALARM_TYPE_DATA[1] { clone}, dataProvider)[0] as OpMonitoringAlarmTypeData;
+                clone = OpMonitoringAlarmTypeData.ConvertList(new DB_MONITORING_ALARM_TYPE_DATA[1] { clone}, dataProvider)[0];
             }
 
             // OpState is not a column of the row, so it is set here on whichever object is

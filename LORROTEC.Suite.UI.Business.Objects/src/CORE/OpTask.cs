@@ -1070,7 +1070,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
                 // Each related type is fetched in one query over the distinct ids, so a list of
                 // any size costs one call per type. Nullable ids are filtered out before the
                 // query.
-                Dictionary<long, OpLocation> dbLocations = dataProvider.GetLocation(list.Where(l => l.ID_LOCATION != null).Select(l => (long)l.ID_LOCATION.Value).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout, true, false).ToDictionary(l => l.ID_LOCATION);
+                Dictionary<long, OpLocation> dbLocations = dataProvider.GetLocation(list.Where(l => l.ID_LOCATION != null).Select(l => l.ID_LOCATION.Value).Distinct().ToArray(), false, true, true, autoTransaction, transactionLevel, commandTimeout, true, false).ToDictionary(l => l.ID_LOCATION);
                 Dictionary<int, OpTaskType> dbTypes = dataProvider.GetTaskType(list.Select(l => l.ID_TASK_TYPE).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_TASK_TYPE);
                 Dictionary<int, OpTaskGroup> dbGroups = dataProvider.GetTaskGroup(list.Where(l => l.ID_TASK_GROUP != null).Select(l => (int)l.ID_TASK_GROUP).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_TASK_GROUP);
                 Dictionary<int, OpTaskStatus> dbStatuses = dataProvider.GetTaskStatus(list.Select(l => l.ID_TASK_STATUS).Distinct().ToArray(), false, autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_TASK_STATUS);

@@ -187,7 +187,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE {
             // Each view starts as Loaded with empty DataList, Columns and LorrotecServers, which
             // the loaders below then fill.
             db_objects.ToList().ForEach(db_object => {
-                ret.Add(new OpView((DB_VIEW)db_object));
+                ret.Add(new OpView(db_object));
             });
             if (loadNavigationProperties) {
                 // LoadNavigationProperties accepts the transaction and timeout settings but its

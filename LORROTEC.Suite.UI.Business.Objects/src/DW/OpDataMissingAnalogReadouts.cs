@@ -91,7 +91,7 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             // The list is pre-sized to the input length. A null array throws here.
             List<OpDataMissingAnalogReadouts> ret = new List<OpDataMissingAnalogReadouts>(db_objects.Length);
 
-            ((LORROTEC.Suite.Data.DB.DB_DATA_MISSING_ANALOG_READOUTS[])db_objects).ToList().ForEach(db_object =>
+            db_objects.ToList().ForEach(db_object =>
             {
                 ret.Add(new OpDataMissingAnalogReadouts(db_object));
             });
