@@ -326,8 +326,8 @@ namespace LORROTEC.Suite.UI.Business.Objects
                         if (data is LORROTEC.Suite.UI.Business.Objects.CORE.OpData &&
                                 (data as LORROTEC.Suite.UI.Business.Objects.CORE.OpData).DataType != null &&
                                 (data as LORROTEC.Suite.UI.Business.Objects.CORE.OpData).DataType.IsRemoteWrite)
-                            (data as LORROTEC.Suite.UI.Business.Objects.CORE.OpData).DataStatus &= (DataStatus)~DataStatus.WriteCommandFailed &
-                                                                                              (DataStatus)~DataStatus.WriteCommandSuccessful;
+                            (data as LORROTEC.Suite.UI.Business.Objects.CORE.OpData).DataStatus &= ~DataStatus.WriteCommandFailed &
+                                                                                              ~DataStatus.WriteCommandSuccessful;
 
                     }
                 }
