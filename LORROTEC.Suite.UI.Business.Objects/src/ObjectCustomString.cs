@@ -295,7 +295,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                         // the id then stays 0.
                         if (idDataType2 <= 0 || index < 0) break;
 
-                        IOpData data = (IOpData)objectToString.DataList.Find(d => d.IdDataType == idDataType2 && d.Index == index);
+                        IOpData data = objectToString.DataList.Find(d => d.IdDataType == idDataType2 && d.Index == index);
                         if (data == null) break;
 
                         value = data.Value;
@@ -330,7 +330,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
                         if (String.IsNullOrWhiteSpace(keyFieldName) || String.IsNullOrWhiteSpace(valueFieldName) || objectToString?.DataList == null) break;
 
                         // The index defaults to 0 when the data type part has no "_index".
-                        IOpData dItem = (IOpData)objectToString.DataList.FirstOrDefault(x => x.IdDataType == idDataType3 && x.Index == index3);
+                        IOpData dItem = objectToString.DataList.FirstOrDefault(x => x.IdDataType == idDataType3 && x.Index == index3);
                         if (dItem == null) break;
 
                         if (contextObjectList is ICollection genList && genList.Count > 0)
