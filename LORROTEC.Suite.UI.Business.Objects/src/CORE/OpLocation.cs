@@ -352,15 +352,15 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
 		{
 			// Coordinates are parsed with the invariant culture so a stored "52.23" reads the same
 			// on machines whose culture uses a comma.
-			get { return DataList.TryGetValue<Double>(7, System.Globalization.CultureInfo.InvariantCulture); }
-			set { DataList.SetValue(7, value); }
+			get { return DataList.TryGetValue<Double>((long)OpDataType.Enum.GPSLatitude, System.Globalization.CultureInfo.InvariantCulture); }
+			set { DataList.SetValue((long)OpDataType.Enum.GPSLatitude, value); }
 		}
 
 		[XmlIgnore]
 		public Double Longitude
 		{
-			get { return DataList.TryGetValue<Double>(8, System.Globalization.CultureInfo.InvariantCulture); }
-			set { DataList.SetValue(8, value); }
+			get { return DataList.TryGetValue<Double>((long)OpDataType.Enum.GPSLongitude, System.Globalization.CultureInfo.InvariantCulture); }
+			set { DataList.SetValue((long)OpDataType.Enum.GPSLongitude, value); }
 		}
 
 		[XmlIgnore]
