@@ -42,7 +42,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
          IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted,
          int commandTimeout = 0)
         {
-		    MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.GetDataFromSQLite, null,@"E:\Net\Branch\Jalsarel\Business\UI.Business\.csproj\Mobile\UI.Business\MobileDataProvider\DataProvider.User.cs");
+		    MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.GetDataFromSQLite, null);
             List<DEVICE> values = null;
             // Any list longer than MaxItemsPerSqlTableType sends the whole query through the
             // argument table. When SerialNbr or IdDistributor is not given, the provider's own
@@ -163,7 +163,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted,
             int commandTimeout = 0, bool useDBCollector = false)
         {
-            MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.GetDataFromSQLite, null,@"E:\Net\Branch\Jalsarel\Business\UI.Business\.csproj\Mobile\UI.Business\MobileDataProvider\DataProvider.User.cs");
+            MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.GetDataFromSQLite, null);
             List<LOCATION> values = null;
             // The argument-table path is taken only when one of the caller's lists exceeds
             // MaxItemsPerSqlTableType. Provider-level filters are not consulted here.
