@@ -319,7 +319,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         {
             // Every call logs the lookup first, whether or not any rows match, so the log shows
             // the call even when nothing is found.
-            LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.GetDataFromSQLite, LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Params("GetProfile"), "DataProvider.cs", "GetProfile");
+            LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.GetDataFromSQLite, LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Params("GetProfile"));
 
             // A null or empty Ids array means no filter, so every PROFILE row is returned rather
             // than none. With a non-empty array, sqlite-net turns Contains into an IN list on
@@ -344,7 +344,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
             // This is logged only when at least one row matched, after the lookup entry written at
             // the start of the method.
-            LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.ResultCount, LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Params(query.Count()), "DataProvider.cs", "GetProfile");
+            LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Log(LORROTEC.Suite.UI.Mobile.Common.Logger.EventID.DataProvider.GetMethod.ResultCount, LORROTEC.Suite.UI.Mobile.Common.Logger.MobileLogger.Params(query.Count()));
 
             // The identity Select keeps the PROFILE rows as they are. ToArray is the point where
             // the rows are actually read from SQLite.
