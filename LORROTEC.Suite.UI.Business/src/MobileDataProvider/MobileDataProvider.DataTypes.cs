@@ -76,7 +76,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
                 //2- Otherwise, in case the required Datatypes doesn't exists in the dictionnary, 
                 // we will read them from SQLite
-                MobileLogger.Log(EventID.DataProvider.GetMethod.GetDataFromSQLite, method: "GetDataType");
+                MobileLogger.Log(EventID.DataProvider.GetMethod.GetDataFromSQLite);
 
                 // 1- Retreive table from SQLite
                 var dataTypes = SQLiteClient.Database.Table<DATA_TYPE>();
@@ -87,7 +87,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 }
                 // Count() here runs its own query over the whole table, so the logged number is
                 // the table size, not the number of rows matching Ids.
-                MobileLogger.Log(EventID.DataProvider.GetMethod.ResultCount, method: "GetDataType", args: MobileLogger.Params(dataTypes.Count()));
+                MobileLogger.Log(EventID.DataProvider.GetMethod.ResultCount, args: MobileLogger.Params(dataTypes.Count()));
 
                 //3- Convert SQLite table to Object Table
                 List<OpDataType> resultObjectDataType;
@@ -371,7 +371,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         {
 
             // This is logged on every call, including calls answered from the in-memory list.
-            MobileLogger.Log(EventID.DataProvider.GetMethod.GetDataFromSQLite, method: "GetAllDataTypeGroup");
+            MobileLogger.Log(EventID.DataProvider.GetMethod.GetDataFromSQLite);
 
             // An empty list counts as not loaded, so if the table has no rows, every call reads
             // SQLite again.
@@ -391,7 +391,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 return new List<OpDataTypeGroup>();
             }
             // Count() runs a separate COUNT query before the rows are read.
-            MobileLogger.Log(EventID.DataProvider.GetMethod.ResultCount, method: "GetAllDataTypeGroup", args: MobileLogger.Params(dataTypeGroup.Count()));
+            MobileLogger.Log(EventID.DataProvider.GetMethod.ResultCount, args: MobileLogger.Params(dataTypeGroup.Count()));
 
             //3- Convert SQLite table to Object Table
             List<OpDataTypeGroup> resultObject;
