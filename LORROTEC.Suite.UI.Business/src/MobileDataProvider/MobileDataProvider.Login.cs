@@ -84,7 +84,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             DBCollectorClient.CreateConnection(dbCollectorURL, IdModule, CultureName,
                 new object[] {
                             (int)Misc.SELECT_OPTION.GROUP_BY_DATATYPE, new object[] { (int)IdModule },
-                             5, new object[] { } }
+                             (int)Misc.SELECT_OPTION.SKIP_NULL_VALUES, new object[] { } }
                          );
             return DBCollectorClient.OpxRegisterOperator(contactString, null, (List<DBCollectorWrapper.OpRegisterOperatorParam>)args);
         }
@@ -120,7 +120,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             if (!DBCollectorClient.CreateConnection(dbCollectorURL, IdModule, CultureName,
                  new object[] {
                             (int)Misc.SELECT_OPTION.GROUP_BY_DATATYPE, new object[] { 58 },
-                             5, new object[] { } })
+                             (int)Misc.SELECT_OPTION.SKIP_NULL_VALUES, new object[] { } })
                 )
             {
                 return;
@@ -134,7 +134,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             if (!DBCollectorClient.CreateConnection(dbCollectorURL, IdModule, "en-US",
                  new object[] {
                             (int)Misc.SELECT_OPTION.GROUP_BY_DATATYPE, new object[] { 58 },
-                             5, new object[] { } })
+                             (int)Misc.SELECT_OPTION.SKIP_NULL_VALUES, new object[] { } })
                 )
             {
                 return;
