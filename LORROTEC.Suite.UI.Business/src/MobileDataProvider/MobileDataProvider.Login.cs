@@ -524,10 +524,10 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         }
         public int Count(string tableName, string customWhereClause = null)
         {
-            string whereClause = String.Format("SELECT COUNT(*) FROM {0}", tableName);
+            string countQuery = String.Format("SELECT COUNT(*) FROM {0}", tableName);
             if (!String.IsNullOrEmpty(customWhereClause))
-                whereClause += $" WHERE 1=1 AND {customWhereClause}";
-            return this.SQLiteClient.Database.CreateCommand(whereClause).ExecuteScalar<int>();
+                countQuery += $" WHERE 1=1 AND {customWhereClause}";
+            return this.SQLiteClient.Database.CreateCommand(countQuery).ExecuteScalar<int>();
         }
         public partial class SQLiteHelper
         {
