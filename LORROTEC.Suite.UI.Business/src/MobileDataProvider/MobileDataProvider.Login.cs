@@ -308,11 +308,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
                 foreach (var item in taskDataList)
                 {
-                    var task = ConvertTaskDataLatches(item);
+                    var latch = ConvertTaskDataLatches(item);
 
                     if (list == null || list.Count == 0)
                     {
-                        list.Add(task);
+                        list.Add(latch);
 
                         if (item.ID_DATA_TYPE == 22559
                             && DateTime.TryParse(item.VALUE.ToString(), out var timeStamp))
@@ -336,7 +336,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                         continue;
                     }
 
-                    list.Add(task);
+                    list.Add(latch);
 
                     if (item.ID_DATA_TYPE == 22559
                         && DateTime.TryParse(item.VALUE.ToString(), out var timeStamp1))
