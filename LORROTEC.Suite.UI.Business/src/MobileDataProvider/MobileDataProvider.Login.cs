@@ -356,7 +356,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
         private OpTaskDataLatch ConvertTaskDataLatches(SQLiteDB.TASK_DATA data)
         {
-            var task = new OpTaskData
+            var taskData = new OpTaskData
             {
                 ID_TASK_DATA = data.ID_TASK_DATA,
                 IdTask = data.ID_TASK,
@@ -365,7 +365,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 Value = data.VALUE,
             };
 
-            return new OpTaskDataLatch(data.ID_TASK, data.INDEX_NBR, new List<OpTaskData>() { task }, DateTime.UtcNow);
+            return new OpTaskDataLatch(data.ID_TASK, data.INDEX_NBR, new List<OpTaskData>() { taskData }, DateTime.UtcNow);
         }
 
         private OpTaskData ConvertOpTaskData(SQLiteDB.TASK_DATA data)
