@@ -370,7 +370,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
         private OpTaskData ConvertOpTaskData(SQLiteDB.TASK_DATA data)
         {
-            var task = new OpTaskData
+            return new OpTaskData
             {
                 ID_TASK_DATA = data.ID_TASK_DATA,
                 IdTask = data.ID_TASK,
@@ -378,7 +378,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 INDEX_NBR = data.INDEX_NBR,
                 Value = data.VALUE,
             };
-            return task;
         }
 
         public List<OpDashboard> GetOperatorDashboardConf(string dbCollectorURL, int idOperator)
