@@ -86,8 +86,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 else
                 {
                     var aiList = entries.Select(q => (Services.Common.Utils.SQLiteDB.ARTICLE)q).ToArray();
-                    var r = OpArticle.ConvertList(aiList, this, loadNavigationProperties);
-                    return r;
+                    return OpArticle.ConvertList(aiList, this, loadNavigationProperties);
                 }
         }
 
@@ -153,8 +152,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     var aiList = entries.Select(q => (Services.Common.Utils.SQLiteDB.CONSUMER)q).ToArray();
                     // The transaction settings are passed to the conversion, which may load
                     // related objects when loadNavigationProperties is true.
-                    var r = OpConsumer.ConvertList(aiList, this, loadNavigationProperties, true, autoTransaction, transactionLevel, commandTimeout);
-                    return r;
+                    return OpConsumer.ConvertList(aiList, this, loadNavigationProperties, true, autoTransaction, transactionLevel, commandTimeout);
                 }
             
         }
@@ -213,8 +211,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 else
                 {
                     var aiList = entries.Select(q => (Services.Common.Utils.SQLiteDB.CONSUMER_TYPE)q).ToArray();
-                    var r = OpConsumerType.ConvertList(aiList, this, loadNavigationProperties, true, autoTransaction, transactionLevel, commandTimeout);
-                    return r;
+                    return OpConsumerType.ConvertList(aiList, this, loadNavigationProperties, true, autoTransaction, transactionLevel, commandTimeout);
                 }
         }
     }
