@@ -85,7 +85,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 }
                 else
                 {
-                    var aiList = entries.Select(q => (Services.Common.Utils.SQLiteDB.ARTICLE)q).ToArray();
+                    var aiList = entries.ToArray();
                     return OpArticle.ConvertList(aiList, this, loadNavigationProperties);
                 }
         }
@@ -149,7 +149,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 }
                 else
                 {
-                    var aiList = entries.Select(q => (Services.Common.Utils.SQLiteDB.CONSUMER)q).ToArray();
+                    var aiList = entries.ToArray();
                     // The transaction settings are passed to the conversion, which may load
                     // related objects when loadNavigationProperties is true.
                     return OpConsumer.ConvertList(aiList, this, loadNavigationProperties, true, autoTransaction, transactionLevel, commandTimeout);
@@ -191,7 +191,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             if (IdDistributor != null)
             {
                 // Rows with a null ID_DISTRIBUTOR are left out whenever this filter is set.
-                sqlite.AddWhere(q => IdDistributor.Contains((int)q.ID_DISTRIBUTOR));
+                sqlite.AddWhere(q => IdDistributor.Contains(q.ID_DISTRIBUTOR));
             }
 
             if (!String.IsNullOrEmpty(customWhereClause))
@@ -210,7 +210,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 }
                 else
                 {
-                    var aiList = entries.Select(q => (Services.Common.Utils.SQLiteDB.CONSUMER_TYPE)q).ToArray();
+                    var aiList = entries.ToArray();
                     return OpConsumerType.ConvertList(aiList, this, loadNavigationProperties, true, autoTransaction, transactionLevel, commandTimeout);
                 }
         }
