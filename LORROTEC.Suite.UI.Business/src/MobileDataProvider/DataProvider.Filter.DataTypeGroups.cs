@@ -87,9 +87,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             
 			var lOpDataTypeGroup = new SQLiteHelper<LORROTEC.Suite.Services.Common.Utils.SQLiteDB.DATA_TYPE_GROUP>(SQLiteClient.Database);
 			if (IdDataTypeGroup != null)
-				lOpDataTypeGroup.AddWhere(q => IdDataTypeGroup.Contains((int)q.ID_DATA_TYPE_GROUP));
+				lOpDataTypeGroup.AddWhere(q => IdDataTypeGroup.Contains(q.ID_DATA_TYPE_GROUP));
 			if (IdDataTypeGroupType != null)
-				lOpDataTypeGroup.AddWhere(q => IdDataTypeGroupType.Contains((int)q.ID_DATA_TYPE_GROUP_TYPE));
+				lOpDataTypeGroup.AddWhere(q => IdDataTypeGroupType.Contains(q.ID_DATA_TYPE_GROUP_TYPE));
 			if (IdReferenceType != null)
 				lOpDataTypeGroup.AddWhere(q => IdReferenceType.Contains((int)q.ID_REFERENCE_TYPE));
 			if (!string.IsNullOrEmpty(Name))
@@ -128,9 +128,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             
 			var lOpDataTypeInGroup = new SQLiteHelper<LORROTEC.Suite.Services.Common.Utils.SQLiteDB.DATA_TYPE_IN_GROUP>(SQLiteClient.Database);
 			if (IdDataTypeGroup != null)
-				lOpDataTypeInGroup.AddWhere(q => IdDataTypeGroup.Contains((int)q.ID_DATA_TYPE_GROUP));
+				lOpDataTypeInGroup.AddWhere(q => IdDataTypeGroup.Contains(q.ID_DATA_TYPE_GROUP));
 			if (IdDataType != null)
-				lOpDataTypeInGroup.AddWhere(q => IdDataType.Contains((long)q.ID_DATA_TYPE));
+				lOpDataTypeInGroup.AddWhere(q => IdDataType.Contains(q.ID_DATA_TYPE));
 			if (OrderNbr != null)
 				lOpDataTypeInGroup.AddWhere(q => OrderNbr.Contains((int)q.ORDER_NBR));
 			if (IdDescr != null)
@@ -160,7 +160,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             
 			var lOpDepositoryElement = new SQLiteHelper<LORROTEC.Suite.Services.Common.Utils.SQLiteDB.DEPOSITORY_ELEMENT>(SQLiteClient.Database);
 			if (IdDepositoryElement != null)
-				lOpDepositoryElement.AddWhere(q => IdDepositoryElement.Contains((int)q.ID_DEPOSITORY_ELEMENT));
+				lOpDepositoryElement.AddWhere(q => IdDepositoryElement.Contains(q.ID_DEPOSITORY_ELEMENT));
 			if (IdLocation != null)
 				lOpDepositoryElement.AddWhere(q => IdLocation.Contains((long)q.ID_LOCATION));
 			if (IdTask != null)
@@ -171,11 +171,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 			if (IdPackage != null)
 				lOpDepositoryElement.AddWhere(q => IdPackage.Contains((int)q.ID_PACKAGE));
 			if (IdArticle != null)
-				lOpDepositoryElement.AddWhere(q => IdArticle.Contains((long)q.ID_ARTICLE));
+				lOpDepositoryElement.AddWhere(q => IdArticle.Contains(q.ID_ARTICLE));
 			if (IdDeviceTypeClass != null)
-				lOpDepositoryElement.AddWhere(q => IdDeviceTypeClass.Contains((int)q.ID_DEVICE_TYPE_CLASS));
+				lOpDepositoryElement.AddWhere(q => IdDeviceTypeClass.Contains(q.ID_DEVICE_TYPE_CLASS));
 			if (IdDeviceStateType != null)
-				lOpDepositoryElement.AddWhere(q => IdDeviceStateType.Contains((int)q.ID_DEVICE_STATE_TYPE));
+				lOpDepositoryElement.AddWhere(q => IdDeviceStateType.Contains(q.ID_DEVICE_STATE_TYPE));
 			if (SerialNbr != null)
 				lOpDepositoryElement.AddWhere(q => SerialNbr.Contains((long)q.SERIAL_NBR));
 			// Date filters pass the range bounds and mode of the TypeDateTimeCode to
