@@ -90,23 +90,22 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             if (IdDescr != null)
                 sqliteHelper.AddWhere(q => IdDescr.Contains((Int64)q.ID_DESCR));
             if (IdDataTypeClass != null)
-                sqliteHelper.AddWhere(q => IdDataTypeClass.Contains((int)q.ID_DATA_TYPE_CLASS));
+                sqliteHelper.AddWhere(q => IdDataTypeClass.Contains(q.ID_DATA_TYPE_CLASS));
             if (IdReferenceType != null)
                 sqliteHelper.AddWhere(q => IdReferenceType.Contains((int)q.ID_REFERENCE_TYPE));
             if (IdDataTypeFormat != null)
                 sqliteHelper.AddWhere(q => IdDataTypeFormat.Contains((int)q.ID_DATA_TYPE_FORMAT));
-            // Each flag left null matches either value. When a flag is set, the column is cast to
-            // bool and must equal it.
+            // Each flag left null matches either value. When a flag is set, the column must equal it.
             if (IsArchiveOnly != null)
-                sqliteHelper.AddWhere(q => (bool)q.IS_ARCHIVE_ONLY == IsArchiveOnly.Value);
+                sqliteHelper.AddWhere(q => q.IS_ARCHIVE_ONLY == IsArchiveOnly.Value);
             if (IsRemoteRead != null)
-                sqliteHelper.AddWhere(q => (bool)q.IS_REMOTE_READ == IsRemoteRead.Value);
+                sqliteHelper.AddWhere(q => q.IS_REMOTE_READ == IsRemoteRead.Value);
             if (IsRemoteWrite != null)
-                sqliteHelper.AddWhere(q => (bool)q.IS_REMOTE_WRITE == IsRemoteWrite.Value);
+                sqliteHelper.AddWhere(q => q.IS_REMOTE_WRITE == IsRemoteWrite.Value);
             if (IsEditable != null)
-                sqliteHelper.AddWhere(q => (bool)q.IS_EDITABLE == IsEditable.Value);
+                sqliteHelper.AddWhere(q => q.IS_EDITABLE == IsEditable.Value);
             if (IdUnit != null)
-                sqliteHelper.AddWhere(q => IdUnit.Contains((int)q.ID_UNIT));
+                sqliteHelper.AddWhere(q => IdUnit.Contains(q.ID_UNIT));
             if (!string.IsNullOrEmpty(customWhereClause))
                 sqliteHelper.AddCustomWhere(customWhereClause);
             if (topCount != null)
