@@ -189,15 +189,15 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         }
                         else if (hierarchicalItem[2] > 0)
                         {
-                            source = new Tuple<OpProfile.ProfileSource, object>(OpProfile.ProfileSource.Location, (locationQueryResults.ContainsKey(hierarchicalItem[2]) ? (object)locationQueryResults[hierarchicalItem[2]] : (long)hierarchicalItem[2]));
+                            source = new Tuple<OpProfile.ProfileSource, object>(OpProfile.ProfileSource.Location, (locationQueryResults.ContainsKey(hierarchicalItem[2]) ? (object)locationQueryResults[hierarchicalItem[2]] : hierarchicalItem[2]));
                         }
                         else if (hierarchicalItem[1] > 0)
                         {
-                            source = new Tuple<OpProfile.ProfileSource, object>(OpProfile.ProfileSource.Meter, (meterQueryResults.ContainsKey(hierarchicalItem[1]) ? (object)meterQueryResults[hierarchicalItem[1]] : (long)hierarchicalItem[1]));
+                            source = new Tuple<OpProfile.ProfileSource, object>(OpProfile.ProfileSource.Meter, (meterQueryResults.ContainsKey(hierarchicalItem[1]) ? (object)meterQueryResults[hierarchicalItem[1]] : hierarchicalItem[1]));
                         }
                         else if (hierarchicalItem[0] > 0)
                         {
-                            source = new Tuple<OpProfile.ProfileSource, object>(OpProfile.ProfileSource.Device, (deviceQueryResults.ContainsKey(hierarchicalItem[0]) ? (object)deviceQueryResults[hierarchicalItem[0]] : (long)hierarchicalItem[0]));
+                            source = new Tuple<OpProfile.ProfileSource, object>(OpProfile.ProfileSource.Device, (deviceQueryResults.ContainsKey(hierarchicalItem[0]) ? (object)deviceQueryResults[hierarchicalItem[0]] : hierarchicalItem[0]));
                         }
                         else
                             continue;
