@@ -206,7 +206,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             var db_data = query_result.Select(q => q).ToArray();
             // Unlike GetActionFilter, conversion here goes through OpActor.ConvertList with this
             // provider. The navigation and transaction options are passed along with it.
-            return OpActor.ConvertList(db_data, (IDataProvider)this, loadNavigationProperties, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
+            return OpActor.ConvertList(db_data, this, loadNavigationProperties, autoTransaction: autoTransaction, transactionLevel: transactionLevel, commandTimeout: commandTimeout);
         }
         #endregion
     }
