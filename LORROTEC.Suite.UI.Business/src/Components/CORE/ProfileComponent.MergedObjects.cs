@@ -40,25 +40,25 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 // Builds meter id -> data type -> index -> value. Only one row is kept per index
                 // so that ToDictionary does not throw on a duplicate index. Reads run uncommitted
                 // with the long timeout.
-                meterSingleData = dataProvider.GetDataFilter(false, false, null, null, idMeters, null, idDataTypes, null, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout, false).GroupBy(d => d.IdMeter.Value).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => (object)v.Value)));
+                meterSingleData = dataProvider.GetDataFilter(false, false, null, null, idMeters, null, idDataTypes, null, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout, false).GroupBy(d => d.IdMeter.Value).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => v.Value)));
             }
 
             if (idLocations.Length > 0)
             {
                 // Same shape as the meter map, keyed by location id.
-                locationSingleData = dataProvider.GetDataFilter(false, false, null, null, null, idLocations, idDataTypes, null, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout, false).GroupBy(d => d.IdLocation.Value).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => (object)v.Value)));
+                locationSingleData = dataProvider.GetDataFilter(false, false, null, null, null, idLocations, idDataTypes, null, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout, false).GroupBy(d => d.IdLocation.Value).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => v.Value)));
             }
 
             if (idDistributors.Length > 0)
             {
                 // Same shape, keyed by distributor id.
-                distributorSingleData = dataProvider.GetDistributorDataFilter(false, false, null, idDistributors, idDataTypes, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout).GroupBy(d => d.IdDistributor).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => (object)v.Value)));
+                distributorSingleData = dataProvider.GetDistributorDataFilter(false, false, null, idDistributors, idDataTypes, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout).GroupBy(d => d.IdDistributor).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => v.Value)));
             }
 
             if (idOperators.Length > 0)
             {
                 // Same shape, keyed by operator id.
-                operatorSingleData = dataProvider.GetOperatorDataFilter(false, false, null, idOperators, idDataTypes, null, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout).GroupBy(d => d.IdOperator).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => (object)v.Value)));
+                operatorSingleData = dataProvider.GetOperatorDataFilter(false, false, null, idOperators, idDataTypes, null, null, null, null, false, IsolationLevel.ReadUncommitted, dataProvider.LongTimeout).GroupBy(d => d.IdOperator).ToDictionary(d => d.Key, d => d.GroupBy(t => t.IdDataType).ToDictionary(t => t.Key, t => t.Distinct(v => v.Index).ToDictionary(v => v.Index, v => v.Value)));
             }
 
             // The multiple-data maps stay null when no entry names any owner, so each per-entry
