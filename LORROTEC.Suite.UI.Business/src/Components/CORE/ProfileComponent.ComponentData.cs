@@ -143,7 +143,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                 .ToDictionary(d => d.Key, d => d
                 .GroupBy(p => p.IdProfile)
                 .ToDictionary(p => p.Key, p => p
-                                .Select(v => new { index = v.IndexNbr, value = (object)v.Value })
+                                .Select(v => new { index = v.IndexNbr, value = v.Value })
                                 .Select(v => new Tuple<int, object>(v.index, v.value)).ToList()));
 
             // This loop walks the original list rather than the distinct one, because the output
