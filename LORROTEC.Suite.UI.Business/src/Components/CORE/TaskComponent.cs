@@ -228,13 +228,13 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                         de.StartDate = dataProvider.DateTimeNow;
                         de.Ordered = false;
 
-                        Log(EventID.Forms.DepositoryElement, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", ((DB_DEPOSITORY_ELEMENT)de).REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
+                        Log(EventID.Forms.DepositoryElement, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", de.REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
 
                         // The first log shows the element before it is saved, with no id yet. The
                         // second log, after the save, shows the id that was assigned.
                         de.IdDepositoryElement = dataProvider.SaveDepositoryElement(de);
 
-                        Log(EventID.Forms.DepositoryElement, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", ((DB_DEPOSITORY_ELEMENT)de).REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
+                        Log(EventID.Forms.DepositoryElement, de.IdDepositoryElement, de.IdLocation.HasValue ? de.IdLocation.ToString() : "<null>", de.IdTask.HasValue ? de.IdTask.ToString() : "<null>", de.IdPackage.HasValue ? de.IdPackage.ToString() : "<null>", de.IdArticle, de.IdDeviceTypeClass, de.IdDeviceStateType, de.SerialNbr.HasValue ? de.SerialNbr.ToString() : "<null>", de.StartDate.ToString("yyyy-MM-dd HH:mm:ss"), de.EndDate.HasValue ? de.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "<null>", de.REMOVED, de.Ordered, de.Accepted != null ? de.Accepted.ToString() : "<null>", "-", de.ExternalSn, de.IdReference.HasValue ? de.IdReference.ToString() : "<null>");
 
                         retVal.UsedEquipment.Add(de);
 
@@ -797,7 +797,7 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
             {
                 // INDEX_NBR of the timestamp row is the same value as tData.Index, so the extra
                 // rows join this step.
-                TaskDataLatch(dataProvider, task, data.ID_DATA_TYPE, data.VALUE, ((DB_TASK_DATA)tData).INDEX_NBR);
+                TaskDataLatch(dataProvider, task, data.ID_DATA_TYPE, data.VALUE, tData.INDEX_NBR);
             }
         }
 
