@@ -1741,7 +1741,7 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
                         }
                         // The result array for one element has as many slots as the JArray has
                         // items.
-                        object[] currentType = new object[(arr as JContainer).Count];
+                        object[] currentType = new object[arr.Count];
                         int k = 0;
                         //this element is an array of elements that we need to deserialize into returnTypeArray[i]
                         foreach (JToken row in arr)
