@@ -395,7 +395,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
             //3- Convert SQLite table to Object Table
             List<OpDataTypeGroup> resultObject;
-            DB_DATA_TYPE_GROUP[] SQLTableArray = dataTypeGroup.Select(q => q as DATA_TYPE_GROUP).ToArray();
+            DB_DATA_TYPE_GROUP[] SQLTableArray = dataTypeGroup.Select(q => q).ToArray();
             // Only the DataTypeGroup list is filled here. DataTypeGroupDict is left untouched, so
             // GetDataTypeGroup does not benefit from this load.
             DataTypeGroup = resultObject = OpDataTypeGroup.ConvertList(SQLTableArray, this);
