@@ -132,8 +132,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 			else
 			{
 				var castData = rawData.Select(q => q).ToArray();
-				var result = OpLocationEquipment.ConvertList(castData, this, loadNavigationProperties, loadCustomData);
-				return result;
+				return OpLocationEquipment.ConvertList(castData, this, loadNavigationProperties, loadCustomData);
 			}
 		}
 
@@ -235,7 +234,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 			else
 			{
 				var castData = rawData.Select(q => q).ToArray();
-				var result = OpMeter.ConvertList(
+				return OpMeter.ConvertList(
 					castData,
 					this,
 					loadNavigationProperties,
@@ -244,8 +243,6 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 					autoTransaction,
 					transactionLevel,
 					commandTimeout);
-
-				return result;
 			}
 		}
 
