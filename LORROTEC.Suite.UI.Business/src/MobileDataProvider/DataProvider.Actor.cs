@@ -258,8 +258,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 toBeSaved.DataList.ForEach(q => q.IdActionData = q.IdActionData <= 0 ? 0 : q.IdActionData);
 
 
-                var r = DBCollectorClient.OpxSaveAction(toBeSaved);
-                return r;
+                return DBCollectorClient.OpxSaveAction(toBeSaved);
             }
             else
             {
