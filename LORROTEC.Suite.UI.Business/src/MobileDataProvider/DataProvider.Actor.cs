@@ -87,9 +87,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 
         public bool? IsDBCollectorEnabled(bool useDBCollector, bool tryReconnecting)
         {
-            bool? retVal = null;
-
-            return retVal;
+            return null;
         }
 
         #region Actor
