@@ -165,9 +165,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 // An empty or null filter result gives null, never an empty object.
                 if (objResult != null && objResult.Count > 0)
                 {
-                    var result = objResult.FirstOrDefault();
-
-                    return result;
+                    return objResult.FirstOrDefault();
                 }
                 else
                 {
