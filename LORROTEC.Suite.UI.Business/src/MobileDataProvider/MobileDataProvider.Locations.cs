@@ -368,13 +368,11 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     {
                         // This path neither reads nor fills LocationStateTypeDict. Results fetched
                         // with queryDatabase true, or with the cache off, are never cached.
-                        var GetResult = GetLocationStateTypeFilter(true, false,
-                                                                    Ids, null, null, null, null, null,
-                                                                    autoTransaction, transactionLevel, commandTimeout);
-
                         // The list from the filter call is returned as is, with no copy and no
                         // reordering.
-                        return GetResult;
+                        return GetLocationStateTypeFilter(true, false,
+                                                           Ids, null, null, null, null, null,
+                                                           autoTransaction, transactionLevel, commandTimeout);
                     }
                     catch (Exception ex)
                     {
@@ -541,11 +539,9 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                     {
                         // With the cache off or queryDatabase true, LocationTypeDict is bypassed
                         // and is not filled by this call.
-                        var GetResult = GetLocationTypeFilter(queryDatabase, false,
-                                                            Ids, null, null, null, null,
-                                                            autoTransaction, transactionLevel, commandTimeout);
-
-                        return GetResult;
+                        return GetLocationTypeFilter(queryDatabase, false,
+                                                   Ids, null, null, null, null,
+                                                   autoTransaction, transactionLevel, commandTimeout);
                     }
                     catch (Exception ex)
                     {
