@@ -2286,12 +2286,11 @@ namespace LORROTEC.Suite.Services.Common.Components.IMREVAComponent
                     // An array of {"Key":..,"Value":..} pairs becomes a dictionary with string
                     // values, and an object becomes a dictionary directly. A duplicate key or any
                     // other failure gives null instead of an exception.
-                    var result = (reader.TokenType == JsonToken.StartArray)
+                    return (reader.TokenType == JsonToken.StartArray)
                         ? ((JArray)JToken.ReadFrom(reader)).ToDictionary(
                             el => el["Key"].ToString(),
                             el => (object)el["Value"].ToString())
                         : serializer.Deserialize<IDictionary<string, object>>(reader);
-                    return result;
                 }
                 catch (Exception ex)
                 {
