@@ -171,13 +171,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         /// </summary>
         protected override async void OnRefresh()
         {
-            MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction,
-                        method: "OnRefresh");
+            MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction);
 
             try
             {
-                MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction,
-                    method: "OnRefresh");
+                MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction);
 
                 // The connection is checked before the first background step.
                 if (!IsOnline)
@@ -187,8 +185,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"),
                         TranslateExtension.ResourceManager.GetString("NoInternetConnection"),
                         TranslateExtension.ResourceManager.GetString("OK"));
-                    MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection,
-                        method: "OnRefresh");
+                    MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection);
 
                     bBack_Click(null, null);
                     return;
@@ -354,8 +351,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"),
                         TranslateExtension.ResourceManager.GetString("NoInternetConnection"),
                         TranslateExtension.ResourceManager.GetString("OK"));
-                    MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection,
-                        method: "OnRefresh");
+                    MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection);
 
                     bBack_Click(null, null);
                     return;
@@ -453,8 +449,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     DisplayAlert(TranslateExtension.ResourceManager.GetString("Alert"),
                         TranslateExtension.ResourceManager.GetString("NoInternetConnection"),
                         TranslateExtension.ResourceManager.GetString("OK"));
-                    MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection,
-                        method: "OnRefresh");
+                    MobileLogger.Log(EventID.Forms.Location.LocationDetails.NoInternetConnection);
 
                     bBack_Click(null, null);
                     return;
@@ -481,8 +476,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             }
             finally
             {
-                MobileLogger.Log(EventID.Forms.Location.LocationList.ExitFunction,
-                    method: "OnRefresh");
+                MobileLogger.Log(EventID.Forms.Location.LocationList.ExitFunction);
             }
         }
     }
