@@ -249,7 +249,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
         private void bRemoveElement_Clicked(object sender, EventArgs e)
         {
             var stackL = (sender as Image).Parent as StackLayout;
-            ((stackL.Parent as StackLayout).Children as IList<View>)?.Remove(stackL);
+            (stackL.Parent as StackLayout).Children?.Remove(stackL);
         }
         #endregion Events
     }

@@ -842,7 +842,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                             if (valueMeter.GetType() == typeof(LORROTEC.Suite.UI.Business.Objects.CORE.OpMeter))
                             {
                                 WizardIntent.DeleteValue(FieldName.TankListAdditinalStep);
-                                WizardIntent.AddValue(FieldName.OpMeter, (LORROTEC.Suite.UI.Business.Objects.CORE.OpMeter)valueMeter);
+                                WizardIntent.AddValue(FieldName.OpMeter, valueMeter);
                             }
                         }
 

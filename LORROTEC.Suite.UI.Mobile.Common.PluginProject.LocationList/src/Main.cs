@@ -173,7 +173,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
             if (temp != null && temp.GetType() == typeof(OpLocation))
             {
               WizardIntent.DeleteValue(FieldName.PreSelectedLocation);
-              WizardIntent.AddValue(FieldName.PreSelectedLocation, (OpLocation)(temp));
+              WizardIntent.AddValue(FieldName.PreSelectedLocation, temp);
             }
           }
         }

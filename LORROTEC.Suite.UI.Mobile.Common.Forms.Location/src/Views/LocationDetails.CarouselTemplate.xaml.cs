@@ -363,7 +363,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             {
                 // ProvideValue is called without a service provider, so the translation can only
                 // depend on the key text.
-                return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+                return (string)new TranslateExtension { Text = key }.ProvideValue(null);
             }
         }
     }
