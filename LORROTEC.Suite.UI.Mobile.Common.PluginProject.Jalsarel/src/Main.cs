@@ -973,7 +973,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // the timed part begins. Going back to the start and forward again gives a fresh
             // countdown instead of resuming the old one. When both were skipped, it is built on
             // the first landing on step 2.
-            if (tmpstep == 0 || tmpstep == 1 || (tmpstep == 2 && InstallationTimer == null))
+            if (tmpstep == (int)Utils.Constants.Step.LocationSelector || tmpstep == (int)Utils.Constants.Step.TankList || (tmpstep == (int)Utils.Constants.Step.PlacePhoto && InstallationTimer == null))
             {
                 if (CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
                 {
@@ -996,18 +996,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // running, steps from 12 up stop it, and steps below 2 keep it stopped. The
             // inst_IsTimerStarted flag is published so pages can show or hide the progress bar in
             // the same way. The timer was created above at step 0, 1 or on the first step 2.
-            if (tmpstep == 2 && CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
+            if (tmpstep == (int)Utils.Constants.Step.PlacePhoto && CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
             {
                 InstallationTimer.StartAndCheckIfTimerIsRunning();
                 WizardIntent.AddValue(FieldName.inst_TimerTask, InstallationTimer);
                 WizardIntent.AddValue(FieldName.inst_IsTimerStarted, true);
             }
-            else if (tmpstep >= 12)
+            else if (tmpstep >= (int)Utils.Constants.Step.SummaryInstallation)
             {
                 InstallationTimer?.Stop();
                 WizardIntent.AddValue(FieldName.inst_IsTimerStarted, false);
             }
-            else if (tmpstep < 2)
+            else if (tmpstep < (int)Utils.Constants.Step.PlacePhoto)
             {
                 WizardIntent.AddValue(FieldName.inst_IsTimerStarted, false);
                 InstallationTimer?.Stop();
@@ -1021,14 +1021,14 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // On the way back, steps that were skipped automatically are skipped again. Without
             // this, Back from the first photo would land on a tank list or location list the
             // technician never saw.
-            if (tmpstep == 1
+            if (tmpstep == (int)Utils.Constants.Step.TankList
                 && moveback
                 && WizardIntent.HasValue(FieldName.SkipSelectMeter))
             {
                 tmpstep--;
             }
 
-            if (tmpstep == 0
+            if (tmpstep == (int)Utils.Constants.Step.LocationSelector
                 && moveback
                 && WizardIntent.HasValue(FieldName.SkipLocationSelector))
             {
@@ -1037,7 +1037,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
 
             // Reaching the start by going back discards the chosen task and location, so the next
             // forward pass re-runs the skip checks against a clean state.
-            if (tmpstep == 0
+            if (tmpstep == (int)Utils.Constants.Step.LocationSelector
                 && moveback)
             {
                 WizardIntent.DeleteValue(FieldName.OpTask);
@@ -1047,7 +1047,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // Step 15 is only entered after a send has been recorded in DataSentToServer. Without
             // that marker the flow ends at the dashboard. The marker is removed once it is used,
             // so it gates only a single pass.
-            if (tmpstep == 15)
+            if (tmpstep == (int)Utils.Constants.Step.ConfigureNextTank)
             {
                 if (!WizardIntent.HasValue(FieldName.DataSentToServer))
                 {
@@ -1061,7 +1061,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // Going below the first step, or past the last status step (value 16), ends the
             // wizard.
             if (tmpstep < 0
-                || tmpstep == 16)
+                || tmpstep == (int)Utils.Constants.Step.ReturnToMenu)
             {
                 GoToDashboard();
             }
