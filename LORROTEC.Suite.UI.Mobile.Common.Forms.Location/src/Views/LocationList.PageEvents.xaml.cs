@@ -40,7 +40,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             // and the page stays.
             if (MapView != null && MapView.IsVisible == true)
             {
-                MapClick(GetButton(1), null);
+                MapClick(GetButton((int)BottomMenuButton.Map), null);
                 return true;
             }
 
@@ -110,10 +110,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
             };
 
-            UpdateBottomButton(1, null, MapClick);
+            UpdateBottomButton((int)BottomMenuButton.Map, null, MapClick);
 			// Bottom button 3 toggles the search bar that belongs to the current view, either the
 			// map or the list.
-			UpdateBottomButton(3, null, (sender, e) =>
+			UpdateBottomButton((int)BottomMenuButton.Search, null, (sender, e) =>
 			{
                 bool showSearch = false;
 
