@@ -15,7 +15,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
         public bool CheckIfLocationPermissionsGranted()
         {
             // We need to check if we have the location permission before we can proceed:
-            if ((int)Build.VERSION.SdkInt < 23)
+            if (Build.VERSION.SdkInt < Build.VERSION_CODES.M)
             {
                 return true;
             }
