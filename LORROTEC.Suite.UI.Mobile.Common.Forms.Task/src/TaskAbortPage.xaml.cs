@@ -120,8 +120,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 				this.ShowBusyIndicator();
 				long[] idDescrs = (base.UserSession?.Profile?.Parameters == null) ? new long[0] : Enumerable.ToArray<long>(Enumerable.Distinct<long>(
 					Enumerable.Select(Enumerable.OrderBy(Enumerable.Where(base.UserSession.Profile.Parameters, (OpProfileData q) => q.IdDataType == 22632L && q.Value != null), (OpProfileData q) => q.Index), (OpProfileData q) => Convert.ToInt64(q.Value))));
-				List<OpDescr> list = (idDescrs.Length > 0) ? base.UserSession.MobileDataProvider.GetDescr(idDescrs) : null;
-				this.opDescrs = (list == null) ? new List<OpDescr>() : Enumerable.ToList<OpDescr>(Enumerable.OrderBy(list, (OpDescr q) => Array.IndexOf(idDescrs, q.IdDescr)));
+				List<OpDescr> foundDescrs = (idDescrs.Length > 0) ? base.UserSession.MobileDataProvider.GetDescr(idDescrs) : null;
+				this.opDescrs = (foundDescrs == null) ? new List<OpDescr>() : Enumerable.ToList<OpDescr>(Enumerable.OrderBy(foundDescrs, (OpDescr q) => Array.IndexOf(idDescrs, q.IdDescr)));
 				this.listElementToDisplay.Clear();
 				this.scrolViewContiner.Children.Clear();
 				foreach (OpDescr descr in this.opDescrs)
@@ -402,25 +402,25 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 						}
 					}
 					latches = unsentLatches;
-					foreach (OpTaskDataLatch opTaskDataLatch2 in latches)
+					foreach (OpTaskDataLatch unsentLatch in latches)
 					{
-						foreach (OpTaskData opTaskData2 in opTaskDataLatch2.DataList)
+						foreach (OpTaskData taskData in unsentLatch.DataList)
 						{
 							MobileLogger.Log(EventID.Forms.Installation.OpTaskDataToSave, MobileLogger.Params(new object[]
 							{
-								opTaskData2.ID_DATA_TYPE,
-								opTaskData2.ID_TASK,
-								opTaskData2.INDEX_NBR,
-								opTaskData2.VALUE
+								taskData.ID_DATA_TYPE,
+								taskData.ID_TASK,
+								taskData.INDEX_NBR,
+								taskData.VALUE
 							}));
 							// Values of this data type are rewritten in the same millisecond text
 							// format that SaveTaskLatch writes for this id. For example, a parsed
 							// value becomes "2024-01-31 14:05:09.123". Convert.ToDateTime throws
 							// on text it cannot parse, and that aborts the rest of this method
 							// through the catch.
-							if (opTaskData2 != null && opTaskData2.VALUE != null && opTaskData2.IdDataType == 22559L)
+							if (taskData != null && taskData.VALUE != null && taskData.IdDataType == 22559L)
 							{
-								opTaskData2.VALUE = Convert.ToDateTime(opTaskData2.VALUE).ToString("yyyy-MM-dd HH:mm:ss.fff");
+								taskData.VALUE = Convert.ToDateTime(taskData.VALUE).ToString("yyyy-MM-dd HH:mm:ss.fff");
 							}
 						}
 					}
@@ -480,20 +480,20 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					// The timestamp is formatted to milliseconds and then parsed back. This makes
 					// the latch Timestamp equal the stored text, with sub-millisecond ticks
 					// dropped. If parsing failed, TryParse would leave now as DateTime.MinValue.
-					string text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
+					string timestampText = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
 					DateTime now = DateTime.Now;
-					DateTime.TryParse(text, out now);
-					List<OpTaskData> list = new List<OpTaskData>();
-					OpTaskData opTaskData = TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22559L, text, null, null);
-					list.Add(opTaskData);
+					DateTime.TryParse(timestampText, out now);
+					List<OpTaskData> latchData = new List<OpTaskData>();
+					OpTaskData opTaskData = TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22559L, timestampText, null, null);
+					latchData.Add(opTaskData);
 					// The reason id and text take the index of the timestamp entry, so the three
 					// entries form one latch. The reason id is cast to int, which truncates values
 					// above int range.
-					list.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
-					list.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
+					latchData.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22632L, (int)descr.IdDescr, new int?(opTaskData.Index), null));
+					latchData.Add(TaskComponent.TaskDataLatch(base.UserSession.MobileDataProvider, this.opTask, 22633L, descr.Description, new int?(opTaskData.Index), null));
 					OpTaskDataLatch taskDataLatch = new OpTaskDataLatch
 					{
-						DataList = list,
+						DataList = latchData,
 						IdTask = this.opTask.IdTask,
 						IndexNbr = opTaskData.Index,
 						Timestamp = now
