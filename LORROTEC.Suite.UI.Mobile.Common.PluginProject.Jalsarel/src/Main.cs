@@ -919,7 +919,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 MobileLogger.Log(EventID.Forms.PluginMenager.MoveToAddtionalStep, null);
                 if (moveback)
                 {
-                    Page id = null;
+                    Page replacedPage = null;
 
                     // Backing out of the abort page restores the page of the current step. Any
                     // other additional step returns to the tank list.
@@ -927,18 +927,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                     && (JalsarelAdditionalStep)ActualAdditionalStep == JalsarelAdditionalStep.TaskAbort
                     && _previosuPageAdditional != null)
                     {
-                        id = _actualDispleyPage;
+                        replacedPage = _actualDispleyPage;
                         _actualDispleyPage = PageSelector;
                     }
                     else
                     {
-                        id = _actualDispleyPage;
+                        replacedPage = _actualDispleyPage;
                         _actualDispleyPage = PageSelectorGet(Utils.Constants.Step.TankList);
                     }
                     
                     ActualAdditionalStep = null;
                     _previosuPageAdditional = null;
-                    _mainPage.Navigation.InsertPageBefore(_actualDispleyPage, id);
+                    _mainPage.Navigation.InsertPageBefore(_actualDispleyPage, replacedPage);
                     await _mainPage.Navigation.PopAsync(true);
                 }
                 else if (MoveToDashboard)
@@ -947,9 +947,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 }
                 else
                 {
-                    var id = _actualDispleyPage;
+                    var replacedPage = _actualDispleyPage;
                     _actualDispleyPage = AdditionalStepPageGet;
-                    _mainPage.Navigation.InsertPageBefore(_actualDispleyPage, id);
+                    _mainPage.Navigation.InsertPageBefore(_actualDispleyPage, replacedPage);
                     await _mainPage.Navigation.PopAsync(true);
                 }
                 return;
@@ -958,22 +958,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // The wizard moves by enum arithmetic: the next or previous step is the current step's
             // integer value plus or minus one. Reordering or inserting members in Step therefore
             // changes the route and the thresholds below (0, 1, 2, 12, 15, 16).
-            int tmpstep = (int)ActualStep;
+            int targetStep = (int)ActualStep;
             if (moveback)
             {
-                tmpstep--;
+                targetStep--;
             }
 
             if (movenext)
             {
-                tmpstep++;
+                targetStep++;
             }
 
             // The timer is rebuilt whenever the route lands on step value 0 or 1, that is, before
             // the timed part begins. Going back to the start and forward again gives a fresh
             // countdown instead of resuming the old one. When both were skipped, it is built on
             // the first landing on step 2.
-            if (tmpstep == (int)Utils.Constants.Step.LocationSelector || tmpstep == (int)Utils.Constants.Step.TankList || (tmpstep == (int)Utils.Constants.Step.PlacePhoto && InstallationTimer == null))
+            if (targetStep == (int)Utils.Constants.Step.LocationSelector || targetStep == (int)Utils.Constants.Step.TankList || (targetStep == (int)Utils.Constants.Step.PlacePhoto && InstallationTimer == null))
             {
                 if (CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
                 {
@@ -996,18 +996,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // running, steps from 12 up stop it, and steps below 2 keep it stopped. The
             // inst_IsTimerStarted flag is published so pages can show or hide the progress bar in
             // the same way. The timer was created above at step 0, 1 or on the first step 2.
-            if (tmpstep == (int)Utils.Constants.Step.PlacePhoto && CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
+            if (targetStep == (int)Utils.Constants.Step.PlacePhoto && CurrentMobilePluginMaxDurationTime.TotalSeconds > 0)
             {
                 InstallationTimer.StartAndCheckIfTimerIsRunning();
                 WizardIntent.AddValue(FieldName.inst_TimerTask, InstallationTimer);
                 WizardIntent.AddValue(FieldName.inst_IsTimerStarted, true);
             }
-            else if (tmpstep >= (int)Utils.Constants.Step.SummaryInstallation)
+            else if (targetStep >= (int)Utils.Constants.Step.SummaryInstallation)
             {
                 InstallationTimer?.Stop();
                 WizardIntent.AddValue(FieldName.inst_IsTimerStarted, false);
             }
-            else if (tmpstep < (int)Utils.Constants.Step.PlacePhoto)
+            else if (targetStep < (int)Utils.Constants.Step.PlacePhoto)
             {
                 WizardIntent.AddValue(FieldName.inst_IsTimerStarted, false);
                 InstallationTimer?.Stop();
@@ -1021,23 +1021,23 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // On the way back, steps that were skipped automatically are skipped again. Without
             // this, Back from the first photo would land on a tank list or location list the
             // technician never saw.
-            if (tmpstep == (int)Utils.Constants.Step.TankList
+            if (targetStep == (int)Utils.Constants.Step.TankList
                 && moveback
                 && WizardIntent.HasValue(FieldName.SkipSelectMeter))
             {
-                tmpstep--;
+                targetStep--;
             }
 
-            if (tmpstep == (int)Utils.Constants.Step.LocationSelector
+            if (targetStep == (int)Utils.Constants.Step.LocationSelector
                 && moveback
                 && WizardIntent.HasValue(FieldName.SkipLocationSelector))
             {
-                tmpstep--;
+                targetStep--;
             }
 
             // Reaching the start by going back discards the chosen task and location, so the next
             // forward pass re-runs the skip checks against a clean state.
-            if (tmpstep == (int)Utils.Constants.Step.LocationSelector
+            if (targetStep == (int)Utils.Constants.Step.LocationSelector
                 && moveback)
             {
                 WizardIntent.DeleteValue(FieldName.OpTask);
@@ -1047,7 +1047,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             // Step 15 is only entered after a send has been recorded in DataSentToServer. Without
             // that marker the flow ends at the dashboard. The marker is removed once it is used,
             // so it gates only a single pass.
-            if (tmpstep == (int)Utils.Constants.Step.ConfigureNextTank)
+            if (targetStep == (int)Utils.Constants.Step.ConfigureNextTank)
             {
                 if (!WizardIntent.HasValue(FieldName.DataSentToServer))
                 {
@@ -1060,22 +1060,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
 
             // Going below the first step, or past the last status step (value 16), ends the
             // wizard.
-            if (tmpstep < 0
-                || tmpstep == (int)Utils.Constants.Step.ReturnToMenu)
+            if (targetStep < 0
+                || targetStep == (int)Utils.Constants.Step.ReturnToMenu)
             {
                 GoToDashboard();
             }
             else
             {
-                ActualStep = (Utils.Constants.Step)tmpstep;
-                var id = _actualDispleyPage;
+                ActualStep = (Utils.Constants.Step)targetStep;
+                var replacedPage = _actualDispleyPage;
                 _actualDispleyPage = PageSelector;
                 // When a page is already shown, the new page is inserted before it and the old one
                 // is popped. This keeps the navigation stack one page deep for the whole wizard.
                 // Only the very first page is pushed.
-                if (_actualDispleyPage != null && id != null)
+                if (_actualDispleyPage != null && replacedPage != null)
                 {
-                    _mainPage.Navigation.InsertPageBefore(_actualDispleyPage, id);
+                    _mainPage.Navigation.InsertPageBefore(_actualDispleyPage, replacedPage);
                     await _mainPage.Navigation.PopAsync(true);
                 }
                 else if (_actualDispleyPage != null)
@@ -1552,9 +1552,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 {
                     // The dial was stored truncated to an int. Here it is shown again as the
                     // form's value, and a null value becomes empty text.
-                    int? ok = WizardIntent.TryGetValue<int?>(FieldName.SelectedDial);
+                    int? selectedDial = WizardIntent.TryGetValue<int?>(FieldName.SelectedDial);
                     intent.AddValue(FieldName.SIngleDataTypeDefaultForm_DefaultValue,
-                        ok?.ToString() ?? "");
+                        selectedDial?.ToString() ?? "");
                 }
 
                 intent.AddValue(FieldName.SingleDataTypeDeafultForm_Photo,
@@ -1804,18 +1804,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 intent.AddValue(FieldName.TankDataEdited, meterDataToSave != null && meterDataToSave.Count > 0);
                 // The photos are flattened into a list for the summary. The step keys are not
                 // passed on, only their caption, description and bytes.
-                List<Tuple<string, string, byte[]>> temp = new();
+                List<Tuple<string, string, byte[]>> photos = new();
                 if (listPhoto != null && listPhoto.Count > 0)
                 {
                     foreach (KeyValuePair<Utils.Constants.Step, Tuple<string, string, byte[]>> item in listPhoto)
                     {
-                        temp.Add(new Tuple<string, string, byte[]>(item.Value.Item1, item.Value.Item2, item.Value.Item3));
+                        photos.Add(new Tuple<string, string, byte[]>(item.Value.Item1, item.Value.Item2, item.Value.Item3));
                     }
                 }
 
-                if (temp != null && temp.Count > 0)
+                if (photos != null && photos.Count > 0)
                 {
-                    intent.AddValue(FieldName.SavePhotoLocal, temp);
+                    intent.AddValue(FieldName.SavePhotoLocal, photos);
                 }
 
                 DefaultNavigationBarOptions.Title = TranslateExtension.GetString("SummaryIoTInstallation");
@@ -1877,9 +1877,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 DefaultNavigationBarOptions.Button01Options.IsVisible = true;
                 intent.AddValue(FieldName.NavigationBarOptions, DefaultNavigationBarOptions);
 
-                var st = new SelectLocation(intent);
+                var page = new SelectLocation(intent);
                 ActualStep = Utils.Constants.Step.LocationSelector;
-                return st;
+                return page;
             }
         }
 
@@ -1930,18 +1930,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 //Loading image
                 intent.AddValue(FieldName.inst_ImageSource, StyleManager.GetImageSource("communicationToServer.png", ResourceType.Local, true));
 
-                List<Tuple<string, string, byte[]>> temp = new();
+                List<Tuple<string, string, byte[]>> photos = new();
                 if (listPhoto != null && listPhoto.Count > 0)
                 {
                     foreach (var item in listPhoto)
                     {
-                        temp.Add(new Tuple<string, string, byte[]>(item.Value.Item1, item.Value.Item2, item.Value.Item3));
+                        photos.Add(new Tuple<string, string, byte[]>(item.Value.Item1, item.Value.Item2, item.Value.Item3));
                     }
                 }
 
-                if (temp != null && temp.Count > 0)
+                if (photos != null && photos.Count > 0)
                 {
-                    intent.AddValue(FieldName.SavePhotoLocal, temp);
+                    intent.AddValue(FieldName.SavePhotoLocal, photos);
                 }
 
                 DefaultNavigationBarOptions.Title = TranslateExtension.GetString("CommunicateToServer");
@@ -2226,22 +2226,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
                 intent.AddValue(FieldName.inst_IsTimerStarted, false);
                 intent.DeleteValue(FieldName.NavigationBarOptions);
                 intent.DeleteValue(FieldName.SavePhotoLocal);
-                List<Tuple<string, string, byte[]>> temp = new();
+                List<Tuple<string, string, byte[]>> photos = new();
                 if (listPhoto != null && listPhoto.Count > 0)
                 {
                     foreach (var item in listPhoto)
                     {
-                        temp.Add(new Tuple<string, string, byte[]>(item.Value.Item1, item.Value.Item2, item.Value.Item3));
+                        photos.Add(new Tuple<string, string, byte[]>(item.Value.Item1, item.Value.Item2, item.Value.Item3));
                     }
                 }
-                if (temp != null && temp.Count > 0)
+                if (photos != null && photos.Count > 0)
                 {
-                    intent.AddValue(FieldName.ListOfAttachments, temp);
+                    intent.AddValue(FieldName.ListOfAttachments, photos);
                 }
-                TaskAbortPage query = new TaskAbortPage(intent);
+                TaskAbortPage page = new TaskAbortPage(intent);
                 ActualAdditionalStep = JalsarelAdditionalStep.TaskAbort;
 
-                return query;
+                return page;
             }
         }
 
@@ -2346,8 +2346,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.Jalsarel
             }
             else
             {
-                var tmp = tasks.Where(q => q.IdLocation != null);
-                countLocation = tmp?.Select(w => w.IdLocation.Value).Distinct().Count() ?? 0;
+                var tasksWithLocation = tasks.Where(q => q.IdLocation != null);
+                countLocation = tasksWithLocation?.Select(w => w.IdLocation.Value).Distinct().Count() ?? 0;
             }
 
             MobileLogger.Log(EventID.Forms.Location.SelectLocation.GetLocation, new object[] { countLocation });
