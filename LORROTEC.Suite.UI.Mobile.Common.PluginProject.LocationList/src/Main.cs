@@ -169,11 +169,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
         {
           if (WizardIntent.HasValue(FieldName.ParamNextPage))
           {
-            var temp = WizardIntent.TryGetValue(FieldName.PreSelectedLocation);
-            if (temp != null && temp.GetType() == typeof(OpLocation))
+            var preSelectedLocation = WizardIntent.TryGetValue(FieldName.PreSelectedLocation);
+            if (preSelectedLocation != null && preSelectedLocation.GetType() == typeof(OpLocation))
             {
               WizardIntent.DeleteValue(FieldName.PreSelectedLocation);
-              WizardIntent.AddValue(FieldName.PreSelectedLocation, temp);
+              WizardIntent.AddValue(FieldName.PreSelectedLocation, preSelectedLocation);
             }
           }
         }
@@ -483,12 +483,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.PluginProject.LocationList
     /// </summary>
     protected void SendMessage(MessageSource messageSource, params object[] args)
     {
-      List<object> list = new List<object>();
-      list.Add(messageSource);
-      list.AddRange(args);
+      List<object> messages = new List<object>();
+      messages.Add(messageSource);
+      messages.AddRange(args);
       // A null or empty argument list is logged as "<NULL>".
       MobileLogger.Log(EventID.Core.SendingMessage, MobileLogger.Params(messageSource, ((args != null) && (args.Length != 0)) ? String.Join(", ", args) : "<NULL>"));
-      MessagingCenter.Send<IMessagingCenter, object[]>(MessagingCenter.Instance, "MainApp", list.ToArray());
+      MessagingCenter.Send<IMessagingCenter, object[]>(MessagingCenter.Instance, "MainApp", messages.ToArray());
     }
     #endregion
   }
