@@ -225,10 +225,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
         {
             List<View> views = new List<View>();
 
-            // The layout cursor starts at row 0, column 0. A lastRowHeight of -1 means no row has
+            // The layout cursor starts at column 0 with a span of 0. A row of -1 means no row has
             // been placed yet. Utils.ToViewColumnRow returns the advanced cursor, which is fed
             // into the next group's placement.
-            int actualRowPos = 0, actualColPos = 0, lastRowHeight = -1;
+            int column = 0, columnSpan = 0, row = -1;
 
             foreach (var item in groupDict)
             {
@@ -241,7 +241,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
 
                 // Each group's Width is laid out against MainGrid's 12 columns, in dictionary
                 // enumeration order.
-                views.Add(Utils.ToViewColumnRow(grid, item.Key.Width, actualRowPos, actualColPos, lastRowHeight, out actualRowPos, out actualColPos, out lastRowHeight));
+                views.Add(Utils.ToViewColumnRow(grid, item.Key.Width, column, columnSpan, row, out column, out columnSpan, out row));
             }
 
             return views;
@@ -271,7 +271,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
 
             // The cursor is local to one group, so control placement restarts at the top-left of
             // every group grid.
-            int actualRowPos = 0, actualColPos = 0, lastRowHeight = -1;
+            int column = 0, columnSpan = 0, row = -1;
 
             foreach (var dashboardControl in dashboardControlList)
             {
@@ -280,7 +280,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Dashboard.Views
                 // take up no grid space.
                 if (view != null)
                 {
-                    views.Add(Utils.ToViewColumnRow(view, dashboardControl.Width, actualRowPos, actualColPos, lastRowHeight, out actualRowPos, out actualColPos, out lastRowHeight));
+                    views.Add(Utils.ToViewColumnRow(view, dashboardControl.Width, column, columnSpan, row, out column, out columnSpan, out row));
                 }
             }
 
