@@ -81,16 +81,16 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.SummaryInstallation.Models
                 // With several level series, the one with IndexNbr 0 is read; if none has
                 // that index, the first series is read. A single series is read
                 // whatever its index.
-                var aux = values.Count > 1 ?
+                var level = values.Count > 1 ?
                     Convert.ToDouble((values.Where(q => q.IndexNbr == 0).FirstOrDefault() ?? values.FirstOrDefault()).Measures.FirstOrDefault().Value)
                     : Convert.ToDouble(values.FirstOrDefault().Measures.FirstOrDefault().Value);
 
                 // Zero, negative and above-100 readings are all shown as unknown, so an empty tank
                 // reads "-%" rather than "0%".
-                if (aux <= 0 || aux > 100)
+                if (level <= 0 || level > 100)
                 { return "-%"; }
 
-                return $"{aux.ToString()}%";
+                return $"{level.ToString()}%";
             }
         }
 
