@@ -234,7 +234,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 }
 
                 MobileLogger.Log(EventID.Forms.Location.LocationList.EnterFunction, (object[])null);
-                DateTime time1 = DateTime.Now;
+                DateTime startTime = DateTime.Now;
 
                 switch (Device.RuntimePlatform)
                 {
@@ -366,7 +366,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     ownsSearch = true;
                 }
 
-                DateTime time1 = DateTime.Now;
+                DateTime startTime = DateTime.Now;
 
                 // Create list of pins
                 List<Utils.CustomPin> pins = null;
@@ -419,8 +419,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     });
 
                     MobileLogger.Log(EventID.Forms.Location.LocationList.Filter, MobileLogger.Params(SearchView.Text));
-                    TimeSpan time2 = DateTime.Now - time1;
-                    MobileLogger.Log(EventID.Forms.Location.LocationList.TotalTime, MobileLogger.Params(time2.TotalSeconds));
+                    TimeSpan elapsed = DateTime.Now - startTime;
+                    MobileLogger.Log(EventID.Forms.Location.LocationList.TotalTime, MobileLogger.Params(elapsed.TotalSeconds));
                 }
                 catch (Exception ex)
                 {

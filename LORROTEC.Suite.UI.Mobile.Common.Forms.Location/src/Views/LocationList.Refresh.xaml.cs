@@ -170,12 +170,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                         // shows a placeholder when its page held 100 or more stations.
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            int? count = (ViewModel.AllItems.Where(q => q.DeviceStatus)?.Count());
-                            int? count2 = (ViewModel.AllItems.Where(q => !q.DeviceStatus)?.Count());
+                            int? problemCount = (ViewModel.AllItems.Where(q => q.DeviceStatus)?.Count());
+                            int? noProblemCount = (ViewModel.AllItems.Where(q => !q.DeviceStatus)?.Count());
 
 
-                            this.locationWithProblemCount.Text = count.HasValue ? count.ToString() : "0";
-                            this.locationWithoutProblemCount.Text = count2.HasValue ? count2.ToString() : "0";
+                            this.locationWithProblemCount.Text = problemCount.HasValue ? problemCount.ToString() : "0";
+                            this.locationWithoutProblemCount.Text = noProblemCount.HasValue ? noProblemCount.ToString() : "0";
 
 
                             // Fits the bounds a second time from the main thread, once the earlier
@@ -362,7 +362,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             // Counted from the list items after the search has been applied.
                             // Devices with DeviceStatus true count as having a problem.
                             int? locationProblemCount = (ViewModel.ListViewItems.Where(q => q.DeviceStatus)?.Count());
-                            int? locationProblemCount2 = (ViewModel.ListViewItems.Where(q => !q.DeviceStatus)?.Count());
+                            int? locationNoProblemCount = (ViewModel.ListViewItems.Where(q => !q.DeviceStatus)?.Count());
 
 
                             // The counters are shown only when the first page held fewer than 100
@@ -373,7 +373,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                                 ViewModel.AddAllLocations(locationList);
 
                                 this.locationWithProblemCount.Text = locationProblemCount.HasValue ? locationProblemCount.Value.ToString() : TranslateExtension.ResourceManager.GetString("EmptyValuePlaceholder");
-                                this.locationWithoutProblemCount.Text = locationProblemCount2.HasValue ? locationProblemCount2.Value.ToString() : TranslateExtension.ResourceManager.GetString("EmptyValuePlaceholder");
+                                this.locationWithoutProblemCount.Text = locationNoProblemCount.HasValue ? locationNoProblemCount.Value.ToString() : TranslateExtension.ResourceManager.GetString("EmptyValuePlaceholder");
                             }
                             else
                             {
