@@ -254,17 +254,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Models
             }
             // Order numbers 1 to 4 map to the tuple items in turn. A data type with no matching
             // view column leaves a null name.
-            var mainValueDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 1)?.IdDataType ?? 104781L;
-            string mainValue = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(mainValueDataType)?.Name;
-            var date1DataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 2)?.IdDataType ?? 1L;
-            string date1 = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(date1DataType)?.Name;
-            var registrationCodeDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 3)?.IdDataType ?? 104780L;
-            string registrationCode = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(registrationCodeDataType)?.Name;
-            var flagRegistrationCodeDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 4)?.IdDataType ?? 168L;
-            string flagRegistrationCode = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(flagRegistrationCodeDataType)?.Name;
+            var fuelLevelDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 1)?.IdDataType ?? 104781L;
+            string fuelLevelColumn = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(fuelLevelDataType)?.Name;
+            var locationNameDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 2)?.IdDataType ?? 1L;
+            string locationNameColumn = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(locationNameDataType)?.Name;
+            var lastReadoutDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 3)?.IdDataType ?? 104780L;
+            string lastReadoutColumn = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(lastReadoutDataType)?.Name;
+            var locationStatusDataType = paramsDataType?.FirstOrDefault(q => q.OrderNbr == 4)?.IdDataType ?? 168L;
+            string locationStatusColumn = UserSession.ActiveViewDefinitions[ReferenceType.METER].GetViewColumn(locationStatusDataType)?.Name;
 
             // Store dataType column names in dictionary.
-            ColumnDataTypeDict.Add(MeterTypeClass, new Tuple<object, string, string, string>(mainValue, date1, registrationCode, flagRegistrationCode));
+            ColumnDataTypeDict.Add(MeterTypeClass, new Tuple<object, string, string, string>(fuelLevelColumn, locationNameColumn, lastReadoutColumn, locationStatusColumn));
         }
 
         /// <summary>
