@@ -53,16 +53,16 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2.ViewModels
 
             // The tank check reads meter slot 1 and falls back to slot 2 only when slot 1 is not a
             // tank, so a tank in either of the first two slots counts as installed.
-            var FirstMeter = Location.GetDynamicValue<long>(
+            var slotMeterType = Location.GetDynamicValue<long>(
                     UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , "MET" + 1 + "_" + 10018L + "_" + 0);
-            if(FirstMeter != (int)MeterType.Tank)
+            if(slotMeterType != (int)MeterType.Tank)
             {
-                FirstMeter = Location.GetDynamicValue<long>(
+                slotMeterType = Location.GetDynamicValue<long>(
                     UserSession.ActiveViewDefinitions[ReferenceType.LOCATION]
                     , "MET" + 2 + "_" + 10018L + "_" + 0);
             }
-            HasInstallationTank = FirstMeter == (int)MeterType.Tank;
+            HasInstallationTank = slotMeterType == (int)MeterType.Tank;
 
             if (MeterCount != null)
             {
@@ -103,19 +103,19 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2.ViewModels
             {
                 // ADD NEW ITEMS
                 Location = location;
-                var tempCollection = new ObservableCollection<ILocationDetails>();
+                var meterPages = new ObservableCollection<ILocationDetails>();
                 // Tank meters are left out of the per-meter pages; a null meter list yields no
                 // pages rather than an exception.
                 foreach (var opMeter in Location.CurrentMeters?.Where(q => (q.IdMeterType != (int)MeterType.Tank)) ?? new System.Collections.Generic.List<OpMeter>())
                 {
                     var locationDetailsModel = new LocationDetailsModel(session, Location, opMeter);
-                    tempCollection.Add(locationDetailsModel);
+                    meterPages.Add(locationDetailsModel);
                 }
                 // APPLY SORTING
-                tempCollection = new ObservableCollection<ILocationDetails>(tempCollection.OrderBy((ILocationDetails q) => q.DeviceStatus).ThenBy(w => w.FuelStatus));
+                meterPages = new ObservableCollection<ILocationDetails>(meterPages.OrderBy((ILocationDetails q) => q.DeviceStatus).ThenBy(w => w.FuelStatus));
                 // Indexes are assigned after sorting, so each page's index is its position in the
                 // device-then-fuel order, starting at 0.
-                tempCollection.ForEach(q => q.currentMeterIndex = tempCollection.IndexOf(q));
+                meterPages.ForEach(q => q.currentMeterIndex = meterPages.IndexOf(q));
                 // A lone average page is kept and given the new location instead of being rebuilt.
                 if ((Items.Count == 1) && Items.First() is LocationDetailsAvgModel)
                 {
@@ -125,7 +125,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2.ViewModels
                 // per-meter pages are skipped.
                 if (meterCount == null || meterCount > 1)
                 {
-                    foreach (var item in tempCollection)
+                    foreach (var item in meterPages)
                     {
                         try
                         {
