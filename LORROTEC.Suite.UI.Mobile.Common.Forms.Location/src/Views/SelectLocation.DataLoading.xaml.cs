@@ -38,20 +38,20 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             {
                 if (mobileDataProvider == null)
                     return;
-                List<long> _ids = new List<long>();
+                List<long> locationIds = new List<long>();
 
                 if (taskList != null && taskList.Count > 0)
-                    _ids.AddRange(taskList.Where(w => w.IdLocation.HasValue).Select(q => q.IdLocation.Value));
+                    locationIds.AddRange(taskList.Where(w => w.IdLocation.HasValue).Select(q => q.IdLocation.Value));
 
                 if (locationList != null && locationList.Count > 0)
-                    _ids.AddRange(locationList.Select(q => q.IdLocation));
+                    locationIds.AddRange(locationList.Select(q => q.IdLocation));
 
-                if (_ids == null || _ids.Count == 0)
+                if (locationIds == null || locationIds.Count == 0)
                     return;
 
                 // A location shared by a task and the permitted list is requested once; for
                 // example task ids {5, 7} and location ids {7, 9} give {5, 7, 9}.
-                _ids = _ids.Distinct().ToList();
+                locationIds = locationIds.Distinct().ToList();
 
                 // The data types are set on the provider only when given; a null or empty list
                 // keeps the provider's current setting for the call below.
@@ -64,7 +64,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                 List<OpLocationEquipment> locationEquipmentList = mobileDataProvider.GetLocationEquipmentFilter(true, true, reload: false
                                                                                                                              , idLocationEquipment: null
-                                                                                                                             , idLocation: _ids.ToArray()
+                                                                                                                             , idLocation: locationIds.ToArray()
                                                                                                                              , idEquipment: null
                                                                                                                              , idDeviceList: null
                                                                                                                              , start: TypeDateTimeCode.None()
@@ -77,9 +77,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
                 // Grouping reads IdLocation.Value, so every returned equipment row must carry a
                 // location id or this throws and the exception handler below logs it.
-                Dictionary<long, List<OpLocationEquipment>> dictionary = locationEquipmentList.GroupBy(q => q.IdLocation.Value).ToDictionary(q => q.Key, q => q.ToList());
+                Dictionary<long, List<OpLocationEquipment>> equipmentByLocation = locationEquipmentList.GroupBy(q => q.IdLocation.Value).ToDictionary(q => q.Key, q => q.ToList());
 
-                if (dictionary != null && dictionary.Count > 0)
+                if (equipmentByLocation != null && equipmentByLocation.Count > 0)
                 {
                     if (taskList != null && taskList.Count > 0)
                     {
@@ -88,7 +88,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             // A task whose Location is set but has no equipment entry is reloaded
                             // from the provider; if IdLocation is null this condition throws when
                             // read, before the HasValue check below runs.
-                            if (task.Location == null || !dictionary.ContainsKey(task.IdLocation.Value))
+                            if (task.Location == null || !equipmentByLocation.ContainsKey(task.IdLocation.Value))
                             {
                                 if (!task.IdLocation.HasValue)
                                     continue;
@@ -114,10 +114,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             // This check always passes here: a null Location was replaced above or
                             // the iteration was skipped, so only the dictionary lookup can fail
                             // and leave the lists emptied.
-                            if (task.Location != null && dictionary.ContainsKey(task.IdLocation.Value))
+                            if (task.Location != null && equipmentByLocation.ContainsKey(task.IdLocation.Value))
                             {
-                                task.Location.CurrentDevices.AddRange(dictionary[task.IdLocation.Value].Where(q => q.Device != null).Select(q => q.Device).Distinct());
-                                task.Location.CurrentMeters.AddRange(dictionary[task.IdLocation.Value].Where(q => q.Meter != null).Select(q => q.Meter).Distinct());
+                                task.Location.CurrentDevices.AddRange(equipmentByLocation[task.IdLocation.Value].Where(q => q.Device != null).Select(q => q.Device).Distinct());
+                                task.Location.CurrentMeters.AddRange(equipmentByLocation[task.IdLocation.Value].Where(q => q.Meter != null).Select(q => q.Meter).Distinct());
                             }
                         }
                     }
@@ -129,7 +129,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                             // Locations without any equipment entry are left untouched, keeping
                             // whatever devices and meters they already held, unlike tasks above,
                             // which are emptied.
-                            if (dictionary.ContainsKey(location.IdLocation))
+                            if (equipmentByLocation.ContainsKey(location.IdLocation))
                             {
                                 if (location.CurrentDevices == null)
                                     location.CurrentDevices = new List<OpDevice>();
@@ -141,10 +141,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                                 else
                                     location.CurrentMeters.Clear();
 
-                                if (dictionary.ContainsKey(location.IdLocation))
+                                if (equipmentByLocation.ContainsKey(location.IdLocation))
                                 {
-                                    location.CurrentMeters.AddRange(dictionary[location.IdLocation].Where(q => q.Meter != null).Select(q => q.Meter).Distinct());
-                                    location.CurrentDevices.AddRange(dictionary[location.IdLocation].Where(q => q.Device != null).Select(q => q.Device).Distinct());
+                                    location.CurrentMeters.AddRange(equipmentByLocation[location.IdLocation].Where(q => q.Meter != null).Select(q => q.Meter).Distinct());
+                                    location.CurrentDevices.AddRange(equipmentByLocation[location.IdLocation].Where(q => q.Device != null).Select(q => q.Device).Distinct());
                                 }
                             }
                         }

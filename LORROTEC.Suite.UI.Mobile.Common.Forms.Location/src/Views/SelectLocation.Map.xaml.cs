@@ -375,7 +375,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                     return;
                 }
 
-                selectedLocations = location;
+                selectedLocation = location;
             }
 
             LockContinueButton(false);

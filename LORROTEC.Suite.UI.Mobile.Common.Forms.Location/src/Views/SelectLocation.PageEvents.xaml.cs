@@ -67,7 +67,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             // selected and a location has been picked, and only for operators with ManageTask.
             if (selectedTask == null)
             {
-                if (selectedLocations == null)
+                if (selectedLocation == null)
                 {
                     MobileLogger.Log(EventID.NotSelectedTask, (object[])null);
                     DisplayAlert(TranslateExtension.ResourceManager.GetString(@"Alert")
@@ -86,7 +86,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
                 }
 
                 selectedTask = CreateNewTask(UserSession.MobileDataProvider
-                                           , UserSession.LoggedOperator.IdOperator, UserSession.LoggedOperator.IdDistributor, selectedLocations);
+                                           , UserSession.LoggedOperator.IdOperator, UserSession.LoggedOperator.IdDistributor, selectedLocation);
             }
 
             if (selectedTask != null)
@@ -149,9 +149,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 
             // MoveBack tells the running installation plugin to step back from the location
             // selection.
-            var updateRibbonRequest = new Intent();
-            updateRibbonRequest.AddValue(FieldName.MoveBack, true);
-            SendMessage(MessageSource.TaskCreationEdition, updateRibbonRequest, "MainApp");
+            var moveBackIntent = new Intent();
+            moveBackIntent.AddValue(FieldName.MoveBack, true);
+            SendMessage(MessageSource.TaskCreationEdition, moveBackIntent, "MainApp");
 
             MobileLogger.Log(EventID.ExitFunction, (object[])null);
         }
@@ -164,9 +164,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         {
             MobileLogger.Log(EventID.EnterFunction, (object[])null);
 
-            var updateRibbonRequest = new Intent();
-            updateRibbonRequest.AddValue(FieldName.MoveBack, true);
-            SendMessage(MessageSource.TaskCreationEdition, updateRibbonRequest, "MainApp");
+            var moveBackIntent = new Intent();
+            moveBackIntent.AddValue(FieldName.MoveBack, true);
+            SendMessage(MessageSource.TaskCreationEdition, moveBackIntent, "MainApp");
 
             MobileLogger.Log(EventID.ExitFunction, (object[])null);
             return true;

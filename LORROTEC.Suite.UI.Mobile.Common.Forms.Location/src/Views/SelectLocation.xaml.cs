@@ -48,7 +48,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
         private List<Marker> locationMarkerList = null;
         private List<OpLocation> locationList = null;
         private List<OpTask> taskList = null;
-        private OpLocation selectedLocations = null;
+        private OpLocation selectedLocation = null;
         private OpTask selectedTask = null;
         private string ContactUsLink = string.Empty;
         #endregion Private properties
