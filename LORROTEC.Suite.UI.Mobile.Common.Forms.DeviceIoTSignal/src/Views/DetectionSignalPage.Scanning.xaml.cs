@@ -123,8 +123,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
                          {
                              MobileLogger.Log(EventID.Forms.Installation.DetectionIoT.DownloadDataCount, MobileLogger.Params(result.Count));
 
-                             var list = result.Where(q => q.IdDataType == 104162 || q.IdDataType == 104697 || q.IdDataType == 104458).ToList();
-                             if (list != null && list.Count > 0)
+                             var signalCollections = result.Where(q => q.IdDataType == 104162 || q.IdDataType == 104697 || q.IdDataType == 104458).ToList();
+                             if (signalCollections != null && signalCollections.Count > 0)
                              {
                                  // Only the three listed type ids mark a batch as carrying signal
                                  // readings; a batch without any of them is logged and the loop

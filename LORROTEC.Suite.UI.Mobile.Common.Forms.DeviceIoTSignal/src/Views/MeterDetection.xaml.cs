@@ -207,13 +207,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.DeviceIoTSignal.Views
             return async (sender, args) =>
             {
                 // args[1] is expected to hold an Intent; a different type throws here.
-                Intent ilRec = (Intent)args[1];
+                Intent receivedIntent = (Intent)args[1];
 
                 // neceary to check becouse we can get message but for other login
-                if (ilRec != null && ilRec.HasValue(Enums.FieldName.OwnedByCurrentInstance) && ilRec.GetValue<bool>(Enums.FieldName.OwnedByCurrentInstance))
+                if (receivedIntent != null && receivedIntent.HasValue(Enums.FieldName.OwnedByCurrentInstance) && receivedIntent.GetValue<bool>(Enums.FieldName.OwnedByCurrentInstance))
                 {
                     // stay on location
-                    if (ilRec.HasValue(Enums.FieldName.LatchStair) && ilRec.GetValue<bool>(Enums.FieldName.LatchStair))
+                    if (receivedIntent.HasValue(Enums.FieldName.LatchStair) && receivedIntent.GetValue<bool>(Enums.FieldName.LatchStair))
                     {
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select End installation without success");
                         MobileLogger.Log(EventID.Forms.Installation.Info, $"select to leave ALEVEL in location");
