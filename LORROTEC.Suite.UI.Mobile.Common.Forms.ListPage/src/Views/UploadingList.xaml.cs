@@ -89,10 +89,10 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                     }
 
                     var runningService = receivedIntent.TryGetValue<bool>(FieldName.IsRunning, false);
-                    var queue = receivedIntent.TryGetValue<QueueElement>(FieldName.QueueElement, false);
+                    var queueElement = receivedIntent.TryGetValue<QueueElement>(FieldName.QueueElement, false);
                     var successByService = receivedIntent.TryGetValue<bool?>(FieldName.Result, false);
                     var createIssue = receivedIntent.TryGetValue<bool?>(FieldName.CreateIssue, false);
-                    var checkServices = receivedIntent.TryGetValue<bool?>(FieldName.EndOfWork, false);
+                    var endOfWork = receivedIntent.TryGetValue<bool?>(FieldName.EndOfWork, false);
                     var sessionDenied = receivedIntent.TryGetValue<bool?>(FieldName.SessionNotValid, false);
 
                     // An expired session is handled before every other flag. The user is alerted,
@@ -115,7 +115,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 
                     // ServicesEnd means the service finished the whole queue, so every row's
                     // spinner is stopped.
-                    if (checkServices != null && checkServices.Value)
+                    if (endOfWork != null && endOfWork.Value)
                     {
                         MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params("service end his work"));
 
@@ -135,7 +135,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                         // The service reported no element and that it is not running. While
                         // RunServices allows it, MainApp is asked to start the service, and the
                         // flag is then cleared so later idle reports don't repeat the request.
-                        if (queue == null && (runningService == false && RunServices))
+                        if (queueElement == null && (runningService == false && RunServices))
                         {
                             RunServices = false;
                             MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params("service is sleeping"));
@@ -147,7 +147,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 
                         // The service is busy but didn't say with which element, so the indicator
                         // goes on the first row as a best guess.
-                        if (queue == null && runningService)
+                        if (queueElement == null && runningService)
                         {
                             /// el servicio está ejecutando
                             MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params("service is running"));
@@ -158,19 +158,19 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 
                             _allElementsOnList.First().StartIndicator(true);
                         }
-                        else if (queue != null && successByService == null)
+                        else if (queueElement != null && successByService == null)
                         {
                             // Until PrepareData has filled the list, progress messages are
                             // dropped.
                             if (_allElementsOnList == null || _allElementsOnList.Count == 0)
                                 return;
 
-                            MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params(string.Format("start sending element to server: {1} ({0})", queue.ID_OBJECT, queue.DESCRIPTION)));
+                            MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params(string.Format("start sending element to server: {1} ({0})", queueElement.ID_OBJECT, queueElement.DESCRIPTION)));
 
                             // Rows are matched to the service's element by ID_OBJECT. A report for
                             // an element that isn't listed, such as another operator's, is
                             // ignored.
-                            var model = _allElementsOnList.FirstOrDefault((q) => q.ElementObject.ID_OBJECT == queue.ID_OBJECT);
+                            var model = _allElementsOnList.FirstOrDefault((q) => q.ElementObject.ID_OBJECT == queueElement.ID_OBJECT);
 
                             if (model == null) return;
 
@@ -182,12 +182,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                                 }
                             });
                         }
-                        else if (queue != null && successByService != null)
+                        else if (queueElement != null && successByService != null)
                         {
                             if (_allElementsOnList == null || _allElementsOnList.Count == 0)
                                 return;
 
-                            MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params(string.Format("end sending element to server with result {2}: {1} ({0})", queue.ID_OBJECT, queue.DESCRIPTION, successByService.Value)));
+                            MobileLogger.Log(EventID.Forms.UploadingList.ReceivedMessage, MobileLogger.Params(string.Format("end sending element to server with result {2}: {1} ({0})", queueElement.ID_OBJECT, queueElement.DESCRIPTION, successByService.Value)));
 
                             // This only logs. The createIssue flag is used again below to pick the
                             // partial icon.
@@ -197,7 +197,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
                             }
 
                             /// un servicio ha terminado de enviar una request con datos, se marca como enviado en la lista
-                            var model = _allElementsOnList.FirstOrDefault((q) => q.ElementObject.ID_OBJECT == queue.ID_OBJECT);
+                            var model = _allElementsOnList.FirstOrDefault((q) => q.ElementObject.ID_OBJECT == queueElement.ID_OBJECT);
 
                             if (model == null) return;
 
@@ -222,7 +222,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
 
                                 // Removal waits inside RemoveFromList, so the row keeps its new
                                 // icon on screen for a moment before it goes.
-                                RemoveFromList(queue.ID_OBJECT);
+                                RemoveFromList(queueElement.ID_OBJECT);
                             }
                             else
                             {
