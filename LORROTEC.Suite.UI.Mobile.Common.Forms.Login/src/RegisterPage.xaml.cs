@@ -209,37 +209,37 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
         /// </summary>
         private void BAddElement_Clicked(object sender, EventArgs e)
         {
-            StackLayout stackL = new StackLayout();
-            stackL.Orientation = StackOrientation.Horizontal;
-            Entry AddEcoLodgeEntry = new Entry();
-            AddEcoLodgeEntry.ClassId = "NEW_ENTRY";
+            StackLayout row = new StackLayout();
+            row.Orientation = StackOrientation.Horizontal;
+            Entry valueEntry = new Entry();
+            valueEntry.ClassId = "NEW_ENTRY";
             if (RegisterReferenceType == ReferenceType.Device)
             {
-                AddEcoLodgeEntry.Placeholder = TranslateExtension.ResourceManager.GetString("DeviceSerialNbr");
+                valueEntry.Placeholder = TranslateExtension.ResourceManager.GetString("DeviceSerialNbr");
                 // Serial numbers use the numeric keyboard, while location IDs use the text
                 // keyboard.
-                AddEcoLodgeEntry.Keyboard = Keyboard.Numeric;
+                valueEntry.Keyboard = Keyboard.Numeric;
             }
             else if (RegisterReferenceType == ReferenceType.Location)
             {
-                AddEcoLodgeEntry.Placeholder = TranslateExtension.ResourceManager.GetString("LocationCID");
-                AddEcoLodgeEntry.Keyboard = Keyboard.Text;
+                valueEntry.Placeholder = TranslateExtension.ResourceManager.GetString("LocationCID");
+                valueEntry.Keyboard = Keyboard.Text;
             }
-            AddEcoLodgeEntry.HorizontalOptions = new LayoutOptions(LayoutAlignment.Fill, true);
-            stackL.Children.Add(AddEcoLodgeEntry);
+            valueEntry.HorizontalOptions = new LayoutOptions(LayoutAlignment.Fill, true);
+            row.Children.Add(valueEntry);
 
             if (IsAddEnabled)
             {
-                var cachedImage = new Image();
-                cachedImage.HeightRequest = 24;
-                cachedImage.WidthRequest = 24;
-                cachedImage.Source = RemoveElementIcon;
+                var removeIcon = new Image();
+                removeIcon.HeightRequest = 24;
+                removeIcon.WidthRequest = 24;
+                removeIcon.Source = RemoveElementIcon;
                 // The handler is given the image itself as the sender, because removal locates the
                 // row through the image's parent.
-                cachedImage.GestureRecognizers.Add(new TapGestureRecognizer((s, ev) => { bRemoveElement_Clicked(cachedImage, e); }));
-                stackL.Children.Add(cachedImage);
+                removeIcon.GestureRecognizers.Add(new TapGestureRecognizer((s, ev) => { bRemoveElement_Clicked(removeIcon, e); }));
+                row.Children.Add(removeIcon);
             }
-            fieldList.Children.Add(stackL);
+            fieldList.Children.Add(row);
         }
 
         /// <summary>
@@ -248,8 +248,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Login.Views
         /// </summary>
         private void bRemoveElement_Clicked(object sender, EventArgs e)
         {
-            var stackL = (sender as Image).Parent as StackLayout;
-            (stackL.Parent as StackLayout).Children?.Remove(stackL);
+            var row = (sender as Image).Parent as StackLayout;
+            (row.Parent as StackLayout).Children?.Remove(row);
         }
         #endregion Events
     }
