@@ -254,22 +254,22 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
 
                             break;
                         case Enums.MessageSource.LoginPage:
-                            var isRememberUser = intent.TryGetValue<bool>(Enums.FieldName.FirstAction, false);
+                            var isLoginSuccess = intent.TryGetValue<bool>(Enums.FieldName.FirstAction, false);
                             var currOperator = intent.TryGetValue<OpOperator>(Enums.FieldName.LoggedOperator, false);
 
-                            // The dashboard opens only when isRememberUser is true and an operator
+                            // The dashboard opens only when isLoginSuccess is true and an operator
                             // is present. Otherwise the message is ignored and the login page
                             // stays shown.
-                            if (isRememberUser && currOperator != null)
+                            if (isLoginSuccess && currOperator != null)
                             {
                                 MobileLogger.Instance.OperatorLogin = currOperator.Login;
                                 EVAService.RunEVAService(_UserSession, true, true);
 
                                 Intent options = new Intent();
                                 options.AddIntent(DefaultIntent, false);
-                                var fileName = intent.TryGetValue<string>(Enums.FieldName.InterventionType, false);
-                                if (!string.IsNullOrEmpty(fileName)) 
-                                    options.AddValue(Enums.FieldName.InterventionType, fileName);
+                                var interventionType = intent.TryGetValue<string>(Enums.FieldName.InterventionType, false);
+                                if (!string.IsNullOrEmpty(interventionType)) 
+                                    options.AddValue(Enums.FieldName.InterventionType, interventionType);
                                 
                                 // Plugins cached during a previous session are dropped at each
                                 // login, so new instances are created.
@@ -369,7 +369,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
 
                                     // Counts LOCATION rows matching the filter "ID_LOCATION_TYPE
                                     // IN (1)"; the one-element array joins to "1".
-                                    var requestedLocationTypes = Convert.ToInt32(_UserSession.MobileDataProvider.Count("LOCATION",
+                                    var locationCount = Convert.ToInt32(_UserSession.MobileDataProvider.Count("LOCATION",
                                                         string.Format(
                                                             "ID_LOCATION_TYPE IN ({0})",
                                                             string.Join(",",
@@ -378,7 +378,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation
                                                                     1
                                                                 }))));
                                     locationRefillListIntent.AddValue(Enums.FieldName.LocationListCount,
-                                    requestedLocationTypes);
+                                    locationCount);
 
                                     var plugin = _dllLoadedList[MobilePlugin.LocationList];
                                     plugin.SetIntent(locationRefillListIntent, false);
