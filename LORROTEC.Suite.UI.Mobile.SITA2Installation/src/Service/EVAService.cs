@@ -206,7 +206,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
 
                 bool firstRunService = false;
                 bool issueCreater = false;
-                bool issueAttachmentCreater = false;
+                bool nonBlockingElement = false;
                 bool sessionNotValid = false;
                 bool noneInternet = false;
                 bool otherOperatorElemet = false;
@@ -219,7 +219,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                     // for the previous record cannot affect the handling of the next.
                     IsRunning = true;
                     noneInternet = false;
-                    issueAttachmentCreater = false;
+                    nonBlockingElement = false;
                     sessionNotValid = false;
                     otherOperatorElemet = false;
                     result = (false, null, null);
@@ -334,7 +334,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                         // exception or attachment record cannot hold up the records behind it.
                         if (NonBlockingQueueType != null && NonBlockingQueueType.Length != 0 && NonBlockingQueueType.Contains(type))
                         {
-                            issueAttachmentCreater = true;
+                            nonBlockingElement = true;
                             break;
                         }
 
@@ -359,7 +359,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                     {
                         ServiceQueue.GetFirstElement(true, issueCreater);
                     }
-                    if (!result.Item1 & issueAttachmentCreater && !issueCreater && !noneInternet && !sessionNotValid)
+                    if (!result.Item1 & nonBlockingElement && !issueCreater && !noneInternet && !sessionNotValid)
                     {
                         ServiceQueue.GetFirstElement(true, issueCreater);
                         ServiceQueue.Add(queueElement, true, issueCreater);
@@ -402,12 +402,12 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Service
                             InsertDate = DateTime.Now
                         };
 
-                        IssueAttachment attachment1 = new IssueAttachment(issue, attachment);
+                        IssueAttachment issueAttachment = new IssueAttachment(issue, attachment);
                         // The problem report is sent only once, with no retries. The record is
                         // removed only if that send succeeds; otherwise it stays queued with its
                         // count still above the limit, so the report is tried again on the next
                         // pass.
-                        result = await SaveOnServer.Save(UserSession, attachment1);
+                        result = await SaveOnServer.Save(UserSession, issueAttachment);
 
                         if (result.Item1 && !issueCreater)
                         {
