@@ -88,13 +88,13 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Utils
         /// <exclude>Excluded</exclude>
         public static string GetPathIMREVA(string partialPath, string fileName = "")
         {
-            string path1 = DependencyService.Get<IPathToGeneralFolder>().GetPath();
+            string generalFolderPath = DependencyService.Get<IPathToGeneralFolder>().GetPath();
             // With no file name the result is the folder path alone.
             if (string.IsNullOrEmpty(fileName))
             {
                 return Path.Combine
                 (
-                    path1,
+                    generalFolderPath,
                     partialPath
                 );
             }
@@ -102,7 +102,7 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Utils
             {
                 return Path.Combine
                 (
-                    path1,
+                    generalFolderPath,
                     partialPath,
                     fileName
                 );
