@@ -8,11 +8,11 @@ namespace LORROTEC.Suite.UI.Mobile.SITA2Installation.Droid.Utils.DependencyServi
     {
         public string GetCultureName()
         {
-            var ci = CultureInfo.CurrentCulture.Name;
+            var cultureName = CultureInfo.CurrentCulture.Name;
 
-            if (!String.IsNullOrEmpty(ci))
+            if (!String.IsNullOrEmpty(cultureName))
             {
-                return ci;
+                return cultureName;
             }
 
             // Used when the current culture has an empty name, as the invariant culture does.
