@@ -41,9 +41,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Meter.Views
             // The background and the picture come from the caller's intent; with no intent, Intent
             // may be null here.
             PageBackground.Source = Intent.TryGetValue<ImageSource>(FieldName.Background, false);
-            var tempImage = Intent.TryGetValue<ImageSource>(FieldName.ConfigureIcon, false);
-
-            iImage.Source = tempImage;
+            iImage.Source = Intent.TryGetValue<ImageSource>(FieldName.ConfigureIcon, false);
         }
 
         public System.Action<IMessagingCenter, object[]> OnMessageReceived()

@@ -560,10 +560,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Task.Views
 					OpDescr opDescr = Enumerable.FirstOrDefault<OpDescr>(this.opDescrs, (OpDescr q) => q.ID_DESCR == key);
 					if (key == 0L)
 					{
-						OpDescr opDescr2 = new OpDescr();
-						opDescr2.ID_DESCR = 0L;
-						opDescr2.DESCRIPTION = this.otherEditor.Text.Trim();
-						opDescr = opDescr2;
+						opDescr = new OpDescr();
+						opDescr.ID_DESCR = 0L;
+						opDescr.DESCRIPTION = this.otherEditor.Text.Trim();
 					}
 					// A ticked id missing from opDescrs yields null and is skipped without being
 					// queued.

@@ -88,8 +88,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Models
                 // Unlike the other getters this one has no try/catch, so a lookup failure reaches
                 // the caller.
                 var view = UserSession.ActiveViewDefinitions[ReferenceType.METER];
-                var val = BaseLocation.GetDynamicValue<string>(view, ColumnDataTypeDict[MeterTypeClass].Item2);
-                return val;
+                return BaseLocation.GetDynamicValue<string>(view, ColumnDataTypeDict[MeterTypeClass].Item2);
             }
         }
 
@@ -100,9 +99,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Models
                 try
                 {
                     var view = UserSession.ActiveViewDefinitions[ReferenceType.METER];
-                    var status = BaseLocation.GetDynamicValue<bool>(view, ColumnDataTypeDict[MeterTypeClass].Item4);
-
-                    return status;
+                    return BaseLocation.GetDynamicValue<bool>(view, ColumnDataTypeDict[MeterTypeClass].Item4);
                 }
                 catch (Exception)
                 {

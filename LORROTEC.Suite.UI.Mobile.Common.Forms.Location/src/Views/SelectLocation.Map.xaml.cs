@@ -39,8 +39,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
             {
                 // The current culture may format with a decimal comma, so it is swapped for a dot
                 // to make a valid JavaScript number. For example, 52,2297 becomes 52.2297.
-                string execute = $"map.setView(new L.latLng({latitude.ToString().Replace(',', '.')}, {longitude.ToString().Replace(',', '.')}), map.getMaxZoom());";
-                InvokeJavaScript(execute);
+                InvokeJavaScript($"map.setView(new L.latLng({latitude.ToString().Replace(',', '.')}, {longitude.ToString().Replace(',', '.')}), map.getMaxZoom());");
             }
         }
 
