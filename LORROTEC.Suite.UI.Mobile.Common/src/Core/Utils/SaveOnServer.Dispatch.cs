@@ -37,13 +37,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             // them and falls through to the final failure.
             if (elementType == typeof(MobileException))
             {
-                var res = await SaveOpIssue(userSession, element);
-                return res;
+                return await SaveOpIssue(userSession, element);
             }
             if (elementType == typeof(ActionIssueAttachment))
             {
-                var res = await SaveActionIssueAttachment(userSession, element);
-                return res;
+                return await SaveActionIssueAttachment(userSession, element);
             }
             if (elementType == typeof(IssueAttachment))
             {
@@ -61,37 +59,31 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 
             if (elementType == typeof(OpLocation))
             {
-                var res = await SaveLocation(userSession, element);
-                return res;
+                return await SaveLocation(userSession, element);
             }
 
             if (elementType == typeof(OpMeter))
             {
-                var res = await SaveMeter(element, userSession);
-                return res;
+                return await SaveMeter(element, userSession);
             }
 
             if (elementType == typeof(OpLocationEquipment))
             {
-                var res = await SaveLocationEquipment(element, userSession);
-                return res;
+                return await SaveLocationEquipment(element, userSession);
             }
 
             if (elementType == typeof(TaskUsedEquipment))
             {
-                var res = await SaveTaskUsedEquipment(userSession, element);
-                return res;
+                return await SaveTaskUsedEquipment(userSession, element);
             }
 
             if (elementType == typeof(OpTask))
             {
-                var res = await SaveTask(userSession, element);
-                return res;
+                return await SaveTask(userSession, element);
             }
             if (elementType == typeof(TaskAttachment))
             {
-                var res = await SaveTaskAttachment(userSession, element);
-                return res;
+                return await SaveTaskAttachment(userSession, element);
             }
             // A single latch is wrapped in a list and goes through the two-argument overload. A
             // queued list goes through the overload that also takes the caller type.
@@ -107,8 +99,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
             }
             if (elementType == typeof(TaskStatusChange))
             {
-                var res = await ChangeTaskStatut(element, userSession);
-                return res;
+                return await ChangeTaskStatut(element, userSession);
             }
 
 
