@@ -73,12 +73,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                 // The local row is read back by the old id so its status survives the replacement,
                 // since the status on the local copy takes precedence over what the server
                 // returned.
-                OpTask mobileTask = ((IDataProvider)UserSession.MobileDataProvider).GetTask(oldTaskID);
+                OpTask mobileTask = UserSession.MobileDataProvider.GetTask(oldTaskID);
                 if (mobileTask != null)
                 {
                     taskOnServer.IdTaskStatus = mobileTask.IdTaskStatus;
                 }
-                ((IDataProvider)UserSession.MobileDataProvider).DeleteTask(item);
+                UserSession.MobileDataProvider.DeleteTask(item);
                 ((IDataProvider)UserSession.MobileDataProvider).SaveTask(taskOnServer);
 
                 // Part II: Update Mapping
@@ -218,7 +218,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     item.DataList.ForEach(q => q.IdLocation = (int)IdDestination);
                 }
 
-                long locationIdNew = ((IDataProvider)UserSession.MobileDataProvider).SaveLocation(item, true);
+                long locationIdNew = UserSession.MobileDataProvider.SaveLocation(item, true);
 
                 // Zero or a negative id from the server counts as failure.
                 if (locationIdNew <= 0)
@@ -234,11 +234,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     // The old id is restored first so DeleteLocation removes the local row, then
                     // the item is saved again locally under the server id.
                     item.IdLocation = oldID;
-                    ((IDataProvider)UserSession.MobileDataProvider).DeleteLocation(item);
+                    UserSession.MobileDataProvider.DeleteLocation(item);
                     //Update Mapping
                     MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, locationIdNew, ReferenceType.LOCATION);
                     item.IdLocation = locationIdNew;
-                    ((IDataProvider)UserSession.MobileDataProvider).SaveLocation(item, false);
+                    UserSession.MobileDataProvider.SaveLocation(item, false);
                 }
 
                 MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithSucces, "SaveLocation");

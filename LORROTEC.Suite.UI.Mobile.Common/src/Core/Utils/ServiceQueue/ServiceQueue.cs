@@ -521,7 +521,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
                         if (type == typeof(MAPPING))
                         {
                             OpMapping mapping = new OpMapping((DB_MAPPING)(o as MAPPING));
-                            ((IDataProvider)UserSession.MobileDataProvider).SaveMapping(mapping);
+                            UserSession.MobileDataProvider.SaveMapping(mapping);
                         }
                         else if (type == typeof(USER_SESSION))
                         {
