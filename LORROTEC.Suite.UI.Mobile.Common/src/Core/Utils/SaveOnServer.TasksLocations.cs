@@ -151,7 +151,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                             new OpTaskData()
                             {
                                 IdDataType = 22559,
-                                IdTask = (int)item.IdTask,
+                                IdTask = item.IdTask,
                                 IndexNbr = (short)item.IndexNbr,
                                 Value = Convert.ToDateTime(item.Timestamp).ToString("yyyy-MM-dd HH:mm:ss.fff")
                             }
