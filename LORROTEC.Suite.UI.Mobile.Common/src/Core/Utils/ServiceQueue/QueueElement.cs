@@ -163,8 +163,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
 
             public object Deserialize(string json)
             {
-                JObject record = JObject.Parse(json);
-                return record;
+                return JObject.Parse(json);
             }
         }
     }
