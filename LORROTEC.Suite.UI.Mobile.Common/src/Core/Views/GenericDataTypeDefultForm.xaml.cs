@@ -498,7 +498,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     return default(T);
                 }
 
-                var item = ElementDataList.First(q => q.IdDataType == idDataType) as IOpData;
+                var item = ElementDataList.First(q => q.IdDataType == idDataType);
                 if (item == null || item.Value == null)
                 {
                     return default(T);
