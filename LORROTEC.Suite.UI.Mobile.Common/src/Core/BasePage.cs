@@ -504,7 +504,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core
                 return null;
             }
 
-            return (View)bottomButtonGrid.Children[buttonIndex];
+            return bottomButtonGrid.Children[buttonIndex];
         }
 
         protected void HideBottomMenu()
