@@ -177,7 +177,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     {
                         return;
                     }
-                case 1:
+                case (int)OpDataTypeClass.Enum.Integer:
                     {
 
                         // int.TryParse rejects partial input such as a lone minus sign and values
@@ -187,7 +187,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                             eEntry.Text = e.OldTextValue;
                         break;
                     }
-                case 2:
+                case (int)OpDataTypeClass.Enum.Real:
                     {
                         // double.TryParse uses the current culture, so the accepted decimal
                         // separator follows the device language.
@@ -195,7 +195,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                             eEntry.Text = e.OldTextValue;
                         break;
                     }
-                case 3:
+                case (int)OpDataTypeClass.Enum.Text:
                     {
                         break;
                     }
@@ -247,13 +247,13 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             {
             switch (opDataType.IdDataTypeClass)
             {
-                case 3:
+                case (int)OpDataTypeClass.Enum.Text:
                     eEntry.Keyboard = Keyboard.Text;
                     break;
-                case 1:
+                case (int)OpDataTypeClass.Enum.Integer:
                     eEntry.Keyboard = Keyboard.Numeric;
                     break;
-                case 2:
+                case (int)OpDataTypeClass.Enum.Real:
                     eEntry.Keyboard = Keyboard.Numeric;
                     break;
                 default:
