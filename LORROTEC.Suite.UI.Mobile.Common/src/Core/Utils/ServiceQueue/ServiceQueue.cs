@@ -136,7 +136,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
                 long id = Queue.Count > 0 ? Queue.Max(e => e.ID_OBJECT) + 1 : 0;
                 queueElement.ID_OBJECT = id;
                 queueElement.ID_OPERATOR = idOperator;
-                object j = queueElement.GetObject();
+                object payload = queueElement.GetObject();
                 // Serialize only runs when JOBJECT is empty, so a JOBJECT that is already filled
                 // is stored as it is, even if the object was changed afterwards.
                 if (string.IsNullOrEmpty(queueElement.JOBJECT))
@@ -158,7 +158,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils.ServiceQueue
                 }
                 if (string.IsNullOrEmpty(queueElement.DESCRIPTION))
                 {
-                    queueElement.DESCRIPTION = AssignDescriptionByType(j);
+                    queueElement.DESCRIPTION = AssignDescriptionByType(payload);
                 }
                 // The CID goes in front of the type description. For example, CID 42 on a location
                 // gives "CID: 42\n" followed by the location text.
