@@ -23,7 +23,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                 if (userSession != null && element != null)
                 {
 
-                    bool resul = false;
+                    bool saved = false;
 
                     // Dispatch compares the exact runtime type, so a subclass of any listed type
                     // falls through to the skip branch.
@@ -31,31 +31,31 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
 
                     if (elementType == typeof(TaskUsedEquipment))
                     {
-                        resul = SaveChangeTaskUsedEquipment(userSession, element);
+                        saved = SaveChangeTaskUsedEquipment(userSession, element);
                     }
                     else if (elementType == typeof(OpTask))
                     {
-                        resul = SaveOpTask(userSession, element);
+                        saved = SaveOpTask(userSession, element);
                     }
                     else if (elementType == typeof(OpMeter))
                     {
-                        resul = SaveOpMeter(userSession, element);
+                        saved = SaveOpMeter(userSession, element);
 
                         // Readings are saved only after their meter is saved. If the meter save
                         // fails, no reading is attempted.
-                        if (resul)
+                        if (saved)
                         {
                             if (((OpMeter)element).DataList != null && ((OpMeter)element).DataList.Count > 0)
                             {
                                 // The readings' result replaces the meter's result, so the overall
                                 // outcome reflects the last step.
-                                resul = SaveOpMeterData(userSession, element);
+                                saved = SaveOpMeterData(userSession, element);
                             }
                         }
                     }
                     else if (elementType == typeof(OpData))
                     {
-                        resul = SaveOpData(userSession, element);
+                        saved = SaveOpData(userSession, element);
                     }
                     else
                     {
@@ -66,12 +66,12 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                         return true;
                     }
 
-                    if (resul)
+                    if (saved)
                         MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithSucces);
                     else
                         MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithoutSucces);
 
-                    return resul;
+                    return saved;
                 }
 
                 // This message is also logged when only the session is null.
