@@ -173,7 +173,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     // rounded to two decimals. For example, 3 records give 0.33 each, so three
                     // successes reach 0.99 rather than 1. The final ProgressTo(1) after the loop
                     // fills the remainder.
-                    double progress = Math.Round((100.0 / objectToSend.Count) / 100.0, 2);
+                    double progressStep = Math.Round((100.0 / objectToSend.Count) / 100.0, 2);
                     do
                     {
                         if (objectToSend.Count == 0) break;
@@ -194,7 +194,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                                 MobileLogger.Log(EventID.Forms.Installation.SaveOnServer.SendSuccess);
                                 // This keeps the accumulated value within the range 0 to 1 that
                                 // the progress bar accepts.
-                                Progress = Math.Max(0, Math.Min(Progress + progress, 1));
+                                Progress = Math.Max(0, Math.Min(Progress + progressStep, 1));
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
                                     // Cancelling first lets the new animation start from the bar's
