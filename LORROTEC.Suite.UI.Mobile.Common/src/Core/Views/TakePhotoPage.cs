@@ -408,8 +408,8 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                 // group (matched by the first entry's `INDEX_NBR`) is deleted across versions. The
                 // latch below then writes the new one, so retaking a photo replaces the earlier
                 // record rather than adding to it.
-                List<OpTaskData> TaskPhotoDataListActive = UserSession.MobileDataProvider.GetTaskDataFilter(ActiveVersion: false, SetLatch: false, IdSites: null, IdTaskTypes: new int[] { Task.IdTask }, IdTaskDataTypes: null, IdGroup: new int[] { TaskPhotoDataList.FirstOrDefault().INDEX_NBR }, IdIndex: null, Value: null);
-                foreach (OpTaskData OpTaskData in TaskPhotoDataListActive)
+                List<OpTaskData> TaskPhotoGroupDataList = UserSession.MobileDataProvider.GetTaskDataFilter(ActiveVersion: false, SetLatch: false, IdSites: null, IdTaskTypes: new int[] { Task.IdTask }, IdTaskDataTypes: null, IdGroup: new int[] { TaskPhotoDataList.FirstOrDefault().INDEX_NBR }, IdIndex: null, Value: null);
+                foreach (OpTaskData OpTaskData in TaskPhotoGroupDataList)
                 {
                     UserSession.MobileDataProvider.DeleteTaskData(OpTaskData);
                 }
