@@ -30,18 +30,18 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map
 
         public override string ToString()
         {
-            string tmp = string.Empty;
+            string css = string.Empty;
             if (this.CSSRules == null || this.CSSRules.Count == 0)
             {
-                return tmp;
+                return css;
             }
 
             foreach (CSSRule cssRule in this.CSSRules)
             {
-                tmp += cssRule.ToString();
+                css += cssRule.ToString();
             }
 
-            return tmp;
+            return css;
         }
     }
 }

@@ -30,22 +30,22 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map
 
         public override string ToString()
         {
-            string tmp = string.Empty;
+            string rule = string.Empty;
             // A rule without properties emits nothing at all, not even empty braces.
             if (this.PropertyValueList == null || this.PropertyValueList.Count == 0)
             {
-                return tmp;
+                return rule;
             }
 
             // Doubled braces are literal braces in string.Format.
-            tmp = string.Format("{0}\r\n{{\r\n", this.Selector);
+            rule = string.Format("{0}\r\n{{\r\n", this.Selector);
             foreach (Property p in this.PropertyValueList)
             {
-                tmp += string.Format("\t{0}\r\n", p.ToString());
+                rule += string.Format("\t{0}\r\n", p.ToString());
             }
-            tmp += string.Format("}}\r\n");
+            rule += string.Format("}}\r\n");
 
-            return tmp;
+            return rule;
         }
     }
 }

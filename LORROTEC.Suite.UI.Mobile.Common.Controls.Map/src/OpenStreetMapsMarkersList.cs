@@ -11,11 +11,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map
     {
         public override string ToString()
         {
-            string tmp = string.Empty;
+            string script = string.Empty;
             
             if (this.Count == 0)
             {
-                return tmp;
+                return script;
             }
          
             lock (this)
@@ -24,11 +24,11 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Controls.Map
                 {
                     if (this[i] != null)
                     {
-                        tmp += string.Format("{0}", this[i].ToString());
+                        script += string.Format("{0}", this[i].ToString());
                     }
                 }
             }
-            return tmp;
+            return script;
         }        
     }
 }
