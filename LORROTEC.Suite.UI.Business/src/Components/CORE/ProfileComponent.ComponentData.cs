@@ -146,9 +146,9 @@ namespace LORROTEC.Suite.UI.Business.Components.CORE
                                 .Select(v => new { index = v.IndexNbr, value = v.Value })
                                 .Select(v => new Tuple<int, object>(v.index, v.value)).ToList()));
 
-            // This loop walks the original list rather than the distinct one, because the output
-            // dictionaries are keyed by the caller's own items.
-            foreach (var data in componentDatas)
+            // This loop walks the distinct list, so a datum the caller passed twice is added to the
+            // output dictionaries once.
+            foreach (var data in distinctComponentDatas)
             {
                 //we have data defined for this data type
                 if (tempDictCompleteProfileDataPerDataType.ContainsKey(data.IdDataType))
