@@ -53,9 +53,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             }
             if (!String.IsNullOrEmpty(Description))
             {
-                // The Description filter is matched against NAME, so passing both Name and
-                // Description means the name must match both patterns.
-                sqlite.AddWhere(q => q.NAME.Like(Description));
+                sqlite.AddWhere(q => q.DESCRIPTION.Like(Description));
             }
             
             if(IsUnique.HasValue)
