@@ -74,7 +74,12 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
 				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 3, "ID_METER", IdMeter?.ToList());
 				SQLiteHelper.AddArgs(SQLiteClient, keyParam, 4, "SERIAL_NBR", SerialNbr?.ToList());
 
-				rawData = SQLiteHelper.ExecuteQuery<LOCATION_EQUIPMENT>(SQLiteClient, keyParam, customWhereClause, topCount);
+				// The time filters are applied to the rows read, as below, and topCount after them.
+				rawData = SQLiteHelper.ExecuteQuery<LOCATION_EQUIPMENT>(SQLiteClient, keyParam, customWhereClause, null)
+					.Where(q => (StartTime == null || StartTime.Mode == TypeDateTimeCode.DateTimeCodeMode.NULL || CompareTypeDateTimeCodeToDateTime(StartTime.DateTime1, StartTime.DateTime2, StartTime.Mode, q.START_TIME))
+						&& (EndTime == null || EndTime.Mode == TypeDateTimeCode.DateTimeCodeMode.NULL || EndTime.Mode == TypeDateTimeCode.ModeType.NONE
+							|| q.END_TIME == null || CompareTypeDateTimeCodeToDateTime(EndTime.DateTime1, EndTime.DateTime2, EndTime.Mode, q.END_TIME.Value)))
+					.Take(topCount.HasValue ? (int)topCount.Value : int.MaxValue).ToList();
 			}
 			else
 			{
