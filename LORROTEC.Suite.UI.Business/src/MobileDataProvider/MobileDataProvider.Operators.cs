@@ -38,13 +38,14 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
         }
 		/// <summary>
 		/// Forwards the filter arguments positionally to the overload in another part of this
-		/// partial class. Null arrays and a null topCount are passed through unchanged. The
-		/// defaults are ReadUncommitted isolation, no automatic transaction and a command timeout
-		/// of 0.
+		/// partial class, which has no index filter, so IndexNbr is applied to its result. Null
+		/// arrays and a null topCount are passed through unchanged. The defaults are
+		/// ReadUncommitted isolation, no automatic transaction and a command timeout of 0.
 		/// </summary>
 		public virtual System.Collections.Generic.List<OpModuleData> GetModuleDataFilter(bool loadNavigationProperties = true, bool mergeIntoCache = false, long[] IdModuleData = null, int[] IdModule = null, long[] IdDataType = null, int[] IndexNbr = null, long? topCount = null, string customWhereClause = null, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0)
 		{
-			return GetModuleDataFilter(loadNavigationProperties, mergeIntoCache, IdModuleData, IdModule, IdDataType, topCount, customWhereClause, autoTransaction, transactionLevel, commandTimeout);
+			return GetModuleDataFilter(loadNavigationProperties, mergeIntoCache, IdModuleData, IdModule, IdDataType, topCount, customWhereClause, autoTransaction, transactionLevel, commandTimeout)
+				.Where(q => IndexNbr == null || IndexNbr.Contains(q.IndexNbr)).ToList();
 		}
 		#endregion
 
