@@ -213,9 +213,8 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             set
             {
                 _Article = value;
-                // Unlike the other setters, this one reads value.ID_ARTICLE with no null check, so
-                // it must never be given null.
-                base.ID_ARTICLE = value.ID_ARTICLE;
+                // The column is not nullable, so clearing the article stores 0, not null.
+                base.ID_ARTICLE = (value == null ? 0 : value.ID_ARTICLE);
             }
         }
 
