@@ -125,9 +125,9 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
         }
 
         /// <summary>
-        /// Reads only the first row's service list and assigns it to the rows of that list, so the
-        /// input is expected to hold a single list. A null list throws in the foreach, since only the fetch
-        /// step checks for null.
+        /// Reads only the first row's service list and assigns it, with its name, to the rows of
+        /// that list; each row's total is that of its own list. A null list throws in the foreach,
+        /// since only the fetch step checks for null.
         /// </summary>
         private static void LoadCustomData(ref List<OpServiceSummary> list, IDataProvider dataProvider, bool autoTransaction = false,
             IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0)
@@ -143,18 +143,17 @@ namespace LORROTEC.Suite.UI.Business.Objects.CORE
             foreach (OpServiceSummary serviceSumary in list)
             {
                 // Recomputes the total only when the list id changes from the previous row. The
-                // inner loop adds up every row in the input, not just rows with this id. Example:
-                // rows (Cost 10, Amount 2) and (Cost 5, Amount 3) give 35, and the text reads
-                // "name - 35 PLN".
+                // inner loop adds up the rows with this id. Example: rows (Cost 10, Amount 2) and
+                // (Cost 5, Amount 3) of one list give 35, and the text reads "name - 35 PLN".
                 if (serviceListId != serviceSumary.IdServiceList)
                 {
                     serviceListId = serviceSumary.IdServiceList;
                     sum = 0;
-                    foreach (OpServiceSummary ss in list) { sum += ss.Cost * ss.Amount; }
+                    foreach (OpServiceSummary ss in list.Where(s => s.IdServiceList == serviceListId)) { sum += ss.Cost * ss.Amount; }
                 }
-                // Without a service list the name prefix is dropped and the text becomes just "35
-                // PLN". The total is formatted with the current culture.
-                serviceSumary.ServiceListSummary = (serviceList == null ? "" : serviceList.ServiceName + " - ") + sum + " PLN";
+                // Without the row's service list the name prefix is dropped and the text becomes
+                // just "35 PLN". The total is formatted with the current culture.
+                serviceSumary.ServiceListSummary = (serviceList == null || serviceList.ID_SERVICE_LIST != serviceSumary.IdServiceList ? "" : serviceList.ServiceName + " - ") + sum + " PLN";
                 // This runs after the summary text is built, and it sets the list only on rows whose
                 // IdServiceList matches the fetched list, so IdServiceList keeps its value.
                 if (serviceList != null && serviceList.ID_SERVICE_LIST == serviceSumary.IdServiceList)
