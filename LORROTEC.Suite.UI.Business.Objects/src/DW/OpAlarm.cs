@@ -101,11 +101,50 @@ namespace LORROTEC.Suite.UI.Business.Objects.DW
             List<OpAlarm> ret = new List<OpAlarm>(db_objects.Length);
             db_objects.ToList().ForEach(db_object => ret.Add(new OpAlarm(db_object)));
 
+            if (loadNavigationProperties)
+                LoadNavigationProperties(ref ret, dataProvider, autoTransaction, transactionLevel, commandTimeout);
+
             // Passed by ref so the hook may replace the list; as written it leaves the list
             // unchanged.
             LoadCustomData(ref ret, dataProvider);
 
             return ret;
+        }
+
+        public static void LoadNavigationProperties(ref List<OpAlarm> list, IDataProvider dataProvider, bool autoTransaction = false, IsolationLevel transactionLevel = IsolationLevel.ReadUncommitted, int commandTimeout = 0)
+        {
+            if (list != null && list.Count > 0)
+            {
+                // One batched query per kind, over the distinct ids that are set.
+                Dictionary<long, OpMeter> opMeter = dataProvider.GetMeter(list.Where(l => l.ID_METER.HasValue).Select(l => l.ID_METER.Value).Distinct().ToArray(), false, true, true
+                    , autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_METER);
+                Dictionary<long, OpLocation> opLocation = dataProvider.GetLocation(list.Where(l => l.ID_LOCATION.HasValue).Select(l => l.ID_LOCATION.Value).Distinct().ToArray(), false, true, true
+                    , autoTransaction, transactionLevel, commandTimeout, true, false).ToDictionary(l => l.ID_LOCATION);
+                Dictionary<long, OpDevice> opDevice = dataProvider.GetDevice(list.Where(l => l.SERIAL_NBR.HasValue).Select(l => l.SERIAL_NBR.Value).Distinct().ToArray(), false, true, true
+                    , autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.SERIAL_NBR);
+                Dictionary<int, OpAlarmType> opAlarmType = dataProvider.GetAlarmType(list.Select(l => l.ID_ALARM_TYPE).Distinct().ToArray()).ToDictionary(l => l.ID_ALARM_TYPE);
+                Dictionary<int, OpAlarmStatus> opAlarmStatus = dataProvider.GetAlarmStatus(list.Select(l => l.ID_ALARM_STATUS).Distinct().ToArray()).ToDictionary(l => l.ID_ALARM_STATUS);
+                Dictionary<int, OpOperator> opOperator = dataProvider.GetOperator(list.Select(l => l.ID_OPERATOR).Distinct().ToArray(), false
+                    , autoTransaction, transactionLevel, commandTimeout).ToDictionary(l => l.ID_OPERATOR);
+                Dictionary<int, OpTransmissionType> opTransmissionType = dataProvider.GetTransmissionType(list.Where(l => l.ID_TRANSMISSION_TYPE.HasValue).Select(l => l.ID_TRANSMISSION_TYPE.Value).Distinct().ToArray()).ToDictionary(l => l.ID_TRANSMISSION_TYPE);
+
+                foreach (OpAlarm opAlarm in list)
+                {
+                    // The setters rewrite the id columns from the lookup result, as in the other
+                    // alarm objects.
+                    if (opAlarm.ID_METER.HasValue)
+                        opAlarm.Meter = opMeter.TryGetValue(opAlarm.ID_METER.Value);
+                    if (opAlarm.ID_LOCATION.HasValue)
+                        opAlarm.Location = opLocation.TryGetValue(opAlarm.ID_LOCATION.Value);
+                    if (opAlarm.SERIAL_NBR.HasValue)
+                        opAlarm.Device = opDevice.TryGetValue(opAlarm.SERIAL_NBR.Value);
+                    opAlarm.AlarmType = opAlarmType.TryGetValue(opAlarm.ID_ALARM_TYPE);
+                    opAlarm.AlarmStatus = opAlarmStatus.TryGetValue(opAlarm.ID_ALARM_STATUS);
+                    opAlarm.Operator = opOperator.TryGetValue(opAlarm.ID_OPERATOR);
+                    if (opAlarm.ID_TRANSMISSION_TYPE.HasValue)
+                        opAlarm.TransmissionType = opTransmissionType.TryGetValue(opAlarm.ID_TRANSMISSION_TYPE.Value);
+                }
+            }
         }
 
         private static void LoadCustomData(ref List<OpAlarm> list, IDataProvider dataProvider)
