@@ -48,7 +48,7 @@ namespace LORROTEC.Suite.UI.Business.Objects
         }
 
         /// <summary>
-        /// This has the same behaviour as GetValue. Parse errors are not caught here.
+        /// As GetValue, but a value that cannot be parsed as T yields default(T).
         /// </summary>
         public static T TryGetValue<T>(this IOpData data, IFormatProvider provider)
         {
@@ -57,14 +57,24 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 return default(T);
             }
 
-            if (provider != null)
+            try
             {
-                return GenericConverter.Parse<T>(data.Value, provider);
-            }
+                if (provider != null)
+                {
+                    return GenericConverter.Parse<T>(data.Value, provider);
+                }
 
-            return GenericConverter.Parse<T>(data.Value);
+                return GenericConverter.Parse<T>(data.Value);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
+            {
+                return default(T);
+            }
         }
 
+        /// <summary>
+        /// As GetNullableValue, but a value that cannot be parsed as T yields null.
+        /// </summary>
         public static T? TryGetNullableValue<T>(this IOpData data) where T : struct
         {
             if (data.Value == null)
@@ -72,7 +82,14 @@ namespace LORROTEC.Suite.UI.Business.Objects
                 return default(T?);
             }
 
-            return GenericConverter.Parse<T>(data.Value);
+            try
+            {
+                return GenericConverter.Parse<T>(data.Value);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
+            {
+                return default(T?);
+            }
         }
     }
 }
