@@ -194,7 +194,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     
                     long IdDestination = 0;
                     #region Update location equipment
-                    if (item.ID_LOCATION_EQUIPMENT < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_LOCATION_EQUIPMENT, ReferenceType.Location, out IdDestination))
+                    if (item.ID_LOCATION_EQUIPMENT < 0 && MappingComponent.CheckIfMappingExsists(UserSession.MobileDataProvider, item.ID_LOCATION_EQUIPMENT, ReferenceType.LocationEquipment, out IdDestination))
                     {
                         item.ID_LOCATION_EQUIPMENT = (int)IdDestination;
                     }
@@ -237,7 +237,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Utils
                     {
                         // Only placements created offline (id <= 0) get a mapping from the
                         // temporary id to the returned server id.
-                        MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, returnedByMobileService, ReferenceType.Location);
+                        MappingComponent.UpdateIdDestination(UserSession.MobileDataProvider, oldID, returnedByMobileService, ReferenceType.LocationEquipment);
                     }
                     MobileLogger.Log(EventID.Forms.ServiceEVA.EndWithSucces);
                     return (true, null, returnedByMobileService);
