@@ -79,9 +79,9 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Forms.ListPage.Views
             bBack.Clicked += BBack_Clicked;
             bNext.Clicked += BNext_Clicked;
 
-            if(intent.HasValue(FieldName.AvailableDataTypesForMeter))
+            if(Intent.HasValue(FieldName.AvailableDataTypesForMeter))
             {
-                meterDataTypeToGet = intent.TryGetValue<List<long>>(FieldName.AvailableDataTypesForMeter);
+                meterDataTypeToGet = Intent.TryGetValue<List<long>>(FieldName.AvailableDataTypesForMeter);
             }
             if(UserSession.LoggedOperator != null)
             {
