@@ -69,9 +69,16 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 SQLiteHelper.AddArgs(SQLiteClient, id, 18, "PRIORITY", Priority?.Select(q => (long)q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 19, "OPERATION_CODE", OperationCode?.Select(q => q).ToList());
                 SQLiteHelper.AddArgs(SQLiteClient, id, 20, "ID_DISTRIBUTOR", IdDistributor?.Select(q => (long)q).ToList());
-                // Both customWhereClause and topCount are handed on here, so they also apply on
-                // the argument-table path.
-                tasks = SQLiteHelper.ExecuteQuery<TASK>(SQLiteClient, id, customWhereClause, topCount);
+                // customWhereClause is handed on here; the date, accepted, notes and topic-number
+                // filters are applied to the rows read, and topCount after them.
+                tasks = SQLiteHelper.ExecuteQuery<TASK>(SQLiteClient, id, customWhereClause, null)
+                    .Where(q => (CreationDate == null || CompareTypeDateTimeCodeToDateTime(CreationDate.DateTime1, CreationDate.DateTime2, CreationDate.Mode, q.CREATION_DATE))
+                        && (Accepted == null || q.ACCEPTED.Value == Accepted.Value)
+                        && (AcceptanceDate == null || CompareTypeDateTimeCodeToDateTime(AcceptanceDate.DateTime1, AcceptanceDate.DateTime2, AcceptanceDate.Mode, q.ACCEPTANCE_DATE.Value))
+                        && (string.IsNullOrEmpty(Notes) || q.NOTES.Like(Notes))
+                        && (Deadline == null || CompareTypeDateTimeCodeToDateTime(Deadline.DateTime1, Deadline.DateTime2, Deadline.Mode, q.DEADLINE.Value))
+                        && (string.IsNullOrEmpty(TopicNumber) || q.TOPIC_NUMBER.Like(TopicNumber)))
+                    .Take(topCount.HasValue ? (int)topCount.Value : int.MaxValue).ToList();
             }
             else
             {
