@@ -204,7 +204,8 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
             if (this.DescrCacheEnabled)
             {
                 // A forced reload clears the full-cache flag first, so the missing Ids are
-                // fetched, and the flag is set again after the reload.
+                // fetched, and the flag is put back as it was after the reload.
+                bool wasFullCache = this.DescrIsFullCache;
                 if (queryDatabase)
                     this.DescrIsFullCache = false;
 
@@ -214,7 +215,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 for (int i = 0; i < Ids.Length; i++)
                 {
                     OpDescr foundDescr;
-                    if (DescrDict.TryGetValue(Ids[i], out foundDescr) && !queryDatabase)
+                    if (DescrDict.TryGetValue(Ids[i], out foundDescr) && foundDescr.IdLanguage == (int)language && !queryDatabase)
                         _enlistReturn.Add(foundDescr);
                     else
                         IdsNotFound.Add(Ids[i]);
@@ -226,15 +227,13 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     try
                     {
-                        // Only this.UserLanguage is queried, not the language argument, so the
-                        // language passed in has no effect on the rows fetched.
                         var _tempData = this.GetDescrFilter(
                                 autoTransaction: autoTransaction,
                                 transactionLevel: transactionLevel,
                                 commandTimeout: commandTimeout,
                                 loadNavigationProperties: true,
                                 IdDescr: IdsNotFound.ToArray(),
-                                IdLanguage: new int[] { (int)this.UserLanguage },
+                                IdLanguage: new int[] { (int)language },
                                 useDBCollector: false);
                         foreach (OpDescr q in _tempData)
                         {
@@ -258,7 +257,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 //we cannot be sure that cached data set is complete.
 
                 if (queryDatabase)
-                    this.DescrIsFullCache = true;
+                    this.DescrIsFullCache = wasFullCache;
                 return _enlistReturn;
             }
             else
@@ -271,7 +270,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                             commandTimeout: commandTimeout,
                             loadNavigationProperties: true,
                             IdDescr: Ids,
-                            IdLanguage: new int[] { (int)this.UserLanguage },
+                            IdLanguage: new int[] { (int)language },
                             useDBCollector: false);
                 }
                 catch (Exception _exc)
