@@ -225,6 +225,17 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                     }
                 }
 
+                if (listElementToDisplay[data] is DatePicker)
+                {
+                    var dateValue = (listElementToDisplay[data] as DatePicker).Date;
+                    var valueHistory = FindValue<DateTime?>(idDataType);
+                    // As for a switch, with no earlier value the date shown counts as a change.
+                    if (valueHistory == null || dateValue != valueHistory.Value.Date)
+                    {
+                        newValue = dateValue;
+                    }
+                }
+
                 // Only changed values are format-checked and saved. The first failing value stops
                 // the whole save with its message.
                 if (newValue != null)
@@ -609,7 +620,7 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
                                         break;
                                     case (int)OpDataTypeClass.Date:
                                         stackLayout.Children.Add(GetLabel(fieldName));
-                                        var datePicker = GetDatePicker();
+                                        var datePicker = GetDatePicker(item);
                                         datePicker.Margin = new Thickness(0, 0, 0, 10);
                                         viewToAdd = datePicker;
                                         typeDisplayed = "DataPicker";
@@ -698,9 +709,15 @@ namespace LORROTEC.Suite.UI.Mobile.Common.Core.Views
             return entry;
         }
 
-        private DatePicker GetDatePicker()
+        private DatePicker GetDatePicker(OpDataType dataType)
         {
             DatePicker datePicker = new DatePicker();
+            // A stored date is shown; without one the picker keeps today.
+            var startDate = FindValue<DateTime?>(dataType?.IdDataType ?? 0);
+            if (startDate != null)
+            {
+                datePicker.Date = startDate.Value;
+            }
             datePicker.VerticalOptions = LayoutOptions.FillAndExpand;
             datePicker.HorizontalOptions = LayoutOptions.FillAndExpand;
             return datePicker;
