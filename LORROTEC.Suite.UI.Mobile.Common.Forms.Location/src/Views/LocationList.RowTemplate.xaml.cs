@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LORROTEC.Suite.UI.Mobile.Common.Forms.Location.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class LocationList : BasePage, IBasePage, IMapPage
 	{
 		private LocationListVM mListVM;
