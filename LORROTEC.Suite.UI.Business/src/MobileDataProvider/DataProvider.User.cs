@@ -215,7 +215,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 for (int i = 0; i < Ids.Length; i++)
                 {
                     OpDescr foundDescr;
-                    if (DescrDict.TryGetValue(Ids[i], out foundDescr) && foundDescr.IdLanguage == (int)language && !queryDatabase)
+                    if (DescrDict.TryGetValue(Ids[i], out foundDescr) && !queryDatabase)
                         _enlistReturn.Add(foundDescr);
                     else
                         IdsNotFound.Add(Ids[i]);
@@ -227,13 +227,15 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                 {
                     try
                     {
+                        // Only this.UserLanguage is queried, not the language argument, so the
+                        // language passed in has no effect on the rows fetched.
                         var _tempData = this.GetDescrFilter(
                                 autoTransaction: autoTransaction,
                                 transactionLevel: transactionLevel,
                                 commandTimeout: commandTimeout,
                                 loadNavigationProperties: true,
                                 IdDescr: IdsNotFound.ToArray(),
-                                IdLanguage: new int[] { (int)language },
+                                IdLanguage: new int[] { (int)this.UserLanguage },
                                 useDBCollector: false);
                         foreach (OpDescr q in _tempData)
                         {
@@ -270,7 +272,7 @@ namespace LORROTEC.Suite.UI.Business.MobileDataProvider
                             commandTimeout: commandTimeout,
                             loadNavigationProperties: true,
                             IdDescr: Ids,
-                            IdLanguage: new int[] { (int)language },
+                            IdLanguage: new int[] { (int)this.UserLanguage },
                             useDBCollector: false);
                 }
                 catch (Exception _exc)
