@@ -1,7 +1,9 @@
 // 004 MobileDataProvider as login (J1) uses it: log in on the replacement server, take the operator
 // database with the app's DownloadMenager, then the local reads the jobs start from.
+using System;
 using System.Linq;
 using LORROTEC.Suite.Common.Enums;
+using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Utils;
 using LORROTEC.Suite.UI.Business.MobileDataProvider;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
@@ -62,6 +64,62 @@ namespace LORROTEC.Suite.Tests
             var direct = provider.GetLocationFilter(IdLocation: new long[] { 101, 102 }, pageNbr: 1);
             Assert.Equal(new long[] { 102 }, viaTable.Select(l => l.IdLocation));
             Assert.Equal(new long[] { 101, 102 }, direct.Select(l => l.IdLocation).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void Article_filter_matches_the_description_pattern_against_the_description()
+        {
+            var provider = LoggedIn("jan.kowalski", "tech123");
+            // GetArticleFilter: the Description pattern selects by DESCRIPTION, not by NAME.
+            provider.SQLiteClient.Database.Insert(new SQLiteDB.ARTICLE { NAME = "Signal cable", DESCRIPTION = "Cable to the ALEVEL probe", VISIBLE = true });
+            provider.SQLiteClient.Database.Insert(new SQLiteDB.ARTICLE { NAME = "ALEVEL mount", DESCRIPTION = "Bracket for the tank lid", VISIBLE = true });
+            var found = provider.GetArticleFilter(Description: "%ALEVEL%");
+            Assert.Equal(new[] { "Signal cable" }, found.Select(a => a.Name));
+        }
+
+        [Fact]
+        public void A_long_location_list_keeps_the_start_time_filter()
+        {
+            var provider = LoggedIn("jan.kowalski", "tech123");
+            // GetLocationEquipmentFilter: the argument-table path (over 200 ids) filters by start time as the inline one does.
+            var after = TypeDateTimeCode.Greater(new DateTime(2026, 6, 1));
+            long[] many = Enumerable.Range(1000, 300).Select(i => (long)i).Concat(new long[] { 101, 104 }).ToArray();
+            var viaTable = provider.GetLocationEquipmentFilter(IdLocation: many, StartTime: after);
+            var direct = provider.GetLocationEquipmentFilter(IdLocation: new long[] { 101, 104 }, StartTime: after);
+            Assert.Equal(new long[] { 8, 9, 10, 11 }, direct.Select(e => e.IdLocationEquipment).OrderBy(i => i));
+            Assert.Equal(new long[] { 8, 9, 10, 11 }, viaTable.Select(e => e.IdLocationEquipment).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void Module_data_filter_keeps_only_the_index_asked_for()
+        {
+            var provider = LoggedIn("jan.kowalski", "tech123");
+            // GetModuleDataFilter with IndexNbr: rows of other indexes are left out.
+            int module = (int)Module.SITA2Installation;
+            provider.SQLiteClient.Database.Insert(new SQLiteDB.MODULE_DATA { ID_MODULE_DATA = 901, ID_MODULE = module, ID_DATA_TYPE = 10020, INDEX_NBR = 1, VALUE = "2" });
+            var found = provider.GetModuleDataFilter(IdModule: new[] { module }, IdDataType: new long[] { 10020 }, IndexNbr: new[] { 1 });
+            Assert.Equal(new long[] { 901 }, found.Select(d => d.IdModuleData));
+        }
+
+        [Fact]
+        public void A_long_task_list_keeps_the_topic_number_filter()
+        {
+            var provider = LoggedIn("jan.kowalski", "tech123");
+            // GetTaskFilter: the argument-table path (over 200 ids) filters by topic number as the inline one does.
+            int[] many = Enumerable.Range(1000, 300).Concat(new[] { 1, 2 }).ToArray();
+            var found = provider.GetTaskFilter(IdTask: many, TopicNumber: "%0002");
+            Assert.Equal(new[] { "WO-2026-0002" }, found.Select(t => t.TopicNumber));
+        }
+
+        [Fact]
+        public void A_forced_descr_reload_does_not_stop_later_uncached_ids_from_being_read()
+        {
+            var provider = LoggedIn("jan.kowalski", "tech123");
+            // GetDescr with the cache on: a reload of some ids does not mark the cache as complete.
+            provider.DescrCacheEnabled = true;
+            provider.GetDescr(new long[] { 22001 }, true, Language.English);
+            var later = provider.GetDescr(new long[] { 22002 });
+            Assert.Equal(new[] { "Customer refused the installation" }, later.Select(d => d.Description));
         }
     }
 }
