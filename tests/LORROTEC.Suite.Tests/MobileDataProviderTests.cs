@@ -2,11 +2,14 @@
 // database with the app's DownloadMenager, then the local reads the jobs start from.
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using LORROTEC.Suite.Common.Enums;
 using LORROTEC.Suite.Data.DB;
 using LORROTEC.Suite.Services.Common.Utils;
+using LORROTEC.Suite.UI.Business.Components.Custom;
 using LORROTEC.Suite.UI.Business.MobileDataProvider;
 using LORROTEC.Suite.UI.Business.Objects.CORE;
+using LORROTEC.Suite.UI.Mobile.Common.Core.Utils;
 using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using Xamarin.Forms;
 using Xunit;
@@ -120,6 +123,29 @@ namespace LORROTEC.Suite.Tests
             provider.GetDescr(new long[] { 22001 }, true, Language.English);
             var later = provider.GetDescr(new long[] { 22002 });
             Assert.Equal(new[] { "Customer refused the installation" }, later.Select(d => d.Description));
+        }
+
+        [Fact]
+        public async Task An_offline_placement_sent_to_the_server_gets_its_own_id_apart_from_an_offline_location()
+        {
+            // Sending to the server (J23b/J26): a location and a placement made offline share the same temporary id.
+            var provider = LoggedIn("jan.kowalski", "tech123");
+            long idLocation = MappingComponent.GetMinIDByReferenceType(provider, ReferenceType.Location);
+            MappingComponent.UpdateIdDestination(provider, idLocation, 111, ReferenceType.Location);
+            var placement = new OpLocationEquipment { IdLocation = idLocation, IdMeter = 1112, StartTime = DateTime.Now };
+            long idPlacement = provider.SaveLocationEquipment(placement);
+            Assert.Equal(idLocation, idPlacement);
+
+            var session = new UserSession(Module.SITA2Installation, server.DBCollectorUrl, provider, true);
+            var (saved, err, result) = await SaveOnServer.SaveLocationEquipment(placement, session);
+
+            Assert.True(saved, err?.ToString());
+            Assert.NotEqual(111L, (long)result);
+            Assert.Equal(1111L, (long)server.Get("rows/LOCATION_EQUIPMENT").Single(r => (long)r["ID_LOCATION_EQUIPMENT"] == 111)["ID_METER"]);
+            Assert.True(MappingComponent.CheckIfMappingExsists(provider, idPlacement, ReferenceType.LocationEquipment, out long idServer));
+            Assert.Equal((long)result, idServer);
+            Assert.True(MappingComponent.CheckIfMappingExsists(provider, idLocation, ReferenceType.Location, out long idLocationServer));
+            Assert.Equal(111L, idLocationServer);
         }
     }
 }
