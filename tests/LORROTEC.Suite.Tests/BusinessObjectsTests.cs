@@ -31,21 +31,10 @@ namespace LORROTEC.Suite.Tests
             TestPlatform.Init();
         }
 
-        private MobileDataProvider LoggedIn(string login, string password, out OpOperator op)
-        {
-            var provider = new MobileDataProvider("en-GB", Module.SITA2Installation);
-            Assert.True(provider.Login(server.DBCollectorUrl, login, password, out op, out string error), error);
-            Assert.Equal(login, op.LOGIN);
-            string url = provider.DBCollectorClient.OpxGetOperatorDatabaseFileUrl();
-            Assert.True(DownloadMenager.DownloadFile(url, DependencyService.Get<ISQLite>().PathToDB()));
-            provider.Init();
-            return provider;
-        }
-
         [Fact]
         public void GetProfileDataForProfileComponentData_gives_one_entry_for_a_datum_passed_twice()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123", out _);
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // Station 101 is assigned the seed's profile 1 (data type 10020), which holds the
             // task time limit (10282); J25 reads it per location.
             provider.SQLiteClient.Database.Insert(new SQLiteDB.DATA
@@ -68,7 +57,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void DepositoryElement_ConvertList_leaves_Article_null_when_the_article_is_not_stored()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123", out _);
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // A probe in Jan's depository (104) whose article the local ARTICLE table lacks.
             var row = new DB_DEPOSITORY_ELEMENT
             {
@@ -85,7 +74,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void ServiceSummary_ConvertList_gives_each_row_the_total_and_name_of_its_own_list()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123", out _);
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             provider.ServiceListDict[1] = new OpServiceList { ID_SERVICE_LIST = 1, SERVICE_NAME = "Tank installation" };
             var rows = new[]
             {
@@ -102,7 +91,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void Alarm_ConvertList_loads_the_location_and_operator_when_asked()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123", out OpOperator op);
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out OpOperator op);
             var row = new Data.DB.DW.DB_ALARM { ID_ALARM = 1, ID_LOCATION = 101, ID_OPERATOR = op.IdOperator };
 
             var alarm = Assert.Single(DW.OpAlarm.ConvertList(new[] { row }, provider, true));

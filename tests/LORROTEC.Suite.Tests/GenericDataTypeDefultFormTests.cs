@@ -33,10 +33,7 @@ namespace LORROTEC.Suite.Tests
         public void A_date_field_shows_the_stored_date_and_Continue_hands_back_the_date_picked()
         {
             // Tank add/edit form (J16): a date-class value of the tank is edited like the others.
-            var provider = new MobileDataProvider("en-GB", Module.SITA2Installation);
-            Assert.True(provider.Login(server.DBCollectorUrl, "jan.kowalski", "tech123", out OpOperator _, out string error), error);
-            Assert.True(DownloadMenager.DownloadFile(provider.DBCollectorClient.OpxGetOperatorDatabaseFileUrl(), DependencyService.Get<ISQLite>().PathToDB()));
-            provider.Init();
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // A date-class data type, which the seed's operator database lacks.
             provider.SQLiteClient.Database.Insert(new SQLiteDB.DATA_TYPE_CLASS { ID_DATA_TYPE_CLASS = OpDataTypeClass.Date, NAME = "Date" });
             provider.SQLiteClient.Database.Insert(new SQLiteDB.DATA_TYPE { ID_DATA_TYPE = 90001, NAME = "TANK_LEGALISATION_DATE", ID_DATA_TYPE_CLASS = OpDataTypeClass.Date, ID_UNIT = 1, IS_EDITABLE = true });

@@ -27,17 +27,6 @@ namespace LORROTEC.Suite.Tests
             TestPlatform.Init();
         }
 
-        private MobileDataProvider LoggedIn(string login, string password)
-        {
-            var provider = new MobileDataProvider("en-GB", Module.SITA2Installation);
-            Assert.True(provider.Login(server.DBCollectorUrl, login, password, out OpOperator op, out string error), error);
-            Assert.Equal(login, op.LOGIN);
-            string url = provider.DBCollectorClient.OpxGetOperatorDatabaseFileUrl();
-            Assert.True(DownloadMenager.DownloadFile(url, DependencyService.Get<ISQLite>().PathToDB()));
-            provider.Init();
-            return provider;
-        }
-
         [Fact]
         public void Login_with_a_wrong_password_gives_the_error_and_no_operator()
         {
@@ -50,7 +39,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void After_login_the_local_database_holds_the_operators_gas_stations()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // App: LocationRequestedCount for the Location List plugin (J10).
             Assert.Equal(3, provider.Count("LOCATION", "ID_LOCATION_TYPE IN (1)"));
             var all = provider.GetLocationFilter(IdLocationType: new[] { (int)LocationType.GasStation }, pageNbr: 1);
@@ -60,7 +49,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void A_long_id_list_selects_the_same_locations_as_a_short_one()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // More ids than MaxItemsPerSqlTableType (200) go through the IMRSE_PROC_ARG table.
             long[] many = Enumerable.Range(1000, 300).Select(i => (long)i).Append(102).ToArray();
             var viaTable = provider.GetLocationFilter(IdLocation: many, pageNbr: 1);
@@ -72,7 +61,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void Article_filter_matches_the_description_pattern_against_the_description()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // GetArticleFilter: the Description pattern selects by DESCRIPTION, not by NAME.
             provider.SQLiteClient.Database.Insert(new SQLiteDB.ARTICLE { NAME = "Signal cable", DESCRIPTION = "Cable to the ALEVEL probe", VISIBLE = true });
             provider.SQLiteClient.Database.Insert(new SQLiteDB.ARTICLE { NAME = "ALEVEL mount", DESCRIPTION = "Bracket for the tank lid", VISIBLE = true });
@@ -83,7 +72,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void A_long_location_list_keeps_the_start_time_filter()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // GetLocationEquipmentFilter: the argument-table path (over 200 ids) filters by start time as the inline one does.
             var after = TypeDateTimeCode.Greater(new DateTime(2026, 6, 1));
             long[] many = Enumerable.Range(1000, 300).Select(i => (long)i).Concat(new long[] { 101, 104 }).ToArray();
@@ -96,7 +85,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void Module_data_filter_keeps_only_the_index_asked_for()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // GetModuleDataFilter with IndexNbr: rows of other indexes are left out.
             int module = (int)Module.SITA2Installation;
             provider.SQLiteClient.Database.Insert(new SQLiteDB.MODULE_DATA { ID_MODULE_DATA = 901, ID_MODULE = module, ID_DATA_TYPE = 10020, INDEX_NBR = 1, VALUE = "2" });
@@ -107,7 +96,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void A_long_task_list_keeps_the_topic_number_filter()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // GetTaskFilter: the argument-table path (over 200 ids) filters by topic number as the inline one does.
             int[] many = Enumerable.Range(1000, 300).Concat(new[] { 1, 2 }).ToArray();
             var found = provider.GetTaskFilter(IdTask: many, TopicNumber: "%0002");
@@ -117,7 +106,7 @@ namespace LORROTEC.Suite.Tests
         [Fact]
         public void A_forced_descr_reload_does_not_stop_later_uncached_ids_from_being_read()
         {
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             // GetDescr with the cache on: a reload of some ids does not mark the cache as complete.
             provider.DescrCacheEnabled = true;
             provider.GetDescr(new long[] { 22001 }, true, Language.English);
@@ -129,7 +118,7 @@ namespace LORROTEC.Suite.Tests
         public async Task An_offline_placement_sent_to_the_server_gets_its_own_id_apart_from_an_offline_location()
         {
             // Sending to the server (J23b/J26): a location and a placement made offline share the same temporary id.
-            var provider = LoggedIn("jan.kowalski", "tech123");
+            var provider = server.LoggedIn("jan.kowalski", "tech123", out _);
             long idLocation = MappingComponent.GetMinIDByReferenceType(provider, ReferenceType.Location);
             MappingComponent.UpdateIdDestination(provider, idLocation, 111, ReferenceType.Location);
             var placement = new OpLocationEquipment { IdLocation = idLocation, IdMeter = 1112, StartTime = DateTime.Now };

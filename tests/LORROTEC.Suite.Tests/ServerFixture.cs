@@ -8,7 +8,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Threading.Tasks;
+using LORROTEC.Suite.Services.Common.Utils;
+using LORROTEC.Suite.UI.Business.MobileDataProvider;
+using LORROTEC.Suite.UI.Business.Objects.CORE;
+using LORROTEC.Suite.UI.Mobile.Common.DependencyServiceInterfaces;
 using Newtonsoft.Json.Linq;
+using Xamarin.Forms;
+using Xunit;
 
 namespace LORROTEC.Suite.Tests
 {
@@ -122,6 +128,21 @@ namespace LORROTEC.Suite.Tests
         {
             using var http = new HttpClient();
             http.PostAsync(BaseUrl + "/" + path, new StringContent(body.ToString(), System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult().EnsureSuccessStatusCode();
+        }
+
+        /// <summary>
+        /// Logs in on this server as login (J1) does, takes the operator database with the app's
+        /// DownloadMenager, and returns the provider over it.
+        /// </summary>
+        public MobileDataProvider LoggedIn(string login, string password, out OpOperator op)
+        {
+            var provider = new MobileDataProvider("en-GB", LORROTEC.Suite.Common.Enums.Module.SITA2Installation);
+            Assert.True(provider.Login(DBCollectorUrl, login, password, out op, out string error), error);
+            Assert.Equal(login, op.LOGIN);
+            string url = provider.DBCollectorClient.OpxGetOperatorDatabaseFileUrl();
+            Assert.True(DownloadMenager.DownloadFile(url, DependencyService.Get<ISQLite>().PathToDB()));
+            provider.Init();
+            return provider;
         }
 
         public void Dispose()
